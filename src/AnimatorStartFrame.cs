@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class AnimatorStartFrame : MonoBehaviour
+{
+	public int startFrame;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		Animator anim = GetComponent<Animator> ();
+		anim.ForceStateNormalizedTime (startFrame * 0.1f);
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class BalloonNotificationObject : MonoBehaviour {
+	public Text text;
+}

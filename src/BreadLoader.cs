@@ -1,0 +1,64 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BreadLoader : MonoBehaviour {
+	public static BreadLoader bunsLoader;
+	public RectTransform bunHolder;
+	public GameObject slot;
+	public GameObject slotNS;
+	public GameObject bun;
+
+	private bool initialized;
+	public bool equipBuns = true;
+	public BreadSetChecker breadSetChecker;
+	GameObject[] list;
+	GameObject temp;
+	GameObject bunTemp;
+	// Use this for initialization
+	void OnEnable () {
+
+
+		if (bunsLoader == null) {
+			bunsLoader = this;
+		}
+		equipBuns = true;
+		}
+	void Awake(){
+	}
+	void Update () {
+		EquipBun ();
+	}
+	
+	public void RemoveBuns()
+	{
+		for (int j = 0; j < breadSetChecker.slot.Length; j++){
+			if (breadSetChecker.slot[j].transform.childCount > 0) {
+				breadSetChecker.slot[j].transform.GetChild (0).GetComponent<BreadUI> ().ResetPosition();
+			}
+		}
+	}
+
+	public void EquipBun () {
+		if (!equipBuns)
+			return;
+		int[] temp = PlayerInfo.Instance.BreadSetArray;
+		for (int j = 0; j < breadSetChecker.slot.Length; j++){
+			if (breadSetChecker.slot[j].transform.childCount > 0) {
+				breadSetChecker.slot[j].transform.GetChild (0).GetComponent<BreadUI> ().ResetPosition();
+			}
+			for (int i =0; i < list.Length  ; i++){
+				if(list[i].transform.childCount >= 2){
+					Transform bunTemp = list[i].transform.FindChild ("BreadStore(Clone)");
+					if (bunTemp.GetComponent<BreadUI> ().data.index == temp [j]) {
+						bunTemp.GetComponent<BreadUI> ().onSlot = true;
+						bunTemp.GetComponent<BreadUI> ().onSlotPreviously = true;
+						bunTemp.GetComponent<BreadUI> ().isBought = true;
+						bunTemp.SetParent (breadSetChecker.slot [j].transform);
+						breadSetChecker.slot[j].transform.FindChild ("BreadStore(Clone)").GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
+					}
+				}
+			}
+		}
+		equipBuns = false;
+	}
+}

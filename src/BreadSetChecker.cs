@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BreadSetChecker : MonoBehaviour {
+	public GameObject[] slot;
+	public Button saveButton;
+    int[] temp = new int[6];
+    public static bool full = false;
+	void Update () {
+		IsBreadSetComplete ();
+	}
+
+	public void IsBreadSetComplete(){
+        for (int i = 0; i < slot.Length; ++i)
+        {
+            if(slot[i].transform.childCount <= 0)
+            {
+                full = false;
+                saveButton.interactable = false;
+                return;
+            }
+            temp[i] = slot[i].transform.GetComponent<Slot>().index;
+        }
+        full = true;
+		saveButton.interactable = true;
+	}
+    public void SaveBreadSet()
+    {
+        IsBreadSetComplete();
+        PlayerInfo.Instance.BreadSetArray = temp;
+
+    }
+}

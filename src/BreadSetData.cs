@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class BreadSetData : MonoBehaviour {
+
+	
+	public BreadSetData () {
+		
+	}
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CheckPlayerStatus : MonoBehaviour {
+	[Header("[-1] Init, [0] FirstPlay")]
+	[Header("[1] FirstMenu, [2] NormalPlay")]
+ 
+	public int status;
+	public GameObject[] enable;
+	public GameObject[] disable;
+	public Button[] disableInteractable;
+
+    void Awake()
+    {
+    }
+    
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DestroyAnimatorEvent : MonoBehaviour
+{
+	
+	public void DestroyThis ()
+	{
+		Destroy (gameObject);
+	}
+
+	public void DestroyParent ()
+	{
+		Destroy (transform.parent.gameObject);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnableDisable : MonoBehaviour {
+
+	void Start ()
+	{
+		gameObject.SetActive (!gameObject.activeSelf);
+	}
+}

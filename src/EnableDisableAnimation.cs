@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnableDisableAnimation : MonoBehaviour {
+
+	public void DisableGameObject()
+	{
+		gameObject.SetActive (false);
+	}
+}

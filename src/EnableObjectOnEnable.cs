@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EnableObjectOnEnable : MonoBehaviour {
+
+	public GameObject enableObj;
+
+	void OnEnable()
+	{
+		enableObj.SetActive(true);
+	}
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+using System;
+
+public class EndlessTimer : MonoBehaviour {
+
+    private static float timer = 0;
+
+	void Awake () 
+    {
+        if (PlayerPrefs.HasKey("ElapsedTime") == false)
+        {
+            PlayerPrefs.SetFloat("ElapsedTime", 0);
+        }
+        
+	}
+	
+	void Update () 
+    {
+        timer += Time.deltaTime;
+	}
+
+    public static void UpdateTime()
+    {
+
+        float a = PlayerPrefs.GetFloat("ElapsedTime");
+        a += timer;
+        PlayerPrefs.SetFloat("ElapsedTime", a);
+        TimeSpan time = TimeSpan.FromSeconds(PlayerPrefs.GetFloat("ElapsedTime"));
+        
+        string str = string.Format("{0:D1}:{1:D2}",
+                               time.Minutes,
+                               time.Seconds);
+
+        timer = 0;
+    }
+
+	void OnApplicationPause ()
+	{
+        
+        UpdateTime();
+	}
+
+	void OnApplicationQuit ()
+	{
+        
+        UpdateTime();
+	}
+
+    public static void DeleteRecordTime()
+    {
+        PlayerPrefs.DeleteKey("ElapsedTime");
+    }
+}

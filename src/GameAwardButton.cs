@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Collections;
+
+public class GameAwardButton : MonoBehaviour
+{
+	Vector3 originalScale;
+	Vector3 originalPos;
+	
+	void Awake ()
+	{
+		originalScale = transform.localScale;
+		originalPos = transform.localPosition;
+	}
+	
+	void OnMouseDown ()
+	{
+		if (originalScale != transform.localScale) {
+			return;
+		}
+		
+		StopCoroutine ("ClickStart");
+		StartCoroutine ("ClickStart");
+	}
+	
+	IEnumerator ClickStart ()
+	{
+		transform.localScale = originalScale * 0.85f;
+		transform.localPosition = originalPos + Vector3.down * 0.5f;
+		
+		
+		while (Vector3.Distance (transform.localScale, originalScale) > 0.05f) {
+			transform.localScale = Vector3.Lerp (transform.localScale, originalScale, Time.deltaTime * 9);
+			transform.localPosition = Vector3.Lerp (transform.localPosition, originalPos, Time.deltaTime * 12);
+			yield return new WaitForEndOfFrame ();
+		} 
+		
+		transform.localScale = originalScale;
+		transform.localPosition = originalPos;
+		
+		Interact ();
+	}
+	
+	void Interact ()
+	{
+		
+		GameAwardPane award = transform.parent.GetComponent<GameAwardPane> ();
+		if (!award.isLocked) {	
+			GetComponent<AudioSource> ().Play ();
+		} else {
+			award.DebugUnlock ();
+		}
+	}
+}

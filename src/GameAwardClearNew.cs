@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GameAwardClearNew : MonoBehaviour
+{
+
+	void OnMouseDown ()
+	{
+		AchievementsP.ClearAllNew();
+	}
+}

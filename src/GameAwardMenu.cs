@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class GameAwardMenu : MonoBehaviour
+{
+	public TextMesh awardAmountText;
+	
+	int lastUnlocked = -1;
+
+	public void FixedUpdate ()
+	{		
+		int unlockedCount = AchievementsP.GetUnlockCount ();
+		if (unlockedCount != lastUnlocked) {			
+			awardAmountText.text = unlockedCount + "/" + 36;
+			lastUnlocked = unlockedCount;
+		}		
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GameSelectPane : MonoBehaviour
+{
+	void Start ()
+	{
+	
+	}
+	
+	void Update ()
+	{
+	
+	}
+}

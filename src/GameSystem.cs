@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class GameSystem : MonoBehaviour {
+	protected static GameSystem instance;
+
+	protected GameSystem() {
+	}
+	
+	public static GameSystem Instance
+	{
+		get
+		{
+			if(instance == null)
+			{
+                instance = FindObjectOfType<GameSystem> ();
+				instance.gameObject.name = "[Persistent Objects]";
+				DontDestroyOnLoad(instance.gameObject);
+			} else {
+				GameSystem[] a = FindObjectsOfType<GameSystem>();
+				foreach(GameSystem s in a) {
+					if(instance != s) {
+						Destroy(s.gameObject);
+					}
+				}
+			}
+
+			return instance;
+		}
+	}
+	
+	void Awake() {
+		if(instance == null) {
+			instance = FindObjectOfType<GameSystem> ();
+			instance.gameObject.name = "[Persistent Objects]";
+			DontDestroyOnLoad(instance.gameObject);
+		} else {
+			GameSystem[] a = FindObjectsOfType<GameSystem>();
+			foreach(GameSystem s in a) {
+				if(instance != s) {
+					Destroy(s.gameObject);
+				}
+			}
+		}
+
+		if(Time.timeScale == 0f) {
+			Time.timeScale = 1f;
+		}
+
+		foreach(Transform tran in transform) {
+			if(!tran.gameObject.activeSelf) {
+				tran.gameObject.SetActive (true);
+			}
+		}
+	}
+}

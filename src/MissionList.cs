@@ -1,0 +1,10 @@
+/*
+ * Holds an Inspector-assigned array of MissionSet objects.
+ */
+using UnityEngine;
+
+public class MissionList : MonoBehaviour
+{
+
+    public MissionSet[] missionSets;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MissionPanelButton : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MoreGames : MonoBehaviour 
+{
+	public void OpenMoreGames()
+	{
+		if(AdsSystem.Instance)
+			AdsSystem.Instance.DisplayMoreGames();
+	}
+}

@@ -1,0 +1,162 @@
+/*
+ * Keeps a count of lives that refills by one every timePerLife seconds up to maxLife, and shows
+ * the count and a mm:ss countdown in two Text fields. OnEnable restores the count and the time of
+ * the last disable from PlayerPrefs. On the first enable only, it credits lives for the time spent
+ * away, then starts a coroutine that ticks once a second. OnDisable writes both values back. The
+ * coroutine, the away-time check and AddLife share timer, which counts seconds toward the next
+ * life.
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NewLifeTimeSystem : MonoBehaviour
+{
+    private int life;
+    /// <summary>
+    /// The setter stores 0 for any zero or negative value, so PayLife at zero lives leaves the
+    /// count at 0. There is no upper clamp here.
+    /// </summary>
+    public int Life
+    {
+        get
+        {
+            return life;
+        }
+        set
+        {
+            if (value <= 0)
+            {
+                life = 0;
+            }
+            else
+            {
+                life = value;
+            }
+        }
+    }
+    private int maxLife = 5;
+    private int timePerLife = 15;
+    private int timeLifeTotal;
+    private int timer;
+    private int seconds;
+    private int minutes;
+    public Text timeDisplay;
+    public Text lifeDisplay;
+    private bool checkedTimePassed;
+    private long oldTime;
+
+    /// <summary>
+    /// Loops forever, once per second. Below maxLife it advances timer and shows the time left:
+    /// with timePerLife 15 and timer 4, 11 seconds remain and the text reads 00:11. When timer
+    /// reaches timePerLife, a life is added and the count restarts from zero.
+    /// </summary>
+    IEnumerator StartCountDown()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(1);
+
+            if (Life >= maxLife)
+            {
+                Debug.Log("still full");
+                timeDisplay.text = "FULL";
+                // Resetting while full makes the next lost life wait a whole interval.
+                timer = 0;
+            }
+            else
+            {
+                Debug.Log("not full");
+                timer++;
+
+                seconds = (timePerLife - timer) % 60;
+                minutes = ((timePerLife - timer) / 60) % 60;
+
+                timeDisplay.text = string.Format("{0:D2}:{1:D2}", minutes, seconds);
+
+                if (timer == timePerLife)
+                {
+                    AddLife();
+                    UpdateLifeDisplay();
+                    timer = 0;
+                }
+            }
+        }
+    }
+    private void OnEnable()
+    {
+        // The stored string is the DateTime binary form that OnDisable writes.
+        oldTime = Convert.ToInt64(PlayerPrefs.GetString("LostTime"));
+        Life = PlayerPrefs.GetInt("PlayerLife");
+
+        // checkedTimePassed stays true for the component's lifetime, so away time is credited on
+        // the first enable only, not after later disable/enable cycles.
+        if (!checkedTimePassed)
+        {
+            CheckIfEnergyWaitTimeOver();
+            checkedTimePassed = true;
+        }
+
+        StartCoroutine("StartCountDown");
+    }
+    private void OnDisable()
+    {
+        Debug.LogError("Saving-Data");
+
+        PlayerPrefs.SetInt("PlayerLife", Life);
+        // ToBinary keeps the DateTime kind, so FromBinary in CheckIfEnergyWaitTimeOver restores
+        // the same local time.
+        PlayerPrefs.SetString("LostTime", DateTime.Now.ToBinary().ToString());
+    }
+    /// <summary>
+    /// Converts whole intervals of away time into lives and leaves the remainder in timer, so the
+    /// countdown resumes partway. With timePerLife 15, l = 40 adds two lives and sets timer to 10.
+    /// </summary>
+    public void CheckIfEnergyWaitTimeOver()
+    {
+        DateTime timePassed = DateTime.FromBinary(oldTime);
+        Debug.Log("TIME OLD " + timePassed);
+        Debug.Log("TIME NOW " + System.DateTime.Now);
+        TimeSpan timeTaken = System.DateTime.Now.Subtract(timePassed);
+        Debug.Log("TIME PASSED:" + timeTaken.Seconds);
+
+        if (Life < maxLife)
+        {
+            // l takes the span's Seconds component.
+            int l = timeTaken.Seconds;
+            // With one life missing, the elapsed seconds go straight into timer and no life is
+            // added here. The coroutine adds that life once timer reaches timePerLife.
+            if (maxLife - Life == 1)
+            {
+                timer = l;
+                return;
+            }
+            int restoreLivesAmount = maxLife - Life;
+            int totalTimeToRestore = restoreLivesAmount * timePerLife;
+            while (l >= timePerLife)
+            {
+                l -= timePerLife;
+                AddLife();
+            }
+            timer = l;
+        }
+        UpdateLifeDisplay();
+    }
+    void UpdateLifeDisplay()
+    {
+        lifeDisplay.text = Life.ToString();
+    }
+
+    public void PayLife()
+    {
+        Life--;
+        UpdateLifeDisplay();
+    }
+    public void AddLife()
+    {
+        Life++;
+        UpdateLifeDisplay();
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class RandomDisableOnEnable : MonoBehaviour {
+
+    public GameObject[] objectsToDisable;
+
+    public bool alternateDisable;
+
+    public int objectsToDisableAmount = 1;
+
+    public static int lastDisable = -1;
+
+    private void OnEnable() {
+
+        int totalObjects = lastDisable;
+        if (totalObjects == -1 || !alternateDisable) {
+            totalObjects = objectsToDisable.Length-1;
+        }
+        int random = AdvanceRandom.Range(0, totalObjects + 1);
+
+        for (int i = 0; i < objectsToDisable.Length; i++) {
+            objectsToDisable[i].SetActive(false);
+            if (i != random)
+                objectsToDisable[i].SetActive(true);
+        }
+
+        if (totalObjects == -1) {
+            lastDisable = random;
+        } else {
+            lastDisable = -1;
+        }
+
+
+
+    }
+}

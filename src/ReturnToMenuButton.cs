@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ReturnToMenuButton : MonoBehaviour
+{
+
+	void OnMouseDown ()
+	{
+		Application.LoadLevel (0);
+	}
+}

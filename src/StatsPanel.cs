@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StatsPanel : MonoBehaviour
+{
+    public void Animate(bool value)
+    {
+        gameObject.GetComponent<Animator>().SetBool("OnPress", value);
+    }
+}
