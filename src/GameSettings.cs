@@ -18,6 +18,7 @@ public static class GameSettings {
 
 	private static void Set(ref int variable, String varname, int value)
 	{
+		Init();
         Debug.Log("Set " + varname + " " + variable + " " + variable + " " + value);
 
 		if (variable == value)
@@ -31,6 +32,7 @@ public static class GameSettings {
 
 	private static void Set(ref bool variable, String varname, bool value)
 	{
+		Init();
 		if (variable == value)
 			return;
 		variable = value;
@@ -76,13 +78,13 @@ public static class GameSettings {
 		return defaultValue;
 	}
 
-	private static bool GetObj(bool obj)
+	private static bool GetObj(ref bool obj)
 	{
 		Init();
 		return obj;
 	}
 
-	private static int GetObj(int obj)
+	private static int GetObj(ref int obj)
 	{
 		Init();
 		return obj;
@@ -90,57 +92,57 @@ public static class GameSettings {
 
 	public static bool GetMusic()
 	{
-		return GetObj(Music);
+		return GetObj(ref Music);
 	}
 
 	public static bool GetSound()
 	{
-		return GetObj(Sound);
+		return GetObj(ref Sound);
 	}
 
 	public static bool GetBread()
 	{
-		return GetObj(Bread);
+		return GetObj(ref Bread);
 	}
 
 	public static bool GetVoice()
 	{
-		return GetObj(Voice);
+		return GetObj(ref Voice);
 	}
 
 	public static bool GetBigNext()
 	{
-		return GetObj(BigNext);
+		return GetObj(ref BigNext);
 	}
 
 	public static bool GetPosition()
 	{
-		return GetObj(Position);
+		return GetObj(ref Position);
 	}
 
 	public static bool GetVibrate()
 	{
-		return GetObj(Vibrate);
+		return GetObj(ref Vibrate);
 	}
 
 	public static int GetVisuals()
 	{
-		return GetObj(Visuals);
+		return GetObj(ref Visuals);
 	}
 
 	public static bool GetCrowd()
 	{
-		return GetObj(Crowd);
+		return GetObj(ref Crowd);
 	}
 
 	public static bool GetBattery()
 	{
-		return GetObj(Battery);
+		return GetObj(ref Battery);
 	}
 
 	public static int GetLanguage()
 	{
-		return GetObj(Language);
+		return GetObj(ref Language);
 	}
 
 	public static void SetMusic(bool value)

@@ -1,0 +1,68 @@
+// Engine stand-in (not Unity): Application; scene loads go through the stand-in's scene list, Quit and OpenURL are recorded.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine {
+	public static class Application {
+		public static readonly List<string> openedURLs = new List<string>();
+		public static bool quitRequested;
+
+		public static bool isEditor {
+			get { return false; }
+		}
+
+		public static bool isMobilePlatform {
+			get { return false; }
+		}
+
+		public static RuntimePlatform platform {
+			get { return RuntimePlatform.LinuxPlayer; }
+		}
+
+		public static int targetFrameRate { get; set; } = -1;
+
+		public static ThreadPriority backgroundLoadingPriority { get; set; }
+
+		public static string persistentDataPath {
+			get {
+				string path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+				return string.IsNullOrEmpty(path) ? Path.Combine(Path.GetTempPath(), "unity-stand-in-data") : path;
+			}
+		}
+
+		public static int loadedLevel {
+			get { return Engine.activeSceneIndex; }
+		}
+
+		public static string loadedLevelName {
+			get { return Engine.activeScene; }
+		}
+
+		public static void LoadLevel(int index) {
+			Engine.RequestScene(Engine.SceneName(index));
+		}
+
+		public static void LoadLevel(string name) {
+			Engine.RequestScene(name);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string name) {
+			return Engine.RequestScene(name);
+		}
+
+		public static AsyncOperation LoadLevelAsync(int index) {
+			return Engine.RequestScene(Engine.SceneName(index));
+		}
+
+		public static void Quit() {
+			quitRequested = true;
+			Debug.Log("Application.Quit");
+		}
+
+		public static void OpenURL(string url) {
+			openedURLs.Add(url);
+			Debug.Log("Application.OpenURL " + url);
+		}
+	}
+}

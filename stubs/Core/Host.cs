@@ -1,0 +1,219 @@
+// Engine stand-in (not Unity): the host, doing what the Unity player does around the scripts. The example and
+// the tests use it; the game's own code never calls it.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine {
+	public static class Host {
+		public const float FrameTime = 1f / 30f;
+
+		// Exceptions thrown by the scripts during messages, coroutines and invokes (logged, as Unity does).
+		public static List<Exception> Exceptions {
+			get { return Engine.exceptions; }
+		}
+
+		public static string ActiveScene {
+			get { return Engine.activeScene; }
+		}
+
+		// A fresh install: an empty world, no saved data, the game's static state as at a first launch.
+		public static void Reset() {
+			Engine.Reset();
+			ResetGameStatics();
+			Resources.Reset();
+			Time.Reset();
+			Input.Reset();
+			Random.Reset();
+			Application.openedURLs.Clear();
+			Application.quitRequested = false;
+			EventSystem.pointerOverUI = false;
+			if (File.Exists(PlayerPrefs.FilePath)) {
+				File.Delete(PlayerPrefs.FilePath);
+			}
+			PlayerPrefs.Forget();
+		}
+
+		// The app is closed and launched again: saved data stays, the world and the game's static state go.
+		public static void Restart() {
+			Quit();
+			List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>(Engine.scenes);
+			Dictionary<string, Object> resources = new Dictionary<string, Object>(Resources.registered);
+			Engine.Reset();
+			ResetGameStatics();
+			Engine.scenes.AddRange(scenes);
+			foreach (KeyValuePair<string, Object> kv in resources) {
+				Resources.registered[kv.Key] = kv.Value;
+			}
+			Time.Reset();
+			Input.Reset();
+			PlayerPrefs.Forget();
+		}
+
+		public static void Quit() {
+			foreach (GameObject go in Engine.AllObjects()) {
+				Engine.SendMessage(go, "OnApplicationQuit", null);
+			}
+			PlayerPrefs.Save();
+		}
+
+		public static void Pause(bool paused) {
+			foreach (GameObject go in Engine.AllObjects()) {
+				Engine.SendMessage(go, "OnApplicationPause", paused);
+			}
+		}
+
+		static void ResetGameStatics() {
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies()) {
+				if (assembly.GetName().Name != "Assembly-CSharp") {
+					continue;
+				}
+				foreach (Type type in assembly.GetTypes()) {
+					if (type.ContainsGenericParameters || type.Name.StartsWith("<")) {
+						continue;
+					}
+					foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+						if (!f.IsLiteral && !f.IsInitOnly) {
+							f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+						}
+					}
+					type.TypeInitializer?.Invoke(null, null);
+				}
+			}
+		}
+
+		// Scenes, in build order (index 0 first), and resources. A scene's builder makes its objects in code.
+		public static void RegisterScene(string name, Action builder) {
+			Engine.scenes.RemoveAll(s => s.Key == name);
+			Engine.scenes.Add(new KeyValuePair<string, Action>(name, builder));
+		}
+
+		public static void RegisterResource(string path, Object asset) {
+			Resources.registered[path] = asset;
+		}
+
+		// A prefab: objects made inside build are assets (not in the scene, no messages) until instantiated.
+		public static GameObject Prefab(Func<GameObject> build) {
+			bool was = Engine.buildingAsset;
+			Engine.buildingAsset = true;
+			try {
+				return build();
+			} finally {
+				Engine.buildingAsset = was;
+			}
+		}
+
+		// Objects made inside build wake together afterwards, as a loaded scene's do.
+		public static void Build(Action build) {
+			Engine.Build(build);
+		}
+
+		public static void LoadScene(string name) {
+			Engine.LoadSceneNow(name);
+		}
+
+		public static void Frame() {
+			Engine.Frame(FrameTime);
+		}
+
+		public static void Frames(int count) {
+			for (int i = 0; i < count; i++) {
+				Engine.Frame(FrameTime);
+			}
+		}
+
+		public static void Run(float seconds) {
+			Frames(Mathf.CeilToInt(seconds / FrameTime));
+		}
+
+		// Input for the next frame(s).
+		public static void Key(KeyCode key, bool pressed) {
+			Input.SetKey(key, pressed);
+		}
+
+		public static void Mouse(bool pressed, Vector3 position, int button = 0) {
+			Input.SetMouse(button, pressed, position);
+		}
+
+		public static void Axis(string name, float value) {
+			Input.SetAxis(name, value);
+		}
+
+		public static void Touches(params Touch[] touches) {
+			Input.touchList = new List<Touch>(touches);
+		}
+
+		public static void PointerOverUI(bool over) {
+			EventSystem.pointerOverUI = over;
+		}
+
+		// Pointer events as the event system delivers them: to the nearest object up the hierarchy that handles them.
+		public static void PointerDown(GameObject target) {
+			Execute<IPointerDownHandler>(target, h => h.OnPointerDown(Pointer()));
+			Engine.SendMessage(target, "OnMouseDown", null);
+		}
+
+		public static void PointerUp(GameObject target) {
+			Execute<IPointerUpHandler>(target, h => h.OnPointerUp(Pointer()));
+			Engine.SendMessage(target, "OnMouseUp", null);
+		}
+
+		public static void Click(GameObject target) {
+			PointerDown(target);
+			PointerUp(target);
+			Execute<IPointerClickHandler>(target, h => h.OnPointerClick(Pointer()));
+			Selectable s = Nearest<Selectable>(target);
+			if (s is Button b) {
+				b.InternalClick();
+			} else if (s is Toggle t) {
+				t.InternalClick();
+			}
+			Engine.SendMessage(target, "OnMouseUpAsButton", null);
+		}
+
+		public static void Drag(GameObject target, Vector2 position) {
+			PointerEventData data = Pointer();
+			data.position = position;
+			Execute<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
+			Execute<IDragHandler>(target, h => h.OnDrag(data));
+			Execute<IEndDragHandler>(target, h => h.OnEndDrag(data));
+		}
+
+		static PointerEventData Pointer() {
+			return new PointerEventData(EventSystem.current);
+		}
+
+		static T Nearest<T>(GameObject target) where T : class {
+			for (Transform t = target.transform; t != null; t = t.parent) {
+				foreach (Component c in t.gameObject.m_Components.ToArray()) {
+					if (c is T found && (!(c is Behaviour b) || b.isActiveAndEnabled)) {
+						return found;
+					}
+				}
+			}
+			return null;
+		}
+
+		static void Execute<T>(GameObject target, Action<T> call) where T : class {
+			for (Transform t = target.transform; t != null; t = t.parent) {
+				bool handled = false;
+				foreach (Component c in t.gameObject.m_Components.ToArray()) {
+					if (c is T handler && (!(c is Behaviour b) || b.isActiveAndEnabled)) {
+						handled = true;
+						try {
+							call(handler);
+						} catch (Exception e) {
+							Engine.Report(e);
+						}
+					}
+				}
+				if (handled) {
+					return;
+				}
+			}
+		}
+	}
+}

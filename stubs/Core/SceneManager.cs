@@ -1,0 +1,30 @@
+// Engine stand-in (not Unity): SceneManager over the stand-in's scene list (scenes are built in code by the host).
+namespace UnityEngine.SceneManagement {
+	public struct Scene {
+		public string name {
+			get { return Engine.activeScene; }
+		}
+
+		public int buildIndex {
+			get { return Engine.activeSceneIndex; }
+		}
+	}
+
+	public static class SceneManager {
+		public static Scene GetActiveScene() {
+			return new Scene();
+		}
+
+		public static void LoadScene(string sceneName) {
+			Engine.RequestScene(sceneName);
+		}
+
+		public static void LoadScene(int sceneBuildIndex) {
+			Engine.RequestScene(Engine.SceneName(sceneBuildIndex));
+		}
+
+		public static AsyncOperation LoadSceneAsync(string sceneName) {
+			return Engine.RequestScene(sceneName);
+		}
+	}
+}

@@ -1,0 +1,284 @@
+// Engine stand-in (not Unity): Animator and its state/parameter types. It only records: the parameters set and the last state played; it plays no clip and fires no animation event (the host fires those).
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace UnityEngine {
+	public class RuntimeAnimatorController : Object {
+		public RuntimeAnimatorController() {
+			name = "AnimatorController";
+		}
+
+		public RuntimeAnimatorController(string name) {
+			this.name = name;
+		}
+	}
+
+	public enum AnimatorControllerParameterType {
+		Float = 1,
+		Int = 3,
+		Bool = 4,
+		Trigger = 9
+	}
+
+	public class AnimatorControllerParameter {
+		public string name = "";
+		public AnimatorControllerParameterType type;
+		public float defaultFloat;
+		public int defaultInt;
+		public bool defaultBool;
+
+		public int nameHash {
+			get { return Animator.StringToHash(name); }
+		}
+	}
+
+	public struct AnimatorStateInfo {
+		internal int m_Hash;
+		internal float m_NormalizedTime;
+		internal float m_Speed;
+
+		public int fullPathHash {
+			get { return m_Hash; }
+		}
+
+		public int shortNameHash {
+			get { return m_Hash; }
+		}
+
+		public float normalizedTime {
+			get { return m_NormalizedTime; }
+		}
+
+		public float speed {
+			get { return m_Speed; }
+		}
+
+		public float length {
+			get { return 0f; }
+		}
+
+		// True when the named state is the one last played.
+		public bool IsName(string name) {
+			return m_Hash != 0 && name != null && Animator.StringToHash(name) == m_Hash;
+		}
+	}
+
+	public class Animator : Behaviour {
+		// What the Animator has been asked, kept per Animator: a copy made by Instantiate starts afresh,
+		// as a new Animator starts from its controller's defaults.
+		sealed class Record {
+			public Animator owner;
+			public readonly Dictionary<string, object> values = new Dictionary<string, object>();
+			public readonly Dictionary<string, AnimatorControllerParameterType> types = new Dictionary<string, AnimatorControllerParameterType>();
+			public readonly List<string> order = new List<string>();
+			public string stateName;
+			public int stateHash;
+			public int layer = -1;
+			public float normalizedTime;
+			public int playCount;
+			public bool playbackStopped;
+		}
+
+		[NonSerialized] Record m_Record;
+
+		// A scene's Animator has a controller; the host may set null to model one without.
+		[SerializeField] RuntimeAnimatorController m_Controller = new RuntimeAnimatorController();
+		[SerializeField] float m_Speed = 1f;
+
+		Record R {
+			get {
+				if (m_Record == null || !ReferenceEquals(m_Record.owner, this)) {
+					m_Record = new Record();
+					m_Record.owner = this;
+				}
+				return m_Record;
+			}
+		}
+
+		public RuntimeAnimatorController runtimeAnimatorController {
+			get { return m_Controller; }
+			set { m_Controller = value; }
+		}
+
+		public float speed {
+			get { return m_Speed; }
+			set { m_Speed = value; }
+		}
+
+		// One parameter per name set so far.
+		public AnimatorControllerParameter[] parameters {
+			get {
+				Record r = R;
+				AnimatorControllerParameter[] result = new AnimatorControllerParameter[r.order.Count];
+				for (int i = 0; i < r.order.Count; i++) {
+					string n = r.order[i];
+					AnimatorControllerParameter p = new AnimatorControllerParameter();
+					p.name = n;
+					p.type = r.types[n];
+					object v = r.values[n];
+					if (v is bool b) {
+						p.defaultBool = b;
+					} else if (v is int iv) {
+						p.defaultInt = iv;
+					} else if (v is float f) {
+						p.defaultFloat = f;
+					}
+					result[i] = p;
+				}
+				return result;
+			}
+		}
+
+		public int parameterCount {
+			get { return R.order.Count; }
+		}
+
+		void Set(string name, object value, AnimatorControllerParameterType type) {
+			if (name == null) {
+				return;
+			}
+			Record r = R;
+			if (!r.values.ContainsKey(name)) {
+				r.order.Add(name);
+			}
+			r.values[name] = value;
+			r.types[name] = type;
+		}
+
+		T Get<T>(string name) {
+			if (name != null && R.values.TryGetValue(name, out object v) && v is T t) {
+				return t;
+			}
+			return default(T);
+		}
+
+		public void SetBool(string name, bool value) {
+			Set(name, value, AnimatorControllerParameterType.Bool);
+		}
+
+		public void SetInteger(string name, int value) {
+			Set(name, value, AnimatorControllerParameterType.Int);
+		}
+
+		public void SetFloat(string name, float value) {
+			Set(name, value, AnimatorControllerParameterType.Float);
+		}
+
+		public void SetTrigger(string name) {
+			Set(name, true, AnimatorControllerParameterType.Trigger);
+		}
+
+		public void ResetTrigger(string name) {
+			Set(name, false, AnimatorControllerParameterType.Trigger);
+		}
+
+		public bool GetBool(string name) {
+			return Get<bool>(name);
+		}
+
+		public int GetInteger(string name) {
+			return Get<int>(name);
+		}
+
+		public float GetFloat(string name) {
+			return Get<float>(name);
+		}
+
+		// Stand-in record (not Unity): whether a parameter of this name has been set.
+		public bool HasRecordedParameter(string name) {
+			return name != null && R.values.ContainsKey(name);
+		}
+
+		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) {
+			Record r = R;
+			r.stateName = stateName;
+			r.stateHash = StringToHash(stateName);
+			RecordPlay(r, layer, normalizedTime);
+		}
+
+		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) {
+			Record r = R;
+			r.stateName = null;
+			r.stateHash = stateNameHash;
+			RecordPlay(r, layer, normalizedTime);
+		}
+
+		static void RecordPlay(Record r, int layer, float normalizedTime) {
+			r.layer = layer;
+			r.normalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
+			r.playCount++;
+			r.playbackStopped = false;
+		}
+
+		public void StopPlayback() {
+			R.playbackStopped = true;
+		}
+
+		public void ForceStateNormalizedTime(float normalizedTime) {
+			R.normalizedTime = normalizedTime;
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) {
+			Record r = R;
+			AnimatorStateInfo info = new AnimatorStateInfo();
+			info.m_Hash = r.stateHash;
+			info.m_NormalizedTime = r.normalizedTime;
+			info.m_Speed = m_Speed;
+			return info;
+		}
+
+		// Stand-in record (not Unity): the name of the state last played (null if none, or if played by hash).
+		public string lastPlayedState {
+			get { return R.stateName; }
+		}
+
+		// Stand-in record (not Unity): how many times Play was called.
+		public int playCount {
+			get { return R.playCount; }
+		}
+
+		// Stand-in record (not Unity): StopPlayback was called after the last Play.
+		public bool playbackStopped {
+			get { return R.playbackStopped; }
+		}
+
+		// A stable hash of a name (CRC-32 of its UTF-8 bytes); 0 for null or empty.
+		public static int StringToHash(string name) {
+			if (string.IsNullOrEmpty(name)) {
+				return 0;
+			}
+			byte[] bytes = Encoding.UTF8.GetBytes(name);
+			return unchecked((int)Crc32.Compute(bytes, 0, bytes.Length));
+		}
+	}
+
+	// CRC-32 (IEEE 802.3, as PNG uses it).
+	internal static class Crc32 {
+		static readonly uint[] table = MakeTable();
+
+		static uint[] MakeTable() {
+			uint[] t = new uint[256];
+			for (uint n = 0; n < 256; n++) {
+				uint c = n;
+				for (int k = 0; k < 8; k++) {
+					c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+				}
+				t[n] = c;
+			}
+			return t;
+		}
+
+		public static uint Update(uint crc, byte[] data, int offset, int count) {
+			uint c = crc;
+			for (int i = offset; i < offset + count; i++) {
+				c = table[(c ^ data[i]) & 0xFF] ^ (c >> 8);
+			}
+			return c;
+		}
+
+		public static uint Compute(byte[] data, int offset, int count) {
+			return Update(0xFFFFFFFFu, data, offset, count) ^ 0xFFFFFFFFu;
+		}
+	}
+}

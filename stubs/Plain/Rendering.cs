@@ -1,0 +1,274 @@
+// Engine stand-in (not Unity): renderers, materials, shaders and text meshes as plain data; nothing is drawn.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public class Shader : Object {
+		public Shader() {
+		}
+
+		public Shader(string name) {
+			this.name = name ?? "";
+		}
+
+		// Stand-in record (not Unity): how many times WarmupAllShaders was called.
+		public static int warmupCount;
+
+		public static void WarmupAllShaders() {
+			warmupCount++;
+		}
+
+		public static Shader Find(string name) {
+			return new Shader(name);
+		}
+	}
+
+	// Colours, textures, offsets, scales and numbers kept by property name ("_Color", "_MainTex", ...).
+	public class Material : Object {
+		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
+		readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
+		Shader m_Shader;
+
+		// The renderer this material was instanced for by Renderer.material (null for a shared asset).
+		internal Renderer m_InstanceOwner;
+
+		public Material() {
+			name = "Material";
+		}
+
+		public Material(Shader shader) {
+			m_Shader = shader;
+			name = "Material";
+		}
+
+		public Material(Material source) {
+			if (ReferenceEquals(source, null)) {
+				throw new ArgumentNullException(nameof(source));
+			}
+			name = source.name;
+			m_Shader = source.m_Shader;
+			foreach (KeyValuePair<string, Color> kv in source.m_Colors) {
+				m_Colors[kv.Key] = kv.Value;
+			}
+			foreach (KeyValuePair<string, Texture> kv in source.m_Textures) {
+				m_Textures[kv.Key] = kv.Value;
+			}
+			foreach (KeyValuePair<string, Vector2> kv in source.m_Offsets) {
+				m_Offsets[kv.Key] = kv.Value;
+			}
+			foreach (KeyValuePair<string, Vector2> kv in source.m_Scales) {
+				m_Scales[kv.Key] = kv.Value;
+			}
+			foreach (KeyValuePair<string, float> kv in source.m_Floats) {
+				m_Floats[kv.Key] = kv.Value;
+			}
+		}
+
+		public Shader shader {
+			get { return m_Shader; }
+			set { m_Shader = value; }
+		}
+
+		public Color color {
+			get { return GetColor("_Color"); }
+			set { SetColor("_Color", value); }
+		}
+
+		public Texture mainTexture {
+			get { return GetTexture("_MainTex"); }
+			set { SetTexture("_MainTex", value); }
+		}
+
+		public Vector2 mainTextureOffset {
+			get { return GetTextureOffset("_MainTex"); }
+			set { SetTextureOffset("_MainTex", value); }
+		}
+
+		public Vector2 mainTextureScale {
+			get { return GetTextureScale("_MainTex"); }
+			set { SetTextureScale("_MainTex", value); }
+		}
+
+		public bool HasProperty(string name) {
+			return name != null && (m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name) || m_Offsets.ContainsKey(name)
+				|| m_Scales.ContainsKey(name) || m_Floats.ContainsKey(name));
+		}
+
+		// A colour never set reads white, the usual default of a shader's colour property.
+		public Color GetColor(string name) {
+			return name != null && m_Colors.TryGetValue(name, out Color c) ? c : new Color(1f, 1f, 1f, 1f);
+		}
+
+		public void SetColor(string name, Color value) {
+			if (name != null) {
+				m_Colors[name] = value;
+			}
+		}
+
+		public Texture GetTexture(string name) {
+			return name != null && m_Textures.TryGetValue(name, out Texture t) ? t : null;
+		}
+
+		public void SetTexture(string name, Texture value) {
+			if (name != null) {
+				m_Textures[name] = value;
+			}
+		}
+
+		public Vector2 GetTextureOffset(string name) {
+			return name != null && m_Offsets.TryGetValue(name, out Vector2 v) ? v : new Vector2(0f, 0f);
+		}
+
+		public void SetTextureOffset(string name, Vector2 value) {
+			if (name != null) {
+				m_Offsets[name] = value;
+			}
+		}
+
+		public Vector2 GetTextureScale(string name) {
+			return name != null && m_Scales.TryGetValue(name, out Vector2 v) ? v : new Vector2(1f, 1f);
+		}
+
+		public void SetTextureScale(string name, Vector2 value) {
+			if (name != null) {
+				m_Scales[name] = value;
+			}
+		}
+
+		public float GetFloat(string name) {
+			return name != null && m_Floats.TryGetValue(name, out float f) ? f : 0f;
+		}
+
+		public void SetFloat(string name, float value) {
+			if (name != null) {
+				m_Floats[name] = value;
+			}
+		}
+	}
+
+	public class Renderer : Component {
+		[SerializeField] bool m_Enabled = true;
+		[SerializeField] Material m_Material;
+
+		public bool enabled {
+			get { return m_Enabled; }
+			set { m_Enabled = value; }
+		}
+
+		// The material asset shared with other renderers.
+		public Material sharedMaterial {
+			get { return m_Material; }
+			set { m_Material = value; }
+		}
+
+		// This renderer's own material: as in Unity, reading it first makes a copy of the shared material
+		// (or a new material when there is none), so changing it changes this renderer only.
+		public Material material {
+			get {
+				if (ReferenceEquals(m_Material, null)) {
+					m_Material = new Material();
+					m_Material.m_InstanceOwner = this;
+				} else if (!ReferenceEquals(m_Material.m_InstanceOwner, this)) {
+					Material copy = new Material(m_Material);
+					copy.name = m_Material.name + " (Instance)";
+					copy.m_InstanceOwner = this;
+					m_Material = copy;
+				}
+				return m_Material;
+			}
+			set { m_Material = value; }
+		}
+
+		public bool isVisible {
+			get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; }
+		}
+	}
+
+	public class MeshRenderer : Renderer {
+	}
+
+	public class SpriteRenderer : Renderer {
+		[SerializeField] Sprite m_Sprite;
+		[SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
+		[SerializeField] bool m_FlipX;
+		[SerializeField] bool m_FlipY;
+
+		public Sprite sprite {
+			get { return m_Sprite; }
+			set { m_Sprite = value; }
+		}
+
+		public Color color {
+			get { return m_Color; }
+			set { m_Color = value; }
+		}
+
+		public bool flipX {
+			get { return m_FlipX; }
+			set { m_FlipX = value; }
+		}
+
+		public bool flipY {
+			get { return m_FlipY; }
+			set { m_FlipY = value; }
+		}
+	}
+
+	public class TrailRenderer : Renderer {
+		[SerializeField] float m_Time = 5f;
+
+		public float time {
+			get { return m_Time; }
+			set { m_Time = value; }
+		}
+
+		public void Clear() {
+		}
+	}
+
+	public class TextMesh : Component {
+		[SerializeField] string m_Text = "";
+		[SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
+		[SerializeField] int m_FontSize;
+		[SerializeField] float m_CharacterSize = 1f;
+
+		public string text {
+			get { return m_Text; }
+			set { m_Text = value; }
+		}
+
+		public Color color {
+			get { return m_Color; }
+			set { m_Color = value; }
+		}
+
+		public int fontSize {
+			get { return m_FontSize; }
+			set { m_FontSize = value; }
+		}
+
+		public float characterSize {
+			get { return m_CharacterSize; }
+			set { m_CharacterSize = value; }
+		}
+	}
+
+	// GUIText (removed from later Unity versions; the game still uses it).
+	public class GUIText : Behaviour {
+		[SerializeField] string m_Text = "";
+		[SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
+
+		public string text {
+			get { return m_Text; }
+			set { m_Text = value; }
+		}
+
+		public Color color {
+			get { return m_Color; }
+			set { m_Color = value; }
+		}
+	}
+}

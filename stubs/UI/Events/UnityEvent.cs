@@ -1,0 +1,23 @@
+// Engine stand-in (not Unity): UnityEvent, an event without arguments whose listeners run in the order added.
+using System;
+
+namespace UnityEngine.Events {
+	public class UnityEvent : UnityEventBase {
+		public UnityEvent() {
+		}
+
+		public void AddListener(UnityAction call) {
+			AddCall(call);
+		}
+
+		public void RemoveListener(UnityAction call) {
+			RemoveCall(call);
+		}
+
+		public void Invoke() {
+			foreach (Delegate call in Calls()) {
+				((UnityAction)call)();
+			}
+		}
+	}
+}

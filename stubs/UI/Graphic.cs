@@ -1,0 +1,34 @@
+// Engine stand-in (not Unity): Graphic, the base of the drawn UI parts (colour and material kept as data).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI {
+	[RequireComponent(typeof(RectTransform))]
+	public abstract class Graphic : UIBehaviour {
+		[SerializeField] protected Material m_Material;
+		[SerializeField] Color m_Color = Color.white;
+		[SerializeField] bool m_RaycastTarget = true;
+
+		protected Graphic() {
+		}
+
+		public virtual Color color {
+			get { return m_Color; }
+			set { m_Color = value; }
+		}
+
+		// The material set on this graphic, or null when it draws with the default UI material.
+		public virtual Material material {
+			get { return m_Material; }
+			set { m_Material = value; }
+		}
+
+		public virtual bool raycastTarget {
+			get { return m_RaycastTarget; }
+			set { m_RaycastTarget = value; }
+		}
+
+		public RectTransform rectTransform {
+			get { return transform as RectTransform; }
+		}
+	}
+}

@@ -1,0 +1,84 @@
+// Engine stand-in (not Unity): ScrollRect as plain data (content, axes, scroll position, velocity); nothing scrolls by itself.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI {
+	[RequireComponent(typeof(RectTransform))]
+	public class ScrollRect : UIBehaviour {
+		public class ScrollRectEvent : UnityEvent<Vector2> {
+		}
+
+		[SerializeField] RectTransform m_Content;
+		[SerializeField] bool m_Horizontal = true;
+		[SerializeField] bool m_Vertical = true;
+		[SerializeField] bool m_Inertia = true;
+		// The scroll position, kept as set (0..1 per axis; starts at the top left).
+		[SerializeField] Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
+
+		Vector2 m_Velocity;
+
+		// Runtime listeners only: not a serialized field, so Instantiate gives the copy its own empty event.
+		ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
+
+		protected ScrollRect() {
+		}
+
+		public RectTransform content {
+			get { return m_Content; }
+			set { m_Content = value; }
+		}
+
+		public bool horizontal {
+			get { return m_Horizontal; }
+			set { m_Horizontal = value; }
+		}
+
+		public bool vertical {
+			get { return m_Vertical; }
+			set { m_Vertical = value; }
+		}
+
+		public bool inertia {
+			get { return m_Inertia; }
+			set { m_Inertia = value; }
+		}
+
+		public Vector2 velocity {
+			get { return m_Velocity; }
+			set { m_Velocity = value; }
+		}
+
+		public ScrollRectEvent onValueChanged {
+			get { return m_OnValueChanged; }
+			set { m_OnValueChanged = value; }
+		}
+
+		public Vector2 normalizedPosition {
+			get { return m_NormalizedPosition; }
+			set { SetNormalizedPosition(value); }
+		}
+
+		public float horizontalNormalizedPosition {
+			get { return m_NormalizedPosition.x; }
+			set { SetNormalizedPosition(new Vector2(value, m_NormalizedPosition.y)); }
+		}
+
+		public float verticalNormalizedPosition {
+			get { return m_NormalizedPosition.y; }
+			set { SetNormalizedPosition(new Vector2(m_NormalizedPosition.x, value)); }
+		}
+
+		public void StopMovement() {
+			m_Velocity = new Vector2(0f, 0f);
+		}
+
+		// A change of position is reported through onValueChanged, as a scroll would be.
+		void SetNormalizedPosition(Vector2 value) {
+			if (value.x == m_NormalizedPosition.x && value.y == m_NormalizedPosition.y) {
+				return;
+			}
+			m_NormalizedPosition = value;
+			m_OnValueChanged.Invoke(value);
+		}
+	}
+}
