@@ -30,7 +30,8 @@ namespace UnityEngine {
 			Random.Reset();
 			Application.openedURLs.Clear();
 			Application.quitRequested = false;
-			EventSystem.pointerOverUI = false;
+			EventSystem.ResetAll();
+			StandInRecords.Clear();
 			if (File.Exists(PlayerPrefs.FilePath)) {
 				File.Delete(PlayerPrefs.FilePath);
 			}

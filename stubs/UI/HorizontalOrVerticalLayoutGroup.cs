@@ -1,5 +1,5 @@
 // Engine stand-in (not Unity): HorizontalOrVerticalLayoutGroup, which lines its children up along one axis,
-// from the top left corner, with spacing between them (children keep their own size).
+// from the top left corner, with spacing between them; a child takes its LayoutElement's size, else keeps its own.
 using System;
 using System.Collections.Generic;
 
@@ -65,6 +65,7 @@ namespace UnityEngine.UI {
 					y = r.yMax - pos - h * (1f - child.pivot.y);
 					pos += h + m_Spacing;
 				}
+				child.sizeDelta = new Vector2(w, h);
 				child.anchoredPosition = new Vector2(x, y);
 			}
 		}

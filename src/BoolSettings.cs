@@ -1,0 +1,12 @@
+public enum BoolSettings
+{
+	Music,
+	Sound,
+	Bread,
+	BigNext,
+	Position,
+	Vibrate,
+	Visuals,
+	Crowd,
+	Battery
+}

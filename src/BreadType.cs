@@ -1,0 +1,6 @@
+public enum BreadType
+{
+	Normal,
+	Chocolate,
+	Jelly
+}

@@ -1,0 +1,6 @@
+public enum BuyableItemType
+{
+	None,
+	Coins,
+	Energy
+}

@@ -1,0 +1,5 @@
+public enum BuyableItems
+{
+	UnlockAwards,
+	MiraclePills20
+}

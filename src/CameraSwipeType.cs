@@ -1,0 +1,5 @@
+public enum CameraSwipeType
+{
+	Pan,
+	Rotate
+}

@@ -1,0 +1,8 @@
+public enum GameOverState
+{
+	Null,
+	Win,
+	Lose,
+	LoseTime,
+	Won = Win
+}

@@ -1,0 +1,6 @@
+public enum KeyPressType
+{
+	Down,
+	Up,
+	Held
+}

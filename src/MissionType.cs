@@ -1,0 +1,16 @@
+public enum MissionType
+{
+	Score,
+	Sell,
+	SellMany,
+	RunningCombo,
+	Combination,
+	CloseCall,
+	AutoBread,
+	Chocolate,
+	Jelly,
+	UseSpecial,
+	HorizontalMatch,
+	VerticalMatch,
+	DiagonalMatch
+}

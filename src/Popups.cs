@@ -1,0 +1,17 @@
+public enum Popups
+{
+	BuyConfirmationPopup,
+	CoinInAppPurchasePopup,
+	DailyBonus,
+	HeartsReminder,
+	InGameCharacter,
+	InGameTableResetInsufficient,
+	InGameUpgrades,
+	LivesPopup,
+	LockedMission,
+	ReceiveReward,
+	SkipMission,
+	SlotMachine,
+	UpgradesReminder,
+	WatchAd
+}

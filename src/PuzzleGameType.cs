@@ -1,0 +1,11 @@
+public enum PuzzleGameType
+{
+	None,
+	Endless,
+	EndlessLift,
+	Mission,
+	Time,
+	Timed,
+	Tutorial,
+	VS
+}

@@ -1,0 +1,8 @@
+public enum SpawnPosition
+{
+	None,
+	Top,
+	Bottom,
+	Left,
+	Right
+}

@@ -1,0 +1,5 @@
+public enum UnityAdsStatus
+{
+	SHOWING,
+	FINISHED
+}

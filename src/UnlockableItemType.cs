@@ -1,0 +1,11 @@
+public enum UnlockableItemType
+{
+	Avatar,
+	BreadSet,
+	Coin,
+	Energy,
+	Mission,
+	RemoveAds,
+	TableReset,
+	Upgrade
+}
