@@ -16,5 +16,7 @@ public static class Program
 			Console.WriteLine("t=" + second + "s logo shown: " + logo.activeSelf + ", alpha " + logo.GetComponent<CanvasGroup>().alpha.ToString("0.00")
 				+ ", persistent roots: " + UnityEngine.Object.FindObjectsOfType<GameSystem>().Length + " (" + GameSystem.Instance.name + ")");
 		}
+		Console.WriteLine("Catalogue: " + AssetList.Instance.avatar.Length + " avatars, " + AssetList.Instance.breadSet.Length + " bread sets, "
+			+ AssetList.Instance.UserBread.Length + " buns equipped; coins " + PlayerInfo.Instance.PlayerBreadCurrency);
 	}
 }

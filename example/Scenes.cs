@@ -1,15 +1,19 @@
 // The host's side of the game's scenes: engine scenes are not written, so this builds in code the objects that
 // each scene holds, with the game's real classes, and registers the scenes in build order.
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public const string Launch = "Launch";
+	public const string Intro = "Intro";
 
 	public static void Register()
 	{
 		Host.RegisterScene(Launch, BuildLaunch);
+		Host.RegisterScene(Intro, BuildIntro);
+		RegisterCatalogue();
 	}
 
 	// Scene 0: the persistent root, the studio logo and the pre-init objects.
@@ -17,7 +21,7 @@ public static class Scenes
 	{
 		GameObject root = new GameObject("GameSystem");
 		root.AddComponent<GameSystem>();
-		Child(root, "Systems").SetActive(false);
+		BuildSystems(root);
 
 		GameObject splash = new GameObject("Splash");
 		GameObject logo = Child(splash, "Logo");
@@ -28,6 +32,58 @@ public static class Scenes
 		GameObject warmUp = new GameObject("ShaderWarmUp");
 		warmUp.SetActive(false);
 		new GameObject("PreInit").AddComponent<PreInitSystem>().preinitObjects = new[] { warmUp };
+	}
+
+	// As a designer wires a prefab: each engine-typed inspector field left empty gets a child object of its own.
+	public static T Wire<T>(T component) where T : Component
+	{
+		for (System.Type t = component.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				bool inspector = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+				if (!inspector)
+				{
+					continue;
+				}
+				if (f.FieldType.IsArray && f.GetValue(component) is System.Array array)
+				{
+					for (int i = 0; i < array.Length; i++)
+					{
+						if (array.GetValue(i) as Object == null)
+						{
+							array.SetValue(Made(component, f.FieldType.GetElementType(), f.Name + i), i);
+						}
+					}
+				}
+				else if (f.GetValue(component) as Object == null)
+				{
+					Object made = Made(component, f.FieldType, f.Name);
+					if (made != null)
+					{
+						f.SetValue(component, made);
+					}
+				}
+			}
+		}
+		return component;
+	}
+
+	static Object Made(Component owner, System.Type type, string name)
+	{
+		if (type.Namespace == null || !type.Namespace.StartsWith("UnityEngine"))
+		{
+			return null;
+		}
+		if (type == typeof(GameObject))
+		{
+			return Child(owner.gameObject, name);
+		}
+		if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+		{
+			return Child(owner.gameObject, name).AddComponent(type);
+		}
+		return null;
 	}
 
 	public static GameObject Child(GameObject parent, string name)

@@ -24,6 +24,20 @@ public class BreadLoader : MonoBehaviour {
 		equipBuns = true;
 		}
 	void Awake(){
+		Bread[] breads = Resources.LoadAll<Bread> ("Breads");
+		list = new GameObject[breads.Length];
+		for (int i = 0; i < breads.Length; i++) {
+			temp = Instantiate (breads [i].isBought ? slot : slotNS);
+			temp.transform.SetParent (bunHolder.transform);
+			temp.GetComponent<BreadUIContainer> ().data = breads [i];
+			temp.GetComponent<BreadUIContainer> ().LoadData ();
+			bunTemp = Instantiate (bun);
+			bunTemp.transform.SetParent (temp.transform);
+			bunTemp.GetComponent<BreadUI> ().data = breads [i];
+			bunTemp.GetComponent<BreadUI> ().startParent = temp.transform;
+			bunTemp.GetComponent<BreadUI> ().LoadData ();
+			list [i] = temp;
+		}
 	}
 	void Update () {
 		EquipBun ();

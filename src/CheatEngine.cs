@@ -71,9 +71,9 @@ public class CheatEngine : MonoBehaviour
         {
             foreach (var obj in MissionMapUI.Instance.mapButtons) 
             {
-                if(obj.GetComponent<MapMissionPointer>())
+                if(obj.GetComponent<MissionButton>())
                 { 
-                    PlayerInfo.Instance.UnlockMission(obj.GetComponent<MapMissionPointer>().missionSetID);
+                    PlayerInfo.Instance.UnlockMission(obj.GetComponent<MissionButton>().missionSetID);
                 debugger.text+="restart game to see effect";
                 }
             }

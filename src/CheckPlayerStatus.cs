@@ -12,6 +12,15 @@ public class CheckPlayerStatus : MonoBehaviour {
 
     void Awake()
     {
+        if (PlayerInfo.PlayerPlayStatus == status)
+        {
+            foreach (GameObject g in enable)
+                g.SetActive(true);
+            foreach (GameObject g in disable)
+                g.SetActive(false);
+            foreach (Button b in disableInteractable)
+                b.interactable = false;
+        }
     }
     
 }

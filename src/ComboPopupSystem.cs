@@ -304,6 +304,10 @@ public class ComboPopupSystem : MonoBehaviour
 
 	public void ShowSpeedUpPopup()
 	{
+		if(speedUpPopup != null)
+		{
+			speedUpPopup.ComboShow();
+		}
     }
 
 		public void ShowLevelUpPopup()

@@ -87,6 +87,9 @@ public class DailyBonusDisplay : MonoBehaviour {
 
         if (PlayerInfo.Instance.DailyBonusCounter >= 5)
         {
+            // The next bonus is scheduled at once, so the button closes while the bonus bonus
+            // animates; a second tap would load a sixth day that does not exist.
+            DailyBonusScript.Instance.SetDailyBonusSchedule();
             StartCoroutine(AnimateConsistentBonus());
         }
         else

@@ -110,6 +110,7 @@ public class DailyBonusScript : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
+            LocalNotification.SendNotification(1, fireDate - DateTime.Now, "What Bread!", text);
         }
         else if (Application.platform == RuntimePlatform.Android)
         {

@@ -10,7 +10,7 @@ using UnityEngine;
 [RequireComponent(typeof(Animator))]
 public class MenuPanel : MonoBehaviour
 {
-    public Menu menuManager;
+    public MenuManager menuManager;
     public CanvasGroup canvasGroup;
     public Animator animator;
     public bool ignoreTopBar;
@@ -39,7 +39,7 @@ public class MenuPanel : MonoBehaviour
     public void ChangeMenuNumber(int menuNumber)
     {
         // menuManager is never assigned here, so it must be set in the inspector.
-        menuManager.Open(menuNumber, this);
+        menuManager.OpenMenu(menuNumber);
     }
 
     public void HideAd()

@@ -19,6 +19,7 @@ public class MissionButton : MonoBehaviour
     public Animator animator;
     public GameObject playButton;
     public bool unplayedUnlocked;
+    public static bool missionPointerClicked;
 
     private void OnEnable()
     {

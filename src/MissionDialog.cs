@@ -1,6 +1,6 @@
 /*
  * Fills and shows a dialog for one MissionSet. It writes one "type: goal" line per mission, then
- * the life cost. Play starts a map change through MapMissionSystem. The instance stores itself in
+ * the life cost. Play starts a map change through PuzzlePlayMissionMap. The instance stores itself in
  * a static field at Start and then hides itself, so other code reaches it through that field.
  */
 using UnityEngine;
@@ -66,7 +66,7 @@ public class MissionDialog : MonoBehaviour{
         MissionSystem.testMode = false;
         // The map to load comes from MissionSystem.missionId, not from the MissionSet shown in the
         // dialog.
-        MapMissionSystem.mapMissionSystem.ChangeMap(MissionSystem.missionId);
+        PuzzlePlayMissionMap.puzzlePlayMissionMap.ChangeMap(MissionSystem.missionId);
     }
 
     private void Update()

@@ -28,11 +28,11 @@ public class MissionMapUI : MonoBehaviour
 
 	public static bool fromEndscreen;
 
-	public MapMissionPointer replayMissionButton;
+	public MissionButton replayMissionButton;
 
-	public MapMissionPointer latestMission;
+	public MissionButton latestMission;
 
-	public MapMissionPointer clickedMission;
+	public MissionButton clickedMission;
 
 	public GraphicRaycaster mainGraphicsRaycaster;
 
@@ -100,10 +100,10 @@ public class MissionMapUI : MonoBehaviour
 			Transform[] mapPointers = mapChapter.mapPointers;
 			foreach (Transform pointer in mapPointers)
 			{
-				if ((bool)pointer.GetComponent<MapMissionPointer>())
+				if ((bool)pointer.GetComponent<MissionButton>())
 				{
-					pointer.GetComponent<MapMissionPointer>().missionSetID = pointerCount;
-					pointer.GetComponent<MapMissionPointer>().CheckMission();
+					pointer.GetComponent<MissionButton>().missionSetID = pointerCount;
+					pointer.GetComponent<MissionButton>().CheckMission();
 					pointerCount++;
 				}
 			}
@@ -117,17 +117,17 @@ public class MissionMapUI : MonoBehaviour
 			Transform[] mapPointers = chapter.mapPointers;
 			foreach (Transform missionPointer in mapPointers)
 			{
-				if ((bool)missionPointer.GetComponent<MapMissionPointer>())
+				if ((bool)missionPointer.GetComponent<MissionButton>())
 				{
-					if (missionPointer.GetComponent<MapMissionPointer>().missionSetID == PlayerInfo.Instance.PlayerCurrentMission)
+					if (missionPointer.GetComponent<MissionButton>().missionSetID == PlayerInfo.Instance.PlayerCurrentMission)
 					{
-						SetClickedMission(missionPointer.GetComponent<MapMissionPointer>());
-						SetReplayMission(missionPointer.GetComponent<MapMissionPointer>());
+						SetClickedMission(missionPointer.GetComponent<MissionButton>());
+						SetReplayMission(missionPointer.GetComponent<MissionButton>());
 					}
-					if (PlayerInfo.Instance.CheckIfMissionIsLatest(missionPointer.GetComponent<MapMissionPointer>().missionSetID) && !latestFound)
+					if (PlayerInfo.Instance.CheckIfMissionIsLatest(missionPointer.GetComponent<MissionButton>().missionSetID) && !latestFound)
 					{
 						latestFound = true;
-						SetLatestMission(missionPointer.GetComponent<MapMissionPointer>());
+						SetLatestMission(missionPointer.GetComponent<MissionButton>());
 					}
 					mapButtons[pointerCount] = missionPointer.gameObject;
 					pointerCount++;
@@ -136,7 +136,7 @@ public class MissionMapUI : MonoBehaviour
 		}
 		if (latestMission == null)
 		{
-			SetLatestMission(mapButtons[mapButtons.Length - 1].GetComponent<MapMissionPointer>());
+			SetLatestMission(mapButtons[mapButtons.Length - 1].GetComponent<MissionButton>());
 		}
 		Vector3 position = endMapText.transform.position;
 		position.z = mapButtons[mapButtons.Length - 1].transform.position.z + 0.25f;
@@ -328,7 +328,7 @@ public class MissionMapUI : MonoBehaviour
 		}
 	}
 
-	public void SetLatestMission(MapMissionPointer button)
+	public void SetLatestMission(MissionButton button)
 	{
 		if ((bool)latestMission)
 		{
@@ -340,12 +340,12 @@ public class MissionMapUI : MonoBehaviour
 		ExtendScrollRectContentTo(latestMission.transform);
 	}
 
-	public void SetReplayMission(MapMissionPointer button)
+	public void SetReplayMission(MissionButton button)
 	{
 		replayMissionButton = button;
 	}
 
-	public void SetClickedMission(MapMissionPointer button)
+	public void SetClickedMission(MissionButton button)
 	{
 		clickedMission = button;
 	}

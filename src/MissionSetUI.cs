@@ -100,7 +100,7 @@ public class MissionSetUI : MonoBehaviour
 
 	private void OnDisable()
 	{
-		MapMissionPointer.missionPointerClicked = false;
+		MissionButton.missionPointerClicked = false;
 	}
 
 	private IEnumerator CloseAnimate()
@@ -186,22 +186,22 @@ public class MissionSetUI : MonoBehaviour
 		GameObject[] buttons = MissionMapUI.Instance.mapButtons;
 		foreach (GameObject button in buttons)
 		{
-			if ((bool)button.GetComponent<MapMissionPointer>())
+			if ((bool)button.GetComponent<MissionButton>())
 			{
 				if (currentFound)
 				{
-					button.GetComponent<MapMissionPointer>().CheckMission();
-					MissionMapUI.Instance.SetClickedMission(button.GetComponent<MapMissionPointer>());
-					if (MissionMapUI.Instance.latestMission.missionSetID < button.GetComponent<MapMissionPointer>().missionSetID)
+					button.GetComponent<MissionButton>().CheckMission();
+					MissionMapUI.Instance.SetClickedMission(button.GetComponent<MissionButton>());
+					if (MissionMapUI.Instance.latestMission.missionSetID < button.GetComponent<MissionButton>().missionSetID)
 					{
-						MissionMapUI.Instance.SetLatestMission(button.GetComponent<MapMissionPointer>());
+						MissionMapUI.Instance.SetLatestMission(button.GetComponent<MissionButton>());
 					}
 					break;
 				}
-				if (missionSet.missionId == button.GetComponent<MapMissionPointer>().missionSetID)
+				if (missionSet.missionId == button.GetComponent<MissionButton>().missionSetID)
 				{
-					button.GetComponent<MapMissionPointer>().CheckMission();
-					button.GetComponent<MapMissionPointer>().unplayedUnlocked = false;
+					button.GetComponent<MissionButton>().CheckMission();
+					button.GetComponent<MissionButton>().unplayedUnlocked = false;
 					currentFound = true;
 				}
 			}

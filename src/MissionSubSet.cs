@@ -62,7 +62,7 @@ public class MissionSubSet : MonoBehaviour
 		{
 			return;
 		}
-		if (subMission.rarity >= 8)
+		if (subMission != null && subMission.rarity >= 8)
 		{
 			if (rareImage != null)
 			{

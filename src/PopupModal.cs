@@ -19,7 +19,7 @@ public class PopupModal : MonoBehaviour {
     {
         if(isMissionLockedPopup)
         {
-            MapMissionPointer.missionPointerClicked = false;
+            MissionButton.missionPointerClicked = false;
         }
         
         GetComponent<Animator>().Play("Close");

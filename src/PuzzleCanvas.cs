@@ -314,7 +314,7 @@ public class PuzzleCanvas : MonoBehaviour
 		return puzzlePieceDestroyer.AnimateDestroy(tile);
 	}
 
-	public void DestroyTile(GameObject[] tiles){
+	public void DestroyTile(params GameObject[] tiles){
 		switch(runningCombo){
 		case 0:
 			DestroyTile (tiles,25);
@@ -1890,6 +1890,12 @@ public class PuzzleCanvas : MonoBehaviour
 
 	public float bonusRoundMultiplier = 1;
 	public void UpgradeBonusRoundMultiplier(int upgradeLevel){
+		float[] bonusMultiplier = new float[]{0f, 0.025f, 0.05f, 0.075f, 0.1f, 0.125f, 0.15f, 0.175f, 0.2f, 0.225f,
+			0.25f, 0.275f, 0.3f, 0.325f, 0.35f, 0.375f, 0.4f, 0.425f, 0.45f, 0.475f, 0.5f};
+		if(upgradeLevel>=bonusMultiplier.Length){
+			upgradeLevel=bonusMultiplier.Length-1;
+		}
+		bonusRoundMultiplier = bonusMultiplier [upgradeLevel] + 1;
 	}
 
 	public DisableEnableUpgrade nextBreadUpgrade;

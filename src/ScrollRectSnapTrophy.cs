@@ -108,6 +108,7 @@ public class ScrollRectSnapTrophy : MonoBehaviour {
 
 	private void UpdateCharacterInfo(){
 		middle = contents [minContentNumber].GetComponent<TrophyUI> ().data;
+		trophyInfoPanel.UpdatePanel (middle);
 	}
 
 

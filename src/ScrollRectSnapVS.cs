@@ -105,6 +105,7 @@ public class ScrollRectSnapVS : MonoBehaviour {
 
 	private void UpdateCharacterInfo(){
 		middleAvatar = contents [minContentNumber].GetComponent<AvatarUI> ().data;
+		avatarInfoPanel.UpdatePanel (middleAvatar);
 	}
 
 	public int GetCenter(){

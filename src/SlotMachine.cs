@@ -66,6 +66,17 @@ public class SlotMachine : MonoBehaviour
 
 		SlotMachineActive = true;
 
+		// A reopened machine starts over from the state of its first opening: not yet rewarded, the
+		// reel back at rest (y 0, as Update puts it), sparkle and close button hidden.
+		rewarded = false;
+		spin = false;
+		elapsedTime = 0;
+		newPositionY = 0;
+		panel.localPosition = new Vector2(panel.localPosition.x, newPositionY);
+		backSparkle.SetActive(false);
+		closeButton.SetActive(false);
+		tapAnywhereText.SetActive(true);
+
         originalPosition = panel.localPosition;
 		newPosition = new Vector2(originalPosition.x, originalPosition.y - panel.rect.height);
 		spinPanels[0].sprite = slotEntries[Randomizer()].icon;

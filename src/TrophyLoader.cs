@@ -14,7 +14,29 @@ public class TrophyLoader : MonoBehaviour {
 
     void OnEnable()
     {
-       
+        if (!initialized)
+        {
+            int o = 0;
+            foreach (Trophy customer in Resources.LoadAll<Trophy>("Customers"))
+            {
+                GameObject trophyTemp = Instantiate(trophy[o]);
+                trophyTemp.transform.SetParent(trophyHolder.transform);
+                trophyTemp.GetComponent<TrophyUI>().data = customer;
+                trophyTemp.GetComponent<TrophyUI>().trophyInfoPanel = trophyInfoPanel;
+                trophyTemp.GetComponent<TrophyUI>().LoadData();
+                if (customer.isUnlocked)
+                {
+                    unlockedNumber++;
+                }
+                o++;
+                if (o >= trophy.Length)
+                {
+                    o = 0;
+                }
+            }
+            trophyNumber.text = unlockedNumber.ToString();
+        }
+        initialized = true;
     }
 
 }

@@ -58,10 +58,12 @@ public class UIAudioLibrary : MonoBehaviour {
 
 	public static void PlayTransition()
     {
+        if (current != null) current.PlaySoundManual(current.audioTransition);
 	}
 
     public static void PlayTransitionEnd()
     {
+        if (current != null) current.PlaySoundManual(current.audioTransitionEnd);
 	}
 	
 	public static void PlayTalkBeep ()

@@ -25,5 +25,9 @@ public class UIanimations : MonoBehaviour {
     IEnumerator WaitBeforeClose()
     {
         yield return new WaitForSeconds(1);
+        if (parent)
+            parent.SetActive(false);
+        else
+            gameObject.SetActive(false);
     }
 }

@@ -17,6 +17,33 @@ public abstract class GameTest
 		Scenes.Register();
 	}
 
+	// The game as a player starts it, into the menu: the launch scene (with the persistent root), then "Intro".
+	protected static void LaunchToMenu()
+	{
+		Host.LoadScene(Scenes.Launch);
+		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
+	}
+
+	protected static GameObject Find(string path)
+	{
+		string[] parts = path.Split(new[] { '/' }, 2);
+		GameObject root = GameObject.Find(parts[0]);
+		return parts.Length == 1 ? root : root.transform.Find(parts[1]).gameObject;
+	}
+
+	protected static T Tile<T>(string holder, System.Func<T, bool> match) where T : Component
+	{
+		foreach (T tile in Find(holder).GetComponentsInChildren<T>())
+		{
+			if (match(tile))
+			{
+				return tile;
+			}
+		}
+		throw new System.InvalidOperationException("no such tile under " + holder);
+	}
+
 	protected static string PrefsFile
 	{
 		get { return File.ReadAllText(Path.Combine(dataPath, "playerprefs.txt")); }

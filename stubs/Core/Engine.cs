@@ -552,7 +552,7 @@ namespace UnityEngine {
 		}
 
 		static bool SerializableClass(Type t) {
-			return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false)
+			return t.IsClass && !t.IsAbstract && (t.IsDefined(typeof(SerializableAttribute), false) || typeof(Events.UnityEventBase).IsAssignableFrom(t))
 				&& !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
 				&& t.Namespace != "System" && !(t.Namespace ?? "").StartsWith("System.");
 		}

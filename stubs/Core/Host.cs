@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -32,6 +33,9 @@ namespace UnityEngine {
 			Application.quitRequested = false;
 			EventSystem.ResetAll();
 			StandInRecords.Clear();
+			StandIn.Ads.AdNetwork.ClearRecords();
+			StandIn.Analytics.AnalyticsService.ClearRecords();
+			UnityEngine.Purchasing.Billing.ClearRecords();
 			if (File.Exists(PlayerPrefs.FilePath)) {
 				File.Delete(PlayerPrefs.FilePath);
 			}
@@ -81,9 +85,21 @@ namespace UnityEngine {
 							f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 						}
 					}
-					type.TypeInitializer?.Invoke(null, null);
+					RerunTypeInitializer(type);
 				}
 			}
+		}
+
+		// Reflection's TypeInitializer.Invoke does not run a static constructor again; a direct call does.
+		static void RerunTypeInitializer(Type type) {
+			if (type.TypeInitializer == null) {
+				return;
+			}
+			DynamicMethod rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = rerun.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			rerun.Invoke(null, null);
 		}
 
 		// Scenes, in build order (index 0 first), and resources. A scene's builder makes its objects in code.
@@ -105,6 +121,11 @@ namespace UnityEngine {
 			} finally {
 				Engine.buildingAsset = was;
 			}
+		}
+
+		// An event wired in the inspector: the call is part of the object's data, so Instantiate copies it.
+		public static void Persist(UnityEngine.Events.UnityEventBase unityEvent, Object target, string methodName) {
+			unityEvent.AddPersistentCall(target, methodName);
 		}
 
 		// Objects made inside build wake together afterwards, as a loaded scene's do.
@@ -175,11 +196,18 @@ namespace UnityEngine {
 			Engine.SendMessage(target, "OnMouseUpAsButton", null);
 		}
 
-		public static void Drag(GameObject target, Vector2 position) {
+		// A drag of target onto dropOn (or, with no dropOn, to position): begin, drag, drop, end.
+		public static void Drag(GameObject target, GameObject dropOn, Vector2 position = default(Vector2)) {
 			PointerEventData data = Pointer();
-			data.position = position;
+			data.pointerDrag = target;
+			data.position = dropOn != null ? (Vector2)dropOn.transform.position : position;
+			Input.SetMouse(0, true, data.position);
 			Execute<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
 			Execute<IDragHandler>(target, h => h.OnDrag(data));
+			if (dropOn != null) {
+				Execute<IDropHandler>(dropOn, h => h.OnDrop(data));
+			}
+			Input.SetMouse(0, false, data.position);
 			Execute<IEndDragHandler>(target, h => h.OnEndDrag(data));
 		}
 

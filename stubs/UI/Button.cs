@@ -7,7 +7,7 @@ namespace UnityEngine.UI {
 		}
 
 		// Runtime listeners only: not a serialized field, so Instantiate gives the copy its own empty event.
-		ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+		[SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
 		protected Button() {
 		}

@@ -18,7 +18,7 @@ namespace UnityEngine.UI {
 		Vector2 m_Velocity;
 
 		// Runtime listeners only: not a serialized field, so Instantiate gives the copy its own empty event.
-		ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
+		[SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
 		protected ScrollRect() {
 		}

@@ -11,7 +11,7 @@ namespace UnityEngine.UI {
 		[SerializeField] protected float m_Value;
 
 		// Runtime listeners only: not a serialized field, so Instantiate gives the copy its own empty event.
-		SliderEvent m_OnValueChanged = new SliderEvent();
+		[SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
 		protected Slider() {
 		}

@@ -10,7 +10,7 @@ namespace UnityEngine.UI {
 		[SerializeField] bool m_IsOn;
 
 		// Runtime listeners only: not a serialized field, so Instantiate gives the copy its own empty event.
-		ToggleEvent m_OnValueChanged = new ToggleEvent();
+		[SerializeField] ToggleEvent m_OnValueChanged = new ToggleEvent();
 
 		protected Toggle() {
 		}

@@ -15,6 +15,7 @@ namespace UnityEngine.Events {
 		}
 
 		public void Invoke() {
+			InvokePersistent(new object[0]);
 			foreach (Delegate call in Calls()) {
 				((UnityAction)call)();
 			}

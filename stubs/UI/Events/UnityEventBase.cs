@@ -4,8 +4,40 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events {
 	public abstract class UnityEventBase {
-		// Runtime listeners only (no persistent, inspector-wired calls): never copied by Instantiate.
+		// Runtime listeners: never copied by Instantiate.
 		[NonSerialized] readonly List<Delegate> m_Calls = new List<Delegate>();
+		// Inspector-wired calls (target and method name): serialized, so Instantiate copies them, pointed at the copy.
+		[SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
+		[Serializable]
+		internal class PersistentCall {
+			public Object target;
+			public string methodName;
+		}
+
+		internal void AddPersistentCall(Object target, string methodName) {
+			m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
+		}
+
+		// Runs the inspector-wired calls; a method with one parameter gets the event's argument.
+		internal void InvokePersistent(object[] args) {
+			foreach (PersistentCall call in m_PersistentCalls.ToArray()) {
+				if (!call.target) {
+					continue;
+				}
+				System.Reflection.MethodInfo method = null;
+				foreach (System.Reflection.MethodInfo m in call.target.GetType().GetMethods()) {
+					if (m.Name == call.methodName && m.GetParameters().Length <= args.Length && (method == null || m.GetParameters().Length > method.GetParameters().Length)) {
+						method = m;
+					}
+				}
+				if (method == null) {
+					Debug.LogError("No method " + call.methodName + " on " + call.target.GetType().Name);
+					continue;
+				}
+				method.Invoke(call.target, method.GetParameters().Length == 0 ? null : args);
+			}
+		}
 
 		protected UnityEventBase() {
 		}
@@ -37,6 +69,7 @@ namespace UnityEngine.Events {
 			get { return m_Calls.Count; }
 		}
 
+		// Removes the runtime listeners; inspector-wired calls stay, as in Unity.
 		public void RemoveAllListeners() {
 			m_Calls.Clear();
 		}

@@ -15,6 +15,7 @@ namespace UnityEngine.Events {
 		}
 
 		public void Invoke(T0 arg0) {
+			InvokePersistent(new object[] { arg0 });
 			foreach (Delegate call in Calls()) {
 				((UnityAction<T0>)call)(arg0);
 			}

@@ -4,7 +4,8 @@
  * the last disable from PlayerPrefs. On the first enable only, it credits lives for the time spent
  * away, then starts a coroutine that ticks once a second. OnDisable writes both values back. The
  * coroutine, the away-time check and AddLife share timer, which counts seconds toward the next
- * life.
+ * life. It is the game's one store of lives: Instance serves the cheat panel, the slot machine,
+ * the free-replay video and PlayerInfo.
  */
 using System;
 using System.Collections;
@@ -12,8 +13,22 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class NewLifeTimeSystem : MonoBehaviour
+public class LifeSystem : MonoBehaviour
 {
+    private static LifeSystem instance;
+
+    public static LifeSystem Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = FindObjectOfType<LifeSystem>();
+            }
+            return instance;
+        }
+    }
+
     private int life;
     /// <summary>
     /// The setter stores 0 for any zero or negative value, so PayLife at zero lives leaves the
@@ -87,9 +102,10 @@ public class NewLifeTimeSystem : MonoBehaviour
     }
     private void OnEnable()
     {
-        // The stored string is the DateTime binary form that OnDisable writes.
-        oldTime = Convert.ToInt64(PlayerPrefs.GetString("LostTime"));
-        Life = PlayerPrefs.GetInt("PlayerLife");
+        // The stored string is the DateTime binary form that OnDisable writes. A first run has
+        // neither key: it starts full, with no time away.
+        oldTime = Convert.ToInt64(PlayerPrefs.GetString("LostTime", DateTime.Now.ToBinary().ToString()));
+        Life = PlayerPrefs.GetInt("PlayerLife", maxLife);
 
         // checkedTimePassed stays true for the component's lifetime, so away time is credited on
         // the first enable only, not after later disable/enable cycles.
@@ -124,23 +140,15 @@ public class NewLifeTimeSystem : MonoBehaviour
 
         if (Life < maxLife)
         {
-            // l takes the span's Seconds component.
-            int l = timeTaken.Seconds;
-            // With one life missing, the elapsed seconds go straight into timer and no life is
-            // added here. The coroutine adds that life once timer reaches timePerLife.
-            if (maxLife - Life == 1)
-            {
-                timer = l;
-                return;
-            }
-            int restoreLivesAmount = maxLife - Life;
-            int totalTimeToRestore = restoreLivesAmount * timePerLife;
-            while (l >= timePerLife)
+            // Whole intervals of the time away become lives, up to maxLife; the rest stays in
+            // timer, so the countdown resumes partway.
+            long l = (long)timeTaken.TotalSeconds;
+            while (l >= timePerLife && Life < maxLife)
             {
                 l -= timePerLife;
                 AddLife();
             }
-            timer = l;
+            timer = Life < maxLife ? (int)l : 0;
         }
         UpdateLifeDisplay();
     }
@@ -158,5 +166,22 @@ public class NewLifeTimeSystem : MonoBehaviour
     {
         Life++;
         UpdateLifeDisplay();
+    }
+
+    public void AddLife(int amount)
+    {
+        Life += amount;
+        UpdateLifeDisplay();
+    }
+
+    public void DeductLife(int amount)
+    {
+        Life -= amount;
+        UpdateLifeDisplay();
+    }
+
+    public int GetCurrentLives()
+    {
+        return Life;
     }
 }

@@ -1,0 +1,83 @@
+// The catalogue's prefabs, registered under the Resources paths the game loads them from (art left blank).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static GameObject SpeedUpgrade;
+
+	static void RegisterCatalogue()
+	{
+		for (int i = 0; i < 8; i++)
+		{
+			int index = i;
+			Host.RegisterResource("Breads/bun " + index, Host.Prefab(() =>
+			{
+				Bread bread = new GameObject("bun " + index).AddComponent<Bread>();
+				bread.index = index;
+				bread.itemname = "Bun " + index;
+				bread.isBought = index < 7;
+				return bread.gameObject;
+			}));
+		}
+		RegisterBreadSet(0, "Classic", 0, new[] { 0, 1, 2, 3, 4, 5 });
+		RegisterBreadSet(1, "Sweet", 1000, new[] { 2, 3, 4, 5, 6, 7 });
+		for (int i = 0; i < 2; i++)
+		{
+			int index = i;
+			Host.RegisterResource("Characters/Avatar " + index, Host.Prefab(() =>
+			{
+				Avatar avatar = new GameObject("Avatar " + index).AddComponent<Avatar>();
+				avatar.index = index;
+				avatar.itemname = "Baker " + index;
+				avatar.price = 2000;
+				return avatar.gameObject;
+			}));
+			Host.RegisterResource("Customers/Customer " + index, Host.Prefab(() =>
+			{
+				Trophy customer = new GameObject("Customer " + index).AddComponent<Trophy>();
+				customer.index = index;
+				customer.defaultCustomerName = "Customer " + index;
+				customer.isUnlocked = index == 0;
+				return customer.gameObject;
+			}));
+		}
+		SpeedUpgrade = Upgrade("Speed", new[] { 500, 1100, 1800 });
+		Host.RegisterResource("Upgrades/Speed", SpeedUpgrade);
+		Host.RegisterResource("Upgrades/Misc/Energy", Upgrade("Energy", new[] { 300 }));
+		Host.RegisterResource("Upgrades/Misc/Skip", Upgrade("Skip", new[] { 1500 }));
+		Host.RegisterResource("Upgrades/Misc/Revive", Upgrade("Revive", new[] { 500 }));
+	}
+
+	static void RegisterBreadSet(int index, string name, int price, int[] buns)
+	{
+		Host.RegisterResource("BreadSets/Set " + index, Host.Prefab(() =>
+		{
+			BreadSet set = new GameObject("Set " + index).AddComponent<BreadSet>();
+			set.index = index;
+			set.setName = name;
+			set.price = price;
+			set.bunsID = buns;
+			return set.gameObject;
+		}));
+	}
+
+	static GameObject Upgrade(string name, int[] prices)
+	{
+		return Host.Prefab(() =>
+		{
+			PlayerUpgrade upgrade = new GameObject(name).AddComponent<PlayerUpgrade>();
+			upgrade.displayName = name;
+			upgrade.prices = prices;
+			upgrade.upgrade = new string[prices.Length];
+			return upgrade.gameObject;
+		});
+	}
+
+	// The round's upgrade list, as the scenes' PuzzleUpgradeSystem holds it.
+	static PuzzleUpgradeSystem Upgrades(GameObject parent)
+	{
+		PuzzleUpgradeSystem upgrades = Child(parent, "Upgrades").AddComponent<PuzzleUpgradeSystem>();
+		upgrades.upgrades = new[] { new Upgrade { name = "Speed", playerUpgrade = SpeedUpgrade.GetComponent<PlayerUpgrade>(), upgradeObject = upgrades.gameObject } };
+		return upgrades;
+	}
+}

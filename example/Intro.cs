@@ -1,0 +1,137 @@
+// The "Intro" scene: the game's menu. Shop panels built as the scene and its prefabs hold them.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	static void BuildIntro()
+	{
+		GameObject coins = new GameObject("Coins");
+		coins.AddComponent<CurrencyUI>().currencyText = Child(coins, "Text").AddComponent<Text>();
+
+		GameObject shop = new GameObject("Shop");
+		PuzzleUpgradeSystem upgrades = Upgrades(shop);
+		BuildBreadSetShop(shop);
+		BuildAvatarShop(shop);
+		BuildSkillShop(shop, upgrades);
+		BuildBunBuilder(shop);
+		BuildGallery(shop);
+		BalloonNotification badges = Wire(Child(shop, "Badges").AddComponent<BalloonNotification>());
+		badges.puzzleUpgradeSystem = upgrades;
+		badges.notifAll = new[] { Child(Child(badges.gameObject, "All"), "Count").AddComponent<Text>() };
+		badges.notifBreadsets = new[] { Child(Child(badges.gameObject, "BreadSets"), "Count").AddComponent<Text>() };
+		badges.notifCharacters = new[] { Child(Child(badges.gameObject, "Characters"), "Count").AddComponent<Text>() };
+		badges.notifUpgrades = new[] { Child(Child(badges.gameObject, "Upgrades"), "Count").AddComponent<Text>() };
+		Child(shop, "Randomizer").AddComponent<AssetRandomizer>();
+	}
+
+	static void BuildBreadSetShop(GameObject shop)
+	{
+		GameObject tile = Host.Prefab(() =>
+		{
+			GameObject element = new GameObject("BreadSetTile", typeof(RectTransform));
+			Wire(element.AddComponent<BreadSetUI>());
+			element.AddComponent<Button>();
+			element.AddComponent<BuyScript>().buyType = UnlockableItemType.BreadSet;
+			Button buy = Child(element, "BuyButton").AddComponent<Button>();
+			Host.Persist(buy.onClick, element.GetComponent<BuyScript>(), "OnEquip");
+			return element;
+		});
+		BreadSetLoader loader = Child(shop, "BreadSets").AddComponent<BreadSetLoader>();
+		loader.container = Child(loader.gameObject, "Content").AddComponent<RectTransform>();
+		loader.container_element = tile;
+	}
+
+	static void BuildAvatarShop(GameObject shop)
+	{
+		GameObject tile = Host.Prefab(() =>
+		{
+			GameObject element = new GameObject("AvatarTile", typeof(RectTransform));
+			Wire(element.AddComponent<AvatarUI>());
+			Toggle toggle = element.AddComponent<Toggle>();
+			Host.Persist(toggle.onValueChanged, element.AddComponent<BuyScript>(), "OnEquip");
+			return element;
+		});
+		GameObject panel = Host.Prefab(() =>
+		{
+			GameObject element = new GameObject("AvatarInfo", typeof(RectTransform));
+			Wire(element.AddComponent<AvatarInfoPanel>());
+			return element;
+		});
+		AvatarLoader loader = Child(shop, "Avatars").AddComponent<AvatarLoader>();
+		loader.infoPanel = true;
+		loader.avatarHolder = Child(loader.gameObject, "Avatars").AddComponent<RectTransform>();
+		loader.avatarInfoHolder = Child(loader.gameObject, "Infos").AddComponent<RectTransform>();
+		loader.avatar = new[] { tile };
+		loader.avatarInfoPanel = new[] { panel };
+	}
+
+	static void BuildSkillShop(GameObject shop, PuzzleUpgradeSystem upgrades)
+	{
+		GameObject tile = Host.Prefab(() =>
+		{
+			GameObject element = new GameObject("SkillTile", typeof(RectTransform));
+			Wire(element.AddComponent<UpgradeUI>());
+			element.AddComponent<BuyScript>().buyType = UnlockableItemType.Upgrade;
+			Button buy = Child(element, "BuyButton").AddComponent<Button>();
+			Host.Persist(buy.onClick, element.GetComponent<BuyScript>(), "OnEquip");
+			return element;
+		});
+		SkillLoader loader = Wire(Child(shop, "Skills").AddComponent<SkillLoader>());
+		loader.puzzleUpgradeSystem = upgrades;
+		loader.skillUI = new[] { tile };
+	}
+
+	// The custom bread set: buns dragged from their containers into six slots, then saved.
+	static void BuildBunBuilder(GameObject shop)
+	{
+		GameObject container = Host.Prefab(() =>
+		{
+			// Exactly one child of its own: the loader tells a held bun by a second child.
+			BreadUIContainer slot = new GameObject("BreadContainer", typeof(RectTransform)).AddComponent<BreadUIContainer>();
+			GameObject background = Child(slot.gameObject, "Background");
+			slot.text = Child(background, "Text").AddComponent<Text>();
+			slot.image = Child(background, "Image").AddComponent<Image>();
+			slot.equippedState = Child(background, "Equipped");
+			return slot.gameObject;
+		});
+		GameObject bun = Host.Prefab(() =>
+		{
+			BreadUI piece = Wire(new GameObject("BreadStore", typeof(RectTransform)).AddComponent<BreadUI>());
+			piece.gameObject.AddComponent<CanvasGroup>();
+			return piece.gameObject;
+		});
+		GameObject builder = Child(shop, "BunBuilder");
+		BreadSetChecker checker = builder.AddComponent<BreadSetChecker>();
+		checker.saveButton = Child(builder, "Save").AddComponent<Button>();
+		Host.Persist(checker.saveButton.onClick, checker, "SaveBreadSet");
+		checker.slot = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			checker.slot[i] = Child(builder, "Slot " + i);
+			checker.slot[i].AddComponent<RectTransform>();
+			checker.slot[i].AddComponent<Slot>();
+		}
+		BreadLoader loader = builder.AddComponent<BreadLoader>();
+		loader.breadSetChecker = checker;
+		loader.slot = container;
+		loader.slotNS = container;
+		loader.bun = bun;
+		loader.bunHolder = Child(builder, "Buns").AddComponent<RectTransform>();
+	}
+
+	static void BuildGallery(GameObject shop)
+	{
+		GameObject tile = Host.Prefab(() =>
+		{
+			GameObject element = new GameObject("CustomerTile", typeof(RectTransform));
+			Wire(element.AddComponent<TrophyUI>());
+			element.AddComponent<Button>();
+			return element;
+		});
+		TrophyLoader gallery = Wire(Child(shop, "Gallery").AddComponent<TrophyLoader>());
+		gallery.trophy = new[] { tile };
+		gallery.trophyInfoPanel = Wire(Child(gallery.gameObject, "Info").AddComponent<TrophyInfoPanel>());
+		gallery.trophyInfoPanel.gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AnimationStopper : MonoBehaviour
+{
+	public static bool isMoving;
+}

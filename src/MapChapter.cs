@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MapChapter : MonoBehaviour
+{
+	public Transform[] mapPointers;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MapChapterScript : MonoBehaviour
+{
+	public Transform MapPointersContainer;
+}

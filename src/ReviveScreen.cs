@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ReviveScreen : MonoBehaviour {
+	public static ReviveScreen current;
+	public EndScreen endScreen;
+
+	public ReviveScreen() {
+		current = this;
+	}
+}
