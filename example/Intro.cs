@@ -23,6 +23,11 @@ public static partial class Scenes
 		badges.notifCharacters = new[] { Child(Child(badges.gameObject, "Characters"), "Count").AddComponent<Text>() };
 		badges.notifUpgrades = new[] { Child(Child(badges.gameObject, "Upgrades"), "Count").AddComponent<Text>() };
 		Child(shop, "Randomizer").AddComponent<AssetRandomizer>();
+
+		GameObject menu = new GameObject("Menu");
+		IntroMissions(menu);
+		IntroShell(menu);
+		IntroRewards(menu);
 	}
 
 	static void BuildBreadSetShop(GameObject shop)

@@ -14,7 +14,25 @@ public static partial class Scenes
 		Host.RegisterScene(Launch, BuildLaunch);
 		Host.RegisterScene(Intro, BuildIntro);
 		RegisterCatalogue();
+		RegisterMissions();
+		RegisterRound();
+		RegisterShell();
+		RegisterRewards();
+		RegisterTemplate();
 	}
+
+	// Each part of the game adds its scenes, resources and objects in a file of its own.
+	static partial void RegisterMissions();
+	static partial void RegisterRound();
+	static partial void RegisterShell();
+	static partial void RegisterRewards();
+	static partial void RegisterTemplate();
+	static partial void LaunchShell(GameObject root);
+	static partial void SystemsShell(GameObject root);
+	static partial void SystemsRewards(GameObject root);
+	static partial void IntroMissions(GameObject menu);
+	static partial void IntroShell(GameObject menu);
+	static partial void IntroRewards(GameObject menu);
 
 	// Scene 0: the persistent root, the studio logo and the pre-init objects.
 	static void BuildLaunch()
@@ -22,6 +40,7 @@ public static partial class Scenes
 		GameObject root = new GameObject("GameSystem");
 		root.AddComponent<GameSystem>();
 		BuildSystems(root);
+		LaunchShell(root);
 
 		GameObject splash = new GameObject("Splash");
 		GameObject logo = Child(splash, "Logo");

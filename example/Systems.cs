@@ -33,5 +33,7 @@ public static partial class Scenes
 		SceneSwitchAnimation switcher = transition.AddComponent<SceneSwitchAnimation>();
 		switcher.animator = blacker;
 		blacker.sceneSwitchAnimation = switcher;
+		SystemsShell(root);
+		SystemsRewards(root);
 	}
 }
