@@ -8,13 +8,11 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.LoadScene(Scenes.Launch);
-		GameObject logo = GameObject.Find("Splash").transform.Find("Logo").gameObject;
-		Console.WriteLine("Launch: scene " + Host.ActiveScene + ", logo shown: " + logo.activeSelf);
+		Console.WriteLine("Launch: scene " + Host.ActiveScene);
 		for (int second = 1; second <= 6; second++)
 		{
 			Host.Run(1f);
-			Console.WriteLine("t=" + second + "s logo shown: " + logo.activeSelf + ", alpha " + logo.GetComponent<CanvasGroup>().alpha.ToString("0.00")
-				+ ", persistent roots: " + UnityEngine.Object.FindObjectsOfType<GameSystem>().Length + " (" + GameSystem.Instance.name + ")");
+			Console.WriteLine("t=" + second + "s scene " + Host.ActiveScene + ", persistent roots: " + UnityEngine.Object.FindObjectsOfType<GameSystem>().Length + " (" + GameSystem.Instance.name + ")");
 		}
 		Console.WriteLine("Catalogue: " + AssetList.Instance.avatar.Length + " avatars, " + AssetList.Instance.breadSet.Length + " bread sets, "
 			+ AssetList.Instance.UserBread.Length + " buns equipped; coins " + PlayerInfo.Instance.PlayerBreadCurrency);

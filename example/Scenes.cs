@@ -34,19 +34,13 @@ public static partial class Scenes
 	static partial void IntroShell(GameObject menu);
 	static partial void IntroRewards(GameObject menu);
 
-	// Scene 0: the persistent root, the studio logo and the pre-init objects.
+	// Scene 0: the persistent root, the intro comic's starter and the pre-init objects (the studio logo is in "Intro").
 	static void BuildLaunch()
 	{
 		GameObject root = new GameObject("GameSystem");
 		root.AddComponent<GameSystem>();
 		BuildSystems(root);
 		LaunchShell(root);
-
-		GameObject splash = new GameObject("Splash");
-		GameObject logo = Child(splash, "Logo");
-		logo.AddComponent<CanvasGroup>();
-		logo.AddComponent<Image>();
-		splash.AddComponent<ValdeVelSplashScreenLogo>().logo = logo;
 
 		GameObject warmUp = new GameObject("ShaderWarmUp");
 		warmUp.SetActive(false);

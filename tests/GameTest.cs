@@ -17,11 +17,16 @@ public abstract class GameTest
 		Scenes.Register();
 	}
 
-	// The game as a player starts it, into the menu: the launch scene (with the persistent root), then "Intro".
+	// The game as a player starts it, into the menu: the launch scene (with the persistent root), then "Intro"
+	// (a later launch goes there by itself; a first launch's comic is skipped).
 	protected static void LaunchToMenu()
 	{
 		Host.LoadScene(Scenes.Launch);
-		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
+		if (Host.ActiveScene == Scenes.Launch)
+		{
+			Host.LoadScene(Scenes.Intro);
+		}
 		Host.Frame();
 	}
 

@@ -1,0 +1,251 @@
+// The shell around the rounds: the launch's intro comic, the studio logo, the menus and top bar, the settings panel,
+// the back key and quit dialog, the music, the UI sounds and the gallery's carousel, as the scenes hold them.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	static partial void RegisterShell()
+	{
+		Host.RegisterResource("ComicIntro/SlideshowSystem", Host.Prefab(BuildComic));
+	}
+
+	// The first launch's comic: a chapter of pages, each revealing its panels one at a time.
+	static GameObject BuildComic()
+	{
+		GameObject system = new GameObject("SlideshowSystem", typeof(RectTransform));
+		system.AddComponent<Canvas>();
+		Chapter chapter = Child(system, "Chapter").AddComponent<Chapter>();
+		system.AddComponent<ComicSystem>().currentChapter = chapter;
+		chapter.timer = Child(chapter.gameObject, "Timer");
+		chapter.timer.SetActive(false);
+		string[][] pages = { new[] { "Bakery", "Oven" }, new[] { "Rush" }, new[] { "Tower" } };
+		for (int i = 0; i < pages.Length; i++)
+		{
+			Page page = Child(chapter.gameObject, "Page" + (i + 1)).AddComponent<Page>();
+			page.subPanels = Array.ConvertAll(pages[i], panel => Child(page.gameObject, panel));
+			page.gameObject.SetActive(i == 0);
+		}
+		return system;
+	}
+
+	// Scene 0 plays the comic on a first launch and goes on to "Intro"; later launches go to "Intro" at once.
+	static partial void LaunchShell(GameObject root)
+	{
+		new GameObject("ComicToIntro").AddComponent<ComicToIntro>();
+	}
+
+	static partial void SystemsShell(GameObject root)
+	{
+		GameObject systems = root.transform.Find("Systems").gameObject;
+		UIAudioLibrary sounds = systems.GetComponent<UIAudioLibrary>();
+		sounds.audioConfirm = new AudioClip("Confirm");
+		sounds.audioCancel = new AudioClip("Cancel");
+		sounds.audioTransition = new AudioClip("Whoosh In");
+		sounds.audioTransitionEnd = new AudioClip("Whoosh Out");
+		sounds.audioTalkBeep = new AudioClip("Beep");
+		sounds.audioTalkBeepEnd = new AudioClip("Beep End");
+		sounds.audioNotAllowed = new AudioClip("Buzz");
+		systems.AddComponent<FrameRateChanger>();
+		Child(root, "BackKey").AddComponent<BackKeyTracker>();
+	}
+
+	static partial void IntroShell(GameObject menu)
+	{
+		GameObject splash = new GameObject("Splash");
+		GameObject logo = Child(splash, "Logo");
+		logo.AddComponent<CanvasGroup>();
+		logo.AddComponent<Image>();
+		splash.AddComponent<ValdeVelSplashScreenLogo>().logo = logo;
+
+		GameObject music = new GameObject("Music");
+		music.AddComponent<AudioSource>();
+		MusicPlayer player = music.AddComponent<MusicPlayer>();
+		player.musicConditions = new[] { new MusicCondition { name = "Normal", audio = new AudioClip("Menu Theme") } };
+		player.dontDestroy = true;
+		SetAlertMusicOnEnable onEnable = music.AddComponent<SetAlertMusicOnEnable>();
+		onEnable.alertCondition = "Normal";
+		onEnable.musicPlayer = player;
+
+		GameObject topBar = Child(menu, "TopBar");
+		topBar.AddComponent<CanvasGroup>();
+		TopBarScript bar = topBar.AddComponent<TopBarScript>();
+		bar.defaultState = true;
+		bar.topBarUI = Child(topBar, "Bar");
+
+		CallStateManager callState = Child(menu, "CallState").AddComponent<CallStateManager>();
+		callState.quitDialog = Child(menu, "QuitDialog");
+		On<BackKeyFunction>(callState.quitDialog, "No", null).GetComponent<Button>().onClick.AddListener(() => callState.quitDialog.SetActive(false));
+		On<Button>(callState.quitDialog, "Yes", null).onClick.AddListener(callState.Quit);
+		callState.creditsPopup = Child(menu, "Credits");
+		On<BackKeyFunction>(callState.creditsPopup, "Close", null).GetComponent<Button>().onClick.AddListener(() => callState.creditsPopup.SetActive(false));
+
+		MenuManager menus = Child(menu, "Menus").AddComponent<MenuManager>();
+		menus.canvasGroup = menus.gameObject.AddComponent<CanvasGroup>();
+		menus.animator = menus.gameObject.AddComponent<Animator>();
+		menus.openDefault = true;
+		MenuPanel home = Panel(menus, "HomeMenu", true);
+		MenuPanel gallery = Panel(menus, "GalleryMenu", false);
+		menus.childMenus = new[] { home.GetComponent<MenuManager>(), gallery.GetComponent<MenuManager>() };
+		On<GotoScene>(home.gameObject, "Play", "GoToScene").sceneName = "Lift";
+		UpgradeButtonSetter toGallery = On<UpgradeButtonSetter>(home.gameObject, "GalleryButton", "Click");
+		toGallery.menuPanel = home;
+		toGallery.menuNumber = 1;
+		toGallery.gameObject.AddComponent<ButtonTogglePlaySounds>();
+		On<OpenSettings>(home.gameObject, "SettingsButton", "Open").gameObject.AddComponent<ButtonTogglePlaySounds>();
+		On<OpenSettings>(home.gameObject, "CreditsButton", "OpenCredits");
+		On<BackKeyFunction>(home.gameObject, "Back", "ShowQuitDialog");
+		UpgradeButtonSetter toHome = On<UpgradeButtonSetter>(gallery.gameObject, "HomeButton", "Click");
+		toHome.menuPanel = gallery;
+		toHome.gameObject.AddComponent<BackKeyFunction>();
+
+		SettingsUI settings = Child(menu, "Settings").AddComponent<SettingsUI>();
+		settings.animator = settings.gameObject.AddComponent<Animator>();
+		GameObject page = Child(settings.gameObject, "SettingsPage");
+		settings.pages = new[] { page };
+		foreach (BoolSettings which in Enum.GetValues(typeof(BoolSettings)))
+		{
+			Setting(page, which);
+		}
+		On<OpenSettings>(page, "Close", "Close").gameObject.AddComponent<ButtonTogglePlaySounds>().isButtonCancel = true;
+
+		DisableOnGraphicSettings decor = Child(menu, "Decor").AddComponent<DisableOnGraphicSettings>();
+		decor.mediumSettings = new[] { Child(decor.gameObject, "Clouds") };
+		decor.highSettings = new[] { Child(decor.gameObject, "Sparkles") };
+
+		callState.quitDialog.SetActive(false);
+		callState.creditsPopup.SetActive(false);
+		Carousel(UnityEngine.Object.FindObjectOfType<TrophyLoader>());
+	}
+
+	// A child with a Button whose click (wired in the inspector) calls method on a component T of its own.
+	static T On<T>(GameObject parent, string name, string method) where T : Component
+	{
+		GameObject go = Child(parent, name);
+		Button button = go.AddComponent<Button>();
+		T component = go.GetComponent<T>() ?? go.AddComponent<T>();
+		if (method != null)
+		{
+			Host.Persist(button.onClick, component, method);
+		}
+		return component;
+	}
+
+	static MenuPanel Panel(MenuManager menus, string name, bool topBar)
+	{
+		GameObject go = Child(menus.gameObject, name);
+		MenuManager own = go.AddComponent<MenuManager>();
+		MenuPanel panel = go.AddComponent<MenuPanel>();
+		own.canvasGroup = go.GetComponent<CanvasGroup>();
+		own.animator = go.GetComponent<Animator>();
+		panel.menuManager = menus;
+		panel.topBar = topBar;
+		return panel;
+	}
+
+	// One row of the settings page: a toggle (the graphics level cycles on a button) and its label and icon.
+	static void Setting(GameObject page, BoolSettings which)
+	{
+		GameObject row = Child(page, which.ToString());
+		Selectable control = which == BoolSettings.Visuals ? row.AddComponent<Button>() : (Selectable)row.AddComponent<Toggle>();
+		if (control is Toggle designed)
+		{
+			designed.isOn = true;
+		}
+		SettingsBool setting = row.AddComponent<SettingsBool>();
+		setting.settings = which;
+		setting.toggle = control as Toggle;
+		ToggleSettings text = row.AddComponent<ToggleSettings>();
+		text.toggle = setting.toggle;
+		text.toggleText = Child(row, "Label").AddComponent<Text>();
+		text.image = Child(row, "Icon").AddComponent<Image>();
+		text.prefix = which == BoolSettings.Visuals ? "GRAPHICS" : which.ToString().ToUpperInvariant();
+		text.isTrue = "ON";
+		text.isFalse = "OFF";
+		text.texts = new[] { "LOW", "MEDIUM", "HIGH" };
+		text.sprites = new[] { new Sprite(), new Sprite(), new Sprite() };
+		if (setting.toggle != null)
+		{
+			Host.Persist(setting.toggle.onValueChanged, setting, "ChangeSettings");
+			Host.Persist(setting.toggle.onValueChanged, text, "UpdateText");
+		}
+		else
+		{
+			Host.Persist(((Button)control).onClick, setting, "ChangeSettings");
+			Host.Persist(((Button)control).onClick, text, "UpdateText");
+		}
+	}
+
+	// The gallery scrolls as a carousel: its customers in a row, the one nearest the centre shown in the info panel.
+	static void Carousel(TrophyLoader gallery)
+	{
+		gallery.trophyHolder.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 20f;
+		ScrollRectSnapTrophy snap = gallery.gameObject.AddComponent<ScrollRectSnapTrophy>();
+		snap.panel = gallery.trophyHolder;
+		snap.contentHolder = gallery.trophyHolder;
+		snap.center = Child(gallery.gameObject, "Center").AddComponent<RectTransform>();
+		snap.trophyInfoPanel = gallery.trophyInfoPanel;
+	}
+
+	// What a player sees: the first launch's comic running into the menu, then a later launch straight to the logo.
+	public static void DemoShell()
+	{
+		Console.WriteLine("Shell:");
+		float start = Time.realtimeSinceStartup;
+		if (Host.ActiveScene == Launch)
+		{
+			Chapter chapter = UnityEngine.Object.FindObjectOfType<Chapter>();
+			Console.WriteLine("  first launch: the intro comic plays, showing " + Shown(chapter.transform));
+			while (Host.ActiveScene == Launch && Time.realtimeSinceStartup - start < 30f)
+			{
+				Host.Frame();
+			}
+			Console.WriteLine("  the comic ended " + Time.realtimeSinceStartup.ToString("0.0") + " s after launch; scene " + Host.ActiveScene
+				+ ", studio logo shown: " + (GameObject.Find("Splash/Logo") != null));
+		}
+		Host.Restart();
+		Host.LoadScene(Launch);
+		Host.Frame();
+		GameObject logo = GameObject.Find("Splash/Logo");
+		Console.WriteLine("  next launch: no comic, scene " + Host.ActiveScene + ", studio logo shown: " + (logo != null && logo.activeSelf));
+		Host.Run(5f);
+		AudioSource music = MusicPlayer.current.GetComponent<AudioSource>();
+		Console.WriteLine("  after 5 s the logo has faded: " + !logo.activeSelf + "; music \"" + music.clip.name + "\" playing: " + music.isPlaying);
+
+		Toggle musicToggle = GameObject.Find("Menu/Settings/SettingsPage/Music").GetComponent<Toggle>();
+		Host.Click(GameObject.Find("Menu/Menus/HomeMenu/SettingsButton"));
+		Host.Click(musicToggle.gameObject);
+		Host.Frame();
+		Console.WriteLine("  settings: \"" + musicToggle.GetComponentInChildren<Text>().text.Trim() + "\", music playing: " + music.isPlaying);
+		Host.Click(musicToggle.gameObject);
+		Host.Frame();
+		Console.WriteLine("  settings: \"" + musicToggle.GetComponentInChildren<Text>().text.Trim() + "\", music playing: " + music.isPlaying);
+
+		GameObject quit = CallStateManager.Instance.quitDialog;
+		Host.Key(KeyCode.Escape, true);
+		Host.Frame();
+		Host.Key(KeyCode.Escape, false);
+		Console.WriteLine("  back key: quit dialog shown: " + quit.activeSelf);
+		Host.Key(KeyCode.Escape, true);
+		Host.Frame();
+		Host.Key(KeyCode.Escape, false);
+		Console.WriteLine("  back key again: quit dialog shown: " + quit.activeSelf);
+	}
+
+	static string Shown(Transform chapter)
+	{
+		string shown = "";
+		foreach (Transform page in chapter)
+		{
+			if (page.gameObject.activeSelf && page.GetComponent<Page>())
+			{
+				foreach (Transform panel in page)
+				{
+					shown += panel.gameObject.activeSelf ? page.name + "/" + panel.name + " " : "";
+				}
+			}
+		}
+		return shown.Trim();
+	}
+}
