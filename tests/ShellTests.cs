@@ -326,4 +326,37 @@ public class ShellTests : GameTest
 		Assert.Equal("Customer 0", info.text);
 		NoScriptErrors();
 	}
+
+	[Fact]
+	public void S7_InfiniteListPutsTheItemThatLeftTheViewAtTheOtherEnd()
+	{
+		ScrollRect list = null;
+		Host.Build(() =>
+		{
+			list = new GameObject("List", typeof(RectTransform)).AddComponent<ScrollRect>();
+			((RectTransform)list.transform).sizeDelta = new Vector2(300f, 100f);
+			list.gameObject.AddComponent<InfiniteHorizontalScroll>();
+			list.content = Scenes.Child(list.gameObject, "Content").AddComponent<RectTransform>();
+			list.content.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 10f;
+			for (int i = 0; i < 5; i++)
+			{
+				Scenes.Child(list.content.gameObject, "Item" + i).AddComponent<RectTransform>().gameObject.AddComponent<LayoutElement>().minWidth = 100f;
+			}
+		});
+		Host.Frame();
+		Transform item1 = list.content.Find("Item1");
+		list.content.anchoredPosition = new Vector2(-300f, 0f);
+		list.horizontalNormalizedPosition = 0.5f;
+		Host.Frame();
+		Assert.Equal("Item0", list.content.GetChild(4).name);
+		Assert.Equal(-190f, item1.position.x, 3);
+		Assert.Equal(250f, list.content.Find("Item0").position.x, 3);
+
+		list.content.anchoredPosition = new Vector2(150f, 0f);
+		list.horizontalNormalizedPosition = 0f;
+		Host.Frame();
+		Assert.Equal("Item0", list.content.GetChild(0).name);
+		Assert.Equal(150f, item1.position.x, 3);
+		NoScriptErrors();
+	}
 }
