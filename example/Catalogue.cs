@@ -77,7 +77,7 @@ public static partial class Scenes
 	static PuzzleUpgradeSystem Upgrades(GameObject parent)
 	{
 		PuzzleUpgradeSystem upgrades = Child(parent, "Upgrades").AddComponent<PuzzleUpgradeSystem>();
-		upgrades.upgrades = new[] { new Upgrade { name = "Speed", playerUpgrade = SpeedUpgrade.GetComponent<PlayerUpgrade>(), upgradeObject = upgrades.gameObject } };
+		upgrades.upgrades = new[] { new Upgrade { name = "Speed", playerUpgrade = SpeedUpgrade.GetComponent<PlayerUpgrade>() } };
 		return upgrades;
 	}
 }

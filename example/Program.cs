@@ -8,12 +8,10 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.LoadScene(Scenes.Launch);
-		Console.WriteLine("Launch: scene " + Host.ActiveScene);
-		for (int second = 1; second <= 6; second++)
-		{
-			Host.Run(1f);
-			Console.WriteLine("t=" + second + "s scene " + Host.ActiveScene + ", persistent roots: " + UnityEngine.Object.FindObjectsOfType<GameSystem>().Length + " (" + GameSystem.Instance.name + ")");
-		}
+		Host.Frame();
+		Console.WriteLine("Launch: scene " + Host.ActiveScene + ", persistent roots: " + UnityEngine.Object.FindObjectsOfType<GameSystem>().Length
+			+ " (" + GameSystem.Instance.name + ")");
+		Scenes.DemoShell();
 		Console.WriteLine("Catalogue: " + AssetList.Instance.avatar.Length + " avatars, " + AssetList.Instance.breadSet.Length + " bread sets, "
 			+ AssetList.Instance.UserBread.Length + " buns equipped; coins " + PlayerInfo.Instance.PlayerBreadCurrency);
 	}
