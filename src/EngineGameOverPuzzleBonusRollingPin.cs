@@ -176,6 +176,7 @@ public class EngineGameOverPuzzleBonusRollingPin : EngineGameOver
     public void EndGame()
     {
 	    puzzlerEngine.EndGame();
+		puzzlerEngine.puzzleCanvas.puzzleSaveSystem.ClearSavedGame();
 
 		gameJustEnded = true;
 		if (SceneSwitchAnimation.Instance != null)

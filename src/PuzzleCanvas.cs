@@ -925,6 +925,7 @@ public class PuzzleCanvas : MonoBehaviour
 				missionTimeLimit = 0;
 			}
 		}
+		engine.engineGameOver.ChangeGameOverState(GameOverState.Null);
 		pushMover.ResetTable();
 		populatingStack = true;
 		if(engine.IsTutorial ()){
@@ -942,7 +943,9 @@ public class PuzzleCanvas : MonoBehaviour
 		}
 
 		puzzleSaveSystem.ResumeSavedGame();
-		puzzleRandomizer.PopulateEmptyTable();
+		if(engine.initGame || !puzzleSaveSystem.HasPresetPieces()){
+			puzzleRandomizer.PopulateEmptyTable();
+		}
 		if(engine.GetGameType() == PuzzleGameType.VS && !engine.isComputer){
 			engine.puzzlerEngineList.SetVSPresetCanvas(puzzleSaveSystem.GetCanvasStringData());
 		}
@@ -1530,7 +1533,7 @@ public class PuzzleCanvas : MonoBehaviour
 		if(engine.engineGameOver.GetGameOverState()==GameOverState.Win){
 			return;
 		}
-		engine.engineGameOver.ChangeGameOverState(GameOverState.Lose);
+		engine.engineGameOver.ChangeGameOverState(GameOverState.LoseTime);
 		GameOver ();
 	}
 	public void GameOverLose(){

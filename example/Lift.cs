@@ -1,0 +1,430 @@
+// The puzzle round: the "Lift" scene (engine, canvas with its three columns and stack, hud, popups, camera, drop
+// buttons), as far as the round's code reaches, and the host's part in a round: the animation events its clips fire.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	public const string Lift = "Lift";
+	public const int ColumnHeight = 10;
+
+	static partial void RegisterRound()
+	{
+		Host.RegisterScene(Lift, () => BuildRound(PuzzleGameType.EndlessLift));
+		// The round draws the catalogue's buns: each gets its sprite and a mesh to tint.
+		for (int i = 0; i < 8; i++)
+		{
+			Bread bun = ((GameObject)Resources.Load("Breads/bun " + i)).GetComponent<Bread>();
+			Host.Prefab(() =>
+			{
+				bun.image = new Sprite();
+				return bun.gameObject.AddComponent<MeshRenderer>().gameObject;
+			});
+		}
+	}
+
+	public static PuzzlerEngine RoundEngine
+	{
+		get { return UnityEngine.Object.FindObjectOfType<PuzzlerEngine>(); }
+	}
+
+	static T Add<T>(GameObject parent, string name, bool active = true) where T : Component
+	{
+		GameObject child = Child(parent, name);
+		child.SetActive(active);
+		return child.AddComponent<T>();
+	}
+
+	static void BuildRound(PuzzleGameType gameType)
+	{
+		GameObject engineObject = new GameObject("Engine");
+		PuzzlerEngine engine = engineObject.AddComponent<PuzzlerEngine>();
+		engine.gameTypeForce = gameType;
+		engine.maxLife = 1;
+		engine.skipIntro = true;
+		EngineDifficultySystem difficulty = engineObject.AddComponent<EngineDifficultySystem>();
+		difficulty.engine = engine;
+		EngineGameOverPuzzleBonusRollingPin gameOver = engineObject.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
+		gameOver.miniGameEngine = engine;
+		gameOver.puzzlerEngine = engine;
+		engine.engineGameOver = gameOver;
+
+		IngameHud hud = new GameObject("Hud").AddComponent<IngameHud>();
+		hud.engine = engine;
+		hud.scoreText = Add<ScoreText>(hud.gameObject, "Score");
+		hud.scoreText.text = hud.scoreText.gameObject.AddComponent<Text>();
+		hud.highscoreText = Add<HighscoreText>(hud.gameObject, "Best");
+		hud.highscoreText.text = hud.highscoreText.gameObject.AddComponent<Text>();
+		hud.speedText = Add<Text>(hud.gameObject, "Speed");
+		hud.levelText = Add<Text>(hud.gameObject, "Level");
+		engine.hud = hud;
+
+		MissionSystem missions = new GameObject("MissionSystem").AddComponent<MissionSystem>();
+		missions.engine = engine;
+		missions.InGameHud = hud.gameObject;
+		engine.mapMissionSystem = missions;
+		engine.tutorialObject = TutorialPopup();
+
+		PuzzleCanvas canvas = BuildCanvas(engine, difficulty, missions);
+		gameOver.pushMover = canvas.pushMover;
+		gameOver.changeDestroyer = canvas.GetComponentInChildren<PuzzleTileDestroyerSuper>();
+		engine.comboPopupSystem = BuildPopups(engine);
+		BuildCamera(engine);
+		BuildDropButtons(engine, canvas);
+
+		Preload preload = new GameObject("Preload").AddComponent<Preload>();
+		preload.canvas = canvas;
+		preload.missionSystem = missions;
+		preload.missionBalloon = Add<MissionBalloonSystem>(preload.gameObject, "Balloon");
+		preload.missionBalloon.matchTutorial = Child(preload.missionBalloon.gameObject, "MatchTutorial");
+		preload.puzzleTileValue = Array.ConvertAll(canvas.puzzleTileValue, v => v.gameObject);
+		preload.buns = new GameObject[6];
+
+		ParticleLibrary particles = new GameObject("Particles").AddComponent<ParticleLibrary>();
+		particles.textPopup = Add<TextMesh>(Child(particles.gameObject, "Popups"), "Popup");
+		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
+		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+	}
+
+	// Shown under the hud after a loss with no score (P14); its button closes it and restarts the board.
+	static GameObject TutorialPopup()
+	{
+		return Host.Prefab(() =>
+		{
+			GameObject popup = new GameObject("TutorialPopup", typeof(RectTransform));
+			TutorialScript tutorial = popup.AddComponent<TutorialScript>();
+			tutorial.window = Child(popup, "Window");
+			tutorial.window.AddComponent<Animator>();
+			Host.Persist(Child(tutorial.window, "Close").AddComponent<Button>().onClick, tutorial, "Close");
+			return popup;
+		});
+	}
+
+	static PuzzleCanvas BuildCanvas(PuzzlerEngine engine, EngineDifficultySystem difficulty, MissionSystem missions)
+	{
+		PuzzleCanvas canvas = new GameObject("PuzzleCanvas").AddComponent<PuzzleCanvas>();
+		GameObject board = canvas.gameObject;
+		board.AddComponent<AudioSource>();
+		engine.puzzleCanvas = canvas;
+		canvas.engine = engine;
+		canvas.missionSystem = missions;
+		canvas.engineDifficultySystem = difficulty;
+		canvas.allowStacksFall = true;
+		canvas.correctSoundVariations = new[] { new AudioClip() };
+		canvas.alertVignette = Child(board, "AlertVignette");
+		canvas.alertVignette.SetActive(false);
+		canvas.puzzleChecker = Add<PuzzleWhatBreadChecker>(board, "Checker");
+		canvas.puzzleChecker.canvas = canvas;
+		canvas.puzzleRandomizer = Add<PuzzleRandomizer>(board, "Randomizer");
+		canvas.puzzleRandomizer.canvas = canvas;
+		canvas.puzzleSaveSystem = Add<PuzzleSaveSystem>(board, "SaveSystem");
+		canvas.puzzleSaveSystem.canvas = canvas;
+		canvas.puzzlePieceDestroyer = Add<PuzzleTileDestroyer>(board, "Destroyer");
+		PuzzleTileDestroyerSuper superDestroyer = Add<PuzzleTileDestroyerSuper>(board, "DestroyerSuper");
+		superDestroyer.engine = engine;
+		canvas.specialAttackRandomizer = Wire(Add<SpecialAttackRandomizer>(board, "SpecialAttack"));
+
+		// Columns: slots bottom-up, the three lowest hidden under the table; the stack of upcoming breads.
+		canvas.puzzleColumn = new PuzzleColumn[3];
+		for (int c = 0; c < 3; c++)
+		{
+			canvas.puzzleColumn[c] = Column(engine, board, "Column " + c, ColumnHeight, false);
+			canvas.puzzleColumn[c].columnId = c;
+			canvas.puzzleColumn[c].transform.localPosition = new Vector3((c - 1) * 1.5f, 0, 0);
+		}
+		canvas.puzzleStack = Column(engine, board, "Stack", 4, true);
+		canvas.puzzleStack.transform.localPosition = new Vector3(4, 0, 0);
+
+		// The six bread templates, parked off the board; Preload puts the player's buns in them.
+		GameObject templates = Child(board, "Templates");
+		templates.transform.localPosition = new Vector3(100, 0, 0);
+		canvas.puzzleTileValue = new PuzzleTileValue[6];
+		for (int i = 0; i < 6; i++)
+		{
+			PuzzleTileValue value = Add<PuzzleTileValue>(templates, "Template " + i);
+			value.tileId = i;
+			value.shadowObject = Child(value.gameObject, "Shadow");
+			value.jellyRenderer = Add<MeshRenderer>(value.gameObject, "Jelly", false);
+			value.chocolateRenderer = Add<MeshRenderer>(value.gameObject, "Chocolate", false);
+			value.pushCounter = Add<PuzzlePushCounter>(value.gameObject, "PushCounter", false);
+			value.pushCounter.puzzleTileValue = value;
+			value.pushCounter.clock = Child(value.pushCounter.gameObject, "Clock").transform;
+			canvas.puzzleTileValue[i] = value;
+		}
+
+		PuzzleTileSpecialSystem special = Add<PuzzleTileSpecialSystem>(board, "Special");
+		special.engine = engine;
+		special.puzzleTileSpecial = Add<PuzzleTileSpecial>(special.gameObject, "Balloon");
+		special.puzzleTileSpecial.textMesh = special.puzzleTileSpecial.gameObject.AddComponent<TextMesh>();
+		PuzzleSpecialMove move = Add<PuzzleSpecialMoveGroundPound>(special.gameObject, "GroundPound");
+		move.engine = engine;
+		move.changeDestroyer = superDestroyer;
+		move.superStart = SuperAnimation(engine, move.gameObject, "SuperStart");
+		move.superAttack = SuperAnimation(engine, move.gameObject, "SuperAttack");
+		special.puzzleSpecialMove = move;
+		canvas.puzzleTileSpecialSystem = special;
+
+		canvas.ghostingObject = Add<PuzzleGhosting>(board, "Ghost", false);
+		canvas.bigGhostObject = Add<PuzzleGhosting>(board, "BigGhost");
+		canvas.bigGhostObject.animator = canvas.bigGhostObject.gameObject.AddComponent<Animator>();
+
+		PuzzleTileHolder holder = Add<PuzzleTileHolder>(board, "Holder");
+		holder.engine = engine;
+		holder.previewMesh = Add<MeshRenderer>(holder.gameObject, "Preview");
+		holder.puzzleTile = Add<PuzzleTile>(holder.gameObject, "Held");
+		holder.puzzleTile.tileColumn = canvas.puzzleStack;
+		canvas.puzzleTileHolder = holder;
+
+		PuzzlePushMover mover = Add<PuzzlePushMover>(board, "Lift");
+		mover.engine = engine;
+		mover.tableParent = Child(board, "TableParent");
+		mover.movingTable = Add<MeshRenderer>(board, "MovingTable");
+		canvas.pushMover = mover;
+		Add<SpeedUpLiftButton>(board, "SpeedUp").mover = mover;
+
+		canvas.mainCharacter = Wire(Add<PuzzleMainCharacter>(board, "Baker"));
+		canvas.table = Add<PuzzleTable>(board, "Table");
+		canvas.table.engine = engine;
+		canvas.table.animator = canvas.table.gameObject.AddComponent<Animator>();
+
+		PuzzleStackFullLoseCounter clock = Add<PuzzleStackFullLoseCounter>(board, "MissionClock");
+		clock.engine = engine;
+		clock.clockTime = true;
+		clock.text = clock.gameObject.AddComponent<Text>();
+		canvas.missionTimeLimitCounters = new[] { clock };
+		return canvas;
+	}
+
+	static PuzzleColumn Column(PuzzlerEngine engine, GameObject board, string name, int height, bool isStack)
+	{
+		PuzzleColumn column = Add<PuzzleColumn>(board, name);
+		column.engine = engine;
+		column.isStack = isStack;
+		column.puzzleTile = new PuzzleTile[height];
+		for (int r = 0; r < height; r++)
+		{
+			PuzzleTile slot = Add<PuzzleTile>(column.gameObject, "Slot " + r);
+			slot.transform.localPosition = new Vector3(0, r * 1.311876f, 0);
+			slot.tileColumn = column;
+			slot.dontCheck = !isStack && r < 3;
+			column.puzzleTile[r] = slot;
+		}
+		return column;
+	}
+
+	static SuperAnimation SuperAnimation(PuzzlerEngine engine, GameObject parent, string name)
+	{
+		SuperAnimation animation = Add<SuperAnimation>(parent, name, false);
+		animation.engine = engine;
+		animation.animator = animation.gameObject.AddComponent<Animator>();
+		return animation;
+	}
+
+	// The skills a round applies (P9): the level bought (PlayerPrefs "Skill_<name>") goes to the receiver the skill names.
+	static Upgrade[] RoundUpgrades(PuzzleCanvas canvas)
+	{
+		string[] receivers = { "UpgradeLiftSlowdown", "UpgradeRollingPinTime", "UpgradeScoreMultiplier", "UpgradeBonusRoundMultiplier", "Upgrade" };
+		Upgrade[] upgrades = new Upgrade[receivers.Length];
+		for (int i = 0; i < receivers.Length; i++)
+		{
+			string name = i < 4 ? receivers[i].Substring("Upgrade".Length) : "Hold";
+			string method = receivers[i];
+			PlayerUpgrade skill = Host.Prefab(() =>
+			{
+				PlayerUpgrade made = new GameObject(name).AddComponent<PlayerUpgrade>();
+				made.method = method;
+				return made.gameObject;
+			}).GetComponent<PlayerUpgrade>();
+			GameObject receiver = i < 4 ? canvas.gameObject : canvas.puzzleTileHolder.gameObject;
+			upgrades[i] = new Upgrade { name = name, playerUpgrade = skill, upgradeObject = receiver };
+		}
+		return upgrades;
+	}
+
+	static ComboPopupSystem BuildPopups(PuzzlerEngine engine)
+	{
+		ComboPopupSystem popups = new GameObject("Popups").AddComponent<ComboPopupSystem>();
+		GameObject root = popups.gameObject;
+		popups.engine = engine;
+		popups.comboPopup = new[] { Popup(root, "Combo 1"), Popup(root, "Combo 2"), Popup(root, "Combo 3") };
+		GameObject images = Child(popups.comboPopup[0].gameObject, "Images");
+		popups.comboPopup[0].randomizeImages = new[] { Child(images, "Image") };
+		popups.readyPopup = Popup(root, "Ready");
+		popups.levelUpPopup = Popup(root, "LevelUp");
+		popups.speedUpPopup = Popup(root, "SpeedUp");
+		popups.missionLeftPopup = Popup(root, "MissionLeft");
+		popups.missionLeftPopup.miscTexts = new[] { Add<Text>(popups.missionLeftPopup.gameObject, "Praise") };
+		popups.superGetPopup = Popup(root, "SuperGet");
+		popups.missionCompletePopup = Popup(root, "MissionComplete");
+		popups.orderBeforeCompletePopup = Popup(root, "OrderBeforeComplete");
+		popups.orderCompletePopup = Popup(root, "OrderComplete");
+		popups.specialPopup = Popup(root, "Special");
+		popups.specialPopup.gameObject.AddComponent<Animator>();
+		popups.tableLights = Add<Animator>(root, "TableLights", false);
+		popups.customerAnimator = Add<Animator>(root, "Customer");
+		return popups;
+	}
+
+	static ComboPopups Popup(GameObject parent, string name)
+	{
+		ComboPopups popup = Add<ComboPopups>(parent, name, false);
+		popup.randomizeText = popup.gameObject.AddComponent<Text>();
+		return popup;
+	}
+
+	static void BuildCamera(PuzzlerEngine engine)
+	{
+		GameObject cameraObject = new GameObject("Camera");
+		cameraObject.tag = "MainCamera";
+		FixedCameraSystem cameraSystem = cameraObject.AddComponent<FixedCameraSystem>();
+		cameraSystem.engine = engine;
+		cameraSystem.camera = cameraObject.AddComponent<Camera>();
+		string[] points = { "default", "super", "gameover", "gameover Lose", "gameover Lose Time", "gameover before win" };
+		cameraSystem.fixedCameraPoint = new FixedCameraPoint[points.Length];
+		for (int i = 0; i < points.Length; i++)
+		{
+			cameraSystem.fixedCameraPoint[i] = new FixedCameraPoint
+			{
+				name = points[i], position = new Vector3(0, 10 + i, -20), fieldOfView = 60,
+				enabledObjects = new GameObject[0], forceDisableObjects = new GameObject[0]
+			};
+		}
+		engine.cameraSystem = cameraSystem;
+	}
+
+	// One drop button a column; a full column shows its warning, which is also the canvas's full-column countdown.
+	static void BuildDropButtons(PuzzlerEngine engine, PuzzleCanvas canvas)
+	{
+		GameObject ui = new GameObject("UI");
+		Canvas uiCanvas = ui.AddComponent<Canvas>();
+		FollowMouseScreenUIOnEnable tap = Add<FollowMouseScreenUIOnEnable>(ui, "TapEffect", false);
+		tap.engine = engine;
+		tap.canvas = uiCanvas;
+		tap.animator = tap.gameObject.AddComponent<Animator>();
+		tap.bread = Add<Image>(tap.gameObject, "Bread");
+		engine.tapEffect = tap;
+		canvas.puzzleStackFullLoseCounter = new PuzzleStackFullLoseCounter[3];
+		for (int c = 0; c < 3; c++)
+		{
+			DropBreadButton drop = Add<DropBreadButton>(ui, "Drop " + c);
+			drop.column = canvas.puzzleColumn[c];
+			drop.image = drop.gameObject.AddComponent<Image>();
+			drop.gameObject.AddComponent<Button>();
+			drop.highlightSprite = Add<SpriteRenderer>(drop.gameObject, "Highlight", false);
+			PuzzleStackFullLoseCounter full = Add<PuzzleStackFullLoseCounter>(drop.gameObject, "FullWarning", false);
+			full.engine = engine;
+			full.text = full.gameObject.AddComponent<Text>();
+			drop.fullWarning = full.gameObject;
+			canvas.puzzleStackFullLoseCounter[c] = full;
+		}
+		Host.Persist(Add<Button>(ui, "Hold").onClick, canvas.puzzleTileHolder, "HoldTile");
+
+		// After a loss with a score: pay coins to clear the table and play on (P6), or decline.
+		RevivePopup revive = Add<RevivePopup>(ui, "RevivePopup", false);
+		revive.canvas = canvas;
+		revive.popupModal = revive.gameObject.AddComponent<PopupModal>();
+		revive.gameObject.AddComponent<Animator>();
+		BuyScript pay = revive.gameObject.AddComponent<BuyScript>();
+		pay.buyType = UnlockableItemType.TableReset;
+		Add<Button>(revive.gameObject, "Okay").onClick.AddListener(() => pay.Buy(false));
+		Host.Persist(Add<Button>(revive.gameObject, "Cancel").onClick, revive, "ClearTableReviveCancel");
+		canvas.revivePopup = revive.gameObject;
+	}
+
+	// The host's part while a round plays: what the popups' and the specials' clips fire at their end.
+	static readonly Dictionary<Component, int> shownFor = new Dictionary<Component, int>();
+
+	public static void RoundFrames(int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			foreach (ComboPopups popup in UnityEngine.Object.FindObjectsOfType<ComboPopups>())
+			{
+				if (!popup.HasEnded() && Clip(popup))
+				{
+					popup.SendMessage("ComboEnded");
+				}
+			}
+			foreach (SuperAnimation super in UnityEngine.Object.FindObjectsOfType<SuperAnimation>())
+			{
+				if (Clip(super))
+				{
+					super.SendMessage("DestroyBread");
+					super.SendMessage("Finished");
+				}
+			}
+			Host.Frame();
+		}
+	}
+
+	// A clip plays half a second (15 frames) before its event.
+	static bool Clip(Component shown)
+	{
+		shownFor.TryGetValue(shown, out int frames);
+		shownFor[shown] = ++frames;
+		if (frames < 15)
+		{
+			return false;
+		}
+		shownFor.Remove(shown);
+		return true;
+	}
+
+	// A player's drop: press on the column's button (the ghost shows), release, then the fall and the check.
+	public static void DropInto(int column)
+	{
+		GameObject button = GameObject.Find("UI").transform.Find("Drop " + column).gameObject;
+		Host.PointerDown(button);
+		RoundFrames(1);
+		Host.PointerUp(button);
+		RoundFrames(40);
+	}
+
+	public static void DemoRound()
+	{
+		Console.WriteLine("Round: mission " + PlayerInfo.Instance.PlayerCurrentMission + ", loading " + Lift);
+		Host.LoadScene(Lift);
+		RoundFrames(30);
+		PuzzlerEngine engine = RoundEngine;
+		PuzzleCanvas canvas = engine.puzzleCanvas;
+		for (int drop = 0; drop < 12; drop++)
+		{
+			DropInto(BestColumn(canvas));
+		}
+		Console.WriteLine("After 12 drops: score " + engine.score.currentScore + ", best " + PlayerPrefs.GetInt(MiniGameEngine.CurrentGame + "_hiscore")
+			+ ", moves " + canvas.playerStats.movesUsed + ", mission clock " + canvas.GetCurrentMissionTime().ToString("0.0") + " s");
+		for (int second = 0; second < 600 && Host.ActiveScene == Lift; second++)
+		{
+			if (!engine.HasEnded() && second % 2 == 0)
+			{
+				DropInto(BestColumn(canvas));
+			}
+			RoundFrames(30);
+		}
+		Console.WriteLine("Round over (" + EngineGameOverPuzzleBonusRollingPin.gameState + "): final score " + MiniGameEngine.endScreenStats.gameoverScore.currentScore
+			+ ", scene " + Host.ActiveScene);
+	}
+
+	// The column whose top bread matches the bread in hand, else the lowest one.
+	static int BestColumn(PuzzleCanvas canvas)
+	{
+		int hand = canvas.puzzleStack.puzzleTile[0].tileValue.tileId;
+		int best = 0;
+		for (int c = 0; c < 3; c++)
+		{
+			PuzzleColumn column = canvas.puzzleColumn[c];
+			int top = column.GetHighestTileNoNegative(false);
+			if (top > 0 && !column.IsFull() && column.puzzleTile[top - 1].tileValue != null && column.puzzleTile[top - 1].tileValue.tileId == hand)
+			{
+				return c;
+			}
+			if (top < canvas.puzzleColumn[best].GetHighestTileNoNegative(false))
+			{
+				best = c;
+			}
+		}
+		return best;
+	}
+}

@@ -1,0 +1,272 @@
+using StandIn.Analytics;
+using UnityEngine;
+using Xunit;
+
+public class RoundTests : GameTest
+{
+	static PuzzlerEngine Engine { get { return Scenes.RoundEngine; } }
+	static PuzzleCanvas Canvas { get { return Scenes.RoundEngine.puzzleCanvas; } }
+
+	// The mission the round loads (issue 4 registers the game's own). Selling bread 0 puts that bread in hand first.
+	static void Mission(int limit, params Mission[] goals)
+	{
+		Host.RegisterResource("MissionSets/0", Host.Prefab(() =>
+		{
+			MissionSet set = new GameObject("Mission 0").AddComponent<MissionSet>();
+			set.limit = limit;
+			set.scoreGoal = 100000;
+			set.mission = goals.Length > 0 ? goals : new[] { Sell(100) };
+			return set.gameObject;
+		}));
+	}
+
+	static Mission Sell(int goal)
+	{
+		return new Mission { missionType = MissionType.Sell, breadnumber = 0, goal = goal };
+	}
+
+	// Into the round as after the launch; a saved game ("<stack>,<column 0>,<column 1>,<column 2>,<score>") resumes.
+	static void StartRound(string saved = null, int limit = 480)
+	{
+		if (!Resources.Load("MissionSets/0"))
+		{
+			Mission(limit);
+		}
+		Host.LoadScene(Scenes.Launch);
+		if (saved != null)
+		{
+			PlayerPrefs.SetString("PausedPuzzleGameData", saved);
+		}
+		Host.LoadScene(Scenes.Lift);
+		Scenes.RoundFrames(20);
+	}
+
+	static string Board()
+	{
+		string board = "";
+		foreach (PuzzleColumn column in Canvas.puzzleColumn)
+		{
+			foreach (PuzzleTile slot in column.puzzleTile)
+			{
+				board += slot.tileValue == null ? "" : slot.tileValue.tileId.ToString();
+			}
+			board += ",";
+		}
+		return board;
+	}
+
+	static void RunUntilIntro(int seconds)
+	{
+		for (int i = 0; i < seconds && Host.ActiveScene != Scenes.Intro; i++)
+		{
+			Scenes.RoundFrames(30);
+		}
+	}
+
+	const string RowThreeNearlyDone = "0000,1210,2120,120,";
+
+	[Fact]
+	public void P1_RoundStartsWithBoardStackAndReadyPopupThenTableOpens()
+	{
+		Mission(480);
+		Host.LoadScene(Scenes.Launch);
+		Host.LoadScene(Scenes.Lift);
+		Host.Frames(2);
+		Assert.Equal("WhatBreadEndlessLift", MiniGameEngine.CurrentGame);
+		Assert.True(Engine.comboPopupSystem.readyPopup.gameObject.activeSelf);
+		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
+		Assert.All(Canvas.puzzleStack.puzzleTile, slot => Assert.NotNull(slot.tileValue));
+		Assert.False(Canvas.table.animator.GetBool("Open"));
+
+		Scenes.RoundFrames(20);
+		Assert.False(Engine.comboPopupSystem.readyPopup.gameObject.activeSelf);
+		Assert.True(Canvas.table.animator.GetBool("Open"));
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P2_PressAimsTheBreadInHandReleaseDropsIt()
+	{
+		StartRound();
+		GameObject drop = Find("UI/Drop 1");
+		PuzzleTileValue hand = Canvas.puzzleStack.puzzleTile[0].tileValue;
+		PuzzleTileValue next = Canvas.puzzleStack.puzzleTile[1].tileValue;
+		Host.PointerDown(drop);
+		Scenes.RoundFrames(1);
+		Assert.True(Canvas.ghostingObject.gameObject.activeSelf);
+		Host.PointerUp(drop);
+		Scenes.RoundFrames(40);
+
+		Assert.False(Canvas.ghostingObject.gameObject.activeSelf);
+		Assert.Equal(hand.tileId, Canvas.puzzleColumn[1].puzzleTile[4].tileValue.tileId);
+		Assert.Same(next, Canvas.puzzleStack.puzzleTile[0].tileValue);
+		Assert.Equal(1, Canvas.playerStats.movesUsed);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P3_MatchOfThreeScoresAndRaisesTheBestScore()
+	{
+		StartRound(RowThreeNearlyDone + "0");
+		Scenes.DropInto(2);
+
+		Assert.Equal(3 * 260, Engine.score.currentScore);
+		Assert.Equal(780, PlayerPrefs.GetInt("WhatBreadEndlessLift_hiscore"));
+		Assert.Equal("BEST $7.80", Engine.hud.highscoreText.text.text);
+		Assert.Equal("121,212,120,", Board());
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P4_LiftPushesARowUpFromBelowThenDownAfterAScore()
+	{
+		StartRound(RowThreeNearlyDone + "1000");
+		Scenes.RoundFrames(30 * 8);
+		string raised = Board();
+		Assert.Matches("^[0-5]1210,[0-5]2120,[0-5]120,$", raised);
+
+		float before = Canvas.pushMover.GetMoveToGapValue();
+		Scenes.DropInto(2);
+		Assert.Equal(1780, Engine.score.currentScore);
+		Assert.True(Canvas.pushMover.GetMoveToGapValue() > before, before + " -> " + Canvas.pushMover.GetMoveToGapValue());
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P5_FullColumnCountsDownThenGameOverClearsTheBoardAndReturnsToTheMenu()
+	{
+		StartRound("0000,1212121212,2121,2121,500");
+		Scenes.RoundFrames(30 * 3);
+		Assert.True(Find("UI/Drop 0/FullWarning").activeSelf);
+		Assert.True(Canvas.rollingPinTimeCount < 20);
+		Scenes.RoundFrames(30 * 20);
+		Assert.True(Canvas.revivePopup.activeSelf);
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		Assert.True(Engine.HasEnded());
+		RunUntilIntro(20);
+
+		Assert.Equal(Scenes.Intro, Host.ActiveScene);
+		Assert.True(MiniGameEngine.endScreenStats.gameoverScore.currentScore > 500);
+		Assert.Equal(false, AnalyticsService.Last("mission").parameters["win"]);
+		Assert.True(EngineGameOverPuzzleBonusRollingPin.gameJustEnded);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P5_MissionTimeLimitEndsTheRoundAsATimeOut()
+	{
+		Mission(10);
+		StartRound(RowThreeNearlyDone + "500");
+		Scenes.RoundFrames(30 * 12);
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		RunUntilIntro(20);
+
+		Assert.Equal(Scenes.Intro, Host.ActiveScene);
+		Assert.Equal("timeOver", AnalyticsService.Last("mission").parameters["reason"]);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P6_PaidReviveClearsTheTableKeepsTheScoreAndGivesTime()
+	{
+		Mission(70);
+		StartRound(RowThreeNearlyDone + "500");
+		PlayerInfo.Instance.AddBreadCurrency(800);
+		Scenes.RoundFrames(30 * 71);
+		Assert.True(Canvas.revivePopup.activeSelf);
+		int score = Engine.score.currentScore;
+		Host.Click(Find("UI/RevivePopup/Okay"));
+		Canvas.revivePopup.SendMessage("DeactivateUI");
+		Scenes.RoundFrames(30);
+
+		Assert.Equal(300, PlayerInfo.Instance.PlayerBreadCurrency);
+		Assert.False(Canvas.revivePopup.activeSelf);
+		Assert.Equal(score, Engine.score.currentScore);
+		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
+		float clock = Canvas.GetCurrentMissionTime();
+		Assert.InRange(clock, 10f, 12f);
+		Scenes.RoundFrames(30 * 5);
+		Assert.True(Canvas.GetCurrentMissionTime() > clock + 4);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P6_DecliningTheReviveEndsTheRound()
+	{
+		Mission(10);
+		StartRound(RowThreeNearlyDone + "500");
+		Scenes.RoundFrames(30 * 11);
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		Assert.True(Engine.HasEnded());
+	}
+
+	[Fact]
+	public void P7_MatchedSuperBreadFiresTheGroundPound()
+	{
+		Mission(480, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
+		StartRound("0000,1210,2120!,120,0");
+		Assert.True(Canvas.puzzleTileSpecialSystem.HasSpecial());
+		Scenes.DropInto(2);
+		Assert.True(Canvas.IsSpecialActivated());
+		Scenes.RoundFrames(30 * 6);
+
+		Assert.False(Canvas.IsSpecialActivated());
+		Assert.True(Engine.score.currentScore > 780);
+		Assert.Equal(1, Engine.mapMissionSystem.currentScore);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P8_HoldKeepsTheBreadInHandThenSwapsItBack()
+	{
+		StartRound();
+		PuzzleTileHolder holder = Canvas.puzzleTileHolder;
+		PuzzleTileValue hand = Canvas.puzzleStack.puzzleTile[0].tileValue;
+		int left = holder.holdLeft;
+		Host.Click(Find("UI/Hold"));
+		Assert.Same(hand, holder.puzzleTile.tileValue);
+		Assert.NotSame(hand, Canvas.puzzleStack.puzzleTile[0].tileValue);
+		Assert.Equal(left - 1, holder.holdLeft);
+
+		Host.Click(Find("UI/Hold"));
+		Assert.Same(hand, Canvas.puzzleStack.puzzleTile[0].tileValue);
+		Scenes.DropInto(0);
+		Assert.Equal(hand.tileId, Canvas.puzzleColumn[0].puzzleTile[4].tileValue.tileId);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P9_BoughtSkillsApplyWhenTheRoundStarts()
+	{
+		PlayerPrefs.SetInt("Skill_LiftSlowdown", 20);
+		PlayerPrefs.SetInt("Skill_RollingPinTime", 2);
+		PlayerPrefs.SetInt("Skill_ScoreMultiplier", 20);
+		PlayerPrefs.SetInt("Skill_Hold", 1);
+		StartRound(RowThreeNearlyDone + "0");
+
+		Assert.Equal(1f, Canvas.liftSpeed);
+		Assert.Equal(5, Canvas.puzzleTileHolder.holdLeft);
+		Scenes.DropInto(2);
+		Assert.Equal(3 * 265, Engine.score.currentScore);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P10_SavedEndlessGameResumesWithItsBoardAndScoreOnlyUntilItEnds()
+	{
+		StartRound("0000,1210,2120,120,777");
+		Assert.Equal("1210,2120,120,", Board());
+		Assert.Equal(777, Engine.score.currentScore);
+		Scenes.DropInto(0);
+		Assert.StartsWith("0", PlayerPrefs.GetString("PausedPuzzleGameData").Split(',')[1].Substring(4));
+
+		Canvas.GameOverLose();
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		RunUntilIntro(30);
+		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
+		Host.LoadScene(Scenes.Lift);
+		Scenes.RoundFrames(5);
+		Assert.Equal(0, Engine.score.currentScore);
+		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
+	}
+}
