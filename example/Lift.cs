@@ -182,7 +182,6 @@ public static partial class Scenes
 		mover.tableParent = Child(board, "TableParent");
 		mover.movingTable = Add<MeshRenderer>(board, "MovingTable");
 		canvas.pushMover = mover;
-		Add<SpeedUpLiftButton>(board, "SpeedUp").mover = mover;
 
 		canvas.mainCharacter = Wire(Add<PuzzleMainCharacter>(board, "Baker"));
 		canvas.table = Add<PuzzleTable>(board, "Table");
@@ -320,6 +319,13 @@ public static partial class Scenes
 			canvas.puzzleStackFullLoseCounter[c] = full;
 		}
 		Host.Persist(Add<Button>(ui, "Hold").onClick, canvas.puzzleTileHolder, "HoldTile");
+		Add<SpeedUpLiftButton>(ui, "SpeedUp").mover = canvas.pushMover;
+		ReplayPuzzleButton replay = Add<ReplayPuzzleButton>(ui, "Replay");
+		replay.engine = engine;
+		Host.Persist(replay.gameObject.AddComponent<Button>().onClick, replay, "Replay");
+		StatBoard stats = Add<StatBoard>(ui, "Stats", false);
+		stats.time = Add<Text>(stats.gameObject, "Time");
+		stats.gameCanvas = canvas;
 
 		// After a loss with a score: pay coins to clear the table and play on (P6), or decline.
 		RevivePopup revive = Add<RevivePopup>(ui, "RevivePopup", false);
@@ -397,7 +403,12 @@ public static partial class Scenes
 			+ ", moves " + canvas.playerStats.movesUsed + ", mission clock " + canvas.GetCurrentMissionTime().ToString("0.0") + " s");
 		for (int second = 0; second < 600 && Host.ActiveScene == Lift; second++)
 		{
-			if (!engine.HasEnded() && second % 2 == 0)
+			if (canvas.revivePopup.activeSelf)
+			{
+				Console.WriteLine("Lost with " + engine.score.currentScore + ": revive for coins? declined");
+				Host.Click(canvas.revivePopup.transform.Find("Cancel").gameObject);
+			}
+			else if (!engine.HasEnded() && second % 2 == 0)
 			{
 				DropInto(BestColumn(canvas));
 			}
@@ -408,7 +419,7 @@ public static partial class Scenes
 	}
 
 	// The column whose top bread matches the bread in hand, else the lowest one.
-	static int BestColumn(PuzzleCanvas canvas)
+	public static int BestColumn(PuzzleCanvas canvas)
 	{
 		int hand = canvas.puzzleStack.puzzleTile[0].tileValue.tileId;
 		int best = 0;

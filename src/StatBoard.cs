@@ -28,7 +28,7 @@ public class StatBoard : MonoBehaviour
 
         int[] soldSet = PlayerInfo.Instance.BreadSetArray;
 
-        for (int i = 0; i < CurrentGameInfo.currentBreadSet.Length; i++)
+        for (int i = 0; i < soldSet.Length; i++)
         {
         }
     }

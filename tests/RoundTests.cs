@@ -1,3 +1,4 @@
+using System.Linq;
 using StandIn.Analytics;
 using UnityEngine;
 using Xunit;
@@ -268,5 +269,166 @@ public class RoundTests : GameTest
 		Scenes.RoundFrames(5);
 		Assert.Equal(0, Engine.score.currentScore);
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
+	}
+
+	[Fact]
+	public void P11_ScoringStepsSpeedTheLiftUpAndHoldingTheButtonRushesIt()
+	{
+		StartRound();
+		for (int drop = 0; drop < 80 && Engine.speedLevel < 1 && !Engine.HasEnded(); drop++)
+		{
+			Scenes.DropInto(Scenes.BestColumn(Canvas));
+		}
+		Assert.Equal(1, Engine.speedLevel);
+		Assert.Equal("Speed 2x", Engine.hud.speedText.text);
+
+		StartRound(RowThreeNearlyDone + "0");
+		Host.PointerDown(Find("UI/SpeedUp"));
+		Scenes.RoundFrames(10);
+		Host.PointerUp(Find("UI/SpeedUp"));
+		Assert.Matches("^[0-5]+1210,[0-5]+2120,[0-5]+120,$", Board());
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P12_PlayButtonStartsTheMissionRoundOnlyWithLives()
+	{
+		StartRound();
+		Host.LoadScene(Scenes.Intro);
+		MissionSetUI briefing = new GameObject("Briefing").AddComponent<MissionSetUI>();
+		briefing.missionSet = ((GameObject)Resources.Load("MissionSets/0")).GetComponent<MissionSet>();
+		GameObject play = Scenes.Child(briefing.gameObject, "Play");
+		PuzzleChangeGameType mode = play.AddComponent<PuzzleChangeGameType>();
+		mode.gameType = PuzzleGameType.EndlessLift;
+		Host.Persist(play.AddComponent<UnityEngine.UI.Button>().onClick, mode, "ChangeGame");
+		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
+		Host.Click(play);
+		Assert.True(Find("Popups/LivesPopup").activeSelf);
+
+		LifeSystem.Instance.AddLife();
+		Host.Click(play);
+		Host.Run(2f);
+		Assert.Equal(Scenes.Lift, Host.ActiveScene);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P12_ReplayDropsTheSavedGameAndReloadsTheRound()
+	{
+		StartRound(RowThreeNearlyDone + "777");
+		Host.Click(Find("UI/Replay"));
+		Scenes.RoundFrames(30 * 2 + 5);
+		Assert.Equal(Scenes.Lift, Host.ActiveScene);
+		Assert.Equal(0, Engine.score.currentScore);
+		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
+	}
+
+	[Fact]
+	public void P12_RewardedVideoGivesAFreeReplay()
+	{
+		Mission(480);
+		LaunchToMenu();
+		GameObject panel = new GameObject("Replay");
+		panel.SetActive(false);
+		RewardedVideo video = Scenes.Wire(panel.AddComponent<RewardedVideo>());
+		video.bannerAdController = video.gameObject.AddComponent<DisplayBannerAd>();
+		video.puzzleChangeGameType = video.gameObject.AddComponent<PuzzleChangeGameType>();
+		video.puzzleChangeGameType.gameType = PuzzleGameType.EndlessLift;
+		panel.SetActive(true);
+		video.FreeReplay();
+		Host.Run(3f);
+		Assert.Equal(Scenes.Lift, Host.ActiveScene);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P14_LossWithNoScoreOpensTheTutorialPopupAndItsCloseRestarts()
+	{
+		Mission(10);
+		StartRound();
+		Scenes.RoundFrames(30 * 11);
+		TutorialScript tutorial = Engine.hud.GetComponentInChildren<TutorialScript>();
+		Assert.True(tutorial.window.activeSelf);
+		Assert.False(Engine.HasEnded());
+		Assert.Equal(0f, Canvas.GetCurrentMissionTime());
+
+		Host.Click(tutorial.window.transform.Find("Close").gameObject);
+		Scenes.RoundFrames(30 * 2);
+		Assert.True(tutorial.window == null);
+		Assert.True(Canvas.GetCurrentMissionTime() > 1f);
+		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P15_PlayTimeIsKeptWithTheSavedGameAndShownOnTheStatsBoard()
+	{
+		StartRound();
+		Scenes.RoundFrames(30 * 5);
+		Scenes.DropInto(0);
+		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 5f, 10f);
+		Find("UI/Stats").SetActive(true);
+		Assert.Matches("^Time: 0:0[5-9]$", Find("UI/Stats/Time").GetComponent<UnityEngine.UI.Text>().text);
+		NoScriptErrors();
+	}
+
+	[Theory]
+	[InlineData("0000,12100,2121,1212,0", 0, "121,2121,1212,")]
+	[InlineData("0000,1210,21210,21212,0", 2, "121,2121,21212,")]
+	[InlineData("0000,21212,12120,2110,0", 0, "21212,1212,211,")]
+	public void Rules_ThreeMatchVerticallyAndDiagonally(string saved, int column, string after)
+	{
+		StartRound(saved);
+		Scenes.DropInto(column);
+		Assert.Equal(780, Engine.score.currentScore);
+		Assert.Equal(after, Board());
+	}
+
+	[Fact]
+	public void Rules_MatchedJellyCountsAndChocolateBesideAMatchTurnsPlain()
+	{
+		Mission(480, new Mission { missionType = MissionType.Jelly, goal = 5 }, new Mission { missionType = MissionType.Chocolate, goal = 5 }, Sell(100));
+		StartRound(RowThreeNearlyDone + "0");
+		Canvas.puzzleColumn[0].puzzleTile[3].tileValue.SetBreadType(BreadType.Jelly);
+		PuzzleTileValue chocolate = Canvas.puzzleColumn[2].puzzleTile[2].tileValue;
+		chocolate.SetBreadType(BreadType.Chocolate);
+		Scenes.DropInto(2);
+		Assert.Equal(780, Engine.score.currentScore);
+		Assert.Equal(1, Engine.mapMissionSystem.currentScore);
+		Assert.True(chocolate.IsBreadType(BreadType.Normal));
+	}
+
+	[Fact]
+	public void Rules_ChocolateBreadNeverMatches()
+	{
+		StartRound(RowThreeNearlyDone + "0");
+		Canvas.puzzleColumn[1].puzzleTile[3].tileValue.SetBreadType(BreadType.Chocolate);
+		Scenes.DropInto(2);
+		Assert.Equal(0, Engine.score.currentScore);
+		Assert.Equal("1210,2120,1200,", Board());
+	}
+
+	[Fact]
+	public void Rules_StackMovesUpOneADropAndTakesTheSavedQueue()
+	{
+		StartRound("3450,1210,2120,120,0");
+		Assert.Equal(3, Canvas.puzzleStack.puzzleTile[3].tileValue.tileId);
+		Scenes.DropInto(0);
+		Scenes.DropInto(1);
+		Assert.Equal(new[] { 3, 4, 5 }, new[] { 1, 2, 3 }.Select(i => Canvas.puzzleStack.puzzleTile[i].tileValue.tileId));
+	}
+
+	[Fact]
+	public void Rules_TenSpeedStepsBringTheNextLevelWithAFifthBread()
+	{
+		StartRound(RowThreeNearlyDone + "0");
+		Assert.Equal(4, Canvas.AllowedTiles());
+		Engine.SetSpeed(10);
+		Scenes.DropInto(2);
+		Scenes.RoundFrames(30);
+		Assert.Equal(1, Engine.level);
+		Assert.Equal(0, Engine.speedLevel);
+		Assert.Equal(5, Canvas.AllowedTiles());
+		Assert.Equal("Level2", Engine.hud.levelText.text);
 	}
 }
