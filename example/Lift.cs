@@ -2,6 +2,7 @@
 // buttons), as far as the round's code reaches, and the host's part in a round: the animation events its clips fire.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,21 +38,88 @@ public static partial class Scenes
 		return child.AddComponent<T>();
 	}
 
+	static GameObject Root(GameObject player, string name)
+	{
+		return player == null ? new GameObject(name) : Child(player, name);
+	}
+
 	static void BuildRound(PuzzleGameType gameType)
 	{
-		GameObject engineObject = new GameObject("Engine");
-		PuzzlerEngine engine = engineObject.AddComponent<PuzzlerEngine>();
+		PuzzleTileValue[] templates = Templates();
+		PuzzlerEngine engine = BuildPlayer(null, gameType, templates);
+		PuzzleCanvas canvas = engine.puzzleCanvas;
+		EngineGameOverPuzzleBonusRollingPin gameOver = engine.gameObject.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
+		gameOver.miniGameEngine = engine;
+		gameOver.puzzlerEngine = engine;
+		gameOver.pushMover = canvas.pushMover;
+		gameOver.changeDestroyer = canvas.GetComponentInChildren<PuzzleTileDestroyerSuper>();
+		engine.engineGameOver = gameOver;
+		engine.tutorialObject = TutorialPopup();
+
+		MissionSystem missions = new GameObject("MissionSystem").AddComponent<MissionSystem>();
+		missions.engine = engine;
+		missions.InGameHud = engine.hud.gameObject;
+		engine.mapMissionSystem = missions;
+		canvas.missionSystem = missions;
+		PuzzleStackFullLoseCounter clock = Add<PuzzleStackFullLoseCounter>(canvas.gameObject, "MissionClock");
+		clock.engine = engine;
+		clock.clockTime = true;
+		clock.text = clock.gameObject.AddComponent<Text>();
+		canvas.missionTimeLimitCounters = new[] { clock };
+
+		BuildRoundButtons(engine, GameObject.Find("UI"));
+		BuildCamera(engine);
+		Preload(canvas, null, templates).missionSystem = missions;
+		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
+		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+	}
+
+	// The six bread templates, parked off the board; Preload puts the player's buns in them. Both players share them.
+	static PuzzleTileValue[] Templates()
+	{
+		GameObject templates = new GameObject("Templates");
+		templates.transform.localPosition = new Vector3(100, 0, 0);
+		PuzzleTileValue[] values = new PuzzleTileValue[6];
+		for (int i = 0; i < 6; i++)
+		{
+			PuzzleTileValue value = Add<PuzzleTileValue>(templates, "Template " + i);
+			value.tileId = i;
+			value.shadowObject = Child(value.gameObject, "Shadow");
+			value.jellyRenderer = Add<MeshRenderer>(value.gameObject, "Jelly", false);
+			value.chocolateRenderer = Add<MeshRenderer>(value.gameObject, "Chocolate", false);
+			value.pushCounter = Add<PuzzlePushCounter>(value.gameObject, "PushCounter", false);
+			value.pushCounter.puzzleTileValue = value;
+			value.pushCounter.clock = Child(value.pushCounter.gameObject, "Clock").transform;
+			values[i] = value;
+		}
+		return values;
+	}
+
+	static Preload Preload(PuzzleCanvas canvas, PuzzleCanvas canvas2, PuzzleTileValue[] templates)
+	{
+		Preload preload = new GameObject("Preload").AddComponent<Preload>();
+		preload.canvas = canvas;
+		preload.canvas2 = canvas2;
+		preload.missionBalloon = Add<MissionBalloonSystem>(preload.gameObject, "Balloon");
+		preload.missionBalloon.matchTutorial = Child(preload.missionBalloon.gameObject, "MatchTutorial");
+		preload.puzzleTileValue = Array.ConvertAll(templates, v => v.gameObject);
+		preload.buns = new GameObject[6];
+		ParticleLibrary particles = new GameObject("Particles").AddComponent<ParticleLibrary>();
+		particles.textPopup = Add<TextMesh>(Child(particles.gameObject, "Popups"), "Popup");
+		return preload;
+	}
+
+	// One player's side: engine, hud, board, popups and drop buttons (a root each in the versus scene).
+	static PuzzlerEngine BuildPlayer(GameObject player, PuzzleGameType gameType, PuzzleTileValue[] templates)
+	{
+		PuzzlerEngine engine = Root(player, "Engine").AddComponent<PuzzlerEngine>();
 		engine.gameTypeForce = gameType;
 		engine.maxLife = 1;
 		engine.skipIntro = true;
-		EngineDifficultySystem difficulty = engineObject.AddComponent<EngineDifficultySystem>();
+		EngineDifficultySystem difficulty = engine.gameObject.AddComponent<EngineDifficultySystem>();
 		difficulty.engine = engine;
-		EngineGameOverPuzzleBonusRollingPin gameOver = engineObject.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
-		gameOver.miniGameEngine = engine;
-		gameOver.puzzlerEngine = engine;
-		engine.engineGameOver = gameOver;
 
-		IngameHud hud = new GameObject("Hud").AddComponent<IngameHud>();
+		IngameHud hud = Root(player, "Hud").AddComponent<IngameHud>();
 		hud.engine = engine;
 		hud.scoreText = Add<ScoreText>(hud.gameObject, "Score");
 		hud.scoreText.text = hud.scoreText.gameObject.AddComponent<Text>();
@@ -61,31 +129,11 @@ public static partial class Scenes
 		hud.levelText = Add<Text>(hud.gameObject, "Level");
 		engine.hud = hud;
 
-		MissionSystem missions = new GameObject("MissionSystem").AddComponent<MissionSystem>();
-		missions.engine = engine;
-		missions.InGameHud = hud.gameObject;
-		engine.mapMissionSystem = missions;
-		engine.tutorialObject = TutorialPopup();
-
-		PuzzleCanvas canvas = BuildCanvas(engine, difficulty, missions);
-		gameOver.pushMover = canvas.pushMover;
-		gameOver.changeDestroyer = canvas.GetComponentInChildren<PuzzleTileDestroyerSuper>();
-		engine.comboPopupSystem = BuildPopups(engine);
-		BuildCamera(engine);
-		BuildDropButtons(engine, canvas);
-
-		Preload preload = new GameObject("Preload").AddComponent<Preload>();
-		preload.canvas = canvas;
-		preload.missionSystem = missions;
-		preload.missionBalloon = Add<MissionBalloonSystem>(preload.gameObject, "Balloon");
-		preload.missionBalloon.matchTutorial = Child(preload.missionBalloon.gameObject, "MatchTutorial");
-		preload.puzzleTileValue = Array.ConvertAll(canvas.puzzleTileValue, v => v.gameObject);
-		preload.buns = new GameObject[6];
-
-		ParticleLibrary particles = new GameObject("Particles").AddComponent<ParticleLibrary>();
-		particles.textPopup = Add<TextMesh>(Child(particles.gameObject, "Popups"), "Popup");
-		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
-		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+		PuzzleCanvas canvas = BuildCanvas(engine, Root(player, "PuzzleCanvas"), templates);
+		canvas.engineDifficultySystem = difficulty;
+		engine.comboPopupSystem = BuildPopups(engine, Root(player, "Popups"));
+		BuildDropButtons(engine, canvas, Root(player, "UI"));
+		return engine;
 	}
 
 	// Shown under the hud after a loss with no score (P14); its button closes it and restarts the board.
@@ -102,15 +150,13 @@ public static partial class Scenes
 		});
 	}
 
-	static PuzzleCanvas BuildCanvas(PuzzlerEngine engine, EngineDifficultySystem difficulty, MissionSystem missions)
+	static PuzzleCanvas BuildCanvas(PuzzlerEngine engine, GameObject board, PuzzleTileValue[] templates)
 	{
-		PuzzleCanvas canvas = new GameObject("PuzzleCanvas").AddComponent<PuzzleCanvas>();
-		GameObject board = canvas.gameObject;
+		PuzzleCanvas canvas = board.AddComponent<PuzzleCanvas>();
 		board.AddComponent<AudioSource>();
 		engine.puzzleCanvas = canvas;
 		canvas.engine = engine;
-		canvas.missionSystem = missions;
-		canvas.engineDifficultySystem = difficulty;
+		canvas.puzzleTileValue = templates;
 		canvas.allowStacksFall = true;
 		canvas.correctSoundVariations = new[] { new AudioClip() };
 		canvas.alertVignette = Child(board, "AlertVignette");
@@ -136,23 +182,6 @@ public static partial class Scenes
 		}
 		canvas.puzzleStack = Column(engine, board, "Stack", 4, true);
 		canvas.puzzleStack.transform.localPosition = new Vector3(4, 0, 0);
-
-		// The six bread templates, parked off the board; Preload puts the player's buns in them.
-		GameObject templates = Child(board, "Templates");
-		templates.transform.localPosition = new Vector3(100, 0, 0);
-		canvas.puzzleTileValue = new PuzzleTileValue[6];
-		for (int i = 0; i < 6; i++)
-		{
-			PuzzleTileValue value = Add<PuzzleTileValue>(templates, "Template " + i);
-			value.tileId = i;
-			value.shadowObject = Child(value.gameObject, "Shadow");
-			value.jellyRenderer = Add<MeshRenderer>(value.gameObject, "Jelly", false);
-			value.chocolateRenderer = Add<MeshRenderer>(value.gameObject, "Chocolate", false);
-			value.pushCounter = Add<PuzzlePushCounter>(value.gameObject, "PushCounter", false);
-			value.pushCounter.puzzleTileValue = value;
-			value.pushCounter.clock = Child(value.pushCounter.gameObject, "Clock").transform;
-			canvas.puzzleTileValue[i] = value;
-		}
 
 		PuzzleTileSpecialSystem special = Add<PuzzleTileSpecialSystem>(board, "Special");
 		special.engine = engine;
@@ -188,11 +217,6 @@ public static partial class Scenes
 		canvas.table.engine = engine;
 		canvas.table.animator = canvas.table.gameObject.AddComponent<Animator>();
 
-		PuzzleStackFullLoseCounter clock = Add<PuzzleStackFullLoseCounter>(board, "MissionClock");
-		clock.engine = engine;
-		clock.clockTime = true;
-		clock.text = clock.gameObject.AddComponent<Text>();
-		canvas.missionTimeLimitCounters = new[] { clock };
 		return canvas;
 	}
 
@@ -242,10 +266,9 @@ public static partial class Scenes
 		return upgrades;
 	}
 
-	static ComboPopupSystem BuildPopups(PuzzlerEngine engine)
+	static ComboPopupSystem BuildPopups(PuzzlerEngine engine, GameObject root)
 	{
-		ComboPopupSystem popups = new GameObject("Popups").AddComponent<ComboPopupSystem>();
-		GameObject root = popups.gameObject;
+		ComboPopupSystem popups = root.AddComponent<ComboPopupSystem>();
 		popups.engine = engine;
 		popups.comboPopup = new[] { Popup(root, "Combo 1"), Popup(root, "Combo 2"), Popup(root, "Combo 3") };
 		GameObject images = Child(popups.comboPopup[0].gameObject, "Images");
@@ -273,14 +296,14 @@ public static partial class Scenes
 		return popup;
 	}
 
-	static void BuildCamera(PuzzlerEngine engine)
+	static FixedCameraSystem BuildCamera(PuzzlerEngine engine, params string[] extraPoints)
 	{
 		GameObject cameraObject = new GameObject("Camera");
 		cameraObject.tag = "MainCamera";
 		FixedCameraSystem cameraSystem = cameraObject.AddComponent<FixedCameraSystem>();
 		cameraSystem.engine = engine;
 		cameraSystem.camera = cameraObject.AddComponent<Camera>();
-		string[] points = { "default", "super", "gameover", "gameover Lose", "gameover Lose Time", "gameover before win" };
+		string[] points = new[] { "default", "super", "gameover", "gameover Lose", "gameover Lose Time", "gameover before win" }.Concat(extraPoints).ToArray();
 		cameraSystem.fixedCameraPoint = new FixedCameraPoint[points.Length];
 		for (int i = 0; i < points.Length; i++)
 		{
@@ -291,12 +314,12 @@ public static partial class Scenes
 			};
 		}
 		engine.cameraSystem = cameraSystem;
+		return cameraSystem;
 	}
 
 	// One drop button a column; a full column shows its warning, which is also the canvas's full-column countdown.
-	static void BuildDropButtons(PuzzlerEngine engine, PuzzleCanvas canvas)
+	static void BuildDropButtons(PuzzlerEngine engine, PuzzleCanvas canvas, GameObject ui)
 	{
-		GameObject ui = new GameObject("UI");
 		Canvas uiCanvas = ui.AddComponent<Canvas>();
 		FollowMouseScreenUIOnEnable tap = Add<FollowMouseScreenUIOnEnable>(ui, "TapEffect", false);
 		tap.engine = engine;
@@ -319,6 +342,12 @@ public static partial class Scenes
 			canvas.puzzleStackFullLoseCounter[c] = full;
 		}
 		Host.Persist(Add<Button>(ui, "Hold").onClick, canvas.puzzleTileHolder, "HoldTile");
+	}
+
+	// The mission round's own buttons and popups: speed-up, replay, stats, revive.
+	static void BuildRoundButtons(PuzzlerEngine engine, GameObject ui)
+	{
+		PuzzleCanvas canvas = engine.puzzleCanvas;
 		Add<SpeedUpLiftButton>(ui, "SpeedUp").mover = canvas.pushMover;
 		ReplayPuzzleButton replay = Add<ReplayPuzzleButton>(ui, "Replay");
 		replay.engine = engine;
