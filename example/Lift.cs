@@ -9,11 +9,13 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
 	public const string Lift = "Lift";
+	public const string LiftVersus = "Lift VS";
 	public const int ColumnHeight = 10;
 
 	static partial void RegisterRound()
 	{
 		Host.RegisterScene(Lift, () => BuildRound(PuzzleGameType.EndlessLift));
+		Host.RegisterScene(LiftVersus, BuildVersus);
 		// The round draws the catalogue's buns: each gets its sprite and a mesh to tint.
 		for (int i = 0; i < 8; i++)
 		{
@@ -72,6 +74,70 @@ public static partial class Scenes
 		Preload(canvas, null, templates).missionSystem = missions;
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+	}
+
+	// The versus round (P13): two players' boards, the second one the CPU's when the select screen chose it (the
+	// static PuzzlerEngine.VSComputer); round splashes, the winner screens and the next round's countdown.
+	static void BuildVersus()
+	{
+		PuzzleTileValue[] templates = Templates();
+		PuzzlerEngine[] engines = new PuzzlerEngine[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject player = new GameObject("Player " + (i + 1));
+			player.transform.localPosition = new Vector3(i * 20, 0, 0);
+			engines[i] = BuildPlayer(player, PuzzleGameType.VS, templates);
+		}
+		GameObject versus = new GameObject("Versus");
+		PuzzlerEngineVSList list = versus.AddComponent<PuzzlerEngineVSList>();
+		list.engines = engines;
+		list.rounds = new[] { Add<PuzzlerEngineVSRounds>(versus, "Rounds 1"), Add<PuzzlerEngineVSRounds>(versus, "Rounds 2") };
+		PuzzlerEngineVSSplash splash = Wire(Add<PuzzlerEngineVSSplash>(versus, "Splash"));
+		splash.puzzlerEngineVSList = list;
+		splash.roundVoice = new AudioClip[3];
+		splash.startSplash.gameObject.SetActive(false);
+		splash.endSplashNoScript.gameObject.SetActive(false);
+		EngineGameOverVS gameOver = Wire(versus.AddComponent<EngineGameOverVS>());
+		gameOver.puzzlerEngineVSList = list;
+		list.splash = splash;
+		list.endscreenVSwin = WinScreen(splash.endSplash.gameObject, gameOver, false);
+		WinScreen(splash.endLastSplash.gameObject, gameOver, true);
+		FixedCameraSystem camera = BuildCamera(engines[0], "player 1 win", "player 2 win");
+		foreach (PuzzlerEngine engine in engines)
+		{
+			engine.puzzlerEngineList = list;
+			engine.engineGameOver = gameOver;
+			engine.cameraSystem = camera;
+			engine.puzzleCanvas.pushMover.puzzlerEngineVSSplash = splash;
+		}
+		PuzzlerComputerPlayer cpu = engines[1].gameObject.AddComponent<PuzzlerComputerPlayer>();
+		cpu.engine = engines[1];
+		cpu.puzzlerEngineVSSplash = splash;
+		cpu.engineGameOverVS = gameOver;
+		engines[1].computerPlayer = cpu;
+		engines[1].isComputer = true;
+		Preload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
+	}
+
+	// A winner screen: both players' portraits and texts, and the countdown to the next round.
+	static EndscreenVSWin WinScreen(GameObject splash, EngineGameOverVS gameOver, bool last)
+	{
+		splash.SetActive(false);
+		EndscreenVSWin screen = splash.AddComponent<EndscreenVSWin>();
+		screen.endscreenLast = last;
+		screen.playerImage = new[] { Add<Image>(splash, "Status 1"), Add<Image>(splash, "Status 2") };
+		screen.playerImagePortrait = new[] { Add<Image>(splash, "Portrait 1"), Add<Image>(splash, "Portrait 2") };
+		screen.playerText = new[] { Add<Text>(splash, "Text 1"), Add<Text>(splash, "Text 2") };
+		screen.winStatusImages = new[] { new Sprite(), new Sprite() };
+		screen.sunRaySplash = new[] { Child(splash, "Sun 1"), Child(splash, "Sun 2") };
+		screen.loserSplash = new[] { Child(splash, "Loser 1"), Child(splash, "Loser 2") };
+		EngineGameOverVSButton next = Wire(Add<EngineGameOverVSButton>(splash, "Next"));
+		next.engineGameOverVS = gameOver;
+		next.endscreenVSwin = screen;
+		next.autoStart = true;
+		next.timerText = new[] { next.gameObject.AddComponent<Text>() };
+		next.videoAdCurtain.localScale = new Vector3(0, 1, 1);
+		return screen;
 	}
 
 	// The six bread templates, parked off the board; Preload puts the player's buns in them. Both players share them.
@@ -380,6 +446,13 @@ public static partial class Scenes
 				if (!popup.HasEnded() && Clip(popup))
 				{
 					popup.SendMessage("ComboEnded");
+				}
+			}
+			foreach (PuzzlerEngineVSSplash splash in UnityEngine.Object.FindObjectsOfType<PuzzlerEngineVSSplash>())
+			{
+				if (splash.startSplash.gameObject.activeSelf && Clip(splash.startSplash))
+				{
+					splash.startSplash.gameObject.SetActive(false);
 				}
 			}
 			foreach (SuperAnimation super in UnityEngine.Object.FindObjectsOfType<SuperAnimation>())

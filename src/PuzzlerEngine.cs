@@ -80,6 +80,7 @@ public class PuzzlerEngine : MiniGameEngine
 	{
 		if (GameType == PuzzleGameType.VS) {
 			AddSpeedForce();
+			return;
 		}
 		queueAddSpeed = true;
 	}
@@ -88,6 +89,7 @@ public class PuzzlerEngine : MiniGameEngine
 	{		
 		if (GameType == PuzzleGameType.VS) {
 			AddLevelForce();
+			return;
 		}
 		queueAddLevel = true;
 	}

@@ -431,4 +431,51 @@ public class RoundTests : GameTest
 		Assert.Equal(5, Canvas.AllowedTiles());
 		Assert.Equal("Level2", Engine.hud.levelText.text);
 	}
+
+	[Fact]
+	public void P13_VersusAgainstTheCpuGoesRoundByRoundToTheWinner()
+	{
+		Host.LoadScene(Scenes.Launch);
+		PuzzlerEngine.VSComputer = true;
+		Host.LoadScene(Scenes.LiftVersus);
+		PuzzlerEngineVSList versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
+		Assert.Equal("ROUND 1", versus.splash.startSplashRound.text);
+		Scenes.RoundFrames(30 * 6);
+		Assert.True(versus.engines[1].puzzleCanvas.playerStats.movesUsed > 0);
+
+		versus.engines[0].puzzleCanvas.GameOverLose();
+		Scenes.RoundFrames(2);
+		Assert.True(versus.splash.endSplash.gameObject.activeSelf);
+		Assert.Equal(new[] { 0, 1 }, PuzzlerEngineVSList.stats.playerWins);
+		Scenes.RoundFrames(30 * 12);
+		versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
+		Assert.Equal("ROUND 2", versus.splash.startSplashRound.text);
+
+		Scenes.RoundFrames(30 * 2);
+		versus.engines[0].puzzleCanvas.GameOverLose();
+		Scenes.RoundFrames(2);
+		Assert.True(versus.splash.endLastSplash.gameObject.activeSelf);
+		Assert.Equal("You Won this game!\nKeep it up!", versus.splash.endLastSplash.GetComponent<EndscreenVSWin>().playerText[1].text);
+		Assert.Null(PuzzlerEngineVSList.stats);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void Rules_VersusSpeedAndLevelStepsAreAppliedOnce()
+	{
+		Host.LoadScene(Scenes.Launch);
+		Host.LoadScene(Scenes.LiftVersus);
+		Scenes.RoundFrames(30 * 2);
+		PuzzlerEngine player = Object.FindObjectOfType<PuzzlerEngineVSList>().engines[0];
+		EngineDifficultySystem difficulty = player.GetComponent<EngineDifficultySystem>();
+		difficulty.AdvanceLevelProgress();
+		difficulty.AdvanceLevelProgress();
+		Scenes.RoundFrames(30);
+		Assert.Equal(1, player.speedLevel);
+
+		player.SetSpeed(10);
+		difficulty.AdvanceLevelProgress();
+		Scenes.RoundFrames(30);
+		Assert.Equal(1, player.level);
+	}
 }
