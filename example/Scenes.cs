@@ -13,12 +13,12 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(Launch, BuildLaunch);
 		Host.RegisterScene(Intro, BuildIntro);
+		RegisterTemplate();
 		RegisterCatalogue();
 		RegisterMissions();
 		RegisterRound();
 		RegisterShell();
 		RegisterRewards();
-		RegisterTemplate();
 	}
 
 	// Each part of the game adds its scenes, resources and objects in a file of its own.

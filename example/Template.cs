@@ -1,0 +1,114 @@
+// Code from the earlier mini-game template, as its own scenes held it: six mini-games at build indexes 2-7 (the
+// select menu loads game id's scene with LoadingScreen.LoadScene(id+2)) and the 3-D select menu with its award
+// wall and item store. Nothing in the bread game loads these scenes.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public const string GameSelect = "Game Select";
+	public static readonly string[] MiniGames = { "Eels", "Cliffs", "Swordfight", "Giant", "Battle of Wits", "Fire Swamp" };
+
+	// Registered right after "Intro", so that the mini-games take build indexes 2-7 as the select menu counts them.
+	static partial void RegisterTemplate()
+	{
+		for (int i = 0; i < MiniGames.Length; i++)
+		{
+			Host.RegisterScene(MiniGames[i], BuildMiniGame);
+		}
+		Host.RegisterScene(GameSelect, BuildGameSelect);
+	}
+
+	// A mini-game: the engine and its hud (intro shown until a tap), a camera that keeps climbing, rocks spawned each
+	// time it has climbed five units, and the space key mapped to the engine's AddSpeed.
+	static void BuildMiniGame()
+	{
+		GameObject game = new GameObject("MiniGame");
+		MiniGameEngine engine = game.AddComponent<MiniGameEngine>();
+		IngameHud hud = Wire(game.AddComponent<IngameHud>());
+		hud.engine = engine;
+		hud.scoreText = Child(game, "Score").AddComponent<ScoreText>();
+		hud.highscoreText = Child(game, "Highscore").AddComponent<HighscoreText>();
+		engine.hud = hud;
+
+		GameObject camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<InfiniteMovingCamera>().movement = new Vector3(0, -3, 0);
+		camera.GetComponent<InfiniteMovingCamera>().loopLimit = new Vector3(0, 10000, 0);
+
+		GameObject rock = new GameObject("Rock");
+		rock.tag = "Enemy";
+		rock.AddComponent<EnemyTemplate>().speed = new Vector3(0, -4, 0);
+		rock.SetActive(false);
+		GenericSpawnerSystem spawner = new GameObject("Spawner").AddComponent<GenericSpawnerSystem>();
+		spawner.spawnData = new[] { new SpawnableData { spawnObject = rock } };
+		spawner.spawnPoints = new Transform[3];
+		for (int i = 0; i < 3; i++)
+		{
+			spawner.spawnPoints[i] = Child(camera, "SpawnPoint" + i).transform;
+			spawner.spawnPoints[i].localPosition = new Vector3(i * 4 - 4, 8, 10);
+		}
+		DistanceSpawnerSystem distance = spawner.gameObject.AddComponent<DistanceSpawnerSystem>();
+		distance.spawner = spawner;
+		distance.objectToDistance = camera.transform;
+		distance.distancePerSpawn = new Vector3(0, 5, 0);
+
+		InputActionTemplate input = new GameObject("Input").AddComponent<InputActionTemplate>();
+		input.callbackReceiver = game;
+		input.callbacks = new[] { new InputActionCallback { keycode = KeyCode.Space, message = "AddSpeed", keyPressType = KeyPressType.Down } };
+	}
+
+	// The select menu (a strip of six games slid under a play button), the award wall and the item store.
+	static void BuildGameSelect()
+	{
+		new GameObject("Main Camera").AddComponent<Camera>();
+
+		GuiSlideable navigation = Wire(new GameObject("Navigation").AddComponent<GuiSlideable>());
+		navigation.verticalScroll = false;
+		navigation.hasSnap = true;
+		// The strip slides sideways, a game every 12 units: game 1 at x = 0, the last at x = -60.
+		navigation.guiEnd.localPosition = new Vector3(12 * (MiniGames.Length - 1), 0, 0);
+		GameSelectButton play = new GameObject("Play").AddComponent<GameSelectButton>();
+		play.gameObject.AddComponent<MeshRenderer>();
+		play.gameNavigation = navigation;
+		play.missionStarsEmpty = new Transform[5];
+		play.missionStarsFull = new Transform[5];
+		play.gameNew = new GameObject[MiniGames.Length];
+		play.gamePane = new GameObject[MiniGames.Length];
+		Wire(play);
+		play.gameTitle = (string[])MiniGames.Clone();
+		play.isUnlocked = new[] { true, true, true, false, false, false };
+		play.isNewGame = new[] { false, true, true, false, false, false };
+
+		GameObject wall = new GameObject("Awards");
+		Wire(wall.AddComponent<GameAwardMenu>());
+		for (int i = 0; i < AchievementsP.ACHIEVEMENTS_UNLOCK; i++)
+		{
+			AchievementP achievement = (AchievementP)i;
+			GameAwardPane pane = Wire(Child(wall, achievement.ToString()).AddComponent<GameAwardPane>());
+			pane.achievement = achievement;
+			pane.lockedThumbnail = new Sprite();
+			pane.descriptionText.text = GameSelectButton.GetTaskText(achievement);
+			pane.unlockText.text = "Unlocked!";
+			pane.unlockText.gameObject.SetActive(false);
+			GameObject thumbnail = Child(pane.gameObject, "Thumbnail");
+			thumbnail.AddComponent<SpriteRenderer>().sprite = new Sprite();
+			thumbnail.AddComponent<AudioSource>();
+			pane.thumbnail = thumbnail.AddComponent<GameAwardButton>();
+		}
+		Child(wall, "ClearNew").AddComponent<GameAwardClearNew>();
+
+		GameObject store = new GameObject("Store");
+		GameStoreConfirm confirm = Child(store, "Confirm").AddComponent<GameStoreConfirm>();
+		foreach (BuyableItems item in Enum.GetValues(typeof(BuyableItems)))
+		{
+			GameStoreBuy buy = Child(store, item.ToString()).AddComponent<GameStoreBuy>();
+			buy.buyableItem = item;
+			buy.gameStoreConfirm = confirm;
+		}
+	}
+
+	public static void DemoTemplate()
+	{
+	}
+}

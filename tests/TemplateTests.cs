@@ -1,0 +1,95 @@
+using UnityEngine;
+using Xunit;
+
+public class TemplateTests : GameTest
+{
+	static void OpenGameSelect()
+	{
+		Host.LoadScene(Scenes.GameSelect);
+		Host.Frame();
+	}
+
+	static string AwardCount
+	{
+		get { return Find("Awards/awardAmountText").GetComponent<TextMesh>().text; }
+	}
+
+	static GameObject Award(AchievementP achievement, string part)
+	{
+		return Find("Awards/" + achievement + "/" + part);
+	}
+
+	[Fact]
+	public void L1_AchievementReachesItsQuotaUnlocksIsKeptAndTheWallCountsIt()
+	{
+		OpenGameSelect();
+		Assert.Equal("0/36", AwardCount);
+		AchievementsP.AddToAchievement(60, AchievementP.GAME1_SCORE_100_POINTS, false);
+		Host.Frame();
+		Assert.Equal("0/36", AwardCount);
+		Assert.False(Award(AchievementP.GAME1_SCORE_100_POINTS, "newIcon").activeSelf);
+
+		AchievementsP.AddToAchievement(40, AchievementP.GAME1_SCORE_100_POINTS, false);
+		Host.Frame();
+		Assert.Equal("1/36", AwardCount);
+		Assert.True(Award(AchievementP.GAME1_SCORE_100_POINTS, "unlockText").activeSelf);
+		Assert.True(Award(AchievementP.GAME1_SCORE_100_POINTS, "newIcon").activeSelf);
+
+		Host.Restart();
+		OpenGameSelect();
+		Assert.Equal("1/36", AwardCount);
+		Assert.Equal(100, AchievementsP.GetAchievement(AchievementP.GAME1_SCORE_100_POINTS).GetCurrentValue());
+		Assert.True(Award(AchievementP.GAME1_SCORE_100_POINTS, "newIcon").activeSelf);
+		Assert.False(Award(AchievementP.GAME1_BASH_200_EELS, "unlockText").activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void L2_TappingAMiniGameLoadsItsSceneAndTheMenuShowsItsStars()
+	{
+		AchievementsP.SetToAchievement(100, AchievementP.GAME1_SCORE_100_POINTS, false);
+		OpenGameSelect();
+		GameSelectButton play = Object.FindObjectOfType<GameSelectButton>();
+		Assert.Equal("Eels", play.gameTitleText.text);
+		Assert.Equal("1/30", play.starCountText.text);
+		Assert.True(play.missionStarsFull[0].gameObject.activeSelf);
+		Assert.False(play.missionStarsFull[1].gameObject.activeSelf);
+		Assert.Equal("Bash 200 eels", play.missionDescriptionText.text);
+		Assert.Equal("0/200", play.missionProgressText.text);
+
+		Host.Click(play.gameObject);
+		Host.Frames(10);
+		Assert.Equal("Eels", Host.ActiveScene);
+		Assert.Equal(2, Application.loadedLevel);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void L3_SpawnerSpawnsAsTheCameraClimbsAndAKeySendsItsMessage()
+	{
+		Host.LoadScene(Scenes.MiniGames[1]);
+		Host.Frame();
+		GenericSpawnerSystem spawner = Object.FindObjectOfType<GenericSpawnerSystem>();
+		MiniGameEngine engine = Object.FindObjectOfType<MiniGameEngine>();
+		Host.Run(2f);
+		Assert.Equal(0, spawner.spawnCount);
+
+		Host.Mouse(true, Vector3.zero);
+		Host.Frame();
+		Host.Mouse(false, Vector3.zero);
+		Host.Frame();
+		Assert.True(engine.startGame);
+		Assert.Equal(1, spawner.spawnCount);
+		Host.Run(1.5f);
+		Assert.Equal(1, spawner.spawnCount);
+		Host.Run(0.3f);
+		Assert.Equal(2, spawner.spawnCount);
+
+		float speed = engine.speedLevel;
+		Host.Key(KeyCode.Space, true);
+		Host.Frame();
+		Assert.Equal(speed + 1, engine.speedLevel);
+		Assert.Equal("Speed " + (speed + 1), engine.hud.speedText.text);
+		NoScriptErrors();
+	}
+}
