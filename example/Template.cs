@@ -3,6 +3,7 @@
 // wall and item store. Nothing in the bread game loads these scenes.
 using System;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static partial class Scenes
 {
@@ -108,7 +109,29 @@ public static partial class Scenes
 		}
 	}
 
+	// The leftover collection as a player would find it: the select menu, a tap on the first game, a climb.
 	public static void DemoTemplate()
 	{
+		Host.LoadScene(GameSelect);
+		Host.Frame();
+		GameSelectButton play = Object.FindObjectOfType<GameSelectButton>();
+		Console.WriteLine("Mini-game select: " + play.gameTitleText.text + ", task \"" + play.missionDescriptionText.text + "\" "
+			+ play.missionProgressText.text + ", stars " + play.starCountText.text + ", award wall "
+			+ Object.FindObjectOfType<GameAwardMenu>().awardAmountText.text);
+		Host.Click(play.gameObject);
+		Host.Frames(10);
+		MiniGameEngine engine = Object.FindObjectOfType<MiniGameEngine>();
+		Console.WriteLine("Tapped play: scene " + Host.ActiveScene + " (build index " + Application.loadedLevel + "), intro shown: "
+			+ engine.hud.introObject.activeSelf);
+		Host.Run(1.5f);
+		Host.Mouse(true, Vector3.zero);
+		Host.Frame();
+		Host.Mouse(false, Vector3.zero);
+		Host.Run(4f);
+		Host.Key(KeyCode.Space, true);
+		Host.Frame();
+		Host.Key(KeyCode.Space, false);
+		Console.WriteLine("Tapped to start, climbed 4 s: " + Object.FindObjectOfType<GenericSpawnerSystem>().spawnCount
+			+ " rocks spawned; space pressed: " + engine.hud.speedText.text + ", " + engine.hud.levelText.text);
 	}
 }

@@ -84,7 +84,7 @@ public class AchievementsP
 		else
 		{
 			AchievementP prevTask = (AchievementP)(id-1);
-			if (!AchievementsP.GetAchievement(prevTask).IsUnlocked()) AchievementsP.GetAchievement(achievement).AddValue(addValue);
+			if (AchievementsP.GetAchievement(prevTask).IsUnlocked()) AchievementsP.GetAchievement(achievement).AddValue(addValue);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class AchievementsP
 		else
 		{
 			AchievementP prevTask = (AchievementP)(id-1);
-			if (!AchievementsP.GetAchievement(prevTask).IsUnlocked()) AchievementsP.GetAchievement(achievement).SetCurrentValue(setValue);
+			if (AchievementsP.GetAchievement(prevTask).IsUnlocked()) AchievementsP.GetAchievement(achievement).SetCurrentValue(setValue);
 		}
 	}
 	public static void AddToAchievement(AchievementP achievement)

@@ -92,4 +92,66 @@ public class TemplateTests : GameTest
 		Assert.Equal("Speed " + (speed + 1), engine.hud.speedText.text);
 		NoScriptErrors();
 	}
+
+	// A game's tasks are done in order (the menu's stars fill from the left): a later task counts once the one before
+	// it is unlocked, unless forced.
+	[Fact]
+	public void L1_LaterTaskCountsOnlyAfterTheTaskBeforeIt()
+	{
+		AchievementsP.AddToAchievement(AchievementP.GAME2_AVOID_50_ROCKS);
+		AchievementsP.SetToAchievement(10, AchievementP.GAME2_AVOID_25_BIRDS_IN_1_GAME, false);
+		Assert.Equal(0, AchievementsP.GetAchievement(AchievementP.GAME2_AVOID_50_ROCKS).GetCurrentValue());
+		Assert.Equal(0, AchievementsP.GetAchievement(AchievementP.GAME2_AVOID_25_BIRDS_IN_1_GAME).GetCurrentValue());
+		AchievementsP.AddToAchievement(3, AchievementP.GAME2_AVOID_50_ROCKS, true);
+		Assert.Equal(3, AchievementsP.GetAchievement(AchievementP.GAME2_AVOID_50_ROCKS).GetCurrentValue());
+
+		AchievementsP.AddToAchievement(100, AchievementP.GAME2_SCORE_100_POINTS, false);
+		AchievementsP.AddToAchievement(AchievementP.GAME2_AVOID_50_ROCKS);
+		Assert.Equal(4, AchievementsP.GetAchievement(AchievementP.GAME2_AVOID_50_ROCKS).GetCurrentValue());
+	}
+
+	// Tapping a locked award unlocks it with a new badge; "clear new" hides the badges for good; the store's awards
+	// item unlocks them all and its pills item adds twenty pills.
+	[Fact]
+	public void L1_AwardTapClearNewAndStoreItems()
+	{
+		OpenGameSelect();
+		Host.Click(Award(AchievementP.MISC_POKE_MAX_IN_FACE, "Thumbnail"));
+		Host.Frames(10);
+		Assert.True(AchievementsP.GetAchievement(AchievementP.MISC_POKE_MAX_IN_FACE).IsUnlocked());
+		Assert.True(Award(AchievementP.MISC_POKE_MAX_IN_FACE, "newIcon").activeSelf);
+		Assert.Equal("1/36", AwardCount);
+
+		Host.Click(Find("Awards/ClearNew"));
+		Host.Frame();
+		Assert.False(Award(AchievementP.MISC_POKE_MAX_IN_FACE, "newIcon").activeSelf);
+		Host.Restart();
+		Assert.False(AchievementsP.GetAchievement(AchievementP.MISC_POKE_MAX_IN_FACE).IsNew());
+
+		OpenGameSelect();
+		Host.Click(Find("Store/" + BuyableItems.UnlockAwards));
+		Host.Click(Find("Store/Confirm"));
+		Host.Click(Find("Store/" + BuyableItems.MiraclePills20));
+		Host.Click(Find("Store/Confirm"));
+		Host.Frame();
+		Assert.Equal("36/36", AwardCount);
+		Assert.True(Award(AchievementP.GAME6_SLAY_100_ROUS_, "newIcon").activeSelf);
+		Assert.Equal(20, PlayerPrefs.GetInt("MiraclePills"));
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void L2_LockedGameShowsHiddenAndATapLoadsNothing()
+	{
+		OpenGameSelect();
+		GameSelectButton play = Object.FindObjectOfType<GameSelectButton>();
+		play.gameNavigation.interfaceGui.localPosition = new Vector3(-36, 0, 0);
+		Host.Frame();
+		Assert.Equal("Giant", play.gameTitleText.text);
+		Assert.False(play.GetComponent<Renderer>().enabled);
+		Host.Click(play.gameObject);
+		Host.Frames(10);
+		Assert.Equal(Scenes.GameSelect, Host.ActiveScene);
+		NoScriptErrors();
+	}
 }
