@@ -15,7 +15,7 @@ public static partial class Scenes
 	{
 		for (int i = 0; i < MiniGames.Length; i++)
 		{
-			Host.RegisterScene(MiniGames[i], BuildMiniGame);
+			Host.RegisterScene(MiniGames[i], i == 4 ? (Action)BuildBattleOfWits : BuildMiniGame);
 		}
 		Host.RegisterScene(GameSelect, BuildGameSelect);
 	}
@@ -57,6 +57,33 @@ public static partial class Scenes
 		InputActionTemplate input = new GameObject("Input").AddComponent<InputActionTemplate>();
 		input.callbackReceiver = game;
 		input.callbacks = new[] { new InputActionCallback { keycode = KeyCode.Space, message = "AddSpeed", keyPressType = KeyPressType.Down } };
+	}
+
+	// The battle of wits adds a table of cups under an RTS camera: tapping a cup focuses a second camera on it.
+	static void BuildBattleOfWits()
+	{
+		BuildMiniGame();
+		CameraRTSTemplate main = RtsCamera("RTS Camera", true);
+		CameraRTSTemplate focus = RtsCamera("Focus Camera", false);
+		focus.gameObject.SetActive(false);
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject cup = new GameObject("Cup" + i);
+			cup.transform.position = new Vector3(i * 5 - 5, 0, 0);
+			cup.AddComponent<CameraRTSFocus>().focusCamera = focus;
+		}
+	}
+
+	static CameraRTSTemplate RtsCamera(string name, bool main)
+	{
+		GameObject rig = new GameObject(name);
+		rig.transform.position = new Vector3(0, 10, -10);
+		rig.transform.rotation = Quaternion.Euler(45, 0, 0);
+		CameraRTSTemplate rts = rig.AddComponent<CameraRTSTemplate>();
+		rts.mainCamera = main;
+		rts.cameraToMove = Child(rig, "Camera").AddComponent<Camera>();
+		rts.cameraToMove.orthographicSize = 30;
+		return rts;
 	}
 
 	// The select menu (a strip of six games slid under a play button), the award wall and the item store.

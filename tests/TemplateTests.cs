@@ -154,4 +154,32 @@ public class TemplateTests : GameTest
 		Assert.Equal(Scenes.GameSelect, Host.ActiveScene);
 		NoScriptErrors();
 	}
+
+	// Tapping a cup focuses the second camera on it, Q zooms out to the limit, Escape hands back to the main camera.
+	[Fact]
+	public void L3_RtsCameraFocusZoomAndUnfocus()
+	{
+		Host.LoadScene(Scenes.MiniGames[4]);
+		Host.Frame();
+		CameraRTSTemplate main = CameraRTSTemplate.Main;
+		GameObject focus = Find("Cup2").GetComponent<CameraRTSFocus>().focusCamera.gameObject;
+		Host.Click(Find("Cup2"));
+		Host.Frame();
+		Assert.True(focus.activeSelf);
+		Assert.Equal(new Vector3(5, 0, 0), focus.transform.position);
+		Assert.False(main.enabled);
+		Assert.False(main.cameraToMove.enabled);
+
+		Host.Key(KeyCode.Q, true);
+		Host.Run(2f);
+		Host.Key(KeyCode.Q, false);
+		Assert.Equal(new Vector3(0, 0, -40), focus.transform.Find("Camera").localPosition);
+
+		Host.Key(KeyCode.Escape, true);
+		Host.Frame();
+		Assert.False(focus.activeSelf);
+		Assert.True(main.enabled);
+		Assert.True(main.cameraToMove.enabled);
+		NoScriptErrors();
+	}
 }
