@@ -3,6 +3,7 @@
 // wall and item store. Nothing in the bread game loads these scenes.
 using System;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static partial class Scenes
 {
@@ -14,7 +15,7 @@ public static partial class Scenes
 	{
 		for (int i = 0; i < MiniGames.Length; i++)
 		{
-			Host.RegisterScene(MiniGames[i], BuildMiniGame);
+			Host.RegisterScene(MiniGames[i], i == 4 ? (Action)BuildBattleOfWits : BuildMiniGame);
 		}
 		Host.RegisterScene(GameSelect, BuildGameSelect);
 	}
@@ -56,6 +57,33 @@ public static partial class Scenes
 		InputActionTemplate input = new GameObject("Input").AddComponent<InputActionTemplate>();
 		input.callbackReceiver = game;
 		input.callbacks = new[] { new InputActionCallback { keycode = KeyCode.Space, message = "AddSpeed", keyPressType = KeyPressType.Down } };
+	}
+
+	// The battle of wits adds a table of cups under an RTS camera: tapping a cup focuses a second camera on it.
+	static void BuildBattleOfWits()
+	{
+		BuildMiniGame();
+		CameraRTSTemplate main = RtsCamera("RTS Camera", true);
+		CameraRTSTemplate focus = RtsCamera("Focus Camera", false);
+		focus.gameObject.SetActive(false);
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject cup = new GameObject("Cup" + i);
+			cup.transform.position = new Vector3(i * 5 - 5, 0, 0);
+			cup.AddComponent<CameraRTSFocus>().focusCamera = focus;
+		}
+	}
+
+	static CameraRTSTemplate RtsCamera(string name, bool main)
+	{
+		GameObject rig = new GameObject(name);
+		rig.transform.position = new Vector3(0, 10, -10);
+		rig.transform.rotation = Quaternion.Euler(45, 0, 0);
+		CameraRTSTemplate rts = rig.AddComponent<CameraRTSTemplate>();
+		rts.mainCamera = main;
+		rts.cameraToMove = Child(rig, "Camera").AddComponent<Camera>();
+		rts.cameraToMove.orthographicSize = 30;
+		return rts;
 	}
 
 	// The select menu (a strip of six games slid under a play button), the award wall and the item store.
@@ -108,7 +136,29 @@ public static partial class Scenes
 		}
 	}
 
+	// The leftover collection as a player would find it: the select menu, a tap on the first game, a climb.
 	public static void DemoTemplate()
 	{
+		Host.LoadScene(GameSelect);
+		Host.Frame();
+		GameSelectButton play = Object.FindObjectOfType<GameSelectButton>();
+		Console.WriteLine("Mini-game select: " + play.gameTitleText.text + ", task \"" + play.missionDescriptionText.text + "\" "
+			+ play.missionProgressText.text + ", stars " + play.starCountText.text + ", award wall "
+			+ Object.FindObjectOfType<GameAwardMenu>().awardAmountText.text);
+		Host.Click(play.gameObject);
+		Host.Frames(10);
+		MiniGameEngine engine = Object.FindObjectOfType<MiniGameEngine>();
+		Console.WriteLine("Tapped play: scene " + Host.ActiveScene + " (build index " + Application.loadedLevel + "), intro shown: "
+			+ engine.hud.introObject.activeSelf);
+		Host.Run(1.5f);
+		Host.Mouse(true, Vector3.zero);
+		Host.Frame();
+		Host.Mouse(false, Vector3.zero);
+		Host.Run(4f);
+		Host.Key(KeyCode.Space, true);
+		Host.Frame();
+		Host.Key(KeyCode.Space, false);
+		Console.WriteLine("Tapped to start, climbed 4 s: " + Object.FindObjectOfType<GenericSpawnerSystem>().spawnCount
+			+ " rocks spawned; space pressed: " + engine.hud.speedText.text + ", " + engine.hud.levelText.text);
 	}
 }
