@@ -59,7 +59,7 @@ public static partial class Scenes
 				{
 					continue;
 				}
-				if (f.FieldType.IsArray && f.GetValue(component) is System.Array array)
+				if (f.FieldType.IsArray && f.GetValue(component) is System.Array array && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
 				{
 					for (int i = 0; i < array.Length; i++)
 					{
