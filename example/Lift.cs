@@ -430,7 +430,9 @@ public static partial class Scenes
 		BuyScript pay = revive.gameObject.AddComponent<BuyScript>();
 		pay.buyType = UnlockableItemType.TableReset;
 		Add<Button>(revive.gameObject, "Okay").onClick.AddListener(() => pay.Buy(false));
-		Host.Persist(Add<Button>(revive.gameObject, "Cancel").onClick, revive, "ClearTableReviveCancel");
+		Button cancel = Add<Button>(revive.gameObject, "Cancel");
+		Host.Persist(cancel.onClick, revive, "ClearTableReviveCancel");
+		Host.Persist(cancel.onClick, revive.popupModal, "Close");
 		canvas.revivePopup = revive.gameObject;
 	}
 
@@ -492,7 +494,13 @@ public static partial class Scenes
 
 	public static void DemoRound()
 	{
-		Console.WriteLine("Round: mission " + PlayerInfo.Instance.PlayerCurrentMission + ", loading " + Lift);
+		int mission = PlayerInfo.Instance.PlayerCurrentMission;
+		if (!Resources.Load("MissionSets/" + mission))
+		{
+			Console.WriteLine("Round: no mission set " + mission + " registered (the missions part registers them)");
+			return;
+		}
+		Console.WriteLine("Round: mission " + mission + ", loading " + Lift);
 		Host.LoadScene(Lift);
 		RoundFrames(30);
 		PuzzlerEngine engine = RoundEngine;
@@ -509,6 +517,7 @@ public static partial class Scenes
 			{
 				Console.WriteLine("Lost with " + engine.score.currentScore + ": revive for coins? declined");
 				Host.Click(canvas.revivePopup.transform.Find("Cancel").gameObject);
+				canvas.revivePopup.SendMessage("DeactivateUI");
 			}
 			else if (!engine.HasEnded() && second % 2 == 0)
 			{
