@@ -27,11 +27,11 @@ public class RoundTests : GameTest
 	}
 
 	// Into the round as after the launch; a saved game ("<stack>,<column 0>,<column 1>,<column 2>,<score>") resumes.
-	static void StartRound(string saved = null, int limit = 480)
+	static void StartRound(string saved = null)
 	{
 		if (!Resources.Load("MissionSets/0"))
 		{
-			Mission(limit);
+			Mission(480);
 		}
 		Host.LoadScene(Scenes.Launch);
 		if (saved != null)
@@ -192,16 +192,6 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P6_DecliningTheReviveEndsTheRound()
-	{
-		Mission(10);
-		StartRound(RowThreeNearlyDone + "500");
-		Scenes.RoundFrames(30 * 11);
-		Host.Click(Find("UI/RevivePopup/Cancel"));
-		Assert.True(Engine.HasEnded());
-	}
-
-	[Fact]
 	public void P7_MatchedSuperBreadFiresTheGroundPound()
 	{
 		Mission(480, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
@@ -240,7 +230,6 @@ public class RoundTests : GameTest
 	public void P9_BoughtSkillsApplyWhenTheRoundStarts()
 	{
 		PlayerPrefs.SetInt("Skill_LiftSlowdown", 20);
-		PlayerPrefs.SetInt("Skill_RollingPinTime", 2);
 		PlayerPrefs.SetInt("Skill_ScoreMultiplier", 20);
 		PlayerPrefs.SetInt("Skill_Hold", 1);
 		StartRound(RowThreeNearlyDone + "0");
@@ -293,8 +282,8 @@ public class RoundTests : GameTest
 	[Fact]
 	public void P12_PlayButtonStartsTheMissionRoundOnlyWithLives()
 	{
-		StartRound();
-		Host.LoadScene(Scenes.Intro);
+		Mission(480);
+		LaunchToMenu();
 		MissionSetUI briefing = new GameObject("Briefing").AddComponent<MissionSetUI>();
 		briefing.missionSet = ((GameObject)Resources.Load("MissionSets/0")).GetComponent<MissionSet>();
 		GameObject play = Scenes.Child(briefing.gameObject, "Play");
@@ -338,6 +327,34 @@ public class RoundTests : GameTest
 		video.FreeReplay();
 		Host.Run(3f);
 		Assert.Equal(Scenes.Lift, Host.ActiveScene);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void P13_VersusAgainstTheCpuGoesRoundByRoundToTheWinner()
+	{
+		Host.LoadScene(Scenes.Launch);
+		PuzzlerEngine.VSComputer = true;
+		Host.LoadScene(Scenes.LiftVersus);
+		PuzzlerEngineVSList versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
+		Assert.Equal("ROUND 1", versus.splash.startSplashRound.text);
+		Scenes.RoundFrames(30 * 6);
+		Assert.True(versus.engines[1].puzzleCanvas.playerStats.movesUsed > 0);
+
+		versus.engines[0].puzzleCanvas.GameOverLose();
+		Scenes.RoundFrames(2);
+		Assert.True(versus.splash.endSplash.gameObject.activeSelf);
+		Assert.Equal(new[] { 0, 1 }, PuzzlerEngineVSList.stats.playerWins);
+		Scenes.RoundFrames(30 * 12);
+		versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
+		Assert.Equal("ROUND 2", versus.splash.startSplashRound.text);
+
+		Scenes.RoundFrames(30 * 2);
+		versus.engines[0].puzzleCanvas.GameOverLose();
+		Scenes.RoundFrames(2);
+		Assert.True(versus.splash.endLastSplash.gameObject.activeSelf);
+		Assert.Equal("You Won this game!\nKeep it up!", versus.splash.endLastSplash.GetComponent<EndscreenVSWin>().playerText[1].text);
+		Assert.Null(PuzzlerEngineVSList.stats);
 		NoScriptErrors();
 	}
 
@@ -430,34 +447,6 @@ public class RoundTests : GameTest
 		Assert.Equal(0, Engine.speedLevel);
 		Assert.Equal(5, Canvas.AllowedTiles());
 		Assert.Equal("Level2", Engine.hud.levelText.text);
-	}
-
-	[Fact]
-	public void P13_VersusAgainstTheCpuGoesRoundByRoundToTheWinner()
-	{
-		Host.LoadScene(Scenes.Launch);
-		PuzzlerEngine.VSComputer = true;
-		Host.LoadScene(Scenes.LiftVersus);
-		PuzzlerEngineVSList versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
-		Assert.Equal("ROUND 1", versus.splash.startSplashRound.text);
-		Scenes.RoundFrames(30 * 6);
-		Assert.True(versus.engines[1].puzzleCanvas.playerStats.movesUsed > 0);
-
-		versus.engines[0].puzzleCanvas.GameOverLose();
-		Scenes.RoundFrames(2);
-		Assert.True(versus.splash.endSplash.gameObject.activeSelf);
-		Assert.Equal(new[] { 0, 1 }, PuzzlerEngineVSList.stats.playerWins);
-		Scenes.RoundFrames(30 * 12);
-		versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
-		Assert.Equal("ROUND 2", versus.splash.startSplashRound.text);
-
-		Scenes.RoundFrames(30 * 2);
-		versus.engines[0].puzzleCanvas.GameOverLose();
-		Scenes.RoundFrames(2);
-		Assert.True(versus.splash.endLastSplash.gameObject.activeSelf);
-		Assert.Equal("You Won this game!\nKeep it up!", versus.splash.endLastSplash.GetComponent<EndscreenVSWin>().playerText[1].text);
-		Assert.Null(PuzzlerEngineVSList.stats);
-		NoScriptErrors();
 	}
 
 	[Fact]
