@@ -1,5 +1,6 @@
 // The puzzle round: the "Lift" scene (engine, canvas with its three columns and stack, hud, popups, camera, drop
-// buttons), as far as the round's code reaches, and the host's part in a round: the animation events its clips fire.
+// buttons) and the versus "Lift VS", as far as the round's code reaches, and the host's part in a round: the
+// animation events its clips fire.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +15,7 @@ public static partial class Scenes
 
 	static partial void RegisterRound()
 	{
-		Host.RegisterScene(Lift, () => BuildRound(PuzzleGameType.EndlessLift));
+		Host.RegisterScene(Lift, BuildRound);
 		Host.RegisterScene(LiftVersus, BuildVersus);
 		// The round draws the catalogue's buns: each gets its sprite and a mesh to tint.
 		for (int i = 0; i < 8; i++)
@@ -45,10 +46,10 @@ public static partial class Scenes
 		return player == null ? new GameObject(name) : Child(player, name);
 	}
 
-	static void BuildRound(PuzzleGameType gameType)
+	static void BuildRound()
 	{
 		PuzzleTileValue[] templates = Templates();
-		PuzzlerEngine engine = BuildPlayer(null, gameType, templates);
+		PuzzlerEngine engine = BuildPlayer(null, PuzzleGameType.EndlessLift, templates);
 		PuzzleCanvas canvas = engine.puzzleCanvas;
 		EngineGameOverPuzzleBonusRollingPin gameOver = engine.gameObject.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
 		gameOver.miniGameEngine = engine;
@@ -69,9 +70,9 @@ public static partial class Scenes
 		clock.text = clock.gameObject.AddComponent<Text>();
 		canvas.missionTimeLimitCounters = new[] { clock };
 
-		BuildRoundButtons(engine, GameObject.Find("UI"));
+		BuildRoundButtons(engine, engine.tapEffect.transform.parent.gameObject);
 		BuildCamera(engine);
-		Preload(canvas, null, templates).missionSystem = missions;
+		BuildPreload(canvas, null, templates).missionSystem = missions;
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
 	}
@@ -116,7 +117,7 @@ public static partial class Scenes
 		cpu.engineGameOverVS = gameOver;
 		engines[1].computerPlayer = cpu;
 		engines[1].isComputer = true;
-		Preload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
+		BuildPreload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
 	}
 
 	// A winner screen: both players' portraits and texts, and the countdown to the next round.
@@ -161,7 +162,8 @@ public static partial class Scenes
 		return values;
 	}
 
-	static Preload Preload(PuzzleCanvas canvas, PuzzleCanvas canvas2, PuzzleTileValue[] templates)
+	// Preload (it puts the player's buns in the templates when the scene wakes) and the particle library.
+	static Preload BuildPreload(PuzzleCanvas canvas, PuzzleCanvas canvas2, PuzzleTileValue[] templates)
 	{
 		Preload preload = new GameObject("Preload").AddComponent<Preload>();
 		preload.canvas = canvas;
