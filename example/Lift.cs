@@ -1,5 +1,6 @@
 // The puzzle round: the "Lift" scene (engine, canvas with its three columns and stack, hud, popups, camera, drop
-// buttons), as far as the round's code reaches, and the host's part in a round: the animation events its clips fire.
+// buttons) and the versus "Lift VS", as far as the round's code reaches, and the host's part in a round: the
+// animation events its clips fire.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +15,7 @@ public static partial class Scenes
 
 	static partial void RegisterRound()
 	{
-		Host.RegisterScene(Lift, () => BuildRound(PuzzleGameType.EndlessLift));
+		Host.RegisterScene(Lift, BuildRound);
 		Host.RegisterScene(LiftVersus, BuildVersus);
 		// The round draws the catalogue's buns: each gets its sprite and a mesh to tint.
 		for (int i = 0; i < 8; i++)
@@ -45,10 +46,10 @@ public static partial class Scenes
 		return player == null ? new GameObject(name) : Child(player, name);
 	}
 
-	static void BuildRound(PuzzleGameType gameType)
+	static void BuildRound()
 	{
 		PuzzleTileValue[] templates = Templates();
-		PuzzlerEngine engine = BuildPlayer(null, gameType, templates);
+		PuzzlerEngine engine = BuildPlayer(null, PuzzleGameType.EndlessLift, templates);
 		PuzzleCanvas canvas = engine.puzzleCanvas;
 		EngineGameOverPuzzleBonusRollingPin gameOver = engine.gameObject.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
 		gameOver.miniGameEngine = engine;
@@ -69,9 +70,9 @@ public static partial class Scenes
 		clock.text = clock.gameObject.AddComponent<Text>();
 		canvas.missionTimeLimitCounters = new[] { clock };
 
-		BuildRoundButtons(engine, GameObject.Find("UI"));
+		BuildRoundButtons(engine, engine.tapEffect.transform.parent.gameObject);
 		BuildCamera(engine);
-		Preload(canvas, null, templates).missionSystem = missions;
+		BuildPreload(canvas, null, templates).missionSystem = missions;
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
 	}
@@ -116,7 +117,7 @@ public static partial class Scenes
 		cpu.engineGameOverVS = gameOver;
 		engines[1].computerPlayer = cpu;
 		engines[1].isComputer = true;
-		Preload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
+		BuildPreload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
 	}
 
 	// A winner screen: both players' portraits and texts, and the countdown to the next round.
@@ -161,7 +162,8 @@ public static partial class Scenes
 		return values;
 	}
 
-	static Preload Preload(PuzzleCanvas canvas, PuzzleCanvas canvas2, PuzzleTileValue[] templates)
+	// Preload (it puts the player's buns in the templates when the scene wakes) and the particle library.
+	static Preload BuildPreload(PuzzleCanvas canvas, PuzzleCanvas canvas2, PuzzleTileValue[] templates)
 	{
 		Preload preload = new GameObject("Preload").AddComponent<Preload>();
 		preload.canvas = canvas;
@@ -430,7 +432,9 @@ public static partial class Scenes
 		BuyScript pay = revive.gameObject.AddComponent<BuyScript>();
 		pay.buyType = UnlockableItemType.TableReset;
 		Add<Button>(revive.gameObject, "Okay").onClick.AddListener(() => pay.Buy(false));
-		Host.Persist(Add<Button>(revive.gameObject, "Cancel").onClick, revive, "ClearTableReviveCancel");
+		Button cancel = Add<Button>(revive.gameObject, "Cancel");
+		Host.Persist(cancel.onClick, revive, "ClearTableReviveCancel");
+		Host.Persist(cancel.onClick, revive.popupModal, "Close");
 		canvas.revivePopup = revive.gameObject;
 	}
 
@@ -492,7 +496,13 @@ public static partial class Scenes
 
 	public static void DemoRound()
 	{
-		Console.WriteLine("Round: mission " + PlayerInfo.Instance.PlayerCurrentMission + ", loading " + Lift);
+		int mission = PlayerInfo.Instance.PlayerCurrentMission;
+		if (!Resources.Load("MissionSets/" + mission))
+		{
+			Console.WriteLine("Round: no mission set " + mission + " registered (the missions part registers them)");
+			return;
+		}
+		Console.WriteLine("Round: mission " + mission + ", loading " + Lift);
 		Host.LoadScene(Lift);
 		RoundFrames(30);
 		PuzzlerEngine engine = RoundEngine;
@@ -509,6 +519,7 @@ public static partial class Scenes
 			{
 				Console.WriteLine("Lost with " + engine.score.currentScore + ": revive for coins? declined");
 				Host.Click(canvas.revivePopup.transform.Find("Cancel").gameObject);
+				canvas.revivePopup.SendMessage("DeactivateUI");
 			}
 			else if (!engine.HasEnded() && second % 2 == 0)
 			{
