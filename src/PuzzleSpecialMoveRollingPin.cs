@@ -74,7 +74,7 @@ public class PuzzleSpecialMoveRollingPin : PuzzleSpecialMove {
 
         Debug.Break();
 
-        while (engine.cameraSystem.IsFinished())
+        while (!engine.cameraSystem.IsFinished())
             yield return new WaitForEndOfFrame();
 
         Deactivate();

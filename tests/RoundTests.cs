@@ -208,6 +208,26 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
+	public void P7_RollingPinSpecialEndsAndTheRoundGoesOn()
+	{
+		Mission(480, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
+		StartRound("0000,1210,2120!,120,0");
+		PuzzleSpecialMove pound = Canvas.puzzleTileSpecialSystem.puzzleSpecialMove;
+		PuzzleSpecialMoveRollingPin pin = pound.gameObject.AddComponent<PuzzleSpecialMoveRollingPin>();
+		pin.engine = pound.engine;
+		pin.changeDestroyer = pound.changeDestroyer;
+		pin.superStart = pound.superStart;
+		pin.superAttack = pound.superAttack;
+		Canvas.puzzleTileSpecialSystem.puzzleSpecialMove = pin;
+		Scenes.DropInto(2);
+		Assert.True(Canvas.IsSpecialActivated());
+		Scenes.RoundFrames(30 * 10);
+
+		Assert.False(Canvas.IsSpecialActivated());
+		NoScriptErrors();
+	}
+
+	[Fact]
 	public void P8_HoldKeepsTheBreadInHandThenSwapsItBack()
 	{
 		StartRound();
