@@ -86,7 +86,7 @@ public class MissionSetUI : MonoBehaviour
 		missionBalloon.InitMissionBalloon(missionSet.mission.Length - 1);
 		for (int i = 0; i < missionSet.mission.Length; i++)
 		{
-			missionBalloon.ChangeImage(i, AssetList.Instance.UserBread[i].image, missionSet.mission[i].missionType);
+			missionBalloon.ChangeImage(i, AssetList.Instance.UserBread[missionSet.mission[i].breadnumber].image, missionSet.mission[i].missionType);
 			if (missionSet.mission[i].missionType == MissionType.Score)
 			{
 				missionBalloon.ChangeMoney(i, missionSet.mission[i].goal);
@@ -191,6 +191,7 @@ public class MissionSetUI : MonoBehaviour
 				if (currentFound)
 				{
 					button.GetComponent<MissionButton>().CheckMission();
+					button.GetComponent<MissionButton>().Load();
 					MissionMapUI.Instance.SetClickedMission(button.GetComponent<MissionButton>());
 					if (MissionMapUI.Instance.latestMission.missionSetID < button.GetComponent<MissionButton>().missionSetID)
 					{
@@ -201,6 +202,7 @@ public class MissionSetUI : MonoBehaviour
 				if (missionSet.missionId == button.GetComponent<MissionButton>().missionSetID)
 				{
 					button.GetComponent<MissionButton>().CheckMission();
+					button.GetComponent<MissionButton>().Load();
 					button.GetComponent<MissionButton>().unplayedUnlocked = false;
 					currentFound = true;
 				}

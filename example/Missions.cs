@@ -1,0 +1,228 @@
+// Missions: the MissionSet prefabs (Resources "MissionSets/<id>") and the "Intro" scene's mission map, briefing and skip.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	// The missions on the map; each has a set registered.
+	public const int MapMissions = 4;
+
+	static partial void RegisterMissions()
+	{
+		RegisterMissionSet(0, 0, "", new[] { Goal(MissionType.Score, 3000) },
+			"Morning! One order to start the day.", "Bake and sell breads worth 3,000 points.", "A fine start!");
+		RegisterMissionSet(1, 1, "", new[] { Goal(MissionType.Sell, 5, 2), Goal(MissionType.Score, 2000) },
+			"I need my favourite bun.", "Sell 5 of the third bread and score 2,000.", "Just what I wanted.");
+		RegisterMissionSet(2, 0, "", new[] { Goal(MissionType.RunningCombo, 3) },
+			"Show me some skill.", "Make three 2x combos.", "Impressive!");
+		RegisterMissionSet(3, 1, "The Mayor", new[] { Goal(MissionType.Combination, 2), Goal(MissionType.Sell, 10, 0) },
+			"A feast for the town hall!", "Two two-in-ones and 10 of the first bread.", "The town is fed.");
+	}
+
+	static Mission Goal(MissionType type, int goal, int bread = 0)
+	{
+		return new Mission { missionType = type, goal = goal, breadnumber = bread };
+	}
+
+	static void RegisterMissionSet(int id, int customer, string customName, Mission[] goals, string intro, string text, string win)
+	{
+		Host.RegisterResource("MissionSets/" + id, Host.Prefab(() =>
+		{
+			MissionSet set = new GameObject("MissionSet " + id).AddComponent<MissionSet>();
+			set.missionId = id;
+			set.customerId = customer;
+			set.customName = customName;
+			set.introDialogue = intro;
+			set.missionText = text;
+			set.winText = win;
+			set.limit = 480;
+			set.starRequirement = new[] { 480, 240, 120 };
+			set.scoreGoal = 3000;
+			set.mission = goals;
+			return set.gameObject;
+		}));
+	}
+
+	static partial void IntroMissions(GameObject menu)
+	{
+		GameObject missions = Child(menu, "Missions");
+		missions.AddComponent<PoolManager>();
+		Camera camera = Child(missions, "MapCamera").AddComponent<Camera>();
+		camera.gameObject.tag = "MainCamera";
+		MissionSetUI briefing = BuildBriefing(missions);
+		BuildMap(missions);
+		BuildSkipPopup(briefing);
+	}
+
+	static void BuildMap(GameObject missions)
+	{
+		GameObject map = Child(missions, "Map");
+		map.AddComponent<RectTransform>();
+		ScrollRect scroll = Child(map, "Scroll").AddComponent<ScrollRect>();
+		scroll.content = Child(scroll.gameObject, "Content").AddComponent<RectTransform>();
+		GameObject pointer = Child(scroll.content.gameObject, "Pointer");
+		pointer.AddComponent<RectTransform>().sizeDelta = new Vector2(80f, 80f);
+		pointer.AddComponent<Animator>();
+		GameObject latest = Child(scroll.content.gameObject, "PointerLatest");
+		latest.AddComponent<RectTransform>();
+
+		MapChapterScript chapter = Child(scroll.content.gameObject, "Chapter 1").AddComponent<MapChapterScript>();
+		chapter.MapPointersContainer = Child(chapter.gameObject, "Pointers").AddComponent<RectTransform>();
+		Transform[] pointers = new Transform[MapMissions];
+		for (int i = 0; i < MapMissions; i++)
+		{
+			RectTransform slot = Child(chapter.MapPointersContainer.gameObject, "Mission " + (i + 1)).AddComponent<RectTransform>();
+			slot.sizeDelta = new Vector2(100f, 100f);
+			slot.localPosition = new Vector3(0f, -300f * i, 0.5f * i);
+			MissionButton button = slot.gameObject.AddComponent<MissionButton>();
+			button.missionSetID = i;
+			button.sprites = new[] { Art("Map/Mission 0 stars"), Art("Map/Mission 1 star"), Art("Map/Mission 2 stars"), Art("Map/Mission 3 stars"), Art("Map/Mission locked") };
+			pointers[i] = slot;
+		}
+
+		MapFog fog = Child(scroll.content.gameObject, "Fog").AddComponent<MapFog>();
+		fog.fogs = new[] { Child(fog.gameObject, "Fog 3") };
+		fog.fogMissionIds = new[] { 2 };
+
+		GameObject look = Host.Prefab(() =>
+		{
+			GameObject pooled = new GameObject("MapMissionButton", typeof(RectTransform));
+			pooled.AddComponent<Button>();
+			pooled.AddComponent<Animator>();
+			MapMissionButton view = pooled.AddComponent<MapMissionButton>();
+			view.text = Child(pooled, "Number").AddComponent<Text>();
+			view.image = Child(pooled, "State").AddComponent<Image>();
+			return pooled;
+		});
+		MissionGoalLoader loader = map.AddComponent<MissionGoalLoader>();
+		loader.prefab = look;
+		loader.mapChapters = new[] { chapter };
+		loader.scrollRect = scroll.GetComponent<RectTransform>();
+		loader.scrollContent = scroll.content;
+		loader.mapPointer = pointer;
+		loader.mapPointerLatest = latest;
+		loader.mapFog = fog;
+
+		// The map's chapter art, shown near the view; it points at the same buttons along z.
+		MapChapter art = Child(map, "Chapter 1 Art").AddComponent<MapChapter>();
+		art.mapPointers = pointers;
+		MissionMapUI mapUI = Child(missions, "MapUI").AddComponent<MissionMapUI>();
+		mapUI.scrollRect = scroll;
+		mapUI.scrollCamera = Child(mapUI.gameObject, "ScrollCamera").transform;
+		mapUI.mapChapters = new[] { art };
+		mapUI.mapPointer = pointer;
+		mapUI.mapPointerLatest = latest;
+		mapUI.mapFog = fog;
+		Wire(mapUI);
+	}
+
+	static MissionSetUI BuildBriefing(GameObject missions)
+	{
+		MissionSetUI ui = Child(missions, "Briefing").AddComponent<MissionSetUI>();
+		GameObject window = Child(ui.gameObject, "Window");
+		window.AddComponent<Animator>();
+		ui.missionWindow = window;
+		ui.bannerAd = window.AddComponent<DisplayBannerAd>();
+		ui.missionText = Child(window, "Title").AddComponent<Text>();
+		ui.introDialogue = Child(window, "Intro").AddComponent<Text>();
+		ui.autoType = Child(window, "Dialogue").AddComponent<AutoType>();
+		ui.autoType.gameObject.AddComponent<Text>();
+		ui.customerName = Child(window, "CustomerName").AddComponent<Text>();
+		ui.customerImage = new[] { Child(window, "Customer").AddComponent<Image>() };
+		ui.objectiveText = Child(window, "Objective").AddComponent<Text>();
+		ui.specialGameObject = Child(window, "Tutorial");
+		ui.missionSubSets = new MissionSubSet[3];
+		for (int i = 0; i < 3; i++)
+		{
+			MissionSubSet row = Child(window, "Star " + (i + 1)).AddComponent<MissionSubSet>();
+			row.toggle = Child(row.gameObject, "Toggle").AddComponent<Toggle>();
+			row.missionText = Child(row.gameObject, "Time").AddComponent<Text>();
+			ui.missionSubSets[i] = row;
+		}
+		MissionBalloonSystem balloons = Child(window, "Balloons").AddComponent<MissionBalloonSystem>();
+		balloons.balloons = new GameObject[3];
+		balloons.images = new Image[3];
+		balloons.texts = new Text[3];
+		for (int i = 0; i < 3; i++)
+		{
+			balloons.balloons[i] = Child(balloons.gameObject, "Balloon " + (i + 1));
+			balloons.images[i] = Child(balloons.balloons[i], "Image").AddComponent<Image>();
+			balloons.texts[i] = Child(balloons.balloons[i], "Goal").AddComponent<Text>();
+		}
+		balloons.matchTutorial = Child(balloons.gameObject, "MatchTutorial");
+		balloons.missionTypeDescription = balloons.gameObject.AddComponent<MissionTypeDescriptionDefault>();
+		balloons.missionTypeDescription.missionTypes = Array.ConvertAll(new[] { MissionType.Score, MissionType.SellMany, MissionType.RunningCombo, MissionType.Combination },
+			type => new MissionTypeDescription { missionType = type, thumbnail = Art("Missions/" + type), name = type.ToString() });
+		ui.missionBalloon = balloons;
+
+		ui.finishMissionButton = Child(window, "Skip").AddComponent<Button>();
+		Host.Persist(ui.finishMissionButton.onClick, ui, "SkipMission");
+		Button close = Child(window, "Close").AddComponent<Button>();
+		Host.Persist(close.onClick, ui, "Close");
+		Button play = Child(window, "Play").AddComponent<Button>();
+		PuzzleChangeGameType start = play.gameObject.AddComponent<PuzzleChangeGameType>();
+		start.gameType = PuzzleGameType.EndlessLift;
+		Host.Persist(play.onClick, ui, "Play");
+		Host.Persist(play.onClick, start, "ChangeGame");
+		window.SetActive(false);
+		return ui;
+	}
+
+	// The skip popup under the persistent root: its price and its button, a BuyScript for a mission.
+	static void BuildSkipPopup(MissionSetUI briefing)
+	{
+		GameObject popup = PopupSystem.Instance.transform.Find(Popups.SkipMission.ToString()).gameObject;
+		if (popup.GetComponent<BuyScript>() != null)
+		{
+			return;
+		}
+		BuyScript buy = popup.AddComponent<BuyScript>();
+		buy.buyType = UnlockableItemType.Mission;
+		popup.AddComponent<BuyScriptButtons>().text = Child(popup, "Price").AddComponent<Text>();
+		if (popup.GetComponent<Animator>() == null)
+		{
+			popup.AddComponent<Animator>();
+		}
+		PopupModal modal = popup.GetComponent<PopupModal>();
+		if (modal == null)
+		{
+			modal = popup.AddComponent<PopupModal>();
+		}
+		Button yes = Child(popup, "Yes").AddComponent<Button>();
+		Host.Persist(yes.onClick, buy, "OnEquip");
+		Host.Persist(yes.onClick, modal, "Close");
+	}
+
+	static Sprite Art(string path)
+	{
+		return Resources.Load<Sprite>(path);
+	}
+
+	// Join it to the start: the map, mission 1's briefing, play.
+	public static void DemoMissions()
+	{
+		if (Host.ActiveScene != Intro)
+		{
+			Host.LoadScene(Intro);
+		}
+		Host.Frame();
+		foreach (MissionButton button in UnityEngine.Object.FindObjectsOfType<MissionButton>())
+		{
+			int id = button.missionSetID;
+			Console.WriteLine("Map: mission " + (id + 1) + " " + (PlayerInfo.Instance.CheckIfMissionLocked(id) ? "locked" : PlayerInfo.Instance.GetStarsAchievedOnMission(id) + " stars")
+				+ " (" + button.missionStateImage.sprite.name + ")");
+		}
+		MissionButton first = Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == 0);
+		Host.Click(first.transform.GetChild(0).gameObject);
+		Host.Run(4f);
+		MissionSetUI briefing = MissionSetUI.Instance;
+		Console.WriteLine("Briefing: " + briefing.missionText.text + ", customer " + briefing.customerName.text + ", \"" + briefing.autoType.GetComponent<Text>().text + "\"");
+		Console.WriteLine("  " + briefing.objectiveText.text + " " + string.Join(", ", Array.FindAll(Array.ConvertAll(briefing.missionBalloon.texts, t => t.gameObject.activeInHierarchy ? t.text : null), t => t != null))
+			+ "; star times " + string.Join(" ", Array.ConvertAll(briefing.missionSubSets, s => s.missionText.text)));
+		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(1f);
+		Console.WriteLine("Play: scene " + Host.ActiveScene + " loaded, PlayerCurrentMission " + PlayerInfo.Instance.PlayerCurrentMission
+			+ ", MissionSystem.missionId " + MissionSystem.missionId + (MissionSystem.Instance != null ? ", set " + MissionSystem.Instance.missionSet.name : " (no round scene registered)"));
+	}
+}

@@ -1,0 +1,300 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class MissionTests : GameTest
+{
+	static MissionButton MapButton(int id)
+	{
+		return Array.Find(Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == id);
+	}
+
+	static string Look(int id)
+	{
+		return MapButton(id).missionStateImage.sprite.name;
+	}
+
+	// A tap on the map button, then the pointer's walk to it.
+	static void Choose(int id)
+	{
+		Host.Click(MapButton(id).transform.GetChild(0).gameObject);
+		Host.Run(1.2f);
+	}
+
+	static GameObject Popup(Popups popup)
+	{
+		return Find("Popups/" + popup);
+	}
+
+	static int Stars(int id)
+	{
+		return PlayerInfo.Instance.GetStarsAchievedOnMission(id);
+	}
+
+	static void Menu(Action progress)
+	{
+		Host.LoadScene(Scenes.Launch);
+		progress();
+		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
+	}
+
+	// The round's side of a mission, as "Lift" joins it: the engine, its canvas, popups and game over, and the
+	// MissionSystem that PuzzleCanvas.PopulateStack loads with the player's current mission.
+	static MissionSystem Round(int mission)
+	{
+		Host.LoadScene(Scenes.Launch);
+		PlayerInfo.Instance.PlayerCurrentMission = mission;
+		GameObject round = new GameObject("Round");
+		round.SetActive(false);
+		PuzzlerEngine engine = round.AddComponent<PuzzlerEngine>();
+		engine.puzzleCanvas = round.AddComponent<PuzzleCanvas>();
+		engine.comboPopupSystem = round.AddComponent<ComboPopupSystem>();
+		engine.engineGameOver = round.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
+		MissionSystem missions = round.AddComponent<MissionSystem>();
+		missions.engine = engine;
+		engine.mapMissionSystem = missions;
+		engine.puzzleCanvas.missionSystem = missions;
+		missions.LoadMissionSet(PlayerInfo.Instance.PlayerCurrentMission);
+		return missions;
+	}
+
+	// What PuzzleCanvas.DestroyTile reports for each tile of a match.
+	static void Sell(MissionSystem missions, int tileId, int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			missions.SellScoreUpdate(1, tileId);
+		}
+	}
+
+	[Fact]
+	public void M1_MapShowsTheFirstMissionOpenLaterOnesLockedAndTheStarsWon()
+	{
+		LaunchToMenu();
+		Assert.Equal("Mission 0 stars", Look(0));
+		Assert.Equal("1", MapButton(0).missionNumber.text);
+		for (int id = 1; id < Scenes.MapMissions; id++)
+		{
+			Assert.Equal("Mission locked", Look(id));
+			Assert.False(MapButton(id).missionNumber.gameObject.activeSelf);
+		}
+		Assert.True(Find("Fog").transform.Find("Fog 3").gameObject.activeSelf);
+
+		Choose(2);
+		Assert.True(Popup(Popups.LockedMission).activeSelf);
+		Assert.False(MissionSetUI.Instance.missionWindow.activeSelf);
+		Choose(0);
+		Assert.True(MissionSetUI.Instance.missionWindow.activeSelf);
+		Assert.Equal("MISSION 1", MissionSetUI.Instance.missionText.text);
+
+		Menu(() =>
+		{
+			PlayerInfo.Instance.SetStarsAchivedOnMission(0, 2);
+			PlayerInfo.Instance.UnlockMission(2);
+		});
+		Assert.Equal("Mission 2 stars", Look(0));
+		Assert.Equal("Mission 0 stars", Look(2));
+		Assert.Equal("Mission locked", Look(3));
+		Assert.False(Find("Fog").transform.Find("Fog 3").gameObject.activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void M2_BriefingListsTheGoalsAndPlayStartsTheRoundWithThatSet()
+	{
+		Menu(() => PlayerInfo.Instance.UnlockMission(1));
+		Bread[] buns = AssetList.Instance.UserBread;
+		for (int i = 0; i < buns.Length; i++)
+		{
+			buns[i].image = Resources.Load<Sprite>("Test/bun " + i);
+		}
+		Choose(1);
+		MissionSetUI briefing = MissionSetUI.Instance;
+		Assert.True(briefing.missionWindow.activeSelf);
+		Assert.Equal("MISSION 2", briefing.missionText.text);
+		Assert.Equal("CUSTOMER 1", briefing.customerName.text);
+		Assert.Equal("OBJECTIVES:", briefing.objectiveText.text);
+		Assert.Equal(new[] { "8:00", "4:00", "2:00" }, Array.ConvertAll(briefing.missionSubSets, row => row.missionText.text));
+		Assert.All(briefing.missionSubSets, row => Assert.False(row.toggle.isOn));
+		MissionBalloonSystem balloons = briefing.missionBalloon;
+		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(balloons.balloons, b => b.activeSelf));
+		Assert.Equal("5", balloons.texts[0].text);
+		Assert.Same(buns[2].image, balloons.images[0].sprite);
+		Assert.Equal("$20.00", balloons.texts[1].text);
+		Assert.Equal("Score", balloons.images[1].sprite.name);
+		Host.Run(4f);
+		Assert.Equal("Sell 5 of the third bread and score 2,000.", briefing.autoType.GetComponent<Text>().text);
+
+		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(1f);
+		Assert.Equal("Lift", Host.ActiveScene);
+		Assert.Equal(1, PlayerInfo.Instance.PlayerCurrentMission);
+		Assert.Equal(1, PlayerInfo.PlayerPlayStatus);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void M3_SellingBreadsAdvancesTheSellGoalOfThatBreadOnly()
+	{
+		MissionSystem missions = Round(1);
+		Mission sell = missions.missionSet.mission[0];
+		Assert.Equal(MissionType.Sell, missions.ReturnCurrentMissionType());
+		Sell(missions, 2, 3);
+		Sell(missions, 0, 3);
+		Assert.Equal(3, missions.currentScore);
+		Assert.False(sell.finished);
+
+		Sell(missions, 2, 3);
+		Assert.True(sell.finished);
+		Assert.True(missions.queueAwardMission);
+		Assert.False(missions.queueAwardOrder);
+		Assert.Equal(MissionType.Score, missions.ReturnCurrentMissionType());
+		Assert.Equal(2000, missions.ReturnCurrentMissionGoal());
+
+		missions.GenericScoreUpdate(MissionType.Score, 2000);
+		Assert.True(missions.queueAwardOrder);
+		Assert.True(missions.IsMissionsComplete());
+
+		missions.LoadMissionSet(1);
+		Assert.False(sell.finished);
+		Assert.False(missions.IsMissionsComplete());
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void M4_WonMissionKeepsItsStarsAndUnlocksTheNextAcrossARestart()
+	{
+		MissionSystem missions = Round(0);
+		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
+		missions.AwardStars(200f);
+
+		Host.Restart();
+		LaunchToMenu();
+		Assert.Equal(2, Stars(0));
+		Assert.Equal("Mission 2 stars", Look(0));
+		Assert.Equal("Mission 0 stars", Look(1));
+		Assert.Equal("Mission locked", Look(2));
+		Choose(0);
+		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(MissionSetUI.Instance.missionSubSets, row => row.toggle.isOn));
+		Assert.True(MissionSetUI.Instance.finishMissionButton.gameObject.activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void M4_LossRecordsNothingAWinEarnsAtLeastOneStarAndOnlyABetterResultIsKept()
+	{
+		MissionSystem missions = Round(0);
+		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.LoseTime);
+		missions.AwardStars(480f);
+		Assert.Equal(0, Stars(0));
+		Assert.True(PlayerInfo.Instance.CheckIfMissionLocked(1));
+
+		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
+		missions.AwardStars(500f);
+		Assert.Equal(1, Stars(0));
+		Assert.False(PlayerInfo.Instance.CheckIfMissionLocked(1));
+		Assert.False(EndscreenEnable.rewardSlotMachine);
+
+		missions.AwardStars(100f);
+		Assert.Equal(3, Stars(0));
+		Assert.True(EndscreenEnable.rewardSlotMachine);
+
+		missions.AwardStars(300f);
+		Assert.Equal(3, Stars(0));
+		missions.AwardStars(100f);
+		Assert.False(EndscreenEnable.rewardSlotMachine);
+	}
+
+	[Fact]
+	public void M5_SkipCostsCoinsAndUnlocksTheNextMission()
+	{
+		LaunchToMenu();
+		PlayerInfo.Instance.AddBreadCurrency(1600);
+		Choose(0);
+		Host.Click(MissionSetUI.Instance.finishMissionButton.gameObject);
+		Assert.True(Popup(Popups.SkipMission).activeSelf);
+		Host.Frame();
+		Assert.Equal("1,500", Find("Popups/SkipMission/Price").GetComponent<Text>().text);
+		Host.Click(Find("Popups/SkipMission/Yes"));
+		Popup(Popups.SkipMission).SendMessage("DeactivateUI");
+
+		Assert.Equal(100, PlayerInfo.Instance.PlayerBreadCurrency);
+		Assert.Equal(3, Stars(0));
+		Assert.False(PlayerInfo.Instance.CheckIfMissionLocked(1));
+		Host.Run(5f);
+		Assert.Equal("MISSION 2", MissionSetUI.Instance.missionText.text);
+		Assert.Equal("Mission 3 stars", Look(0));
+		Assert.Equal("Mission 0 stars", Look(1));
+
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Close").gameObject);
+		Choose(1);
+		Assert.False(Popup(Popups.LockedMission).activeSelf);
+		Assert.Equal("MISSION 2", MissionSetUI.Instance.missionText.text);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void M5_SkipIsRefusedWhenCoinsAreShort()
+	{
+		LaunchToMenu();
+		PlayerInfo.Instance.AddBreadCurrency(1000);
+		Choose(0);
+		Host.Click(MissionSetUI.Instance.finishMissionButton.gameObject);
+		Host.Frame();
+		Host.Click(Find("Popups/SkipMission/Yes"));
+
+		Assert.True(Popup(Popups.CoinInAppPurchasePopup).activeSelf);
+		Assert.Equal(1000, PlayerInfo.Instance.PlayerBreadCurrency);
+		Assert.Equal(0, Stars(0));
+		Assert.True(PlayerInfo.Instance.CheckIfMissionLocked(1));
+	}
+
+	[Fact]
+	public void M6_CustomerAttacksEveryTenMovesOnceTheComboIsOver()
+	{
+		MissionSystem missions = Round(2);
+		PuzzlerEngine engine = missions.engine;
+		GameObject superView = new GameObject("SuperView");
+		superView.SetActive(false);
+		GameObject cameraObject = new GameObject("Camera");
+		cameraObject.SetActive(false);
+		engine.cameraSystem = cameraObject.AddComponent<FixedCameraSystem>();
+		engine.cameraSystem.fixedCameraPoint = new[]
+		{
+			new FixedCameraPoint { name = "default", enabledObjects = new GameObject[0], forceDisableObjects = new GameObject[0] },
+			new FixedCameraPoint { name = "super", position = Vector3.up, enabledObjects = new[] { superView }, forceDisableObjects = new GameObject[0] }
+		};
+		engine.puzzleCanvas.specialAttackRandomizer = engine.gameObject.AddComponent<SpecialAttackRandomizer>();
+		CustomerAttackSystem attack = new GameObject("CustomerAttack").AddComponent<CustomerAttackSystem>();
+		attack.engine = engine;
+		attack.text = Scenes.Child(attack.gameObject, "Count").AddComponent<Text>();
+		PuzzleSpecialMoveCustomerAngry angry = Scenes.Child(attack.gameObject, "Angry").AddComponent<PuzzleSpecialMoveCustomerAngry>();
+		angry.engine = engine;
+		attack.customerAttack = angry;
+		engine.puzzleCanvas.customerAttackSystem = attack;
+
+		Host.Frame();
+		for (int move = 0; move < 9; move++)
+		{
+			attack.UpdateMove();
+		}
+		Assert.Equal("1", attack.text.text);
+		Host.Frame();
+		Assert.False(angry.isActivated);
+
+		engine.puzzleCanvas.runningCombo = 2;
+		attack.UpdateMove();
+		Assert.Equal("10", attack.text.text);
+		Host.Frames(3);
+		Assert.False(angry.isActivated);
+
+		engine.puzzleCanvas.runningCombo = 0;
+		Host.Frame();
+		Assert.True(angry.isActivated);
+		Assert.True(superView.activeSelf);
+		NoScriptErrors();
+	}
+}
