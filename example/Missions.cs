@@ -53,6 +53,36 @@ public static partial class Scenes
 		MissionSetUI briefing = BuildBriefing(missions);
 		BuildMap(missions);
 		BuildSkipPopup(briefing);
+		BuildResult(missions);
+	}
+
+	// The result window shown back in the menu after a round (EndscreenEnable opens it when a game has just ended).
+	static void BuildResult(GameObject missions)
+	{
+		MissionWindow result = Child(missions, "Result").AddComponent<MissionWindow>();
+		result.gameObject.SetActive(false);
+		GameObject window = Child(result.gameObject, "Window");
+		window.AddComponent<Animator>();
+		result.missionWindow = window;
+		result.missionText = Child(window, "Title").AddComponent<Text>();
+		result.introDialogue = Child(window, "Intro").AddComponent<Text>();
+		result.customerText = Child(window, "CustomerName").AddComponent<Text>();
+		result.customerImage = Child(window, "Customer").AddComponent<Image>();
+		result.missionSubSets = new MissionSubSet[3];
+		for (int i = 0; i < 3; i++)
+		{
+			MissionSubSet row = Wire(Child(window, "Star " + (i + 1)).AddComponent<MissionSubSet>());
+			row.rareImage.SetActive(false);
+			row.miniStars.SetActive(false);
+			row.sunray.SetActive(false);
+			result.missionSubSets[i] = row;
+		}
+		result.playNextButton = Child(window, "PlayNext").AddComponent<Button>();
+		Host.Persist(result.playNextButton.onClick, result, "PlayLatest");
+		Host.Persist(Child(window, "Close").AddComponent<Button>().onClick, result, "Close");
+		EndscreenEnable endscreen = Child(missions, "Endscreen").AddComponent<EndscreenEnable>();
+		endscreen.endscreenWin = result.gameObject;
+		endscreen.endscreenLose = result.gameObject;
 	}
 
 	static void BuildMap(GameObject missions)

@@ -47,6 +47,11 @@ public class MissionTests : GameTest
 	{
 		Host.LoadScene(Scenes.Launch);
 		PlayerInfo.Instance.PlayerCurrentMission = mission;
+		return Round();
+	}
+
+	static MissionSystem Round()
+	{
 		GameObject round = new GameObject("Round");
 		round.SetActive(false);
 		PuzzlerEngine engine = round.AddComponent<PuzzlerEngine>();
@@ -206,6 +211,40 @@ public class MissionTests : GameTest
 		Assert.Equal(3, Stars(0));
 		missions.AwardStars(100f);
 		Assert.False(EndscreenEnable.rewardSlotMachine);
+	}
+
+	[Fact]
+	public void M4_ResultWindowBackInTheMenuShowsTheStarsAndPlaysTheNext()
+	{
+		LaunchToMenu();
+		Choose(0);
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(1f);
+		MissionSystem missions = Round();
+		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
+		missions.AwardStars(200f);
+		// What the round's game over leaves for the menu as it goes back there.
+		EngineGameOverPuzzleBonusRollingPin.gameJustEnded = true;
+		EngineGameOverPuzzleBonusRollingPin.gameState = GameOverState.Win;
+		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
+
+		MissionWindow result = MissionWindow.Instance;
+		Assert.True(result.missionWindow.activeSelf);
+		Assert.Equal("Mission 1", result.missionText.text);
+		Assert.Equal("CUSTOMER 0", result.customerText.text);
+		for (int star = 0; star < 3; star++)
+		{
+			result.SendMessage("AnimateStars", star);
+		}
+		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(result.missionSubSets, row => row.toggle.isOn));
+		Assert.True(result.playNextButton.interactable);
+
+		Host.Click(result.playNextButton.gameObject);
+		Host.Run(5f);
+		Assert.True(MissionSetUI.Instance.missionWindow.activeSelf);
+		Assert.Equal("MISSION 2", MissionSetUI.Instance.missionText.text);
+		NoScriptErrors();
 	}
 
 	[Fact]
