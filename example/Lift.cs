@@ -168,8 +168,7 @@ public static partial class Scenes
 		Preload preload = new GameObject("Preload").AddComponent<Preload>();
 		preload.canvas = canvas;
 		preload.canvas2 = canvas2;
-		preload.missionBalloon = Add<MissionBalloonSystem>(preload.gameObject, "Balloon");
-		preload.missionBalloon.matchTutorial = Child(preload.missionBalloon.gameObject, "MatchTutorial");
+		preload.missionBalloon = Balloons(preload.gameObject);
 		preload.puzzleTileValue = Array.ConvertAll(templates, v => v.gameObject);
 		preload.buns = new GameObject[6];
 		ParticleLibrary particles = new GameObject("Particles").AddComponent<ParticleLibrary>();

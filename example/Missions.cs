@@ -170,21 +170,7 @@ public static partial class Scenes
 			row.missionText = Child(row.gameObject, "Time").AddComponent<Text>();
 			ui.missionSubSets[i] = row;
 		}
-		MissionBalloonSystem balloons = Child(window, "Balloons").AddComponent<MissionBalloonSystem>();
-		balloons.balloons = new GameObject[3];
-		balloons.images = new Image[3];
-		balloons.texts = new Text[3];
-		for (int i = 0; i < 3; i++)
-		{
-			balloons.balloons[i] = Child(balloons.gameObject, "Balloon " + (i + 1));
-			balloons.images[i] = Child(balloons.balloons[i], "Image").AddComponent<Image>();
-			balloons.texts[i] = Child(balloons.balloons[i], "Goal").AddComponent<Text>();
-		}
-		balloons.matchTutorial = Child(balloons.gameObject, "MatchTutorial");
-		balloons.missionTypeDescription = balloons.gameObject.AddComponent<MissionTypeDescriptionDefault>();
-		balloons.missionTypeDescription.missionTypes = Array.ConvertAll(new[] { MissionType.Score, MissionType.SellMany, MissionType.RunningCombo, MissionType.Combination },
-			type => new MissionTypeDescription { missionType = type, thumbnail = Art("Missions/" + type), name = type.ToString() });
-		ui.missionBalloon = balloons;
+		ui.missionBalloon = Balloons(window);
 
 		ui.finishMissionButton = Child(window, "Skip").AddComponent<Button>();
 		Host.Persist(ui.finishMissionButton.onClick, ui, "SkipMission");
@@ -254,5 +240,25 @@ public static partial class Scenes
 		Host.Run(1f);
 		Console.WriteLine("Play: scene " + Host.ActiveScene + " loaded, PlayerCurrentMission " + PlayerInfo.Instance.PlayerCurrentMission
 			+ ", MissionSystem.missionId " + MissionSystem.missionId + (MissionSystem.Instance != null ? ", set " + MissionSystem.Instance.missionSet.name : " (no round scene registered)"));
+	}
+
+	// The goal balloons (briefing and round): three balloons and the thumbnails of the goal kinds.
+	public static MissionBalloonSystem Balloons(GameObject parent)
+	{
+		MissionBalloonSystem balloons = Child(parent, "Balloons").AddComponent<MissionBalloonSystem>();
+		balloons.balloons = new GameObject[3];
+		balloons.images = new Image[3];
+		balloons.texts = new Text[3];
+		for (int i = 0; i < 3; i++)
+		{
+			balloons.balloons[i] = Child(balloons.gameObject, "Balloon " + (i + 1));
+			balloons.images[i] = Child(balloons.balloons[i], "Image").AddComponent<Image>();
+			balloons.texts[i] = Child(balloons.balloons[i], "Goal").AddComponent<Text>();
+		}
+		balloons.matchTutorial = Child(balloons.gameObject, "MatchTutorial");
+		balloons.missionTypeDescription = balloons.gameObject.AddComponent<MissionTypeDescriptionDefault>();
+		balloons.missionTypeDescription.missionTypes = Array.ConvertAll(new[] { MissionType.Score, MissionType.SellMany, MissionType.RunningCombo, MissionType.Combination },
+			type => new MissionTypeDescription { missionType = type, thumbnail = Art("Missions/" + type), name = type.ToString() });
+		return balloons;
 	}
 }

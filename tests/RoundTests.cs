@@ -5,6 +5,12 @@ using Xunit;
 
 public class RoundTests : GameTest
 {
+	// Every round plays mission 0 as this test sets it (a plain sell goal unless a test sets its own).
+	public RoundTests()
+	{
+		Mission(480);
+	}
+
 	static PuzzlerEngine Engine { get { return Scenes.RoundEngine; } }
 	static PuzzleCanvas Canvas { get { return Scenes.RoundEngine.puzzleCanvas; } }
 
@@ -29,11 +35,9 @@ public class RoundTests : GameTest
 	// Into the round as after the launch; a saved game ("<stack>,<column 0>,<column 1>,<column 2>,<score>") resumes.
 	static void StartRound(string saved = null)
 	{
-		if (!Resources.Load("MissionSets/0"))
-		{
-			Mission(480);
-		}
 		Host.LoadScene(Scenes.Launch);
+		// The briefing loads the mission's customer before its Play button starts the round.
+		AssetList.Instance.LoadCurrentMissionCustomer(0);
 		if (saved != null)
 		{
 			PlayerPrefs.SetString("PausedPuzzleGameData", saved);
@@ -304,12 +308,10 @@ public class RoundTests : GameTest
 	{
 		Mission(480);
 		LaunchToMenu();
-		MissionSetUI briefing = new GameObject("Briefing").AddComponent<MissionSetUI>();
-		briefing.missionSet = ((GameObject)Resources.Load("MissionSets/0")).GetComponent<MissionSet>();
-		GameObject play = Scenes.Child(briefing.gameObject, "Play");
-		PuzzleChangeGameType mode = play.AddComponent<PuzzleChangeGameType>();
-		mode.gameType = PuzzleGameType.EndlessLift;
-		Host.Persist(play.AddComponent<UnityEngine.UI.Button>().onClick, mode, "ChangeGame");
+		MissionButton first = System.Array.Find(Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == 0);
+		Host.Click(first.transform.GetChild(0).gameObject);
+		Host.Run(1.2f);
+		GameObject play = MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject;
 		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
 		Host.Click(play);
 		Assert.True(Find("Popups/LivesPopup").activeSelf);
