@@ -41,16 +41,19 @@ public class MissionTests : GameTest
 		Host.Frame();
 	}
 
-	// The round's side of a mission, as "Lift" joins it: the engine, its canvas, popups and game over, and the
-	// MissionSystem that PuzzleCanvas.PopulateStack loads with the player's current mission.
+	// The round of the player's current mission, in the "Lift" scene.
 	static MissionSystem Round(int mission)
 	{
 		Host.LoadScene(Scenes.Launch);
 		PlayerInfo.Instance.PlayerCurrentMission = mission;
-		return Round();
+		AssetList.Instance.LoadCurrentMissionCustomer(0);
+		Host.LoadScene(Scenes.Lift);
+		Scenes.RoundFrames(20);
+		return Scenes.RoundEngine.mapMissionSystem;
 	}
 
-	static MissionSystem Round()
+	// The round's parts the customer attack reaches (engine, canvas, popups, game over, MissionSystem), without a board.
+	static MissionSystem RoundParts()
 	{
 		GameObject round = new GameObject("Round");
 		round.SetActive(false);
@@ -220,7 +223,7 @@ public class MissionTests : GameTest
 		Choose(0);
 		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
 		Host.Run(1f);
-		MissionSystem missions = Round();
+		MissionSystem missions = Scenes.RoundEngine.mapMissionSystem;
 		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
 		missions.AwardStars(200f);
 		// What the round's game over leaves for the menu as it goes back there.
@@ -294,7 +297,9 @@ public class MissionTests : GameTest
 	[Fact]
 	public void M6_CustomerAttacksEveryTenMovesOnceTheComboIsOver()
 	{
-		MissionSystem missions = Round(2);
+		Host.LoadScene(Scenes.Launch);
+		PlayerInfo.Instance.PlayerCurrentMission = 2;
+		MissionSystem missions = RoundParts();
 		PuzzlerEngine engine = missions.engine;
 		GameObject superView = new GameObject("SuperView");
 		superView.SetActive(false);
