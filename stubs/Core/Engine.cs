@@ -476,14 +476,7 @@ namespace UnityEngine {
 				if (c.gameObject.activeInHierarchy) {
 					Deactivate(c);
 				}
-				if (c is MonoBehaviour mb) {
-					StopCoroutines(mb, co => true);
-					CancelInvoke(mb, null);
-					if (mb.m_Awoken) {
-						Call(mb, "OnDestroy", null);
-					}
-				}
-				c.m_Destroyed = true;
+				TearDown(c);
 				c.gameObject.m_Components.Remove(c);
 			} else if (!(o is Component)) {
 				o.m_Destroyed = true;
@@ -492,20 +485,25 @@ namespace UnityEngine {
 
 		static void DestroyTree(GameObject go) {
 			foreach (Component c in go.m_Components.ToArray()) {
-				if (c is MonoBehaviour mb) {
-					StopCoroutines(mb, co => true);
-					CancelInvoke(mb, null);
-					if (mb.m_Awoken) {
-						Call(mb, "OnDestroy", null);
-					}
-				}
-				c.m_Destroyed = true;
+				TearDown(c);
 			}
 			foreach (Transform child in go.m_Transform.m_Children.ToArray()) {
 				DestroyTree(child.gameObject);
 			}
 			go.m_Destroyed = true;
 			objects.Remove(go);
+		}
+
+		// A script's end: its coroutines and invokes stop, then OnDestroy if it ever woke.
+		static void TearDown(Component c) {
+			if (c is MonoBehaviour mb) {
+				StopCoroutines(mb, co => true);
+				CancelInvoke(mb, null);
+				if (mb.m_Awoken) {
+					Call(mb, "OnDestroy", null);
+				}
+			}
+			c.m_Destroyed = true;
 		}
 
 		// Scenes

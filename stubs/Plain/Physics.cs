@@ -216,14 +216,6 @@ namespace UnityEngine {
 			get { return m_GameObject != null ? m_GameObject.transform : null; }
 		}
 
-		public Collider collider {
-			get { return m_GameObject != null ? m_GameObject.GetComponent<Collider>() : null; }
-		}
-
-		public Rigidbody rigidbody {
-			get { return m_GameObject != null ? m_GameObject.GetComponent<Rigidbody>() : null; }
-		}
-
 		public ContactPoint[] contacts {
 			get { return m_Contacts; }
 		}
@@ -268,14 +260,6 @@ namespace UnityEngine {
 
 		public Transform transform {
 			get { return m_GameObject != null ? m_GameObject.transform : null; }
-		}
-
-		public Collider collider {
-			get { return m_GameObject != null ? m_GameObject.GetComponent<Collider>() : null; }
-		}
-
-		public Rigidbody rigidbody {
-			get { return m_GameObject != null ? m_GameObject.GetComponent<Rigidbody>() : null; }
 		}
 
 		public CharacterController controller {

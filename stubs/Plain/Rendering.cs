@@ -193,8 +193,6 @@ namespace UnityEngine {
 	public class SpriteRenderer : Renderer {
 		[SerializeField] Sprite m_Sprite;
 		[SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
-		[SerializeField] bool m_FlipX;
-		[SerializeField] bool m_FlipY;
 
 		public Sprite sprite {
 			get { return m_Sprite; }
@@ -205,16 +203,6 @@ namespace UnityEngine {
 			get { return m_Color; }
 			set { m_Color = value; }
 		}
-
-		public bool flipX {
-			get { return m_FlipX; }
-			set { m_FlipX = value; }
-		}
-
-		public bool flipY {
-			get { return m_FlipY; }
-			set { m_FlipY = value; }
-		}
 	}
 
 	public class TrailRenderer : Renderer {
@@ -224,16 +212,11 @@ namespace UnityEngine {
 			get { return m_Time; }
 			set { m_Time = value; }
 		}
-
-		public void Clear() {
-		}
 	}
 
 	public class TextMesh : Component {
 		[SerializeField] string m_Text = "";
 		[SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
-		[SerializeField] int m_FontSize;
-		[SerializeField] float m_CharacterSize = 1f;
 
 		public string text {
 			get { return m_Text; }
@@ -243,16 +226,6 @@ namespace UnityEngine {
 		public Color color {
 			get { return m_Color; }
 			set { m_Color = value; }
-		}
-
-		public int fontSize {
-			get { return m_FontSize; }
-			set { m_FontSize = value; }
-		}
-
-		public float characterSize {
-			get { return m_CharacterSize; }
-			set { m_CharacterSize = value; }
 		}
 	}
 
