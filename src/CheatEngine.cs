@@ -52,6 +52,8 @@ public class CheatEngine : MonoBehaviour
         
         foreach (var objPS in objPSs)
         {
+            // Off at once, so what the systems save as they go off is written before DeleteAll, not after.
+            objPS.gameObject.SetActive(false);
             Destroy(objPS.gameObject);
         }
         

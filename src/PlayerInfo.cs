@@ -76,14 +76,14 @@ public class PlayerInfo : MonoBehaviour
 		}
 	}
 
-	// Next time the daily bonus can be collected; never set means it can be collected now.
+	// Next time the daily bonus can be collected; never set means since today's start.
 	public DateTime DailyBonusTime
 	{
 		get
 		{
 			if (!PlayerPrefs.HasKey("DailyBonusTime"))
 			{
-				return DateTime.Now;
+				return DateTime.Today;
 			}
 			return DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("DailyBonusTime")));
 		}

@@ -1,5 +1,6 @@
 public enum UnityAdsStatus
 {
-	SHOWING,
-	FINISHED
+	// First, so the default (no ad played yet) does not read as SHOWING.
+	FINISHED,
+	SHOWING
 }

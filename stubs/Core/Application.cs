@@ -16,8 +16,11 @@ namespace UnityEngine {
 			get { return false; }
 		}
 
+		// Neither Android nor iOS unless the host chooses a platform for a run (Host.Platform).
+		internal static RuntimePlatform hostPlatform = RuntimePlatform.LinuxPlayer;
+
 		public static RuntimePlatform platform {
-			get { return RuntimePlatform.LinuxPlayer; }
+			get { return hostPlatform; }
 		}
 
 		public static int targetFrameRate { get; set; } = -1;

@@ -21,6 +21,13 @@ namespace UnityEngine {
 			get { return Engine.activeScene; }
 		}
 
+		// The device the game runs on (Application.platform): a Linux player unless a test or the example chooses
+		// another; a reset goes back to Linux.
+		public static RuntimePlatform Platform {
+			get { return Application.hostPlatform; }
+			set { Application.hostPlatform = value; }
+		}
+
 		// A fresh install: an empty world, no saved data, the game's static state as at a first launch.
 		public static void Reset() {
 			Engine.Reset();
@@ -31,6 +38,7 @@ namespace UnityEngine {
 			Random.Reset();
 			Application.openedURLs.Clear();
 			Application.quitRequested = false;
+			Application.hostPlatform = RuntimePlatform.LinuxPlayer;
 			EventSystem.ResetAll();
 			StandInRecords.Clear();
 			StandIn.Ads.AdNetwork.ClearRecords();

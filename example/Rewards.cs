@@ -1,0 +1,188 @@
+// Rewards and outside services: the store's billing, the daily bonus, lives, the slot machine, rewarded videos,
+// the leaderboard, sharing, banners and the tester's cheat panel, built as the scenes and their popups hold them.
+using System;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	static partial void RegisterRewards()
+	{
+		int[] days = { 100, 150, 200, 250, 300 };
+		for (int i = 0; i < days.Length; i++)
+		{
+			Host.RegisterResource("Upgrades/Misc/DAILY BONUS " + (i + 1), Upgrade("DAILY BONUS " + (i + 1), new[] { days[i] }));
+		}
+		Host.RegisterResource("Upgrades/Misc/DAILY BONUS BONUS", Upgrade("DAILY BONUS BONUS", new[] { 1000 }));
+		// The reels' prizes; Randomizer takes the first whose rarity is at most the roll, so the last always pays.
+		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Coins 1000", SlotPrize("Coins 1000", BuyableItemType.Coins, 1000, 0.8f));
+		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Energy", SlotPrize("Energy", BuyableItemType.Energy, 1, 0.6f));
+		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Coins 250", SlotPrize("Coins 250", BuyableItemType.Coins, 250, 0f));
+	}
+
+	static GameObject SlotPrize(string name, BuyableItemType type, int amount, float rarity)
+	{
+		return Host.Prefab(() =>
+		{
+			GameObject prize = new GameObject(name);
+			SlotEntry entry = prize.AddComponent<SlotEntry>();
+			entry.itemType = type;
+			entry.rarity = rarity;
+			entry.playerUpgrade = prize.AddComponent<PlayerUpgrade>();
+			entry.playerUpgrade.displayName = name;
+			entry.playerUpgrade.prices = new[] { amount };
+			return prize;
+		});
+	}
+
+	// Under the persistent root: the store's handler, the leaderboard service and the reward popups' content.
+	static partial void SystemsRewards(GameObject root)
+	{
+		Child(root, "IAP").AddComponent<IAPHandler>();
+		Child(root, "GameCenter").AddComponent<GameCenter>();
+		Transform popups = root.transform.Find("Popups");
+
+		GameObject reward = popups.Find("ReceiveReward").gameObject;
+		Host.Persist(Child(reward, "Close").AddComponent<Button>().onClick, reward.AddComponent<PopupUI>(), "DeactivateUI");
+
+		DailyBonusDisplay bonus = popups.Find("DailyBonus").gameObject.AddComponent<DailyBonusDisplay>();
+		bonus.bonusBonusUI = Child(bonus.gameObject, "BonusBonus").transform;
+		bonus.bonusBonusUI.localScale = Vector3.zero;
+		bonus.bonusBonusUI.gameObject.SetActive(false);
+		Wire(bonus);
+		Host.Persist(bonus.collectButton.onClick, bonus, "CollectBonus");
+
+		SlotMachine slot = popups.Find("SlotMachine").gameObject.AddComponent<SlotMachine>();
+		slot.gameObject.AddComponent<Animator>();
+		PopupModal modal = slot.gameObject.AddComponent<PopupModal>();
+		slot.priceNone = Child(slot.gameObject, "PriceNone").AddComponent<SlotEntry>();
+		slot.button = Child(slot.gameObject, "Handle").AddComponent<Button>();
+		Host.Persist(slot.button.onClick, slot, "DragAndRelease");
+		slot.closeButton = Child(slot.gameObject, "Close");
+		Button close = slot.closeButton.AddComponent<Button>();
+		Host.Persist(close.onClick, slot, "ShowEndscreen");
+		Host.Persist(close.onClick, modal, "Close");
+		Wire(slot);
+		slot.panel.sizeDelta = new Vector2(200f, 400f);
+
+		RewardedAds watchAd = Wire(popups.Find("WatchAd").gameObject.AddComponent<RewardedAds>());
+		Host.Persist(watchAd.buyButton.onClick, watchAd, "WatchButton");
+
+		// The coin store: coin packs, remove ads and restore, opened from the menu or when coins run short.
+		GameObject store = popups.Find("CoinInAppPurchasePopup").gameObject;
+		StoreItem(store, "coins1000", BuyableItemType.Coins, ProductType.Consumable, 1000, "$0.99", UnlockableItemType.Coin);
+		StoreItem(store, "coins5000", BuyableItemType.Coins, ProductType.Consumable, 5000, "$3.99", UnlockableItemType.Coin);
+		StoreItem(store, "removeAds", BuyableItemType.None, ProductType.NonConsumable, 0, "$1.99", UnlockableItemType.RemoveAds);
+		OtherInAppPurchase other = store.AddComponent<OtherInAppPurchase>();
+		other.restorePurchasePanelButton = Child(store, "RestorePanelButton");
+		Host.Persist(Child(store, "Restore").AddComponent<Button>().onClick, other, "RestorePurchases");
+	}
+
+	static void StoreItem(GameObject store, string name, BuyableItemType type, ProductType productType, int reward, string price, UnlockableItemType buyType)
+	{
+		GameObject tile = Child(store, name);
+		tile.AddComponent<IAPItemUI>().itemReference = new IAPItem(name, store.transform.childCount - 1, type, productType, reward, price,
+			"com.example.whatbread." + name, name, string.Empty, null, string.Empty, string.Empty, string.Empty);
+		BuyScript buy = tile.AddComponent<BuyScript>();
+		buy.buyType = buyType;
+		Host.Persist(Child(tile, "Buy").AddComponent<Button>().onClick, buy, "OnEquip");
+	}
+
+	// The menu's rewards and services.
+	static partial void IntroRewards(GameObject menu)
+	{
+		new GameObject("DailyBonusScript").AddComponent<DailyBonusScript>();
+		GameObject badge = Child(menu, "DailyBonus");
+		badge.AddComponent<Animator>();
+		Host.Persist(badge.AddComponent<Button>().onClick, badge.AddComponent<DailyBonusCheck>(), "OpenDailyBonus");
+
+		Clickable(menu, "Store", typeof(OpenPremiumStore), "ManualOpenStore");
+
+		GameObject lives = Child(menu, "BuyLife");
+		BuyScript buyLife = lives.AddComponent<BuyScript>();
+		buyLife.buyType = UnlockableItemType.Energy;
+		lives.AddComponent<BuyScriptButtons>().text = Child(lives, "Price").AddComponent<Text>();
+		Host.Persist(lives.AddComponent<Button>().onClick, buyLife, "OnEquip");
+
+		GameObject video = Child(menu, "WatchVideo");
+		RewardedAds ads = video.AddComponent<RewardedAds>();
+		ads.buyButton = video.AddComponent<Button>();
+		ads.itemPrice = Child(video, "Label").AddComponent<Text>();
+		Host.Persist(ads.buyButton.onClick, ads, "WatchButton");
+
+		Clickable(menu, "Leaderboard", typeof(GameCenterButton), "ShowLeaderboardUI");
+		Clickable(menu, "Share", typeof(NativeShare), "ShareScreenshot");
+		Clickable(menu, "MoreGames", typeof(MoreGames), "OpenMoreGames");
+		Child(menu, "Banner").AddComponent<DisplayBannerAd>();
+		CheckIfAdsOn bottom = Child(menu, "BottomBar").AddComponent<CheckIfAdsOn>();
+		bottom.move = true;
+		bottom.ammount = 1.5f;
+
+		GameObject cheats = Child(menu, "Cheats");
+		CheatEngine cheat = Wire(cheats.AddComponent<CheatEngine>());
+		cheats.AddComponent<DebugPlayerInfo>();
+		foreach (string call in new[] { "SetTesterName", "AddLife", "PayLife", "WatchAdForCurrency", "PopupRewards", "ResetPrefs", "UnlockAllMissions" })
+		{
+			Host.Persist(Child(cheats, call).AddComponent<Button>().onClick, cheat, call);
+		}
+		Child(cheats, "AddBreadCurrency").AddComponent<Button>().onClick.AddListener(() => cheat.AddBreadCurrency(1000));
+		Clickable(cheats, "AdvanceMission", typeof(TestMissionSystem), "AdvanceMission");
+	}
+
+	static void Clickable(GameObject parent, string name, Type script, string call)
+	{
+		GameObject button = Child(parent, name);
+		Host.Persist(button.AddComponent<Button>().onClick, button.AddComponent(script), call);
+	}
+
+	public static void DemoRewards()
+	{
+		if (Host.ActiveScene != Intro)
+		{
+			Host.LoadScene(Intro);
+			Host.Frame();
+		}
+		GameObject menu = GameObject.Find("Menu");
+		Func<string, GameObject> at = path => menu.transform.Find(path).gameObject;
+		Transform popups = GameSystem.Instance.transform.Find("Popups");
+		Func<int> coins = () => PlayerInfo.Instance.PlayerBreadCurrency;
+		int before = coins();
+
+		Host.Click(at("DailyBonus"));
+		Host.Click(popups.Find("DailyBonus/collectButton").gameObject);
+		Console.WriteLine("Daily bonus: " + (coins() > before ? "day " + PlayerInfo.Instance.DailyBonusCounter + " collected, +" + (coins() - before) + " coins"
+			: "already collected today") + "; next at " + PlayerInfo.Instance.DailyBonusTime.ToString("yyyy-MM-dd HH:mm"));
+		LocalNotification.Notification reminder = LocalNotification.Find(1);
+		Console.WriteLine("Reminder: " + (reminder != null ? reminder.ToString() : "none scheduled (platform " + Application.platform + "; the game schedules it on Android and iOS)"));
+		Host.Click(popups.Find("ReceiveReward/Close").gameObject);
+
+		before = coins();
+		Host.Click(at("WatchVideo"));
+		Console.WriteLine("Rewarded video watched to the end: +" + (coins() - before) + " coins, reward popup shows " + RewardItems.Instance.amountText.text);
+		Host.Click(popups.Find("ReceiveReward/Close").gameObject);
+
+		Host.Click(at("Cheats/PayLife"));
+		Host.Run(1f);
+		Console.WriteLine("Cheat panel spends a life: lives " + LifeSystem.Instance.GetCurrentLives() + ", next in " + LifeSystem.Instance.timeDisplay.text
+			+ "; a life costs " + at("BuyLife/Price").GetComponent<Text>().text + " coins (have " + coins() + ")");
+		Host.Click(at("BuyLife"));
+		Console.WriteLine("Buy a life: lives " + LifeSystem.Instance.GetCurrentLives() + ", coins " + coins()
+			+ (popups.Find("CoinInAppPurchasePopup").gameObject.activeSelf ? " (short of coins: the coin store opened)" : ""));
+
+		Host.Click(at("Store"));
+		before = coins();
+		Host.Click(popups.Find("CoinInAppPurchasePopup/coins1000/Buy").gameObject);
+		Console.WriteLine("Store: 1,000 coins for $0.99 asked of billing: " + (coins() > before ? "paid" : "refused as unpaid, nothing added") + ", coins " + coins());
+
+		Host.Click(at("Leaderboard"));
+		Console.WriteLine("Leaderboard: signed in " + Social.localUser.authenticated + ", board shown " + Social.leaderboardShownCount + " times (the game's not-signed-in path)");
+		Host.Click(at("Share"));
+		Host.Frame();
+		string png = System.IO.Path.Combine(Application.persistentDataPath, "screenshot.png");
+		Console.WriteLine("Share: " + png + (System.IO.File.Exists(png) ? " written (" + new System.IO.FileInfo(png).Length + " bytes)" : " missing")
+			+ ", share intents sent " + AndroidJavaObject.Calls.FindAll(c => c.member == "startActivity").Count);
+		Host.Click(at("MoreGames"));
+		Console.WriteLine("Ads: " + string.Join(", ", StandIn.Ads.AdNetwork.Log));
+	}
+}

@@ -1,0 +1,316 @@
+using System;
+using System.IO;
+using GooglePlayGames;
+using StandIn.Ads;
+using StandIn.Analytics;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+public class RewardTests : GameTest
+{
+	static GameObject Popup(string path)
+	{
+		return GameSystem.Instance.transform.Find("Popups/" + path).gameObject;
+	}
+
+	static int Coins
+	{
+		get { return PlayerInfo.Instance.PlayerBreadCurrency; }
+	}
+
+	static int Lives
+	{
+		get { return LifeSystem.Instance.GetCurrentLives(); }
+	}
+
+	[Fact]
+	public void E5_ALifeBoughtWithCoinsThenLivesRefillOverTime()
+	{
+		PlayerPrefs.SetInt("PlayerLife", 3);
+		LaunchToMenu();
+		Assert.Equal("300", Find("Menu/BuyLife/Price").GetComponent<Text>().text);
+		Host.Click(Find("Menu/BuyLife"));
+		Assert.True(Popup("CoinInAppPurchasePopup").activeSelf);
+		Assert.Equal(3, Lives);
+
+		PlayerInfo.Instance.AddBreadCurrency(1000);
+		Host.Click(Find("Menu/BuyLife"));
+		Assert.Equal(700, Coins);
+		Assert.Equal(4, Lives);
+		Assert.True(Popup("LivesPopup").activeSelf);
+
+		Host.Run(16f);
+		Assert.Equal(5, Lives);
+		Host.Run(1f);
+		Assert.Equal("FULL", LifeSystem.Instance.timeDisplay.text);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void E5_TimeAwayIsCreditedInWholeIntervalsUpToTheMax()
+	{
+		PlayerPrefs.SetInt("PlayerLife", 1);
+		PlayerPrefs.SetString("LostTime", DateTime.Now.AddSeconds(-40).ToBinary().ToString());
+		LaunchToMenu();
+		Assert.Equal(3, Lives);
+		Host.Run(6f);
+		Assert.Equal(4, Lives);
+
+		Host.Restart();
+		PlayerPrefs.SetInt("PlayerLife", 0);
+		PlayerPrefs.SetString("LostTime", DateTime.Now.AddHours(-2).ToBinary().ToString());
+		LaunchToMenu();
+		Assert.Equal(5, Lives);
+	}
+
+	[Fact]
+	public void E6_PurchaseIsRefusedUnpaidAndCreditedOnlyWhenPaid()
+	{
+		LaunchToMenu();
+		Host.Click(Find("Menu/Store"));
+		GameObject buy = Popup("CoinInAppPurchasePopup/coins1000/Buy");
+		Host.Click(buy);
+		Assert.Equal(new[] { "com.example.whatbread.coins1000" }, Billing.requested);
+		Assert.Equal(0, Coins);
+
+		Host.Click(Popup("CoinInAppPurchasePopup/removeAds/Buy"));
+		Assert.True(AdsSystem.Instance.shouldShowBannerAd);
+		Host.Click(Popup("CoinInAppPurchasePopup/Restore"));
+		Assert.Equal(1, Billing.restoreCount);
+		Assert.False(Popup("CoinInAppPurchasePopup/RestorePanelButton").activeSelf);
+
+		Billing.paid = true;
+		Host.Click(buy);
+		Assert.Equal(1000, Coins);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void E7_FiveDayStreakPaysEachDayThenTheBonusWithAReminder()
+	{
+		Host.Platform = RuntimePlatform.Android;
+		LaunchToMenu();
+		Host.Click(Find("Menu/DailyBonus"));
+		GameObject collect = Popup("DailyBonus/collectButton");
+		int[] days = { 100, 150, 200, 250, 300 };
+		int expected = 0;
+		for (int day = 1; day <= 5; day++)
+		{
+			if (day > 1)
+			{
+				// The next day: the time saved at the last claim has passed, and the player comes back to the app.
+				PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-1).ToBinary().ToString());
+				Host.Pause(true);
+				Host.Pause(false);
+				Host.Frame();
+			}
+			Host.Click(collect);
+			expected += days[day - 1];
+			Assert.Equal(expected, Coins);
+			Assert.Equal(days[day - 1].ToString(), RewardItems.Instance.amountText.text);
+			Assert.True(Popup("DailyBonus/dailyBonusToggle" + (day - 1)).GetComponent<Toggle>().isOn);
+
+			Host.Frame();
+			Host.Click(collect);
+			Assert.Equal(expected, Coins);
+			Host.Click(Popup("ReceiveReward/Close"));
+		}
+
+		Host.Run(4f);
+		Assert.Equal(expected + 1000, Coins);
+		Assert.Equal(0, PlayerInfo.Instance.DailyBonusCounter);
+		Assert.True(PlayerInfo.Instance.DailyBonusTime > DateTime.Now.AddHours(23));
+		Assert.Equal(TimeSpan.FromHours(24), LocalNotification.Find(1).delay);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void E7_AMissedDayRestartsTheStreakAndTheFirstBonusOpensOnlyByHand()
+	{
+		Host.Platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("DailyBonusCounter", 3);
+		PlayerPrefs.SetInt("FirstTimeCollectedDailyBonus", 1);
+		PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddDays(-2).ToBinary().ToString());
+		LaunchToMenu();
+		Assert.True(Popup("DailyBonus").activeSelf);
+		Host.Click(Popup("DailyBonus/collectButton"));
+		Assert.Equal(100, Coins);
+		Assert.Equal(1, PlayerInfo.Instance.DailyBonusCounter);
+		Assert.InRange(LocalNotification.Find(1).delay.TotalHours, 23.9, 24);
+
+		Host.Reset();
+		Scenes.Register();
+		LaunchToMenu();
+		Assert.False(Popup("DailyBonus").activeSelf);
+	}
+
+	[Fact]
+	public void E8_SlotMachineAfterAFirstThreeStarFinishPaysAndSpinsAgain()
+	{
+		LaunchToMenu();
+		GameObject result = new GameObject("Result");
+		result.SetActive(false);
+		Scenes.Wire(result.AddComponent<EndscreenEnable>());
+		MissionSet mission = new GameObject("Mission").AddComponent<MissionSet>();
+		SlotMachine slot = Popup("SlotMachine").GetComponent<SlotMachine>();
+		for (int round = 0; round < 2; round++)
+		{
+			mission.missionId = round;
+			mission.FinishMission(3, false);
+			result.SetActive(true);
+			Assert.True(slot.gameObject.activeSelf);
+			int coins = Coins;
+			int lives = Lives;
+			Host.Click(slot.button.gameObject);
+			Host.Run(0.5f);
+			slot.SendMessage("SpinIt");
+			Host.Run(8f);
+
+			Assert.True(slot.closeButton.activeSelf);
+			string won = Coins > coins ? "(+" + (Coins - coins).ToString("N0") + ") Coins" : "(+" + (Lives - lives) + ") Energy";
+			Assert.Equal(won, slot.displayText.text);
+			Host.Click(slot.closeButton);
+			slot.SendMessage("DeactivateUI");
+			result.SetActive(false);
+		}
+
+		mission.FinishMission(3, false);
+		result.SetActive(true);
+		Assert.False(slot.gameObject.activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void E9_RewardedVideoPaysCoinsOnceWatched()
+	{
+		LaunchToMenu();
+		Host.Click(Find("Menu/WatchVideo"));
+		Assert.Equal(200, Coins);
+		Assert.True(Popup("ReceiveReward").activeSelf);
+		Assert.Equal("200", RewardItems.Instance.amountText.text);
+
+		AdNetwork.ready = false;
+		Host.Frame();
+		Assert.Equal("CHECK\nLATER", Find("Menu/WatchVideo/Label").GetComponent<Text>().text);
+		Host.Click(Find("Menu/WatchVideo"));
+		Assert.Equal(200, Coins);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void E12_XpBarLevelsUpAndBonusStarsAnimateOneByOne()
+	{
+		ProgressBarAnimator bar = null;
+		BonusStarSet stars = null;
+		Host.Build(() =>
+		{
+			bar = Scenes.Wire(new GameObject("XP").AddComponent<ProgressBarAnimator>());
+			bar.animators = new[] { bar.gameObject.AddComponent<Animator>() };
+			stars = new GameObject("Stars").AddComponent<BonusStarSet>();
+			stars.bonusStars = new BonusStar[3];
+			for (int i = 0; i < 3; i++)
+			{
+				stars.bonusStars[i] = Scenes.Wire(Scenes.Child(stars.gameObject, "Star " + i).AddComponent<BonusStar>());
+			}
+		});
+		bar.SetLevelExp(1, 50);
+		bar.AddValue(80);
+		Host.Run(20f);
+		Assert.True(bar.FinishedAdding());
+		Assert.Equal("Level 2", bar.levelText.text);
+		Assert.Equal("30/200 ", bar.expText.text);
+		Assert.True(bar.animators[0].GetBool("Level Up"));
+
+		Assert.True(stars.bonusStars[0].animator.GetBool("Get Star"));
+		Assert.False(stars.bonusStars[1].animator.GetBool("Get Star"));
+		stars.bonusStars[0].SendMessage("Finish");
+		Host.Frame();
+		Assert.True(stars.bonusStars[1].animator.GetBool("Get Star"));
+		stars.bonusStars[1].SendMessage("Finish");
+		Host.Frames(3);
+		Assert.False(stars.bonusStars[2].animator.GetBool("Get Star"));
+		stars.SetQuota(2, 95);
+		Assert.Equal("1:35", stars.bonusStars[2].quota.text);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void X1_SignInIsRefusedSoNoScoreOrBoardIsSent()
+	{
+		LaunchToMenu();
+		Assert.Equal(1, PlayGamesPlatform.activateCount);
+		Host.Click(Find("Menu/Leaderboard"));
+		Host.Build(() => new GameObject("Best").AddComponent<HighscoreText>().reportScore = true);
+
+		Assert.Equal(0, Social.leaderboardShownCount);
+		Assert.Empty(Social.reportedScores);
+		Assert.Null(AnalyticsService.Last("registerName"));
+		Assert.Equal(4, ((UnityEngine.SocialPlatforms.Impl.LocalUser)Social.localUser).authenticateCount);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void X2_ShareWritesThePngAndSendsTheShareIntent()
+	{
+		LaunchToMenu();
+		string png = Path.Combine(Application.persistentDataPath, "screenshot.png");
+		File.WriteAllText(png, "old");
+		Host.Click(Find("Menu/Share"));
+		Assert.False(AdNetwork.bannerVisible);
+		Host.Frame();
+
+		byte[] bytes = File.ReadAllBytes(png);
+		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, bytes[0..4]);
+		AndroidJavaCall start = AndroidJavaObject.Calls.FindLast(c => c.member == "startActivity");
+		Assert.Contains("createChooser", start.ToString());
+		Assert.Contains(AndroidJavaObject.Calls, c => c.member == "putExtra" && c.args[1] is string text && text.Contains("#WhatBread"));
+		Host.Run(2.5f);
+		Assert.True(AdNetwork.bannerVisible);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void X3_BannerAndMoreGamesUntilAdsAreRemoved()
+	{
+		LaunchToMenu();
+		Assert.True(AdNetwork.bannerVisible);
+		Assert.Equal(1.5f, Find("Menu/BottomBar").transform.position.y);
+		Host.Click(Find("Menu/MoreGames"));
+		Assert.Contains("more games", AdNetwork.Log);
+
+		Billing.paid = true;
+		Host.Click(Find("Menu/Store"));
+		Host.Click(Popup("CoinInAppPurchasePopup/removeAds/Buy"));
+		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
+		Assert.False(AdNetwork.bannerVisible);
+		Assert.Equal(0f, Find("Menu/BottomBar").transform.position.y);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void X4_CheatPanelChangesLivesCoinsAndResetsTheSave()
+	{
+		LaunchToMenu();
+		Assert.Equal("Insert Name here", Find("Menu/Cheats/playerName").GetComponent<Text>().text);
+		Host.Click(Find("Menu/Cheats/PayLife"));
+		Host.Click(Find("Menu/Cheats/PayLife"));
+		Assert.Equal(3, Lives);
+		Host.Click(Find("Menu/Cheats/AddLife"));
+		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
+		Assert.Equal(4, Lives);
+		Assert.Equal(1000, Coins);
+		Host.Click(Find("Menu/Cheats/WatchAdForCurrency"));
+		Assert.True(Popup("WatchAd").activeSelf);
+		Host.Click(Find("Menu/Cheats/AdvanceMission"));
+
+		Host.Click(Find("Menu/Cheats/ResetPrefs"));
+		Host.Frame();
+		Assert.Equal("ComicScene", Host.ActiveScene);
+		Assert.False(PlayerPrefs.HasKey("PlayerBreadCurrency"));
+		Assert.False(PlayerPrefs.HasKey("PlayerLife"));
+		NoScriptErrors();
+	}
+}
