@@ -14,6 +14,7 @@ public static class Program
 		Scenes.DemoShell();
 		Console.WriteLine("Catalogue: " + AssetList.Instance.avatar.Length + " avatars, " + AssetList.Instance.breadSet.Length + " bread sets, "
 			+ AssetList.Instance.UserBread.Length + " buns equipped; coins " + PlayerInfo.Instance.PlayerBreadCurrency);
+		Scenes.DemoRewards();
 		Scenes.DemoMissions();
 		Scenes.DemoRound();
 		Scenes.DemoTemplate();

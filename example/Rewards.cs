@@ -83,7 +83,7 @@ public static partial class Scenes
 	{
 		GameObject tile = Child(store, name);
 		tile.AddComponent<IAPItemUI>().itemReference = new IAPItem(name, store.transform.childCount - 1, type, productType, reward, price,
-			"com.example.whatbread." + name, name, string.Empty, null, string.Empty, string.Empty, string.Empty);
+			"com.example.bakery." + name, name, string.Empty, null, string.Empty, string.Empty, string.Empty);
 		BuyScript buy = tile.AddComponent<BuyScript>();
 		buy.buyType = buyType;
 		Host.Persist(Child(tile, "Buy").AddComponent<Button>().onClick, buy, "OnEquip");

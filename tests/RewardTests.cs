@@ -72,7 +72,7 @@ public class RewardTests : GameTest
 		Host.Click(Find("Menu/Store"));
 		GameObject buy = Popup("CoinInAppPurchasePopup/coins1000/Buy");
 		Host.Click(buy);
-		Assert.Equal(new[] { "com.example.whatbread.coins1000" }, Billing.requested);
+		Assert.Equal(new[] { "com.example.bakery.coins1000" }, Billing.requested);
 		Assert.Equal(0, Coins);
 
 		Host.Click(Popup("CoinInAppPurchasePopup/removeAds/Buy"));
