@@ -19,6 +19,7 @@ public static partial class Scenes
 		RegisterRound();
 		RegisterShell();
 		RegisterRewards();
+		RegisterVersus();
 	}
 
 	// Each part of the game adds its scenes, resources and objects in a file of its own.
@@ -27,6 +28,7 @@ public static partial class Scenes
 	static partial void RegisterShell();
 	static partial void RegisterRewards();
 	static partial void RegisterTemplate();
+	static partial void RegisterVersus();
 	static partial void LaunchShell(GameObject root);
 	static partial void SystemsShell(GameObject root);
 	static partial void SystemsRewards(GameObject root);

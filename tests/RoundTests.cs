@@ -353,11 +353,37 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P13_VersusAgainstTheCpuGoesRoundByRoundToTheWinner()
+	public void P13_PickCharactersThenPlayTheCpuRoundByRoundToTheWinner()
 	{
-		Host.LoadScene(Scenes.Launch);
-		PuzzlerEngine.VSComputer = true;
-		Host.LoadScene(Scenes.LiftVersus);
+		LaunchToMenu();
+		Host.LoadScene(Scenes.VersusSelect);
+		Host.Frames(5);
+		VersusSelectPlayer[] players = VersusInfo.instance.players;
+		Host.Click(Find("Player 2/CPU"));
+		Assert.False(players[1].playerDisplay.activeSelf);
+		Scenes.SwipeAvatars(players[0], 1);
+		Assert.Equal("LOCKED", players[0].equipButton_text.text);
+		PlayerInfo.Instance.Unlock(UnlockableItemType.Avatar, 1);
+		Host.Frame();
+		Assert.Equal("PLAY", players[0].equipButton_text.text);
+		players[0].scrollRectSnap.EndDrag();
+		Host.Frames(30);
+		Assert.Equal("BAKER 1", players[0].avatarInfoPanel.avatarName.text);
+		Host.Click(players[0].equipButton.gameObject);
+		Assert.True(players[0].equippedImage.activeSelf);
+		players[0].equippedImage.SendMessage("ChangeStatus", 1);
+		Assert.Equal("READY", players[0].equipButton_text.text);
+		Host.Frame();
+		Assert.True(Find("[Versus Mode Animation]/Loading").activeSelf);
+		Scenes.BanterEnds();
+		for (int i = 0; i < 200 && Host.ActiveScene != Scenes.LiftVersus; i++)
+		{
+			Host.Frame();
+		}
+		Assert.Equal(Scenes.LiftVersus, Host.ActiveScene);
+		Assert.Equal(1, AssetList.Instance.VersusUserCharacter_1.index);
+		Assert.Equal(0, AssetList.Instance.VersusUserCharacter_2.index);
+		Assert.True(PuzzlerEngine.VSComputer);
 		PuzzlerEngineVSList versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
 		Assert.Equal("ROUND 1", versus.splash.startSplashRound.text);
 		Scenes.RoundFrames(30 * 6);

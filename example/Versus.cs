@@ -1,0 +1,123 @@
+// The versus character select: the "VS" scene (PuzzleChangeGameType loads it for a versus game). Each player's
+// side has a carousel of avatars (AvatarLoader, ScrollRectSnapAvatar), the PLAY / RANDOM / CHANGE buttons and the
+// ready animation; the second side can be switched to the CPU. VersusInfo starts the loading screen
+// (VersusAnimation, with the chosen characters' splash) when both are ready; its banter clip loads "Lift VS".
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	public const string VersusSelect = "VS";
+
+	static partial void RegisterVersus()
+	{
+		Host.RegisterScene(VersusSelect, BuildVersusSelect);
+	}
+
+	static void BuildVersusSelect()
+	{
+		GameObject tile = Host.Prefab(() =>
+		{
+			GameObject element = new GameObject("VersusAvatar", typeof(RectTransform));
+			Wire(element.AddComponent<AvatarUI>());
+			element.AddComponent<Animator>();
+			return element;
+		});
+		VersusInfo info = new GameObject("VersusInfo").AddComponent<VersusInfo>();
+		for (int i = 0; i < 2; i++)
+		{
+			info.players[i] = SelectPlayer(i + 1, tile);
+		}
+		VersusSelectPlayer second = info.players[1];
+		Toggle cpu = Child(second.gameObject, "CPU").AddComponent<Toggle>();
+		Host.Persist(cpu.onValueChanged, second, "ChangeMode");
+
+		VersusAnimation loading = new GameObject("VersusAnimation").AddComponent<VersusAnimation>();
+		loading.raycaster = loading.gameObject.AddComponent<GraphicRaycaster>();
+		GameObject curtain = Child(loading.gameObject, "Loading");
+		curtain.SetActive(false);
+		GameObject banter = Child(curtain, "Banter");
+		loading.animator = banter.AddComponent<Animator>();
+		banter.AddComponent<BanterAnimation>().parentAnimator = loading;
+		VSSplashCharacters splash = banter.AddComponent<VSSplashCharacters>();
+		splash.characters = new Image[4];
+		for (int i = 0; i < 4; i++)
+		{
+			splash.characters[i] = Child(banter, "Character " + i).AddComponent<Image>();
+		}
+	}
+
+	// One side: PLAY (lock in, then ready), RANDOM, CHANGE, the avatar carousel with the centred avatar's panel.
+	static VersusSelectPlayer SelectPlayer(int number, GameObject tile)
+	{
+		GameObject side = new GameObject("Player " + number);
+		VersusSelectPlayer player = side.AddComponent<VersusSelectPlayer>();
+		player.playerNo = number;
+		Wire(player);
+		player.equipButton_text = Child(player.equipButton.gameObject, "Text").AddComponent<Text>();
+		player.randomImage.SetActive(false);
+		player.equippedImage.SetActive(false);
+		player.equippedImage.AddComponent<Animator>();
+		PlayerReadyAnimation ready = player.equippedImage.AddComponent<PlayerReadyAnimation>();
+		ready.selectPlayer = player;
+		ready.buttons = new[] { player.equipButton };
+
+		ScrollRect scroll = player.scrollRect;
+		scroll.gameObject.AddComponent<CanvasGroup>();
+		// The snap comes before the loader: on leaving the scene it shows the centred avatar before the loader clears them.
+		ScrollRectSnapAvatar snap = scroll.gameObject.AddComponent<ScrollRectSnapAvatar>();
+		AvatarLoader loader = scroll.gameObject.AddComponent<AvatarLoader>();
+		loader.versus = true;
+		loader.avatarHolder = Child(scroll.gameObject, "Avatars").AddComponent<RectTransform>();
+		loader.avatarHolder.gameObject.AddComponent<HorizontalLayoutGroup>();
+		loader.avatar = new[] { tile };
+		AvatarInfoPanel panel = Child(side, "Info").AddComponent<AvatarInfoPanel>();
+		panel.VersusGame = true;
+		panel.avatarName = Child(panel.gameObject, "Name").AddComponent<Text>();
+		player.avatarInfoPanel = panel;
+		snap.loader = loader;
+		snap.panel = loader.avatarHolder;
+		snap.contentHolder = loader.avatarHolder;
+		snap.center = Child(scroll.gameObject, "Center").AddComponent<RectTransform>();
+		snap.avatarPanel = panel;
+		snap.updateAvatar = true;
+		player.scrollRectSnap = snap;
+		VersusSelectCharacterScript centre = scroll.gameObject.AddComponent<VersusSelectCharacterScript>();
+		centre.scrollRect = scroll;
+		centre.scrollRectSnap = snap;
+		return player;
+	}
+
+	// A swipe on the carousel: the drag moves the avatars by steps, the release lets it snap.
+	public static void SwipeAvatars(VersusSelectPlayer player, int steps)
+	{
+		ScrollRectSnapAvatar snap = player.scrollRectSnap;
+		snap.StartDrag();
+		snap.panel.anchoredPosition -= new Vector2(steps * snap.contentDistance, 0);
+		Host.Frame();
+	}
+
+	// The banter clip's end: its event loads the round.
+	public static void BanterEnds()
+	{
+		GameObject.Find("[Versus Mode Animation]").transform.Find("Loading/Banter").gameObject.SendMessage("StartToLoadCall");
+	}
+
+	public static void DemoVersus()
+	{
+		Host.LoadScene(VersusSelect);
+		Host.Frames(10);
+		VersusSelectPlayer[] players = VersusInfo.instance.players;
+		Console.WriteLine("Versus select: player 1 sees " + players[0].avatarInfoPanel.avatarName.text + ", " + players[0].waitingText.text);
+		Host.Click(players[1].transform.Find("CPU").gameObject);
+		Host.Click(players[0].equipButton.gameObject);
+		players[0].equippedImage.SendMessage("ChangeStatus", 1);
+		Console.WriteLine("Player 1 locked in: " + players[0].equipButton_text.text + "; player 2 is the CPU");
+		Host.Frame();
+		BanterEnds();
+		Host.Run(3f);
+		Console.WriteLine("Loaded " + Host.ActiveScene + ": " + AssetList.Instance.VersusUserCharacter_1.itemname + " against "
+			+ AssetList.Instance.VersusUserCharacter_2.itemname + (PuzzlerEngine.VSComputer ? " (CPU)" : ""));
+	}
+}
