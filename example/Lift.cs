@@ -11,12 +11,27 @@ public static partial class Scenes
 {
 	public const string Lift = "Lift";
 	public const string LiftVersus = "Lift VS";
+	public const string Tutorial = "Tutorial";
 	public const int ColumnHeight = 10;
 
 	static partial void RegisterRound()
 	{
 		Host.RegisterScene(Lift, BuildRound);
 		Host.RegisterScene(LiftVersus, BuildVersus);
+		Host.RegisterScene(Tutorial, BuildTutorial);
+		for (int i = 0; i < 3; i++)
+		{
+			int step = i;
+			Host.RegisterResource("MissionSets/Tutorial/" + step, Host.Prefab(() =>
+			{
+				MissionSet set = new GameObject("Tutorial " + step).AddComponent<MissionSet>();
+				set.isTutorial = true;
+				set.limit = 480;
+				set.starRequirement = new[] { 480, 240, 120 };
+				set.mission = new[] { new Mission { missionType = MissionType.Sell, breadnumber = step, goal = 3 } };
+				return set.gameObject;
+			}));
+		}
 		// The round draws the catalogue's buns: each gets its sprite and a mesh to tint.
 		for (int i = 0; i < 8; i++)
 		{
@@ -48,8 +63,21 @@ public static partial class Scenes
 
 	static void BuildRound()
 	{
+		BuildRound(PuzzleGameType.EndlessLift);
+	}
+
+	// The tutorial round (PuzzleChangeGameType loads "Tutorial"): the same scene, its engine forced to the tutorial
+	// type, its mission system holding the first tutorial order (NextTutorialMission loads "Tutorial/<n>" after it).
+	static void BuildTutorial()
+	{
+		PuzzlerEngine engine = BuildRound(PuzzleGameType.Tutorial);
+		engine.mapMissionSystem.missionSet = ((GameObject)Resources.Load("MissionSets/Tutorial/0")).GetComponent<MissionSet>();
+	}
+
+	static PuzzlerEngine BuildRound(PuzzleGameType gameType)
+	{
 		PuzzleTileValue[] templates = Templates();
-		PuzzlerEngine engine = BuildPlayer(null, PuzzleGameType.EndlessLift, templates);
+		PuzzlerEngine engine = BuildPlayer(null, gameType, templates);
 		PuzzleCanvas canvas = engine.puzzleCanvas;
 		EngineGameOverPuzzleBonusRollingPin gameOver = engine.gameObject.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
 		gameOver.miniGameEngine = engine;
@@ -75,6 +103,7 @@ public static partial class Scenes
 		BuildPreload(canvas, null, templates).missionSystem = missions;
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+		return engine;
 	}
 
 	// The versus round (P13): two players' boards, the second one the CPU's when the select screen chose it (the

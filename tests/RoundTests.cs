@@ -407,11 +407,21 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P14_LossWithNoScoreOpensTheTutorialPopupAndItsCloseRestarts()
+	public void P14_TutorialRoundFromItsButtonOpensThePopupAfterALossAndItsCloseRestarts()
 	{
-		Mission(10);
-		StartRound();
-		Scenes.RoundFrames(30 * 11);
+		LaunchToMenu();
+		PuzzleChangeGameType button = new GameObject("Tutorial").AddComponent<PuzzleChangeGameType>();
+		button.gameType = PuzzleGameType.Tutorial;
+		button.FreeReplay();
+		Host.Run(3f);
+		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
+		Assert.Equal("WhatBreadTutorial", MiniGameEngine.CurrentGame);
+		Assert.True(Engine.mapMissionSystem.missionSet.isTutorial);
+		Scenes.RoundFrames(30 * 3);
+		Assert.Matches("^[0-5]{4},[0-5]{4},[0-5]{4},$", Board());
+
+		Canvas.GameOverLose();
+		Scenes.RoundFrames(30);
 		TutorialScript tutorial = Engine.hud.GetComponentInChildren<TutorialScript>();
 		Assert.True(tutorial.window.activeSelf);
 		Assert.False(Engine.HasEnded());
@@ -421,7 +431,7 @@ public class RoundTests : GameTest
 		Scenes.RoundFrames(30 * 2);
 		Assert.True(tutorial.window == null);
 		Assert.True(Canvas.GetCurrentMissionTime() > 1f);
-		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
+		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
 		NoScriptErrors();
 	}
 
