@@ -52,6 +52,7 @@ public static partial class Scenes
 		bonus.bonusBonusUI.gameObject.SetActive(false);
 		Wire(bonus);
 		Host.Persist(bonus.collectButton.onClick, bonus, "CollectBonus");
+		Host.Persist(Child(bonus.gameObject, "Close").AddComponent<Button>().onClick, bonus.gameObject.AddComponent<PopupUI>(), "DeactivateUI");
 
 		SlotMachine slot = popups.Find("SlotMachine").gameObject.AddComponent<SlotMachine>();
 		slot.gameObject.AddComponent<Animator>();
@@ -156,6 +157,7 @@ public static partial class Scenes
 		LocalNotification.Notification reminder = LocalNotification.Find(1);
 		Console.WriteLine("Reminder: " + (reminder != null ? reminder.ToString() : "none scheduled (platform " + Application.platform + "; the game schedules it on Android and iOS)"));
 		Host.Click(popups.Find("ReceiveReward/Close").gameObject);
+		Host.Click(popups.Find("DailyBonus/Close").gameObject);
 
 		before = coins();
 		Host.Click(at("WatchVideo"));
