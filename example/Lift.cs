@@ -76,6 +76,7 @@ public static partial class Scenes
 
 	static PuzzlerEngine BuildRound(PuzzleGameType gameType)
 	{
+		UIAudio();
 		PuzzleTileValue[] templates = Templates();
 		PuzzlerEngine engine = BuildPlayer(null, gameType, templates);
 		PuzzleCanvas canvas = engine.puzzleCanvas;
@@ -110,6 +111,7 @@ public static partial class Scenes
 	// static PuzzlerEngine.VSComputer); round splashes, the winner screens and the next round's countdown.
 	static void BuildVersus()
 	{
+		UIAudio();
 		PuzzleTileValue[] templates = Templates();
 		PuzzlerEngine[] engines = new PuzzlerEngine[2];
 		for (int i = 0; i < 2; i++)

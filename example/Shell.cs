@@ -33,13 +33,16 @@ public static partial class Scenes
 	// Scene 0 plays the comic on a first launch and goes on to "Intro"; later launches go to "Intro" at once.
 	static partial void LaunchShell(GameObject root)
 	{
+		UIAudio();
 		new GameObject("ComicToIntro").AddComponent<ComicToIntro>();
 	}
 
-	static partial void SystemsShell(GameObject root)
+	// Each scene's UI sound library: the newest one enabled is the one the game plays through.
+	static void UIAudio()
 	{
-		GameObject systems = root.transform.Find("Systems").gameObject;
-		UIAudioLibrary sounds = systems.GetComponent<UIAudioLibrary>();
+		GameObject library = new GameObject("UIAudioLibrary");
+		library.AddComponent<AudioSource>();
+		UIAudioLibrary sounds = library.AddComponent<UIAudioLibrary>();
 		sounds.audioConfirm = new AudioClip("Confirm");
 		sounds.audioCancel = new AudioClip("Cancel");
 		sounds.audioTransition = new AudioClip("Whoosh In");
@@ -47,12 +50,18 @@ public static partial class Scenes
 		sounds.audioTalkBeep = new AudioClip("Beep");
 		sounds.audioTalkBeepEnd = new AudioClip("Beep End");
 		sounds.audioNotAllowed = new AudioClip("Buzz");
+	}
+
+	static partial void SystemsShell(GameObject root)
+	{
+		GameObject systems = root.transform.Find("Systems").gameObject;
 		systems.AddComponent<FrameRateChanger>();
 		Child(root, "BackKey").AddComponent<BackKeyTracker>();
 	}
 
 	static partial void IntroShell(GameObject menu)
 	{
+		UIAudio();
 		GameObject splash = new GameObject("Splash");
 		GameObject logo = Child(splash, "Logo");
 		logo.AddComponent<CanvasGroup>();

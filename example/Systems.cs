@@ -14,8 +14,6 @@ public static partial class Scenes
 		Wire(systems.AddComponent<LifeSystem>());
 		systems.AddComponent<AdsSystem>();
 		systems.AddComponent<AnalyticsSystem>();
-		systems.AddComponent<AudioSource>();
-		systems.AddComponent<UIAudioLibrary>();
 
 		GameObject popups = Child(root, "Popups");
 		popups.AddComponent<PopupSystem>();

@@ -17,6 +17,7 @@ public static partial class Scenes
 
 	static void BuildVersusSelect()
 	{
+		UIAudio();
 		GameObject tile = Host.Prefab(() =>
 		{
 			GameObject element = new GameObject("VersusAvatar", typeof(RectTransform));
