@@ -1,6 +1,5 @@
 // The puzzle round: the "Lift" scene (engine, canvas with its three columns and stack, hud, popups, camera, drop
-// buttons) and the versus "Lift VS", as far as the round's code reaches, and the host's part in a round: the
-// animation events its clips fire.
+// buttons) and the versus "Lift VS", as far as the round's code reaches.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -128,6 +127,7 @@ public static partial class Scenes
 		splash.puzzlerEngineVSList = list;
 		splash.roundVoice = new AudioClip[3];
 		splash.startSplash.gameObject.SetActive(false);
+		splash.startSplash.gameObject.AddComponent<DisableOnTime>();
 		splash.endSplashNoScript.gameObject.SetActive(false);
 		EngineGameOverVS gameOver = Wire(versus.AddComponent<EngineGameOverVS>());
 		gameOver.puzzlerEngineVSList = list;
@@ -339,7 +339,12 @@ public static partial class Scenes
 	{
 		SuperAnimation animation = Add<SuperAnimation>(parent, name, false);
 		animation.engine = engine;
-		animation.animator = animation.gameObject.AddComponent<Animator>();
+		foreach (string state in new[] { "", "Attack" })
+		{
+			ClipEvent(animation.gameObject, state, "DestroyBread");
+			animation.animator = ClipEvent(animation.gameObject, state, "Finished");
+		}
+		ClipEvent(animation.gameObject, "End", "Finished");
 		return animation;
 	}
 
@@ -381,7 +386,7 @@ public static partial class Scenes
 		popups.orderBeforeCompletePopup = Popup(root, "OrderBeforeComplete");
 		popups.orderCompletePopup = Popup(root, "OrderComplete");
 		popups.specialPopup = Popup(root, "Special");
-		popups.specialPopup.gameObject.AddComponent<Animator>();
+		ClipEvent(popups.specialPopup.gameObject, "Finished", "ComboEnded");
 		popups.tableLights = Add<Animator>(root, "TableLights", false);
 		popups.customerAnimator = Add<Animator>(root, "Customer");
 		return popups;
@@ -391,6 +396,7 @@ public static partial class Scenes
 	{
 		ComboPopups popup = Add<ComboPopups>(parent, name, false);
 		popup.randomizeText = popup.gameObject.AddComponent<Text>();
+		ClipEvent(popup.gameObject, "", "ComboEnded");
 		return popup;
 	}
 
@@ -458,7 +464,7 @@ public static partial class Scenes
 		RevivePopup revive = Add<RevivePopup>(ui, "RevivePopup", false);
 		revive.canvas = canvas;
 		revive.popupModal = revive.gameObject.AddComponent<PopupModal>();
-		revive.gameObject.AddComponent<Animator>();
+		ClipEvent(revive.gameObject, "Close", "DeactivateUI");
 		BuyScript pay = revive.gameObject.AddComponent<BuyScript>();
 		pay.buyType = UnlockableItemType.TableReset;
 		Add<Button>(revive.gameObject, "Okay").onClick.AddListener(() => pay.Buy(false));
@@ -468,60 +474,14 @@ public static partial class Scenes
 		canvas.revivePopup = revive.gameObject;
 	}
 
-	// The host's part while a round plays: what the popups' and the specials' clips fire at their end.
-	static readonly Dictionary<Component, int> shownFor = new Dictionary<Component, int>();
-
-	public static void RoundFrames(int count)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			foreach (ComboPopups popup in UnityEngine.Object.FindObjectsOfType<ComboPopups>())
-			{
-				if (!popup.HasEnded() && Clip(popup))
-				{
-					popup.SendMessage("ComboEnded");
-				}
-			}
-			foreach (PuzzlerEngineVSSplash splash in UnityEngine.Object.FindObjectsOfType<PuzzlerEngineVSSplash>())
-			{
-				if (splash.startSplash.gameObject.activeSelf && Clip(splash.startSplash))
-				{
-					splash.startSplash.gameObject.SetActive(false);
-				}
-			}
-			foreach (SuperAnimation super in UnityEngine.Object.FindObjectsOfType<SuperAnimation>())
-			{
-				if (Clip(super))
-				{
-					super.SendMessage("DestroyBread");
-					super.SendMessage("Finished");
-				}
-			}
-			Host.Frame();
-		}
-	}
-
-	// A clip plays half a second (15 frames) before its event.
-	static bool Clip(Component shown)
-	{
-		shownFor.TryGetValue(shown, out int frames);
-		shownFor[shown] = ++frames;
-		if (frames < 15)
-		{
-			return false;
-		}
-		shownFor.Remove(shown);
-		return true;
-	}
-
 	// A player's drop: press on the column's button (the ghost shows), release, then the fall and the check.
 	public static void DropInto(int column)
 	{
 		GameObject button = GameObject.Find("UI").transform.Find("Drop " + column).gameObject;
 		Host.PointerDown(button);
-		RoundFrames(1);
+		Host.Frames(1);
 		Host.PointerUp(button);
-		RoundFrames(40);
+		Host.Frames(40);
 	}
 
 	public static void DemoRound()
@@ -534,7 +494,7 @@ public static partial class Scenes
 		}
 		Console.WriteLine("Round: mission " + mission + ", loading " + Lift);
 		Host.LoadScene(Lift);
-		RoundFrames(30);
+		Host.Frames(30);
 		PuzzlerEngine engine = RoundEngine;
 		PuzzleCanvas canvas = engine.puzzleCanvas;
 		for (int drop = 0; drop < 12; drop++)
@@ -549,13 +509,12 @@ public static partial class Scenes
 			{
 				Console.WriteLine("Lost with " + engine.score.currentScore + ": revive for coins? declined");
 				Host.Click(canvas.revivePopup.transform.Find("Cancel").gameObject);
-				canvas.revivePopup.SendMessage("DeactivateUI");
 			}
 			else if (!engine.HasEnded() && second % 2 == 0)
 			{
 				DropInto(BestColumn(canvas));
 			}
-			RoundFrames(30);
+			Host.Frames(30);
 		}
 		Console.WriteLine("Round over (" + EngineGameOverPuzzleBonusRollingPin.gameState + "): final score " + MiniGameEngine.endScreenStats.gameoverScore.currentScore
 			+ ", scene " + Host.ActiveScene);

@@ -196,10 +196,7 @@ public static partial class Scenes
 		BuyScript buy = popup.AddComponent<BuyScript>();
 		buy.buyType = UnlockableItemType.Mission;
 		popup.AddComponent<BuyScriptButtons>().text = Child(popup, "Price").AddComponent<Text>();
-		if (popup.GetComponent<Animator>() == null)
-		{
-			popup.AddComponent<Animator>();
-		}
+		ClipEvent(popup, "Close", "DeactivateUI");
 		PopupModal modal = popup.GetComponent<PopupModal>();
 		if (modal == null)
 		{

@@ -55,7 +55,8 @@ public static partial class Scenes
 		Host.Persist(Child(bonus.gameObject, "Close").AddComponent<Button>().onClick, bonus.gameObject.AddComponent<PopupUI>(), "DeactivateUI");
 
 		SlotMachine slot = popups.Find("SlotMachine").gameObject.AddComponent<SlotMachine>();
-		slot.gameObject.AddComponent<Animator>();
+		ClipEvent(slot.gameObject, "Close", "DeactivateUI");
+		ClipEvent(slot.gameObject, "SlotMachineTouch", "SpinIt");
 		PopupModal modal = slot.gameObject.AddComponent<PopupModal>();
 		slot.priceNone = Child(slot.gameObject, "PriceNone").AddComponent<SlotEntry>();
 		slot.button = Child(slot.gameObject, "Handle").AddComponent<Button>();

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-	public const string Launch = "Launch";
+	public const string Launch = "ComicScene";
 	public const string Intro = "Intro";
 
 	public static void Register()
@@ -99,6 +99,21 @@ public static partial class Scenes
 			return Child(owner.gameObject, name).AddComponent(type);
 		}
 		return null;
+	}
+
+	// An animation event of a clip, as the clip's data holds it: the object's Animator (added if it has none) sends the
+	// function once the state has played for the clip's time (state "" is the clip it plays when it is shown).
+	public const float ClipTime = 0.5f;
+
+	public static Animator ClipEvent(GameObject owner, string state, string function, object argument = null)
+	{
+		Animator animator = owner.GetComponent<Animator>();
+		if (animator == null)
+		{
+			animator = owner.AddComponent<Animator>();
+		}
+		Host.ClipEvent(animator, state, ClipTime, function, argument);
+		return animator;
 	}
 
 	public static GameObject Child(GameObject parent, string name)

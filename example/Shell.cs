@@ -2,6 +2,7 @@
 // the back key and quit dialog, the music, the UI sounds and the gallery's carousel, as the scenes hold them.
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -195,6 +196,22 @@ public static partial class Scenes
 		snap.contentHolder = gallery.trophyHolder;
 		snap.center = Child(gallery.gameObject, "Center").AddComponent<RectTransform>();
 		snap.trophyInfoPanel = gallery.trophyInfoPanel;
+		ScrollRect scroll = gallery.gameObject.AddComponent<ScrollRect>();
+		scroll.content = gallery.trophyHolder;
+		scroll.vertical = false;
+		DragTrigger(gallery.gameObject, snap);
+	}
+
+	// A designer's EventTrigger on a carousel: a swipe's begin and end reach its snap.
+	public static void DragTrigger(GameObject scroll, MonoBehaviour snap)
+	{
+		EventTrigger trigger = scroll.AddComponent<EventTrigger>();
+		foreach (EventTriggerType id in new[] { EventTriggerType.BeginDrag, EventTriggerType.EndDrag })
+		{
+			EventTrigger.Entry entry = new EventTrigger.Entry { eventID = id };
+			Host.Persist(entry.callback, snap, id == EventTriggerType.BeginDrag ? "StartDrag" : "EndDrag");
+			trigger.triggers.Add(entry);
+		}
 	}
 
 	// What a player sees: the first launch's comic running into the menu, then a later launch straight to the logo.

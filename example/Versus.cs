@@ -39,7 +39,7 @@ public static partial class Scenes
 		GameObject curtain = Child(loading.gameObject, "Loading");
 		curtain.SetActive(false);
 		GameObject banter = Child(curtain, "Banter");
-		loading.animator = banter.AddComponent<Animator>();
+		loading.animator = ClipEvent(banter, "", "StartToLoadCall");
 		banter.AddComponent<BanterAnimation>().parentAnimator = loading;
 		VSSplashCharacters splash = banter.AddComponent<VSSplashCharacters>();
 		splash.characters = new Image[4];
@@ -59,7 +59,7 @@ public static partial class Scenes
 		player.equipButton_text = Child(player.equipButton.gameObject, "Text").AddComponent<Text>();
 		player.randomImage.SetActive(false);
 		player.equippedImage.SetActive(false);
-		player.equippedImage.AddComponent<Animator>();
+		ClipEvent(player.equippedImage, "", "ChangeStatus", 1);
 		PlayerReadyAnimation ready = player.equippedImage.AddComponent<PlayerReadyAnimation>();
 		ready.selectPlayer = player;
 		ready.buttons = new[] { player.equipButton };
@@ -87,22 +87,18 @@ public static partial class Scenes
 		VersusSelectCharacterScript centre = scroll.gameObject.AddComponent<VersusSelectCharacterScript>();
 		centre.scrollRect = scroll;
 		centre.scrollRectSnap = snap;
+		scroll.content = loader.avatarHolder;
+		scroll.vertical = false;
+		DragTrigger(scroll.gameObject, snap);
 		return player;
 	}
 
 	// A swipe on the carousel: the drag moves the avatars by steps, the release lets it snap.
 	public static void SwipeAvatars(VersusSelectPlayer player, int steps)
 	{
-		ScrollRectSnapAvatar snap = player.scrollRectSnap;
-		snap.StartDrag();
-		snap.panel.anchoredPosition -= new Vector2(steps * snap.contentDistance, 0);
+		Transform scroll = player.scrollRect.transform;
+		Host.Drag(scroll.gameObject, null, (Vector2)scroll.position - new Vector2(steps * player.scrollRectSnap.contentDistance, 0));
 		Host.Frame();
-	}
-
-	// The banter clip's end: its event loads the round.
-	public static void BanterEnds()
-	{
-		GameObject.Find("[Versus Mode Animation]").transform.Find("Loading/Banter").gameObject.SendMessage("StartToLoadCall");
 	}
 
 	public static void DemoVersus()
@@ -113,11 +109,10 @@ public static partial class Scenes
 		Console.WriteLine("Versus select: player 1 sees " + players[0].avatarInfoPanel.avatarName.text + ", " + players[0].waitingText.text);
 		Host.Click(players[1].transform.Find("CPU").gameObject);
 		Host.Click(players[0].equipButton.gameObject);
-		players[0].equippedImage.SendMessage("ChangeStatus", 1);
+		Host.Frames(20);
 		Console.WriteLine("Player 1 locked in: " + players[0].equipButton_text.text + "; player 2 is the CPU");
 		Host.Frame();
-		BanterEnds();
-		Host.Run(3f);
+		Host.Run(4f);
 		Console.WriteLine("Loaded " + Host.ActiveScene + ": " + AssetList.Instance.VersusUserCharacter_1.itemname + " against "
 			+ AssetList.Instance.VersusUserCharacter_2.itemname + (PuzzlerEngine.VSComputer ? " (CPU)" : ""));
 	}

@@ -48,7 +48,7 @@ public class MissionTests : GameTest
 		PlayerInfo.Instance.PlayerCurrentMission = mission;
 		AssetList.Instance.LoadCurrentMissionCustomer(0);
 		Host.LoadScene(Scenes.Lift);
-		Scenes.RoundFrames(20);
+		Host.Frames(20);
 		return Scenes.RoundEngine.mapMissionSystem;
 	}
 
@@ -261,7 +261,6 @@ public class MissionTests : GameTest
 		Host.Frame();
 		Assert.Equal("1,500", Find("Popups/SkipMission/Price").GetComponent<Text>().text);
 		Host.Click(Find("Popups/SkipMission/Yes"));
-		Popup(Popups.SkipMission).SendMessage("DeactivateUI");
 
 		Assert.Equal(100, PlayerInfo.Instance.PlayerBreadCurrency);
 		Assert.Equal(3, Stars(0));

@@ -25,11 +25,21 @@ public class RewardTests : GameTest
 		get { return LifeSystem.Instance.GetCurrentLives(); }
 	}
 
+	// The time away from a quit: the saved quit time moves back, as the device's clock would move on.
+	static void Away(int seconds)
+	{
+		DateTime quit = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("LostTime")));
+		PlayerPrefs.SetString("LostTime", quit.AddSeconds(-seconds).ToBinary().ToString());
+	}
+
 	[Fact]
 	public void E5_ALifeBoughtWithCoinsThenLivesRefillOverTime()
 	{
-		PlayerPrefs.SetInt("PlayerLife", 3);
 		LaunchToMenu();
+		LifeSystem.Instance.DeductLife(2);
+		Host.Restart();
+		LaunchToMenu();
+		Assert.Equal(3, Lives);
 		Assert.Equal("300", Find("Menu/BuyLife/Price").GetComponent<Text>().text);
 		Host.Click(Find("Menu/BuyLife"));
 		Assert.True(Popup("CoinInAppPurchasePopup").activeSelf);
@@ -51,16 +61,18 @@ public class RewardTests : GameTest
 	[Fact]
 	public void E5_TimeAwayIsCreditedInWholeIntervalsUpToTheMax()
 	{
-		PlayerPrefs.SetInt("PlayerLife", 1);
-		PlayerPrefs.SetString("LostTime", DateTime.Now.AddSeconds(-40).ToBinary().ToString());
+		LaunchToMenu();
+		LifeSystem.Instance.DeductLife(4);
+		Host.Restart();
+		Away(40);
 		LaunchToMenu();
 		Assert.Equal(3, Lives);
 		Host.Run(6f);
 		Assert.Equal(4, Lives);
 
+		LifeSystem.Instance.DeductLife(4);
 		Host.Restart();
-		PlayerPrefs.SetInt("PlayerLife", 0);
-		PlayerPrefs.SetString("LostTime", DateTime.Now.AddHours(-2).ToBinary().ToString());
+		Away(2 * 3600);
 		LaunchToMenu();
 		Assert.Equal(5, Lives);
 	}
@@ -164,15 +176,14 @@ public class RewardTests : GameTest
 			int coins = Coins;
 			int lives = Lives;
 			Host.Click(slot.button.gameObject);
-			Host.Run(0.5f);
-			slot.SendMessage("SpinIt");
-			Host.Run(8f);
+			Host.Run(12f);
 
 			Assert.True(slot.closeButton.activeSelf);
 			string won = Coins > coins ? "(+" + (Coins - coins).ToString("N0") + ") Coins" : "(+" + (Lives - lives) + ") Energy";
 			Assert.Equal(won, slot.displayText.text);
 			Host.Click(slot.closeButton);
-			slot.SendMessage("DeactivateUI");
+			Host.Run(1f);
+			Assert.False(slot.gameObject.activeSelf);
 			result.SetActive(false);
 		}
 

@@ -43,7 +43,7 @@ public class RoundTests : GameTest
 			PlayerPrefs.SetString("PausedPuzzleGameData", saved);
 		}
 		Host.LoadScene(Scenes.Lift);
-		Scenes.RoundFrames(20);
+		Host.Frames(20);
 	}
 
 	static string Board()
@@ -64,7 +64,7 @@ public class RoundTests : GameTest
 	{
 		for (int i = 0; i < seconds && Host.ActiveScene != Scenes.Intro; i++)
 		{
-			Scenes.RoundFrames(30);
+			Host.Frames(30);
 		}
 	}
 
@@ -83,7 +83,7 @@ public class RoundTests : GameTest
 		Assert.All(Canvas.puzzleStack.puzzleTile, slot => Assert.NotNull(slot.tileValue));
 		Assert.False(Canvas.table.animator.GetBool("Open"));
 
-		Scenes.RoundFrames(20);
+		Host.Frames(20);
 		Assert.False(Engine.comboPopupSystem.readyPopup.gameObject.activeSelf);
 		Assert.True(Canvas.table.animator.GetBool("Open"));
 		NoScriptErrors();
@@ -97,10 +97,10 @@ public class RoundTests : GameTest
 		PuzzleTileValue hand = Canvas.puzzleStack.puzzleTile[0].tileValue;
 		PuzzleTileValue next = Canvas.puzzleStack.puzzleTile[1].tileValue;
 		Host.PointerDown(drop);
-		Scenes.RoundFrames(1);
+		Host.Frames(1);
 		Assert.True(Canvas.ghostingObject.gameObject.activeSelf);
 		Host.PointerUp(drop);
-		Scenes.RoundFrames(40);
+		Host.Frames(40);
 
 		Assert.False(Canvas.ghostingObject.gameObject.activeSelf);
 		Assert.Equal(hand.tileId, Canvas.puzzleColumn[1].puzzleTile[4].tileValue.tileId);
@@ -126,7 +126,7 @@ public class RoundTests : GameTest
 	public void P4_LiftPushesARowUpFromBelowThenDownAfterAScore()
 	{
 		StartRound(RowThreeNearlyDone + "1000");
-		Scenes.RoundFrames(30 * 8);
+		Host.Frames(30 * 8);
 		string raised = Board();
 		Assert.Matches("^[0-5]1210,[0-5]2120,[0-5]120,$", raised);
 
@@ -141,10 +141,10 @@ public class RoundTests : GameTest
 	public void P5_FullColumnCountsDownThenGameOverClearsTheBoardAndReturnsToTheMenu()
 	{
 		StartRound("0000,1212121212,2121,2121,500");
-		Scenes.RoundFrames(30 * 3);
+		Host.Frames(30 * 3);
 		Assert.True(Find("UI/Drop 0/FullWarning").activeSelf);
 		Assert.True(Canvas.rollingPinTimeCount < 20);
-		Scenes.RoundFrames(30 * 20);
+		Host.Frames(30 * 20);
 		Assert.True(Canvas.revivePopup.activeSelf);
 		Host.Click(Find("UI/RevivePopup/Cancel"));
 		Assert.True(Engine.HasEnded());
@@ -162,7 +162,7 @@ public class RoundTests : GameTest
 	{
 		Mission(10);
 		StartRound(RowThreeNearlyDone + "500");
-		Scenes.RoundFrames(30 * 12);
+		Host.Frames(30 * 12);
 		Host.Click(Find("UI/RevivePopup/Cancel"));
 		RunUntilIntro(20);
 
@@ -177,12 +177,11 @@ public class RoundTests : GameTest
 		Mission(70);
 		StartRound(RowThreeNearlyDone + "500");
 		PlayerInfo.Instance.AddBreadCurrency(800);
-		Scenes.RoundFrames(30 * 71);
+		Host.Frames(30 * 71);
 		Assert.True(Canvas.revivePopup.activeSelf);
 		int score = Engine.score.currentScore;
 		Host.Click(Find("UI/RevivePopup/Okay"));
-		Canvas.revivePopup.SendMessage("DeactivateUI");
-		Scenes.RoundFrames(30);
+		Host.Frames(30);
 
 		Assert.Equal(300, PlayerInfo.Instance.PlayerBreadCurrency);
 		Assert.False(Canvas.revivePopup.activeSelf);
@@ -190,7 +189,7 @@ public class RoundTests : GameTest
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
 		float clock = Canvas.GetCurrentMissionTime();
 		Assert.InRange(clock, 10f, 12f);
-		Scenes.RoundFrames(30 * 5);
+		Host.Frames(30 * 5);
 		Assert.True(Canvas.GetCurrentMissionTime() > clock + 4);
 		NoScriptErrors();
 	}
@@ -203,7 +202,7 @@ public class RoundTests : GameTest
 		Assert.True(Canvas.puzzleTileSpecialSystem.HasSpecial());
 		Scenes.DropInto(2);
 		Assert.True(Canvas.IsSpecialActivated());
-		Scenes.RoundFrames(30 * 6);
+		Host.Frames(30 * 6);
 
 		Assert.False(Canvas.IsSpecialActivated());
 		Assert.True(Engine.score.currentScore > 780);
@@ -225,7 +224,7 @@ public class RoundTests : GameTest
 		Canvas.puzzleTileSpecialSystem.puzzleSpecialMove = pin;
 		Scenes.DropInto(2);
 		Assert.True(Canvas.IsSpecialActivated());
-		Scenes.RoundFrames(30 * 10);
+		Host.Frames(30 * 10);
 
 		Assert.False(Canvas.IsSpecialActivated());
 		NoScriptErrors();
@@ -279,7 +278,7 @@ public class RoundTests : GameTest
 		RunUntilIntro(30);
 		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
 		Host.LoadScene(Scenes.Lift);
-		Scenes.RoundFrames(5);
+		Host.Frames(5);
 		Assert.Equal(0, Engine.score.currentScore);
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
 	}
@@ -297,7 +296,7 @@ public class RoundTests : GameTest
 
 		StartRound(RowThreeNearlyDone + "0");
 		Host.PointerDown(Find("UI/SpeedUp"));
-		Scenes.RoundFrames(10);
+		Host.Frames(10);
 		Host.PointerUp(Find("UI/SpeedUp"));
 		Assert.Matches("^[0-5]+1210,[0-5]+2120,[0-5]+120,$", Board());
 		NoScriptErrors();
@@ -328,7 +327,7 @@ public class RoundTests : GameTest
 	{
 		StartRound(RowThreeNearlyDone + "777");
 		Host.Click(Find("UI/Replay"));
-		Scenes.RoundFrames(30 * 2 + 5);
+		Host.Frames(30 * 2 + 5);
 		Assert.Equal(Scenes.Lift, Host.ActiveScene);
 		Assert.Equal(0, Engine.score.currentScore);
 		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
@@ -364,18 +363,16 @@ public class RoundTests : GameTest
 		Scenes.SwipeAvatars(players[0], 1);
 		Assert.Equal("LOCKED", players[0].equipButton_text.text);
 		PlayerInfo.Instance.Unlock(UnlockableItemType.Avatar, 1);
-		Host.Frame();
+		Scenes.SwipeAvatars(players[0], 0);
 		Assert.Equal("PLAY", players[0].equipButton_text.text);
-		players[0].scrollRectSnap.EndDrag();
 		Host.Frames(30);
 		Assert.Equal("BAKER 1", players[0].avatarInfoPanel.avatarName.text);
 		Host.Click(players[0].equipButton.gameObject);
 		Assert.True(players[0].equippedImage.activeSelf);
-		players[0].equippedImage.SendMessage("ChangeStatus", 1);
+		Host.Frames(20);
 		Assert.Equal("READY", players[0].equipButton_text.text);
 		Host.Frame();
 		Assert.True(Find("[Versus Mode Animation]/Loading").activeSelf);
-		Scenes.BanterEnds();
 		for (int i = 0; i < 200 && Host.ActiveScene != Scenes.LiftVersus; i++)
 		{
 			Host.Frame();
@@ -386,20 +383,20 @@ public class RoundTests : GameTest
 		Assert.True(PuzzlerEngine.VSComputer);
 		PuzzlerEngineVSList versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
 		Assert.Equal("ROUND 1", versus.splash.startSplashRound.text);
-		Scenes.RoundFrames(30 * 6);
+		Host.Frames(30 * 6);
 		Assert.True(versus.engines[1].puzzleCanvas.playerStats.movesUsed > 0);
 
 		versus.engines[0].puzzleCanvas.GameOverLose();
-		Scenes.RoundFrames(2);
+		Host.Frames(2);
 		Assert.True(versus.splash.endSplash.gameObject.activeSelf);
 		Assert.Equal(new[] { 0, 1 }, PuzzlerEngineVSList.stats.playerWins);
-		Scenes.RoundFrames(30 * 12);
+		Host.Frames(30 * 12);
 		versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
 		Assert.Equal("ROUND 2", versus.splash.startSplashRound.text);
 
-		Scenes.RoundFrames(30 * 2);
+		Host.Frames(30 * 2);
 		versus.engines[0].puzzleCanvas.GameOverLose();
-		Scenes.RoundFrames(2);
+		Host.Frames(2);
 		Assert.True(versus.splash.endLastSplash.gameObject.activeSelf);
 		Assert.Equal("You Won this game!\nKeep it up!", versus.splash.endLastSplash.GetComponent<EndscreenVSWin>().playerText[1].text);
 		Assert.Null(PuzzlerEngineVSList.stats);
@@ -417,18 +414,18 @@ public class RoundTests : GameTest
 		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
 		Assert.Equal("WhatBreadTutorial", MiniGameEngine.CurrentGame);
 		Assert.True(Engine.mapMissionSystem.missionSet.isTutorial);
-		Scenes.RoundFrames(30 * 3);
+		Host.Frames(30 * 3);
 		Assert.Matches("^[0-5]{4},[0-5]{4},[0-5]{4},$", Board());
 
 		Canvas.GameOverLose();
-		Scenes.RoundFrames(30);
+		Host.Frames(30);
 		TutorialScript tutorial = Engine.hud.GetComponentInChildren<TutorialScript>();
 		Assert.True(tutorial.window.activeSelf);
 		Assert.False(Engine.HasEnded());
 		Assert.Equal(0f, Canvas.GetCurrentMissionTime());
 
 		Host.Click(tutorial.window.transform.Find("Close").gameObject);
-		Scenes.RoundFrames(30 * 2);
+		Host.Frames(30 * 2);
 		Assert.True(tutorial.window == null);
 		Assert.True(Canvas.GetCurrentMissionTime() > 1f);
 		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
@@ -439,7 +436,7 @@ public class RoundTests : GameTest
 	public void P15_PlayTimeIsKeptWithTheSavedGameAndShownOnTheStatsBoard()
 	{
 		StartRound();
-		Scenes.RoundFrames(30 * 5);
+		Host.Frames(30 * 5);
 		Scenes.DropInto(0);
 		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 5f, 10f);
 		Find("UI/Stats").SetActive(true);
@@ -500,7 +497,7 @@ public class RoundTests : GameTest
 		Assert.Equal(4, Canvas.AllowedTiles());
 		Engine.SetSpeed(10);
 		Scenes.DropInto(2);
-		Scenes.RoundFrames(30);
+		Host.Frames(30);
 		Assert.Equal(1, Engine.level);
 		Assert.Equal(0, Engine.speedLevel);
 		Assert.Equal(5, Canvas.AllowedTiles());
@@ -512,17 +509,17 @@ public class RoundTests : GameTest
 	{
 		Host.LoadScene(Scenes.Launch);
 		Host.LoadScene(Scenes.LiftVersus);
-		Scenes.RoundFrames(30 * 2);
+		Host.Frames(30 * 2);
 		PuzzlerEngine player = Object.FindObjectOfType<PuzzlerEngineVSList>().engines[0];
 		EngineDifficultySystem difficulty = player.GetComponent<EngineDifficultySystem>();
 		difficulty.AdvanceLevelProgress();
 		difficulty.AdvanceLevelProgress();
-		Scenes.RoundFrames(30);
+		Host.Frames(30);
 		Assert.Equal(1, player.speedLevel);
 
 		player.SetSpeed(10);
 		difficulty.AdvanceLevelProgress();
-		Scenes.RoundFrames(30);
+		Host.Frames(30);
 		Assert.Equal(1, player.level);
 	}
 }

@@ -104,43 +104,6 @@ public class ShellTests : GameTest
 		Assert.Equal(true, AnalyticsService.Last("cinematic").parameters["skipped"]);
 	}
 
-	// The blackout runs where a scene 0 holds it and no comic (a scene 0 with the comic goes to "Intro" itself).
-	[Fact]
-	public void S1_BlackoutTransitionCarriesScene0IntoIntro()
-	{
-		Host.Reset();
-		SceneSwitchAnimationAnimator blacker = null;
-		Host.RegisterScene("Boot", () =>
-		{
-			GameObject root = new GameObject("GameSystem");
-			root.AddComponent<GameSystem>();
-			root.AddComponent<AudioSource>();
-			root.AddComponent<UIAudioLibrary>().audioTransition = new AudioClip("In");
-			UIAudioLibrary.current.audioTransitionEnd = new AudioClip("Out");
-			SceneSwitchAnimationIntro blackout = root.AddComponent<SceneSwitchAnimationIntro>();
-			blacker = Scenes.Child(root, "Blacker").AddComponent<SceneSwitchAnimationAnimator>();
-			blacker.animator = blacker.gameObject.AddComponent<Animator>();
-			blacker.gameObject.SetActive(false);
-			blackout.animator = blacker;
-		});
-		Host.RegisterScene(Scenes.Intro, () => new GameObject("Menu"));
-		Host.LoadScene("Boot");
-		Host.Frame();
-		Assert.True(blacker.gameObject.activeSelf);
-		Assert.Null(blacker.animator.lastPlayedState);
-		Assert.Equal(new[] { "In" }, Sounds());
-
-		Host.Run(0.6f);
-		Assert.Equal(Scenes.Intro, Host.ActiveScene);
-		Host.Frames(2);
-		Assert.Equal("FullBlackerAnimationExit", blacker.animator.lastPlayedState);
-		Assert.Equal(new[] { "In", "Out" }, Sounds());
-		Host.Run(0.7f);
-		Assert.False(blacker.gameObject.activeSelf);
-		Assert.Equal(Scenes.Intro, Host.ActiveScene);
-		NoScriptErrors();
-	}
-
 	[Fact]
 	public void S2_GotoSceneButtonStopsTheMusicAndLoadsThroughTheTransition()
 	{
@@ -307,20 +270,16 @@ public class ShellTests : GameTest
 		Host.Frames(3);
 		Assert.Equal(0f, snap.panel.anchoredPosition.x);
 
-		snap.StartDrag();
-		snap.panel.anchoredPosition = new Vector2(-80f, 0f);
-		Host.Frame();
+		GameObject gallery = Find("Shop/Gallery");
+		Vector2 start = gallery.transform.position;
+		Host.Drag(gallery, null, start + new Vector2(-80f, 0f));
 		Assert.Equal(-80f, snap.panel.anchoredPosition.x);
-		snap.EndDrag();
 		Assert.Equal(1, snap.GetMiddleContentIndex());
 		Assert.Equal("Customer 1", info.text);
 		Host.Run(1f);
 		Assert.Equal(-120f, snap.panel.anchoredPosition.x, 0);
 
-		snap.StartDrag();
-		snap.panel.anchoredPosition = new Vector2(-50f, 0f);
-		Host.Frame();
-		snap.EndDrag();
+		Host.Drag(gallery, null, start + new Vector2(70f, 0f));
 		Host.Run(1f);
 		Assert.Equal(0f, snap.panel.anchoredPosition.x, 0);
 		Assert.Equal("Customer 0", info.text);

@@ -136,6 +136,9 @@ namespace UnityEngine {
 		// Lifecycle
 
 		static void Activate(Component c) {
+			if (c is Animator animator && animator.isActiveAndEnabled && !c.m_Destroyed) {
+				animator.Activated();
+			}
 			if (!(c is MonoBehaviour mb) || c.m_Destroyed) {
 				return;
 			}
@@ -150,6 +153,9 @@ namespace UnityEngine {
 		}
 
 		static void Deactivate(Component c) {
+			if (c is Animator animator) {
+				animator.Deactivated();
+			}
 			if (c is MonoBehaviour mb && mb.m_EnabledCalled) {
 				mb.m_EnabledCalled = false;
 				Call(mb, "OnDisable", null);
@@ -396,6 +402,7 @@ namespace UnityEngine {
 			}
 			Broadcast("FixedUpdate");
 			Broadcast("Update");
+			Animator.UpdateAll(Time.deltaTime);
 			RunInvocations();
 			RunCoroutines(false);
 			Broadcast("LateUpdate");

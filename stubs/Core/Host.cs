@@ -66,9 +66,13 @@ namespace UnityEngine {
 			PlayerPrefs.Forget();
 		}
 
+		// As the player quits: OnApplicationQuit to every object, then each is disabled and destroyed, then PlayerPrefs are saved.
 		public static void Quit() {
 			foreach (GameObject go in Engine.AllObjects()) {
 				Engine.SendMessage(go, "OnApplicationQuit", null);
+			}
+			foreach (GameObject root in Engine.Roots()) {
+				Engine.DestroyNow(root);
 			}
 			PlayerPrefs.Save();
 		}
@@ -134,6 +138,12 @@ namespace UnityEngine {
 		// An event wired in the inspector: the call is part of the object's data, so Instantiate copies it.
 		public static void Persist(UnityEngine.Events.UnityEventBase unityEvent, Object target, string methodName) {
 			unityEvent.AddPersistentCall(target, methodName);
+		}
+
+		// An animation event on a clip of the animator's state ("" is the state it enters when it becomes active): once the
+		// state has played for time seconds, the function is sent to the animator's object, as a clip's event is.
+		public static void ClipEvent(Animator animator, string state, float time, string function, object argument = null) {
+			animator.AddClipEvent(new ClipEvent { state = state, time = time, function = function, argument = argument });
 		}
 
 		// Objects made inside build wake together afterwards, as a loaded scene's do.
@@ -204,14 +214,18 @@ namespace UnityEngine {
 			Engine.SendMessage(target, "OnMouseUpAsButton", null);
 		}
 
-		// A drag of target onto dropOn (or, with no dropOn, to position): begin, drag, drop, end.
+		// A drag of target, from where it stands, onto dropOn (or, with no dropOn, to position): begin, drag, a frame with the
+		// pointer held there, drop, end.
 		public static void Drag(GameObject target, GameObject dropOn, Vector2 position = default(Vector2)) {
 			PointerEventData data = Pointer();
 			data.pointerDrag = target;
+			data.pressPosition = target.transform.position;
 			data.position = dropOn != null ? (Vector2)dropOn.transform.position : position;
+			data.delta = data.position - data.pressPosition;
 			Input.SetMouse(0, true, data.position);
 			Execute<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
 			Execute<IDragHandler>(target, h => h.OnDrag(data));
+			Frame();
 			if (dropOn != null) {
 				Execute<IDropHandler>(dropOn, h => h.OnDrop(data));
 			}

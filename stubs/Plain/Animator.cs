@@ -1,4 +1,5 @@
-// Engine stand-in (not Unity): Animator and its state/parameter types. It only records: the parameters set and the last state played; it plays no clip and fires no animation event (the host fires those).
+// Engine stand-in (not Unity): Animator and its state/parameter types. It records the parameters set and the last state played;
+// it plays no clip, but fires the animation events that the host registered on a state once that state has played for the clip's time.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -64,6 +65,16 @@ namespace UnityEngine {
 		}
 	}
 
+	// Stand-in (not Unity): an animation event of the clip that a state plays, kept with the Animator's data (Instantiate copies it).
+	// The state is entered by Play(state), by SetTrigger(state), or, for the state "", when the Animator becomes active.
+	[Serializable]
+	public class ClipEvent {
+		public string state = "";
+		public float time;
+		public string function = "";
+		public object argument;
+	}
+
 	public class Animator : Behaviour {
 		// What the Animator has been asked, kept per Animator: a copy made by Instantiate starts afresh,
 		// as a new Animator starts from its controller's defaults.
@@ -78,6 +89,11 @@ namespace UnityEngine {
 			public float normalizedTime;
 			public int playCount;
 			public bool playbackStopped;
+			public bool playing;
+			public string clipState;
+			public float clipTime;
+			public int entries;
+			public readonly List<ClipEvent> fired = new List<ClipEvent>();
 		}
 
 		[NonSerialized] Record m_Record;
@@ -85,6 +101,7 @@ namespace UnityEngine {
 		// A scene's Animator has a controller; the host may set null to model one without.
 		[SerializeField] RuntimeAnimatorController m_Controller = new RuntimeAnimatorController();
 		[SerializeField] float m_Speed = 1f;
+		[SerializeField] List<ClipEvent> m_ClipEvents = new List<ClipEvent>();
 
 		Record R {
 			get {
@@ -167,6 +184,7 @@ namespace UnityEngine {
 
 		public void SetTrigger(string name) {
 			Set(name, true, AnimatorControllerParameterType.Trigger);
+			Enter(name);
 		}
 
 		public void ResetTrigger(string name) {
@@ -195,6 +213,7 @@ namespace UnityEngine {
 			r.stateName = stateName;
 			r.stateHash = StringToHash(stateName);
 			RecordPlay(r, layer, normalizedTime);
+			Enter(stateName);
 		}
 
 		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) {
@@ -241,6 +260,55 @@ namespace UnityEngine {
 		// Stand-in record (not Unity): StopPlayback was called after the last Play.
 		public bool playbackStopped {
 			get { return R.playbackStopped; }
+		}
+
+		internal void AddClipEvent(ClipEvent clipEvent) {
+			m_ClipEvents.Add(clipEvent);
+		}
+
+		void Enter(string state) {
+			Record r = R;
+			r.clipState = state ?? "";
+			r.clipTime = 0f;
+			r.entries++;
+			r.fired.Clear();
+		}
+
+		// The object became active (or the Animator enabled): it starts again from its entry state.
+		internal void Activated() {
+			if (!R.playing) {
+				R.playing = true;
+				Enter("");
+			}
+		}
+
+		internal void Deactivated() {
+			R.playing = false;
+		}
+
+		// After the scripts' Update, as Unity's animation update: the state's clip advances and fires its events.
+		internal static void UpdateAll(float deltaTime) {
+			foreach (Object found in Engine.FindActive(typeof(Animator))) {
+				Animator animator = (Animator)found;
+				if (animator.m_ClipEvents.Count > 0 && animator.isActiveAndEnabled) {
+					animator.Advance(deltaTime * animator.m_Speed);
+				}
+			}
+		}
+
+		void Advance(float deltaTime) {
+			Record r = R;
+			r.clipTime += deltaTime;
+			int entry = r.entries;
+			foreach (ClipEvent e in m_ClipEvents.ToArray()) {
+				if (e.state == r.clipState && e.time <= r.clipTime && !r.fired.Contains(e)) {
+					r.fired.Add(e);
+					Engine.SendMessage(gameObject, e.function, e.argument);
+					if (r.entries != entry || !isActiveAndEnabled) {
+						return;
+					}
+				}
+			}
 		}
 
 		// A stable hash of a name (CRC-32 of its UTF-8 bytes); 0 for null or empty.

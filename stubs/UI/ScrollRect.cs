@@ -1,10 +1,11 @@
-// Engine stand-in (not Unity): ScrollRect as plain data (content, axes, scroll position, velocity); nothing scrolls by itself.
+// Engine stand-in (not Unity): ScrollRect as plain data (content, axes, scroll position, velocity); a drag moves its content
+// along its axes, nothing scrolls by itself.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
 	[RequireComponent(typeof(RectTransform))]
-	public class ScrollRect : UIBehaviour {
+	public class ScrollRect : UIBehaviour, IDragHandler {
 		public class ScrollRectEvent : UnityEvent<Vector2> {
 		}
 
@@ -66,6 +67,13 @@ namespace UnityEngine.UI {
 		public float verticalNormalizedPosition {
 			get { return m_NormalizedPosition.y; }
 			set { SetNormalizedPosition(new Vector2(m_NormalizedPosition.x, value)); }
+		}
+
+		public virtual void OnDrag(PointerEventData eventData) {
+			if (m_Content != null) {
+				Vector2 delta = eventData.delta;
+				m_Content.anchoredPosition += new Vector2(m_Horizontal ? delta.x : 0f, m_Vertical ? delta.y : 0f);
+			}
 		}
 
 		public void StopMovement() {
