@@ -22,12 +22,52 @@ public static partial class Scenes
 		badges.notifBreadsets = new[] { Child(Child(badges.gameObject, "BreadSets"), "Count").AddComponent<Text>() };
 		badges.notifCharacters = new[] { Child(Child(badges.gameObject, "Characters"), "Count").AddComponent<Text>() };
 		badges.notifUpgrades = new[] { Child(Child(badges.gameObject, "Upgrades"), "Count").AddComponent<Text>() };
-		Child(shop, "Randomizer").AddComponent<AssetRandomizer>();
+		BuildRandomizer(Child(shop, "Randomizer").AddComponent<AssetRandomizer>());
+		BuildDecor(shop);
 
 		GameObject menu = new GameObject("Menu");
 		IntroMissions(menu);
 		IntroShell(menu);
 		IntroRewards(menu);
+		BuildPortrait(menu);
+	}
+
+	// The equipped baker's portrait on the menu.
+	static void BuildPortrait(GameObject menu)
+	{
+		CharacterLoader baker = Child(menu, "Baker").AddComponent<CharacterLoader>();
+		baker.character = Child(baker.gameObject, "Portrait").AddComponent<Image>();
+	}
+
+	// The random loadout's buttons: a random owned avatar, a random bread set.
+	static void BuildRandomizer(AssetRandomizer randomizer)
+	{
+		Host.Persist(Child(randomizer.gameObject, "Avatar").AddComponent<Button>().onClick, randomizer, "RandomAvatar");
+		Host.Persist(Child(randomizer.gameObject, "Bread").AddComponent<Button>().onClick, randomizer, "RandomBread");
+	}
+
+	// The decor tab: floor and table tiles with their data (shown only; the shop sells neither).
+	static void BuildDecor(GameObject shop)
+	{
+		GameObject decor = Child(shop, "Decor");
+		for (int i = 0; i < 2; i++)
+		{
+			FloorUI floor = Wire(Child(decor, "FloorTile " + i).AddComponent<FloorUI>());
+			floor.floor = Child(floor.gameObject, i == 0 ? "Wooden Floor" : "Marble Floor").AddComponent<Floor>();
+			floor.floor.index = i;
+			floor.floor.itemname = floor.floor.name;
+			floor.floor.image = Resources.Load<Sprite>("Floors/" + floor.floor.name);
+			floor.floor.isBought = floor.floor.isEquipped = i == 0;
+			floor.equippedState = Resources.Load<Sprite>("UI/Equipped");
+			floor.notEquippedState = Resources.Load<Sprite>("UI/Not Equipped");
+
+			TableUI table = Wire(Child(decor, "TableTile " + i).AddComponent<TableUI>());
+			table.table = Child(table.gameObject, i == 0 ? "Oak Table" : "Steel Table").AddComponent<Table>();
+			table.table.index = i;
+			table.table.itemname = table.table.name;
+			table.table.image = Resources.Load<Sprite>("Tables/" + table.table.name);
+			table.table.isBought = table.table.isEquipped = i == 0;
+		}
 	}
 
 	static void BuildBreadSetShop(GameObject shop)

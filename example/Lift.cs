@@ -103,6 +103,7 @@ public static partial class Scenes
 		BuildPreload(canvas, null, templates).missionSystem = missions;
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+		RoundRewards(engine);
 		return engine;
 	}
 

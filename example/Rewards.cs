@@ -19,6 +19,16 @@ public static partial class Scenes
 		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Coins 1000", SlotPrize("Coins 1000", BuyableItemType.Coins, 1000, 0.8f));
 		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Energy", SlotPrize("Energy", BuyableItemType.Energy, 1, 0.6f));
 		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Coins 250", SlotPrize("Coins 250", BuyableItemType.Coins, 250, 0f));
+		BakerArt();
+	}
+
+	// Each baker's idle frame (blank art, named after the baker), as portraits and the round show it.
+	static void BakerArt()
+	{
+		foreach (Avatar avatar in Resources.LoadAll<Avatar>("Characters"))
+		{
+			avatar.frameIdle = Resources.Load<Sprite>("Characters/" + avatar.name + " Idle");
+		}
 	}
 
 	static GameObject SlotPrize(string name, BuyableItemType type, int amount, float rarity)
@@ -71,14 +81,24 @@ public static partial class Scenes
 		RewardedAds watchAd = Wire(popups.Find("WatchAd").gameObject.AddComponent<RewardedAds>());
 		Host.Persist(watchAd.buyButton.onClick, watchAd, "WatchButton");
 
+		Closable(popups.Find("BuyConfirmationPopup").gameObject);
+
 		// The coin store: coin packs, remove ads and restore, opened from the menu or when coins run short.
 		GameObject store = popups.Find("CoinInAppPurchasePopup").gameObject;
+		Closable(store);
 		StoreItem(store, "coins1000", BuyableItemType.Coins, ProductType.Consumable, 1000, "$0.99", UnlockableItemType.Coin);
 		StoreItem(store, "coins5000", BuyableItemType.Coins, ProductType.Consumable, 5000, "$3.99", UnlockableItemType.Coin);
 		StoreItem(store, "removeAds", BuyableItemType.None, ProductType.NonConsumable, 0, "$1.99", UnlockableItemType.RemoveAds);
 		OtherInAppPurchase other = store.AddComponent<OtherInAppPurchase>();
 		other.restorePurchasePanelButton = Child(store, "RestorePanelButton");
 		Host.Persist(Child(store, "Restore").AddComponent<Button>().onClick, other, "RestorePurchases");
+	}
+
+	// A popup's close button: PopupModal plays "Close", whose clip ends in DeactivateUI.
+	static void Closable(GameObject popup)
+	{
+		ClipEvent(popup, "Close", "DeactivateUI");
+		Host.Persist(Child(popup, "Close").AddComponent<Button>().onClick, popup.AddComponent<PopupModal>(), "Close");
 	}
 
 	static void StoreItem(GameObject store, string name, BuyableItemType type, ProductType productType, int reward, string price, UnlockableItemType buyType)
@@ -98,6 +118,8 @@ public static partial class Scenes
 		GameObject badge = Child(menu, "DailyBonus");
 		badge.AddComponent<Animator>();
 		Host.Persist(badge.AddComponent<Button>().onClick, badge.AddComponent<DailyBonusCheck>(), "OpenDailyBonus");
+		// The badge stays hidden behind the slot machine while it spins.
+		Child(menu, "SlotMachineCheck").AddComponent<CheckSlotMachineIfActive>().gameObject = badge;
 
 		Clickable(menu, "Store", typeof(OpenPremiumStore), "ManualOpenStore");
 
@@ -129,7 +151,13 @@ public static partial class Scenes
 			Host.Persist(Child(cheats, call).AddComponent<Button>().onClick, cheat, call);
 		}
 		Child(cheats, "AddBreadCurrency").AddComponent<Button>().onClick.AddListener(() => cheat.AddBreadCurrency(1000));
-		Clickable(cheats, "AdvanceMission", typeof(TestMissionSystem), "AdvanceMission");
+	}
+
+	// The mission round's services: the best score reported to the board, and the tester's mission advance.
+	static void RoundRewards(PuzzlerEngine engine)
+	{
+		engine.hud.highscoreText.reportScore = true;
+		Clickable(new GameObject("Cheats"), "AdvanceMission", typeof(TestMissionSystem), "AdvanceMission");
 	}
 
 	static void Clickable(GameObject parent, string name, Type script, string call)

@@ -90,9 +90,15 @@ public class AssetList : MonoBehaviour
 		PlayerInfo.Instance.BreadSetArray = bunsID;
 	}
 
+	// As the shop's equip: the characters reloaded and the avatar tiles refreshed.
 	public void EquipAvatar(int index)
 	{
 		PlayerInfo.Instance.PlayerCharacter = index;
+		UserLoadCharacters();
+		foreach (AvatarUI a in FindObjectsOfType<AvatarUI>())
+		{
+			a.UpdatePanel();
+		}
 	}
 
 	public void Unlock(UnlockableItemType type, int index)

@@ -71,6 +71,9 @@ public class AvatarUI : MonoBehaviour {
 		}
 
 		if (isUnlocked) {			
+			if (avatarName) {
+				avatarName.text = data.itemname;
+			}
 			if (image) {
 				image.material = null;
 			}

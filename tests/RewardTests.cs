@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using GooglePlayGames;
 using StandIn.Ads;
 using StandIn.Analytics;
 using UnityEngine;
@@ -30,6 +29,32 @@ public class RewardTests : GameTest
 	{
 		DateTime quit = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("LostTime")));
 		PlayerPrefs.SetString("LostTime", quit.AddSeconds(-seconds).ToBinary().ToString());
+	}
+
+	// A round of the mission won within its first star quota, back to the menu: a one-goal order (sell three of the
+	// first bread) on a saved board one bread short of a row of three.
+	static void WinRound(int mission)
+	{
+		Host.RegisterResource("MissionSets/" + mission, Host.Prefab(() =>
+		{
+			MissionSet set = new GameObject("Mission " + mission).AddComponent<MissionSet>();
+			set.missionId = mission;
+			set.starRequirement = new[] { 480, 240, 120 };
+			set.mission = new[] { new Mission { missionType = MissionType.Sell, breadnumber = 0, goal = 3 } };
+			return set.gameObject;
+		}));
+		PlayerPrefs.SetString("PausedPuzzleGameData", "0000,1210,2120,120,0");
+		MissionButton pick = Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == mission);
+		Host.Click(pick.transform.GetChild(0).gameObject);
+		Host.Run(1.2f);
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(1.5f);
+		Scenes.DropInto(2);
+		for (int i = 0; i < 30 && Host.ActiveScene != Scenes.Intro; i++)
+		{
+			Host.Frames(30);
+		}
+		Host.Frame();
 	}
 
 	[Fact]
@@ -162,17 +187,13 @@ public class RewardTests : GameTest
 	public void E8_SlotMachineAfterAFirstThreeStarFinishPaysAndSpinsAgain()
 	{
 		LaunchToMenu();
-		GameObject result = new GameObject("Result");
-		result.SetActive(false);
-		Scenes.Wire(result.AddComponent<EndscreenEnable>());
-		MissionSet mission = new GameObject("Mission").AddComponent<MissionSet>();
 		SlotMachine slot = Popup("SlotMachine").GetComponent<SlotMachine>();
 		for (int round = 0; round < 2; round++)
 		{
-			mission.missionId = round;
-			mission.FinishMission(3, false);
-			result.SetActive(true);
+			WinRound(round);
+			Assert.Equal(3, PlayerInfo.Instance.GetStarsAchievedOnMission(round));
 			Assert.True(slot.gameObject.activeSelf);
+			Assert.False(Find("Menu/DailyBonus").activeSelf);
 			int coins = Coins;
 			int lives = Lives;
 			Host.Click(slot.button.gameObject);
@@ -184,11 +205,10 @@ public class RewardTests : GameTest
 			Host.Click(slot.closeButton);
 			Host.Run(1f);
 			Assert.False(slot.gameObject.activeSelf);
-			result.SetActive(false);
+			Assert.True(Find("Menu/DailyBonus").activeSelf);
 		}
 
-		mission.FinishMission(3, false);
-		result.SetActive(true);
+		WinRound(0);
 		Assert.False(slot.gameObject.activeSelf);
 		NoScriptErrors();
 	}
@@ -247,18 +267,41 @@ public class RewardTests : GameTest
 		NoScriptErrors();
 	}
 
+	// What the game writes to the log while act runs.
+	static string Logged(Action act)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			act();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
 	[Fact]
-	public void X1_SignInIsRefusedSoNoScoreOrBoardIsSent()
+	public void X1_BestScoreReportAndBoardStopAtTheRefusedSignIn()
 	{
 		LaunchToMenu();
-		Assert.Equal(1, PlayGamesPlatform.activateCount);
-		Host.Click(Find("Menu/Leaderboard"));
-		Host.Build(() => new GameObject("Best").AddComponent<HighscoreText>().reportScore = true);
-
+		Assert.Contains("Failed to authenticate", Logged(() => Host.Click(Find("Menu/Leaderboard"))));
 		Assert.Equal(0, Social.leaderboardShownCount);
+
+		PlayerPrefs.SetInt("WhatBreadEndlessLift_hiscore", 12345);
+		string round = Logged(() =>
+		{
+			Host.LoadScene(Scenes.Lift);
+			Host.Frame();
+		});
+		Assert.Contains("Reporting Score | 123" + Environment.NewLine, round);
+		Assert.Contains("Authentication failed", round);
 		Assert.Empty(Social.reportedScores);
+		Assert.False(Social.localUser.authenticated);
 		Assert.Null(AnalyticsService.Last("registerName"));
-		Assert.Equal(4, ((UnityEngine.SocialPlatforms.Impl.LocalUser)Social.localUser).authenticateCount);
 		NoScriptErrors();
 	}
 
@@ -315,8 +358,13 @@ public class RewardTests : GameTest
 		Assert.Equal(1000, Coins);
 		Host.Click(Find("Menu/Cheats/WatchAdForCurrency"));
 		Assert.True(Popup("WatchAd").activeSelf);
-		Host.Click(Find("Menu/Cheats/AdvanceMission"));
+		Host.LoadScene(Scenes.Lift);
+		Host.Frame();
+		Host.Click(Find("Cheats/AdvanceMission"));
+		Assert.Equal(1, MissionSystem.Instance.missionSet.missionId);
 
+		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
 		Host.Click(Find("Menu/Cheats/ResetPrefs"));
 		Host.Frame();
 		Assert.Equal("ComicScene", Host.ActiveScene);

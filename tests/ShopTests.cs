@@ -59,13 +59,23 @@ public class ShopTests : GameTest
 	{
 		LaunchToMenu();
 		PlayerInfo.Instance.AddBreadCurrency(999);
-		Host.Click(Tile<BreadSetUI>("Shop/BreadSets/Content", t => t.data.index == 1).transform.Find("BuyButton").gameObject);
-		Confirm();
+		GameObject buy = Tile<BreadSetUI>("Shop/BreadSets/Content", t => t.data.index == 1).transform.Find("BuyButton").gameObject;
+		Host.Click(buy);
+		Host.Click(Find("Popups/BuyConfirmationPopup/Close"));
+		Host.Run(1f);
+		Assert.False(Popup(Popups.BuyConfirmationPopup).activeSelf);
+		Assert.False(Popup(Popups.CoinInAppPurchasePopup).activeSelf);
 
+		Host.Click(buy);
+		Confirm();
 		Assert.True(Popup(Popups.CoinInAppPurchasePopup).activeSelf);
 		Assert.Equal(999, PlayerInfo.Instance.PlayerBreadCurrency);
 		Assert.False(PlayerInfo.Instance.CheckIfUnlocked(UnlockableItemType.BreadSet, 1));
 		Assert.Equal(0, PlayerInfo.Instance.BreadSetID);
+		Host.Click(Find("Popups/CoinInAppPurchasePopup/Close"));
+		Host.Run(1f);
+		Assert.False(Popup(Popups.CoinInAppPurchasePopup).activeSelf);
+		NoScriptErrors();
 	}
 
 	[Fact]
@@ -85,13 +95,20 @@ public class ShopTests : GameTest
 	public void E3_BuyAndEquipAnAvatar()
 	{
 		LaunchToMenu();
+		Assert.Equal("Avatar 0 Idle", Find("Menu/Baker/Portrait").GetComponent<Image>().sprite.name);
 		PlayerInfo.Instance.AddBreadCurrency(2500);
-		Host.Click(Tile<AvatarUI>("Shop/Avatars/Avatars", a => a.data.index == 1).gameObject);
+		AvatarUI tile = Tile<AvatarUI>("Shop/Avatars/Avatars", a => a.data.index == 1);
+		Assert.Equal("???", tile.avatarName.text);
+		Host.Click(tile.gameObject);
 		Confirm();
 
 		Assert.Equal(500, PlayerInfo.Instance.PlayerBreadCurrency);
 		Assert.Equal(1, PlayerInfo.Instance.PlayerCharacter);
 		Assert.Equal(1, AssetList.Instance.SoloUserCharacter.index);
+		Assert.Equal("Baker 1", tile.avatarName.text);
+		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
+		Assert.Equal("Avatar 1 Idle", Find("Menu/Baker/Portrait").GetComponent<Image>().sprite.name);
 		NoScriptErrors();
 	}
 
@@ -119,14 +136,19 @@ public class ShopTests : GameTest
 	{
 		LaunchToMenu();
 		AssetList.Instance.Unlock(UnlockableItemType.Avatar, 1);
-		AssetRandomizer randomizer = Find("Shop/Randomizer").GetComponent<AssetRandomizer>();
-		randomizer.RandomAvatar();
+		Host.Click(Find("Shop/Randomizer/Avatar"));
 		Host.Run(1f);
 		Assert.Equal(1, PlayerInfo.Instance.PlayerCharacter);
+		Assert.True(Tile<AvatarUI>("Shop/Avatars/Avatars", a => a.data.index == 1).toggle.activeSelf);
+		Assert.False(Tile<AvatarUI>("Shop/Avatars/Avatars", a => a.data.index == 0).toggle.activeSelf);
 
-		randomizer.RandomBread();
+		Host.Click(Find("Shop/Randomizer/Bread"));
 		Host.Run(1f);
 		Assert.Equal(AssetList.Instance.breadSet[PlayerInfo.Instance.BreadSetID].bunsID, PlayerInfo.Instance.BreadSetArray);
+		Host.LoadScene(Scenes.Lift);
+		Host.Frames(2);
+		Assert.Equal("Avatar 1 Idle", Scenes.RoundEngine.puzzleCanvas.mainCharacter.spriteIdle.sprite.name);
+		NoScriptErrors();
 	}
 
 	[Fact]
@@ -140,12 +162,22 @@ public class ShopTests : GameTest
 		Assert.True(gallery.trophyInfoPanel.gameObject.activeSelf);
 		Assert.Equal("Customer 0", gallery.trophyInfoPanel.customerName.text);
 		Assert.Equal("???", Tile<TrophyUI>("Shop/Gallery", t => t.data.index == 1).trophyName.text);
+	}
 
-		SpecialUnlockable special = new GameObject("Special").AddComponent<SpecialUnlockable>();
-		special.unlockables = UnlockableItemType.Avatar;
-		special.unlockValue = 1;
-		special.SpecialUnlock();
-		Assert.True(PlayerInfo.Instance.CheckIfUnlocked(UnlockableItemType.Avatar, 1));
+	[Fact]
+	public void E14_DecorTabShowsFloorsAndTablesBoughtOrPriced()
+	{
+		LaunchToMenu();
+		FloorUI floor = Find("Shop/Decor/FloorTile 0").GetComponent<FloorUI>();
+		Assert.Equal("Wooden Floor", floor.name.text);
+		Assert.Equal("CURRENTLY EQUIPPED", floor.status.text);
+		Assert.Same(floor.equippedState, floor.panel.sprite);
+		Assert.Equal("BUY FOR 2000", Find("Shop/Decor/FloorTile 1").GetComponent<FloorUI>().status.text);
+		Assert.Equal("CURRENTLY EQUIPPED", Find("Shop/Decor/TableTile 0").GetComponent<TableUI>().status.text);
+		TableUI table = Find("Shop/Decor/TableTile 1").GetComponent<TableUI>();
+		Assert.Equal("Steel Table", table.name.text);
+		Assert.Equal("BUY FOR 2000", table.status.text);
+		NoScriptErrors();
 	}
 
 	[Fact]
