@@ -205,6 +205,9 @@ public static partial class Scenes
 		before = coins();
 		Host.Click(popups.Find("CoinInAppPurchasePopup/coins1000/Buy").gameObject);
 		Console.WriteLine("Store: 1,000 coins for $0.99 asked of billing: " + (coins() > before ? "paid" : "refused as unpaid, nothing added") + ", coins " + coins());
+		Host.Click(popups.Find("CoinInAppPurchasePopup/Close").gameObject);
+		Host.Run(1f);
+		Console.WriteLine("Store closed: " + !popups.Find("CoinInAppPurchasePopup").gameObject.activeSelf);
 
 		Host.Click(at("Leaderboard"));
 		Console.WriteLine("Leaderboard: signed in " + Social.localUser.authenticated + ", board shown " + Social.leaderboardShownCount + " times (the game's not-signed-in path)");

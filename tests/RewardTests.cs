@@ -31,8 +31,8 @@ public class RewardTests : GameTest
 		PlayerPrefs.SetString("LostTime", quit.AddSeconds(-seconds).ToBinary().ToString());
 	}
 
-	// A round of the mission won within its first star quota, back to the menu: a one-goal order (sell three of the
-	// first bread) on a saved board one bread short of a row of three.
+	// A round of the mission won within its tightest star quota (three stars), back to the menu: a one-goal order
+	// (sell three of the first bread) on a saved board one bread short of a row of three.
 	static void WinRound(int mission)
 	{
 		Host.RegisterResource("MissionSets/" + mission, Host.Prefab(() =>
