@@ -3,6 +3,7 @@
 // wall and item store. Nothing in the bread game loads these scenes.
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 public static partial class Scenes
@@ -20,8 +21,9 @@ public static partial class Scenes
 		Host.RegisterScene(GameSelect, BuildGameSelect);
 	}
 
-	// A mini-game: the engine and its hud (intro shown until a tap), a camera that keeps climbing, rocks spawned each
-	// time it has climbed five units, and the space key mapped to the engine's AddSpeed.
+	// A mini-game: the engine and its hud (intro shown until a tap), a camera that keeps climbing, rocks and
+	// collectables spawned each time it has climbed five units, a player steered by the pointer, the particle library,
+	// the end screen, and the space key mapped to the engine's AddSpeed.
 	static void BuildMiniGame()
 	{
 		GameObject game = new GameObject("MiniGame");
@@ -29,8 +31,11 @@ public static partial class Scenes
 		IngameHud hud = Wire(game.AddComponent<IngameHud>());
 		hud.engine = engine;
 		hud.scoreText = Child(game, "Score").AddComponent<ScoreText>();
+		hud.scoreText.text = hud.scoreText.gameObject.AddComponent<Text>();
 		hud.highscoreText = Child(game, "Highscore").AddComponent<HighscoreText>();
+		hud.highscoreText.text = hud.highscoreText.gameObject.AddComponent<Text>();
 		engine.hud = hud;
+		engine.endScreen = MiniGameEndScreen();
 
 		GameObject camera = new GameObject("Main Camera");
 		camera.AddComponent<Camera>();
@@ -40,14 +45,19 @@ public static partial class Scenes
 		GameObject rock = new GameObject("Rock");
 		rock.tag = "Enemy";
 		rock.AddComponent<EnemyTemplate>().speed = new Vector3(0, -4, 0);
+		rock.AddComponent<SphereCollider>();
 		rock.SetActive(false);
+		GameObject gem = new GameObject("Gem");
+		gem.AddComponent<CollectableTemplate>().speed = new Vector3(0, -4, 0);
+		gem.AddComponent<SphereCollider>().isTrigger = true;
+		gem.SetActive(false);
 		GenericSpawnerSystem spawner = new GameObject("Spawner").AddComponent<GenericSpawnerSystem>();
-		spawner.spawnData = new[] { new SpawnableData { spawnObject = rock } };
+		spawner.spawnData = new[] { new SpawnableData { spawnObject = rock }, new SpawnableData { spawnObject = gem } };
 		spawner.spawnPoints = new Transform[3];
 		for (int i = 0; i < 3; i++)
 		{
 			spawner.spawnPoints[i] = Child(camera, "SpawnPoint" + i).transform;
-			spawner.spawnPoints[i].localPosition = new Vector3(i * 4 - 4, 8, 10);
+			spawner.spawnPoints[i].localPosition = new Vector3(i * 3 - 3, 8, 10);
 		}
 		DistanceSpawnerSystem distance = spawner.gameObject.AddComponent<DistanceSpawnerSystem>();
 		distance.spawner = spawner;
@@ -57,6 +67,45 @@ public static partial class Scenes
 		InputActionTemplate input = new GameObject("Input").AddComponent<InputActionTemplate>();
 		input.callbackReceiver = game;
 		input.callbacks = new[] { new InputActionCallback { keycode = KeyCode.Space, message = "AddSpeed", keyPressType = KeyPressType.Down } };
+
+		MiniGamePlayer(camera.GetComponent<Camera>());
+		ParticleLibrary particles = new GameObject("Particles").AddComponent<ParticleLibrary>();
+		particles.textPopup = Child(Child(particles.gameObject, "Popups"), "Popup").AddComponent<TextMesh>();
+		particles.particleSet = new[] { Effect("collect"), Effect("hit") };
+	}
+
+	// The player's body follows the pointer on a plane ten units before the camera (a world-space canvas on it).
+	static void MiniGamePlayer(Camera camera)
+	{
+		Canvas plane = Child(camera.gameObject, "PlayerPlane").AddComponent<Canvas>();
+		plane.transform.localPosition = new Vector3(0, 0, 10);
+		plane.worldCamera = camera;
+		GameObject body = new GameObject("Player");
+		body.tag = "Player";
+		body.transform.position = new Vector3(0, -3, 10);
+		body.AddComponent<PlayerTemplate>().rigid = body.AddComponent<Rigidbody>();
+		body.AddComponent<SphereCollider>();
+		body.AddComponent<FollowMouseScreenUI>().canvas = plane;
+	}
+
+	static ParticleLibrarySet Effect(string name)
+	{
+		GameObject effect = new GameObject(name);
+		effect.AddComponent<ParticleSystem>();
+		effect.SetActive(false);
+		return new ParticleLibrarySet { name = name, particles = new[] { new SpawnableData { spawnObject = effect } } };
+	}
+
+	// The game-over panel (hidden until the engine's EndGame) shows the score; its back button loads the select menu,
+	// which follows the mini-games in build order.
+	static EndScreen MiniGameEndScreen()
+	{
+		EndScreen end = Wire(new GameObject("EndScreen").AddComponent<EndScreen>());
+		end.endscreenWin.SetActive(false);
+		end.tutorialEndscreen.SetActive(false);
+		Child(end.endscreenNormal, "Back").AddComponent<GotoSceneOnClick>().scene = MiniGames.Length + 2;
+		end.gameObject.SetActive(false);
+		return end;
 	}
 
 	// The battle of wits adds a table of cups under an RTS camera: tapping a cup focuses a second camera on it.
@@ -136,7 +185,8 @@ public static partial class Scenes
 		}
 	}
 
-	// The leftover collection as a player would find it: the select menu, a tap on the first game, a climb.
+	// The leftover collection as a player would find it: the select menu, a tap on the first game, a climb, a gem, a rock,
+	// the end screen and back.
 	public static void DemoTemplate()
 	{
 		Host.LoadScene(GameSelect);
@@ -159,6 +209,37 @@ public static partial class Scenes
 		Host.Frame();
 		Host.Key(KeyCode.Space, false);
 		Console.WriteLine("Tapped to start, climbed 4 s: " + Object.FindObjectOfType<GenericSpawnerSystem>().spawnCount
-			+ " rocks spawned; space pressed: " + engine.hud.speedText.text + ", " + engine.hud.levelText.text);
+			+ " rocks and gems spawned; space pressed: " + engine.hud.speedText.text + ", " + engine.hud.levelText.text);
+		Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
+		Host.Frames(10);
+		Console.WriteLine("Steered onto a gem: score " + engine.hud.scoreText.text.text + ", " + engine.hud.highscoreText.text.text);
+		Steer<EnemyTemplate>(() => engine.gameEnded);
+		Host.Frame();
+		Console.WriteLine("Steered into a rock: end screen shown " + engine.endScreen.gameObject.activeSelf + ", score "
+			+ engine.endScreen.text.text);
+		Host.Click(engine.endScreen.endscreenNormal.transform.Find("Back").gameObject);
+		Host.Frame();
+		Console.WriteLine("Back: scene " + Host.ActiveScene);
+	}
+
+	// The player's pointer, a frame at a time until done: on an entity of that kind in view, else parked between the
+	// lanes near the bottom.
+	public static void Steer<T>(Func<bool> done) where T : Component
+	{
+		Camera camera = Object.FindObjectOfType<Camera>();
+		for (int i = 0; i < 300 && !done(); i++)
+		{
+			Vector3 aim = camera.WorldToScreenPoint(camera.transform.position + new Vector3(1.5f, -3, 10));
+			foreach (T target in Object.FindObjectsOfType<T>())
+			{
+				Vector3 seen = camera.WorldToScreenPoint(target.transform.position);
+				if (seen.y > 0 && seen.y < Screen.height)
+				{
+					aim = seen;
+				}
+			}
+			Host.Mouse(false, aim);
+			Host.Frame();
+		}
 	}
 }

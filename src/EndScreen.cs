@@ -28,7 +28,7 @@ public class EndScreen : MonoBehaviour
 		}
 
 
-		if (!engine.IsTutorial()) {			
+		if (engine == null || !engine.IsTutorial()) {			
 			Time.timeScale = 0;
 			
 			if (text != null) {

@@ -19,6 +19,37 @@ public class TemplateTests : GameTest
 		return Find("Awards/" + achievement + "/" + part);
 	}
 
+	// The select menu's Play on the first game, its intro shown for 2 s.
+	static MiniGameEngine OpenFirstGame()
+	{
+		OpenGameSelect();
+		Host.Click(Object.FindObjectOfType<GameSelectButton>().gameObject);
+		Host.Frames(10);
+		Host.Run(2f);
+		return Object.FindObjectOfType<MiniGameEngine>();
+	}
+
+	static void Tap()
+	{
+		Host.Mouse(true, Vector3.zero);
+		Host.Frame();
+		Host.Mouse(false, Vector3.zero);
+	}
+
+	// Played by the pointer: onto a gem, then into a rock, to the end screen.
+	static void PlayToTheEnd(MiniGameEngine engine)
+	{
+		Scenes.Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
+		Scenes.Steer<EnemyTemplate>(() => engine.gameEnded);
+		Host.Frame();
+	}
+
+	static void BackFromTheEndScreen(MiniGameEngine engine)
+	{
+		Host.Click(engine.endScreen.endscreenNormal.transform.Find("Back").gameObject);
+		Host.Frames(2);
+	}
+
 	[Fact]
 	public void L1_AchievementReachesItsQuotaUnlocksIsKeptAndTheWallCountsIt()
 	{
@@ -29,6 +60,11 @@ public class TemplateTests : GameTest
 		Assert.Equal("0/36", AwardCount);
 		Assert.False(Award(AchievementP.GAME1_SCORE_100_POINTS, "newIcon").activeSelf);
 
+		MiniGameEngine engine = OpenFirstGame();
+		Tap();
+		PlayToTheEnd(engine);
+		BackFromTheEndScreen(engine);
+		Assert.Equal("60/100", Object.FindObjectOfType<GameSelectButton>().missionProgressText.text);
 		AchievementsP.AddToAchievement(40, AchievementP.GAME1_SCORE_100_POINTS, false);
 		Host.Frame();
 		Assert.Equal("1/36", AwardCount);
@@ -45,7 +81,7 @@ public class TemplateTests : GameTest
 	}
 
 	[Fact]
-	public void L2_TappingAMiniGameLoadsItsSceneAndTheMenuShowsItsStars()
+	public void L2_MenuShowsItsStarsAndPlayLoadsAGamePlayedToItsScoreEndScreenAndBack()
 	{
 		AchievementsP.SetToAchievement(100, AchievementP.GAME1_SCORE_100_POINTS, false);
 		OpenGameSelect();
@@ -57,26 +93,32 @@ public class TemplateTests : GameTest
 		Assert.Equal("Bash 200 eels", play.missionDescriptionText.text);
 		Assert.Equal("0/200", play.missionProgressText.text);
 
-		Host.Click(play.gameObject);
-		Host.Frames(10);
+		MiniGameEngine engine = OpenFirstGame();
 		Assert.Equal("Eels", Host.ActiveScene);
 		Assert.Equal(2, Application.loadedLevel);
+		Tap();
+		PlayToTheEnd(engine);
+		Assert.Equal("$0.01", engine.hud.scoreText.text.text);
+		Assert.Equal("BEST $0.01", engine.hud.highscoreText.text.text);
+		Assert.True(engine.endScreen.gameObject.activeSelf);
+		Assert.Equal("$0.01", engine.endScreen.text.text);
+		Assert.Equal(0, Time.timeScale);
+
+		BackFromTheEndScreen(engine);
+		Assert.Equal(Scenes.GameSelect, Host.ActiveScene);
+		Assert.Equal(1, Time.timeScale);
 		NoScriptErrors();
 	}
 
 	[Fact]
-	public void L3_SpawnerSpawnsAsTheCameraClimbsAndAKeySendsItsMessage()
+	public void L3_SpawnerSpawnsAsTheCameraClimbsAKeySendsItsMessageAndThePlayerCollectsAndDies()
 	{
-		Host.LoadScene(Scenes.MiniGames[1]);
-		Host.Frame();
+		MiniGameEngine engine = OpenFirstGame();
 		GenericSpawnerSystem spawner = Object.FindObjectOfType<GenericSpawnerSystem>();
-		MiniGameEngine engine = Object.FindObjectOfType<MiniGameEngine>();
-		Host.Run(2f);
+		GameObject player = GameObject.FindWithTag("Player");
 		Assert.Equal(0, spawner.spawnCount);
 
-		Host.Mouse(true, Vector3.zero);
-		Host.Frame();
-		Host.Mouse(false, Vector3.zero);
+		Tap();
 		Host.Frame();
 		Assert.True(engine.startGame);
 		Assert.Equal(1, spawner.spawnCount);
@@ -90,6 +132,13 @@ public class TemplateTests : GameTest
 		Host.Frame();
 		Assert.Equal(speed + 1, engine.speedLevel);
 		Assert.Equal("Speed " + (speed + 1), engine.hud.speedText.text);
+
+		Scenes.Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
+		Assert.Equal(1, engine.score.currentScore);
+		Assert.True(player.activeSelf);
+		Scenes.Steer<EnemyTemplate>(() => engine.gameEnded);
+		Assert.False(player.activeSelf);
+		Assert.Equal(0, engine.life);
 		NoScriptErrors();
 	}
 

@@ -401,6 +401,7 @@ namespace UnityEngine {
 				}
 			}
 			Broadcast("FixedUpdate");
+			Physics.Step();
 			Broadcast("Update");
 			Animator.UpdateAll(Time.deltaTime);
 			RunInvocations();

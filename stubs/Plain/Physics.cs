@@ -1,6 +1,7 @@
-// Engine stand-in (not Unity): physics as plain data. Raycasts hit nothing; collisions are not detected but
-// delivered by the host (OnCollisionEnter, OnTriggerEnter, OnControllerColliderHit) with the types below.
+// Engine stand-in (not Unity): physics as plain data. Raycasts hit nothing; the host's frame delivers contacts
+// (OnCollisionEnter, OnTriggerEnter) with the types below, each collider taken as a sphere at its object's position.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static class Physics {
@@ -9,6 +10,46 @@ namespace UnityEngine {
 
 		// Stand-in record (not Unity): how many raycasts were asked for.
 		public static int raycastCount;
+
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		// The host's physics step: a pair of active colliders that starts to overlap, one of them with a Rigidbody, gets
+		// OnTriggerEnter on both sides when either is a trigger, else OnCollisionEnter.
+		internal static void Step() {
+			List<Collider> colliders = new List<Collider>();
+			foreach (GameObject go in Engine.AllObjects()) {
+				foreach (Component c in go.m_Components) {
+					if (c is Collider collider && go.activeInHierarchy) {
+						colliders.Add(collider);
+					}
+				}
+			}
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < colliders.Count; i++) {
+				for (int j = i + 1; j < colliders.Count; j++) {
+					Collider a = colliders[i], b = colliders[j];
+					if (!a.enabled || !b.enabled || Vector3.Distance(a.transform.position, b.transform.position) >= Radius(a) + Radius(b)) {
+						continue;
+					}
+					now.Add((a, b));
+					if (touching.Contains((a, b)) || (a.attachedRigidbody == null && b.attachedRigidbody == null)) {
+						continue;
+					}
+					if (a.isTrigger || b.isTrigger) {
+						Engine.SendMessage(a.gameObject, "OnTriggerEnter", b);
+						Engine.SendMessage(b.gameObject, "OnTriggerEnter", a);
+					} else {
+						Engine.SendMessage(a.gameObject, "OnCollisionEnter", new Collision(b.gameObject));
+						Engine.SendMessage(b.gameObject, "OnCollisionEnter", new Collision(a.gameObject));
+					}
+				}
+			}
+			touching = now;
+		}
+
+		static float Radius(Collider c) {
+			return c is SphereCollider s ? s.radius : c is CharacterController cc ? cc.radius : 0f;
+		}
 
 		public static bool Raycast(Ray ray) {
 			raycastCount++;
@@ -87,6 +128,15 @@ namespace UnityEngine {
 
 		public Rigidbody attachedRigidbody {
 			get { return GetComponentInParent<Rigidbody>(); }
+		}
+	}
+
+	public class SphereCollider : Collider {
+		[SerializeField] float m_Radius = 0.5f;
+
+		public float radius {
+			get { return m_Radius; }
+			set { m_Radius = value; }
 		}
 	}
 
