@@ -103,6 +103,7 @@ public static partial class Scenes
 		BuildPreload(canvas, null, templates).missionSystem = missions;
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+		RoundShell(engine);
 		return engine;
 	}
 
@@ -149,6 +150,7 @@ public static partial class Scenes
 		engines[1].computerPlayer = cpu;
 		engines[1].isComputer = true;
 		BuildPreload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
+		VersusShell(engines);
 	}
 
 	// A winner screen: both players' portraits and texts, and the countdown to the next round.

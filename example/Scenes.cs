@@ -35,6 +35,8 @@ public static partial class Scenes
 	static partial void IntroMissions(GameObject menu);
 	static partial void IntroShell(GameObject menu);
 	static partial void IntroRewards(GameObject menu);
+	static partial void RoundShell(PuzzlerEngine engine);
+	static partial void VersusShell(PuzzlerEngine[] engines);
 
 	// Scene 0: the persistent root, the intro comic's starter and the pre-init objects (the studio logo is in "Intro").
 	static void BuildLaunch()

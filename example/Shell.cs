@@ -98,7 +98,8 @@ public static partial class Scenes
 		MenuPanel home = Panel(menus, "HomeMenu", true);
 		MenuPanel gallery = Panel(menus, "GalleryMenu", false);
 		menus.childMenus = new[] { home.GetComponent<MenuManager>(), gallery.GetComponent<MenuManager>() };
-		On<GotoScene>(home.gameObject, "Play", "GoToScene").sceneName = "Lift";
+		// Play walks the map to the latest mission and opens its briefing, whose Play starts the round.
+		Host.Persist(Child(home.gameObject, "Play").AddComponent<Button>().onClick, UnityEngine.Object.FindObjectOfType<MissionMapUI>(), "AnimateBalloonPlayLatest", true);
 		UpgradeButtonSetter toGallery = On<UpgradeButtonSetter>(home.gameObject, "GalleryButton", "Click");
 		toGallery.menuPanel = home;
 		toGallery.menuNumber = 1;
@@ -124,9 +125,189 @@ public static partial class Scenes
 		decor.mediumSettings = new[] { Child(decor.gameObject, "Clouds") };
 		decor.highSettings = new[] { Child(decor.gameObject, "Sparkles") };
 
+		MenuExtras(menu, home, gallery, topBar, page, callState.creditsPopup, decor.gameObject);
 		callState.quitDialog.SetActive(false);
 		callState.creditsPopup.SetActive(false);
 		Carousel(UnityEngine.Object.FindObjectOfType<TrophyLoader>());
+		ShopCarousels(GameObject.Find("Shop"));
+	}
+
+	// The menu's top-bar buttons, status icon, version labels, animated decor, briefing sound and first-play guide.
+	static void MenuExtras(GameObject menu, MenuPanel home, MenuPanel gallery, GameObject topBar, GameObject settingsPage, GameObject credits, GameObject decor)
+	{
+		GameObject bar = topBar.GetComponent<TopBarScript>().topBarUI;
+		UpgradeButtonSetter shop = On<UpgradeButtonSetter>(bar, "Shop", "Click");
+		shop.menuPanel = home;
+		home.gameObject.AddComponent<UpgradeButtonChanger>().upgradeButton = shop;
+		home.GetComponent<UpgradeButtonChanger>().menuNumber = 1;
+		gallery.gameObject.AddComponent<UpgradeButtonChanger>().upgradeButton = shop;
+		// The settings popup hides the top bar while it is open.
+		GameObject settingsButton = home.transform.Find("SettingsButton").gameObject;
+		Host.Persist(settingsButton.GetComponent<Button>().onClick, settingsButton.AddComponent<TopBarController>(), "TopBar");
+		settingsButton.GetComponent<TopBarController>().enable = false;
+		GameObject close = settingsPage.transform.Find("Close").gameObject;
+		Host.Persist(close.GetComponent<Button>().onClick, close.AddComponent<TopBarController>(), "TopBar");
+
+		SettingsOverheadStatus status = Child(bar, "GraphicsStatus").AddComponent<SettingsOverheadStatus>();
+		status.thisImage = status.gameObject.AddComponent<Image>();
+		status.settings = BoolSettings.Visuals;
+		status.intImages = new[] { new Sprite(), new Sprite(), new Sprite() };
+		Child(decor, "Windmill").AddComponent<Animator>().gameObject.AddComponent<DisableAnimationOnChangeSettings>();
+
+		VersionText version = Child(settingsPage, "Version").AddComponent<VersionText>();
+		version.textUI = version.gameObject.AddComponent<Text>();
+		Child(credits, "Version").AddComponent<VersionTextOnly>().versionText = credits.transform.Find("Version").gameObject.AddComponent<Text>();
+
+		MissionSetUI briefing = UnityEngine.Object.FindObjectOfType<MissionSetUI>();
+		briefing.playSound = briefing.missionWindow.AddComponent<PlaySound>();
+		briefing.playSound.audioClip = new AudioClip("Briefing Open");
+
+		// First play (status 0): a hint at Play, the shop locked. After the first round (status 1): a hint at the
+		// gallery whose OK ends the guide (status 2).
+		FirstPlayCheck playHint = Child(home.gameObject, "PlayHint").AddComponent<FirstPlayCheck>();
+		CheckPlayerStatus first = Child(menu, "FirstPlayGuide").AddComponent<CheckPlayerStatus>();
+		first.status = 0;
+		first.enable = new[] { playHint.gameObject };
+		first.disableInteractable = new[] { shop.GetComponent<Button>() };
+		GameObject galleryHint = Child(home.gameObject, "GalleryHint");
+		galleryHint.SetActive(false);
+		ChangePlayerStatus done = On<ChangePlayerStatus>(galleryHint, "Ok", null);
+		Host.Persist(done.GetComponent<Button>().onClick, done, "ChangeStatus", 2);
+		done.GetComponent<Button>().onClick.AddListener(() => galleryHint.SetActive(false));
+		CheckPlayerStatus firstMenu = Child(menu, "FirstMenuGuide").AddComponent<CheckPlayerStatus>();
+		firstMenu.status = 1;
+		firstMenu.enable = new[] { galleryHint };
+	}
+
+	// The shop's bread sets and avatars scroll as carousels; a tab switches the bread sets for the bun builder.
+	static void ShopCarousels(GameObject shop)
+	{
+		BreadSetLoader sets = shop.GetComponentInChildren<BreadSetLoader>();
+		sets.container.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 20f;
+		ScrollRectSnapBreadSetUI setSnap = sets.gameObject.AddComponent<ScrollRectSnapBreadSetUI>();
+		setSnap.loader = sets;
+		setSnap.panel = sets.container;
+		setSnap.contentHolder = sets.container;
+		setSnap.center = Child(sets.gameObject, "Center").AddComponent<RectTransform>();
+		sets.gameObject.AddComponent<ScrollRect>().content = sets.container;
+		DragTrigger(sets.gameObject, setSnap);
+
+		AvatarLoader avatars = shop.GetComponentInChildren<AvatarLoader>();
+		avatars.avatarHolder.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 20f;
+		ScrollRectSnap avatarSnap = avatars.gameObject.AddComponent<ScrollRectSnap>();
+		avatarSnap.panel = avatars.avatarHolder;
+		avatarSnap.contentHolder = avatars.avatarHolder;
+		avatarSnap.center = Child(avatars.gameObject, "Center").AddComponent<RectTransform>();
+		avatars.gameObject.AddComponent<ScrollRect>().content = avatars.avatarHolder;
+		DragTrigger(avatars.gameObject, avatarSnap);
+		On<AvatarBuyScript>(avatars.gameObject, "Buy", "OnPress").scrollRectSnap = avatarSnap;
+
+		SkillLoader skills = shop.GetComponentInChildren<SkillLoader>();
+		skills.gameObject.AddComponent<ScrollRect>().content = skills.skillHolder;
+		skills.gameObject.AddComponent<ScrollRectReset>();
+
+		GameObject builder = shop.GetComponentInChildren<BreadLoader>().gameObject;
+		ScrollContentChange tabs = On<ScrollContentChange>(shop, "Tabs", "ChangeContent");
+		tabs.scrollRect = tabs.gameObject.AddComponent<ScrollRect>();
+		tabs.contents = new[] { sets.gameObject.AddComponent<RectTransform>(), builder.AddComponent<RectTransform>() };
+		tabs.toggleText = Child(tabs.gameObject, "Label").AddComponent<Text>();
+	}
+
+	// The round's shell: music that follows play, popup sounds and voices, the lag check, the crowd, the Position
+	// setting's mirroring and the pause menu.
+	static partial void RoundShell(PuzzlerEngine engine)
+	{
+		PuzzleCanvas canvas = engine.puzzleCanvas;
+		ComboPopupSystem popups = engine.comboPopupSystem;
+		MusicPlayer music = RoundMusic("Normal", "Alert", "Super", "GameOver", "GameOver Lose");
+		PuzzleMusicConditioner conditioner = music.gameObject.AddComponent<PuzzleMusicConditioner>();
+		conditioner.canvas = canvas;
+		conditioner.musicPlayer = music;
+		popups.puzzleMusicConditioner = conditioner;
+		for (int i = 0; i < popups.comboPopup.Length; i++)
+		{
+			popups.comboPopup[i].gameObject.AddComponent<PlayVoice>().audioClipRandomized = new[] { new AudioClip("Praise " + (i + 1)), new AudioClip("Praise " + (i + 1) + "b") };
+		}
+		foreach (ComboPopups popup in new[] { popups.levelUpPopup, popups.speedUpPopup, popups.superGetPopup, popups.missionCompletePopup })
+		{
+			popup.gameObject.AddComponent<PlaySound>().audioClip = new AudioClip(popup.name + " Sound");
+		}
+
+		PromptOnLagGraphicsSettings fps = Child(engine.hud.gameObject, "Fps").AddComponent<PromptOnLagGraphicsSettings>();
+		fps.textUI = fps.gameObject.AddComponent<Text>();
+		fps.comboPopupSystem = popups;
+		fps.graphicsAlert = Child(engine.hud.gameObject, "GraphicsAlert");
+		fps.graphicsAlert.SetActive(false);
+
+		PuzzleScoreCrowd crowd = Child(canvas.gameObject, "Crowd").AddComponent<PuzzleScoreCrowd>();
+		crowd.engine = engine;
+		crowd.crowdsParent = Child(crowd.gameObject, "Crowds");
+		crowd.crowd = new PuzzleCrowdCharacter[3];
+		for (int i = 0; i < crowd.crowd.Length; i++)
+		{
+			GameObject member = Child(crowd.crowdsParent, "Member " + i);
+			Child(member, "Sprite").AddComponent<SpriteRenderer>().gameObject.AddComponent<SpriteRandomizer>();
+			crowd.crowd[i] = member.AddComponent<PuzzleCrowdCharacter>();
+		}
+		crowd.happyCrowdEffect = Child(crowd.gameObject, "Happy").AddComponent<ParticleSystem>();
+		crowd.sadCrowdEffect = Child(crowd.gameObject, "Sad").AddComponent<ParticleSystem>();
+		canvas.puzzleScoreCrowd = crowd;
+
+		OrientationChanger orientation = canvas.gameObject.AddComponent<OrientationChanger>();
+		orientation.engine = engine;
+		orientation.flip = new[] { canvas.mainCharacter.gameObject };
+		orientation.trays = new[] { Child(canvas.gameObject, "Tray") };
+		orientation.trays[0].AddComponent<OrientationChangerTray>();
+		orientation.swapObject = canvas.table.gameObject;
+		Child(canvas.gameObject, "Bakery").AddComponent<Animator>().gameObject.AddComponent<DisableAnimationOnChangeSettings>();
+
+		PauseMenu(engine);
+	}
+
+	// The round's pause menu: the pause button (gone once the round ends) opens it; Resume (Play once ended) closes it;
+	// Home goes back to the menu. The drop buttons' canvas hides while the round is paused.
+	static void PauseMenu(PuzzlerEngine engine)
+	{
+		GameObject ui = engine.tapEffect.transform.parent.gameObject;
+		ui.AddComponent<DisableCanvasIfPaused>().canvas = ui.GetComponent<Canvas>();
+		GameObject pause = new GameObject("Pause");
+		pause.AddComponent<Canvas>();
+		UIManager menus = pause.AddComponent<UIManager>();
+		GameObject menu = Child(pause, "PauseMenu");
+		menus.fullscreenMenus = new[] { menu };
+		UIManagerImage dim = pause.AddComponent<UIManagerImage>();
+		dim.UIManager = menus;
+		dim.gameObject = new[] { Child(pause, "Dim") };
+		UIanimations animations = menu.AddComponent<UIanimations>();
+		animations.animator = menu.AddComponent<Animator>();
+		Button open = Child(pause, "PauseButton").AddComponent<Button>();
+		open.gameObject.AddComponent<DisableOnGameEnd>();
+		Host.Persist(open.onClick, menus, "OpenMenu", 0);
+		Host.Persist(open.onClick, animations, "SetAnimationState", true);
+		Button resume = Child(menu, "Resume").AddComponent<Button>();
+		resume.gameObject.AddComponent<PlayResume>().text = Child(resume.gameObject, "Label").AddComponent<Text>();
+		Host.Persist(resume.onClick, animations, "SetAnimationState", false);
+		On<GotoScene>(menu, "Home", "GoToScene").sceneName = Intro;
+	}
+
+	// A round scene's own music player: a track for each state of play (the menu's music gives way to it).
+	static MusicPlayer RoundMusic(params string[] conditions)
+	{
+		GameObject music = new GameObject("RoundMusic");
+		music.AddComponent<AudioSource>();
+		MusicPlayer player = music.AddComponent<MusicPlayer>();
+		player.musicConditions = Array.ConvertAll(conditions, name => new MusicCondition { name = name, audio = new AudioClip("Round " + name) });
+		return player;
+	}
+
+	// The versus round's music (both boards decide) and the round splash's voice.
+	static partial void VersusShell(PuzzlerEngine[] engines)
+	{
+		PuzzleMusicConditionerVS conditioner = RoundMusic("Normal", "Alert", "GameOver").gameObject.AddComponent<PuzzleMusicConditionerVS>();
+		conditioner.musicPlayer = conditioner.GetComponent<MusicPlayer>();
+		conditioner.canvases = Array.ConvertAll(engines, e => e.puzzleCanvas);
+		PuzzlerEngineVSSplash splash = UnityEngine.Object.FindObjectOfType<PuzzlerEngineVSSplash>();
+		splash.startSplash.gameObject.AddComponent<PlayVoice>().audioClip = new AudioClip("Round Start Voice");
 	}
 
 	// A child with a Button whose click (wired in the inspector) calls method on a component T of its own.

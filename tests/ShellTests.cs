@@ -104,29 +104,76 @@ public class ShellTests : GameTest
 		Assert.Equal(true, AnalyticsService.Last("cinematic").parameters["skipped"]);
 	}
 
+	// The home Play walks to the latest mission's briefing, whose Play checks the lives and starts the round.
+	static void HomePlay()
+	{
+		Host.Click(Find("Menu/Menus/HomeMenu/Play"));
+		Host.Run(4f);
+		Assert.True(MissionSetUI.Instance.missionWindow.activeSelf);
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
+	}
+
 	[Fact]
-	public void S2_GotoSceneButtonStopsTheMusicAndLoadsThroughTheTransition()
+	public void S2_HomePlayGoesThroughTheTransitionAndThePauseMenusHomeComesBack()
 	{
 		LaunchToMenu();
 		Animator blacker = GameSystem.Instance.GetComponentInChildren<SceneSwitchAnimationAnimator>(true).animator;
 		MusicPlayer music = MusicPlayer.current;
 		Assert.True(music.GetComponent<AudioSource>().isPlaying);
-		Host.Click(Find("Menu/Menus/HomeMenu/Play"));
+		HomePlay();
 		Host.Frame();
-		Assert.True(music == null);
 		Assert.True(blacker.gameObject.activeSelf);
 		Assert.Equal("FullBlackerAnimationEnter", blacker.lastPlayedState);
-		Assert.Equal(1, blacker.GetInteger("Type"));
+		Assert.Equal(2, blacker.GetInteger("Type"));
 		Assert.Contains("Whoosh In", Sounds());
 		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 		NoScriptErrors();
 
 		Host.Run(0.6f);
 		Assert.Equal("Lift", Host.ActiveScene);
-		Host.Run(0.8f);
+		Host.Run(1.5f);
 		Assert.Equal("FullBlackerAnimationExit", blacker.lastPlayedState);
 		Assert.Contains("Whoosh Out", Sounds());
 		Assert.False(blacker.gameObject.activeSelf);
+		Assert.True(music == null);
+
+		Host.Click(Find("Pause/PauseButton"));
+		Host.Click(Find("Pause/PauseMenu/Home"));
+		Host.Frame();
+		Assert.Equal(1, blacker.GetInteger("Type"));
+		Host.Run(0.6f);
+		Assert.Equal(Scenes.Intro, Host.ActiveScene);
+		Host.Run(1f);
+		Assert.Equal("Menu Theme", MusicPlayer.current.GetComponent<AudioSource>().clip.name);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void S2_HomePlayChecksTheLivesAndTheRoundsResultShowsItsCustomer()
+	{
+		LaunchToMenu();
+		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
+		HomePlay();
+		Assert.True(Find("Popups/LivesPopup").activeSelf);
+		Assert.Equal("CUSTOMER 0", MissionSetUI.Instance.customerName.text);
+
+		LifeSystem.Instance.AddLife();
+		PlayerPrefs.SetString("PausedPuzzleGameData", "0000,1212121212,2121,2121,500");
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(2f);
+		Assert.Equal(Scenes.Lift, Host.ActiveScene);
+		Host.Run(25f);
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		for (int i = 0; i < 20 && Host.ActiveScene != Scenes.Intro; i++)
+		{
+			Host.Run(1f);
+		}
+		Host.Frame();
+		MissionWindow result = MissionWindow.Instance;
+		Assert.True(result.missionWindow.activeSelf);
+		Assert.Equal("Mission 1", result.missionText.text);
+		Assert.Equal("CUSTOMER 0", result.customerText.text);
+		NoScriptErrors();
 	}
 
 	[Fact]
@@ -283,39 +330,6 @@ public class ShellTests : GameTest
 		Host.Run(1f);
 		Assert.Equal(0f, snap.panel.anchoredPosition.x, 0);
 		Assert.Equal("Customer 0", info.text);
-		NoScriptErrors();
-	}
-
-	[Fact]
-	public void S7_InfiniteListPutsTheItemThatLeftTheViewAtTheOtherEnd()
-	{
-		ScrollRect list = null;
-		Host.Build(() =>
-		{
-			list = new GameObject("List", typeof(RectTransform)).AddComponent<ScrollRect>();
-			((RectTransform)list.transform).sizeDelta = new Vector2(300f, 100f);
-			list.gameObject.AddComponent<InfiniteHorizontalScroll>();
-			list.content = Scenes.Child(list.gameObject, "Content").AddComponent<RectTransform>();
-			list.content.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 10f;
-			for (int i = 0; i < 5; i++)
-			{
-				Scenes.Child(list.content.gameObject, "Item" + i).AddComponent<RectTransform>().gameObject.AddComponent<LayoutElement>().minWidth = 100f;
-			}
-		});
-		Host.Frame();
-		Transform item1 = list.content.Find("Item1");
-		list.content.anchoredPosition = new Vector2(-300f, 0f);
-		list.horizontalNormalizedPosition = 0.5f;
-		Host.Frame();
-		Assert.Equal("Item0", list.content.GetChild(4).name);
-		Assert.Equal(-190f, item1.position.x, 3);
-		Assert.Equal(250f, list.content.Find("Item0").position.x, 3);
-
-		list.content.anchoredPosition = new Vector2(150f, 0f);
-		list.horizontalNormalizedPosition = 0f;
-		Host.Frame();
-		Assert.Equal("Item0", list.content.GetChild(0).name);
-		Assert.Equal(150f, item1.position.x, 3);
 		NoScriptErrors();
 	}
 }

@@ -72,6 +72,7 @@ public class ShopTests : GameTest
 	public void E2_CustomSetIsBuiltByDraggingBunsIntoItsSlots()
 	{
 		LaunchToMenu();
+		Host.Click(Find("Shop/Tabs"));
 		BreadUI bunSix = Tile<BreadUI>("Shop/BunBuilder/Buns", b => b.data.index == 6);
 		Host.Drag(bunSix.gameObject, Find("Shop/BunBuilder/Slot 2"));
 		Host.Frame();

@@ -135,9 +135,10 @@ namespace UnityEngine {
 			}
 		}
 
-		// An event wired in the inspector: the call is part of the object's data, so Instantiate copies it.
-		public static void Persist(UnityEngine.Events.UnityEventBase unityEvent, Object target, string methodName) {
-			unityEvent.AddPersistentCall(target, methodName);
+		// An event wired in the inspector: the call is part of the object's data, so Instantiate copies it. An argument is
+		// the inspector's constant for a method with one parameter.
+		public static void Persist(UnityEngine.Events.UnityEventBase unityEvent, Object target, string methodName, object argument = null) {
+			unityEvent.AddPersistentCall(target, methodName, argument);
 		}
 
 		// An animation event on a clip of the animator's state ("" is the state it enters when it becomes active): once the

@@ -13,21 +13,24 @@ namespace UnityEngine.Events {
 		internal class PersistentCall {
 			public Object target;
 			public string methodName;
+			public object argument;
 		}
 
-		internal void AddPersistentCall(Object target, string methodName) {
-			m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
+		internal void AddPersistentCall(Object target, string methodName, object argument) {
+			m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
 		}
 
-		// Runs the inspector-wired calls; a method with one parameter gets the event's argument.
+		// Runs the inspector-wired calls; a method with one parameter gets the call's own argument if it has one (set in
+		// the inspector), else the event's argument.
 		internal void InvokePersistent(object[] args) {
 			foreach (PersistentCall call in m_PersistentCalls.ToArray()) {
 				if (!call.target) {
 					continue;
 				}
+				object[] given = call.argument != null ? new[] { call.argument } : args;
 				System.Reflection.MethodInfo method = null;
 				foreach (System.Reflection.MethodInfo m in call.target.GetType().GetMethods()) {
-					if (m.Name == call.methodName && m.GetParameters().Length <= args.Length && (method == null || m.GetParameters().Length > method.GetParameters().Length)) {
+					if (m.Name == call.methodName && m.GetParameters().Length <= given.Length && (method == null || m.GetParameters().Length > method.GetParameters().Length)) {
 						method = m;
 					}
 				}
@@ -35,7 +38,7 @@ namespace UnityEngine.Events {
 					Debug.LogError("No method " + call.methodName + " on " + call.target.GetType().Name);
 					continue;
 				}
-				method.Invoke(call.target, method.GetParameters().Length == 0 ? null : args);
+				method.Invoke(call.target, method.GetParameters().Length == 0 ? null : given);
 			}
 		}
 
