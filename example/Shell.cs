@@ -186,6 +186,8 @@ public static partial class Scenes
 		sets.container.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 20f;
 		ScrollRectSnapBreadSetUI setSnap = sets.gameObject.AddComponent<ScrollRectSnapBreadSetUI>();
 		setSnap.loader = sets;
+		// The loader's readiness flag, which its code never sets: left ticked in the inspector.
+		sets.initialized = true;
 		setSnap.panel = sets.container;
 		setSnap.contentHolder = sets.container;
 		setSnap.center = Child(sets.gameObject, "Center").AddComponent<RectTransform>();

@@ -200,6 +200,7 @@ public class ShellTests : GameTest
 	[Fact]
 	public void S4_MenuButtonsOpenOneMenuAndCloseTheOthers()
 	{
+		PlayerPrefs.SetInt("PlayerPlayStatus", 2);
 		LaunchToMenu();
 		CanvasGroup topBar = Object.FindObjectOfType<TopBarScript>().GetComponent<CanvasGroup>();
 		Assert.True(Find("Menu/Menus/HomeMenu").activeSelf);
@@ -216,18 +217,57 @@ public class ShellTests : GameTest
 		Assert.False(Find("Menu/Menus/GalleryMenu").activeSelf);
 		Assert.Equal(1f, topBar.alpha);
 
+		Host.Click(Find("Menu/TopBar/Bar/Shop"));
+		Assert.True(Find("Menu/Menus/GalleryMenu").activeSelf);
+		Host.Click(Find("Menu/Menus/GalleryMenu/HomeButton"));
+
 		Animator settings = Find("Menu/Settings").GetComponent<Animator>();
 		Host.Click(Find("Menu/Menus/HomeMenu/SettingsButton"));
 		Assert.Equal("Open", settings.lastPlayedState);
 		Assert.True(Find("Menu/Settings/SettingsPage").activeSelf);
+		Assert.Equal(0f, topBar.alpha);
 		Host.Click(Find("Menu/Settings/SettingsPage/Close"));
 		Assert.Equal("Close", settings.lastPlayedState);
+		Assert.Equal(1f, topBar.alpha);
 
 		Host.Click(Find("Menu/Menus/HomeMenu/CreditsButton"));
 		Assert.True(Find("Menu/Credits").activeSelf);
 		BackKey();
 		Assert.False(Find("Menu/Credits").activeSelf);
 		Assert.False(Find("Menu/QuitDialog").activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void S4_RoundPauseMenuOpensAndClosesAndItsButtonGoesWhenTheRoundEnds()
+	{
+		LaunchToMenu();
+		PlayerPrefs.SetString("PausedPuzzleGameData", "0000,1212121212,2121,2121,500");
+		HomePlay();
+		Host.Run(2f);
+		GameObject menu = Find("Pause/PauseMenu");
+		GameObject dim = Find("Pause/Dim");
+		Assert.False(menu.activeSelf);
+		Assert.False(dim.activeSelf);
+		Assert.True(Find("UI").GetComponent<Canvas>().enabled);
+		Host.Click(Find("Pause/PauseButton"));
+		Host.Frame();
+		Assert.True(menu.activeSelf);
+		Assert.True(dim.activeSelf);
+		Assert.True(menu.GetComponent<Animator>().GetBool("Open"));
+		Assert.Equal("Resume", Find("Pause/PauseMenu/Resume/Label").GetComponent<Text>().text);
+		Host.Click(Find("Pause/PauseMenu/Resume"));
+		Assert.False(menu.GetComponent<Animator>().GetBool("Open"));
+		Host.Run(1.1f);
+		Assert.False(menu.activeSelf);
+		Assert.False(dim.activeSelf);
+
+		Host.Run(25f);
+		Host.Click(Find("Pause/PauseButton"));
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		Host.Frame();
+		Assert.False(Find("Pause/PauseButton").activeSelf);
+		Assert.Equal("Play", Find("Pause/PauseMenu/Resume/Label").GetComponent<Text>().text);
 		NoScriptErrors();
 	}
 
@@ -239,6 +279,10 @@ public class ShellTests : GameTest
 		Assert.Equal("MUSIC ON ", Label("Music"));
 		Assert.Equal("GRAPHICS MEDIUM", Label("Visuals"));
 		Assert.False(Find("Menu/Decor/Sparkles").activeSelf);
+		Image status = Find("Menu/TopBar/Bar/GraphicsStatus").GetComponent<Image>();
+		Sprite[] levels = status.GetComponent<SettingsOverheadStatus>().intImages;
+		Assert.Same(levels[1], status.sprite);
+		Assert.False(Find("Menu/Decor/Windmill").GetComponent<Animator>().enabled);
 		Host.Click(Setting("Music").gameObject);
 		Host.Click(Find("Menu/Settings/SettingsPage/Visuals"));
 		Host.Click(Setting("Battery").gameObject);
@@ -246,6 +290,8 @@ public class ShellTests : GameTest
 		Assert.Equal("MUSIC OFF ", Label("Music"));
 		Assert.Equal("GRAPHICS HIGH", Label("Visuals"));
 		Assert.True(Find("Menu/Decor/Sparkles").activeSelf);
+		Assert.Same(levels[2], status.sprite);
+		Assert.True(Find("Menu/Decor/Windmill").GetComponent<Animator>().enabled);
 		Assert.Equal(30, Application.targetFrameRate);
 		Assert.Contains("SettingsMusic\t0", PrefsFile);
 
@@ -262,24 +308,40 @@ public class ShellTests : GameTest
 		NoScriptErrors();
 	}
 
-	[Theory]
-	[InlineData(true, 0)]
-	[InlineData(false, 1)]
-	public void S5_SustainedLagDropsTheGraphicsUnderTheBatteryLimit(bool battery, int visuals)
+	[Fact]
+	public void S5_PositionCrowdAndGraphicsSettingsApplyInTheRound()
 	{
-		GameSettings.SetBattery(battery);
-		MiniGameEngine.isPaused = false;
-		PromptOnLagGraphicsSettings prompt = null;
-		Host.Build(() =>
+		LaunchToMenu();
+		Assert.True(Setting("Position").isOn);
+		Host.Click(Setting("Crowd").gameObject);
+		HomePlay();
+		Host.Run(2f);
+		Assert.True(Find("PuzzleCanvas").transform.localScale.x < 0);
+		Assert.True(Find("PuzzleCanvas/Baker").transform.localScale.x < 0);
+		Assert.False(Find("PuzzleCanvas/Crowd/Crowds").activeSelf);
+		Assert.False(Find("PuzzleCanvas/Bakery").GetComponent<Animator>().enabled);
+		NoScriptErrors();
+	}
+
+	[Theory]
+	[InlineData(false, 0)]
+	[InlineData(true, 1)]
+	public void S5_SustainedLagInTheRoundDropsTheGraphicsUnlessTheBatteryIsSaved(bool saving, int visuals)
+	{
+		LaunchToMenu();
+		if (saving)
 		{
-			prompt = new GameObject("Fps").AddComponent<PromptOnLagGraphicsSettings>();
-			prompt.graphicsAlert = Scenes.Child(prompt.gameObject, "Alert");
-			prompt.graphicsAlert.SetActive(false);
-		});
-		Host.Run(3f);
-		Assert.False(prompt.gameObject.activeSelf);
+			Host.Click(Setting("Battery").gameObject);
+		}
+		HomePlay();
+		Host.Run(1f);
+		GameObject fps = Find("Hud/Fps");
+		Assert.StartsWith("v0.16a", fps.GetComponent<Text>().text);
+		Host.Run(4f);
+		Assert.False(fps.activeSelf);
 		Assert.Equal(visuals, GameSettings.GetVisuals());
-		Assert.Equal(visuals == 0, prompt.graphicsAlert.activeSelf);
+		Assert.Equal(visuals == 0, Find("Hud/GraphicsAlert").activeSelf);
+		NoScriptErrors();
 	}
 
 	[Fact]
@@ -308,6 +370,46 @@ public class ShellTests : GameTest
 	}
 
 	[Fact]
+	public void S6_RoundMusicFollowsPlayAndPopupsSoundAsTheyShow()
+	{
+		LaunchToMenu();
+		MusicPlayer menuMusic = MusicPlayer.current;
+		PlayerPrefs.SetString("PausedPuzzleGameData", "0000,1210,2120,120,0");
+		Host.Click(Find("Menu/Menus/HomeMenu/Play"));
+		Host.Run(4f);
+		Assert.Equal("Briefing Open", Sounds()[0]);
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(2f);
+		AudioSource music = Find("RoundMusic").GetComponent<AudioSource>();
+		Assert.True(menuMusic == null);
+		Assert.Equal("Round Normal", music.clip.name);
+		Assert.True(music.isPlaying);
+
+		Scenes.DropInto(2);
+		Scenes.DropInto(2);
+		Assert.Contains(Sounds(), s => s.StartsWith("Praise 1"));
+		for (int i = 0; i < 12 && !Scenes.RoundEngine.HasEnded(); i++)
+		{
+			Scenes.DropInto(Scenes.BestColumn(Scenes.RoundEngine.puzzleCanvas));
+		}
+		Assert.Equal(GameOverState.Win, Scenes.RoundEngine.engineGameOver.GetGameOverState());
+		Assert.Contains("SpeedUp Sound", Sounds());
+		Assert.Equal("Round GameOver", music.clip.name);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void S6_VersusMusicAndTheRoundSplashVoice()
+	{
+		Host.LoadScene(Scenes.Launch);
+		Host.LoadScene(Scenes.LiftVersus);
+		Host.Run(2f);
+		Assert.Equal("Round Normal", Find("RoundMusic").GetComponent<AudioSource>().clip.name);
+		Assert.Contains("Round Start Voice", Sounds());
+		NoScriptErrors();
+	}
+
+	[Fact]
 	public void S7_GalleryCarouselSnapsToTheCentredCustomerAndShowsItsInfo()
 	{
 		LaunchToMenu();
@@ -330,6 +432,82 @@ public class ShellTests : GameTest
 		Host.Run(1f);
 		Assert.Equal(0f, snap.panel.anchoredPosition.x, 0);
 		Assert.Equal("Customer 0", info.text);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void S7_ShopCarouselsSnapAndTheBunTabShowsTheSetJustBought()
+	{
+		LaunchToMenu();
+		PlayerInfo.Instance.AddBreadCurrency(3500);
+		Host.Frames(3);
+		GameObject sets = Find("Shop/BreadSets");
+		ScrollRectSnapBreadSetUI setSnap = sets.GetComponent<ScrollRectSnapBreadSetUI>();
+		Host.Drag(sets, null, (Vector2)sets.transform.position + new Vector2(-80f, 0f));
+		Host.Run(1f);
+		Assert.Equal(1, setSnap.GetCenter());
+		Assert.Equal(1, setSnap.GetCenterObject().GetComponent<BreadSetUI>().data.index);
+		Host.Click(setSnap.GetCenterObject().transform.Find("BuyButton").gameObject);
+		Host.Click(Find("Popups/BuyConfirmationPopup/Yes"));
+		Assert.Equal(new[] { 2, 3, 4, 5, 6, 7 }, PlayerInfo.Instance.BreadSetArray);
+
+		Assert.False(Find("Shop/BunBuilder").activeSelf);
+		Host.Click(Find("Shop/Tabs"));
+		Host.Frame();
+		Assert.False(sets.activeSelf);
+		Assert.Equal("BunBuilder", Find("Shop/Tabs/Label").GetComponent<Text>().text);
+		Assert.Equal(2, Find("Shop/BunBuilder/Slot 0").GetComponentInChildren<BreadUI>().data.index);
+
+		GameObject avatars = Find("Shop/Avatars");
+		Host.Drag(avatars, null, (Vector2)avatars.transform.position + new Vector2(-80f, 0f));
+		Host.Run(1f);
+		Host.Click(Find("Shop/Avatars/Buy"));
+		Host.Click(Find("Popups/BuyConfirmationPopup/Yes"));
+		Assert.True(PlayerInfo.Instance.CheckIfUnlocked(UnlockableItemType.Avatar, 1));
+
+		RectTransform skills = Find("Shop/Skills").GetComponent<ScrollRect>().content;
+		skills.anchoredPosition = new Vector2(0f, 300f);
+		GameObject shop = Find("Shop");
+		shop.SetActive(false);
+		shop.SetActive(true);
+		Assert.Equal(0f, skills.anchoredPosition.y);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void S8_FirstPlayGuideFollowsTheSavedPlayStatus()
+	{
+		LaunchToMenu();
+		Assert.True(Find("Menu/Menus/HomeMenu/PlayHint").activeSelf);
+		Assert.False(Find("Menu/TopBar/Bar/Shop").GetComponent<Button>().interactable);
+		Assert.False(Find("Menu/Menus/HomeMenu/GalleryHint").activeSelf);
+		HomePlay();
+		Host.Run(2f);
+		Assert.Equal(1, PlayerInfo.PlayerPlayStatus);
+
+		Host.LoadScene(Scenes.Intro);
+		Host.Frame();
+		Assert.False(Find("Menu/Menus/HomeMenu/PlayHint").activeSelf);
+		Assert.True(Find("Menu/Menus/HomeMenu/GalleryHint").activeSelf);
+		Host.Click(Find("Menu/Menus/HomeMenu/GalleryHint/Ok"));
+		Assert.False(Find("Menu/Menus/HomeMenu/GalleryHint").activeSelf);
+		Assert.Equal(2, PlayerInfo.PlayerPlayStatus);
+
+		Host.Restart();
+		LaunchToMenu();
+		Assert.False(Find("Menu/Menus/HomeMenu/PlayHint").activeSelf);
+		Assert.False(Find("Menu/Menus/HomeMenu/GalleryHint").activeSelf);
+		Assert.True(Find("Menu/TopBar/Bar/Shop").GetComponent<Button>().interactable);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void S9_VersionOnTheSettingsAndCreditsPages()
+	{
+		LaunchToMenu();
+		Assert.Equal("v0.16a", Find("Menu/Settings/SettingsPage/Version").GetComponent<Text>().text);
+		Host.Click(Find("Menu/Menus/HomeMenu/CreditsButton"));
+		Assert.Equal("VERSION 1.1.2", Find("Menu/Credits/Version").GetComponent<Text>().text);
 		NoScriptErrors();
 	}
 }
