@@ -17,6 +17,7 @@ public static class Program
 		Scenes.DemoRewards();
 		Scenes.DemoMissions();
 		Scenes.DemoRound();
+		Scenes.DemoShellRound();
 		Scenes.DemoVersus();
 		Scenes.DemoTemplate();
 	}

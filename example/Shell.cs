@@ -1,5 +1,6 @@
 // The shell around the rounds: the launch's intro comic, the studio logo, the menus and top bar, the settings panel,
-// the back key and quit dialog, the music, the UI sounds and the gallery's carousel, as the scenes hold them.
+// the back key and quit dialog, the music, the UI sounds, the carousels, the first-play guide and version labels, and in
+// the rounds their music, popup sounds, lag check, crowd, Position mirroring and pause menu, as the scenes hold them.
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -255,13 +256,15 @@ public static partial class Scenes
 		crowd.sadCrowdEffect = Child(crowd.gameObject, "Sad").AddComponent<ParticleSystem>();
 		canvas.puzzleScoreCrowd = crowd;
 
-		OrientationChanger orientation = canvas.gameObject.AddComponent<OrientationChanger>();
+		// The bakery around the board follows the Position (left/right hand) setting; the board handles its own side.
+		GameObject room = new GameObject("Room");
+		OrientationChanger orientation = room.AddComponent<OrientationChanger>();
 		orientation.engine = engine;
 		orientation.flip = new[] { canvas.mainCharacter.gameObject };
-		orientation.trays = new[] { Child(canvas.gameObject, "Tray") };
+		orientation.trays = new[] { Child(room, "Tray") };
 		orientation.trays[0].AddComponent<OrientationChangerTray>();
-		orientation.swapObject = canvas.table.gameObject;
-		Child(canvas.gameObject, "Bakery").AddComponent<Animator>().gameObject.AddComponent<DisableAnimationOnChangeSettings>();
+		orientation.swapObject = Child(room, "Sign");
+		Child(room, "Bakery").AddComponent<Animator>().gameObject.AddComponent<DisableAnimationOnChangeSettings>();
 
 		PauseMenu(engine);
 	}
@@ -440,6 +443,40 @@ public static partial class Scenes
 		Host.Frame();
 		Host.Key(KeyCode.Escape, false);
 		Console.WriteLine("  back key again: quit dialog shown: " + quit.activeSelf);
+	}
+
+	// After the round: its result in the menu, then the menu's Play into the next mission's round and its pause menu's
+	// way home.
+	public static void DemoShellRound()
+	{
+		Host.Frames(2);
+		MissionWindow result = MissionWindow.Instance;
+		if (result != null)
+		{
+			Console.WriteLine("Result window: " + result.missionText.text + ", customer " + result.customerText.text);
+		}
+		else
+		{
+			Console.WriteLine("Result window: not yet, the three-star win's slot machine shows first");
+		}
+		Transform home = GameObject.Find("Menu/Menus/HomeMenu").transform;
+		Console.WriteLine("Menu: Play hint shown: " + home.Find("PlayHint").gameObject.activeSelf + ", gallery hint shown: " + home.Find("GalleryHint").gameObject.activeSelf
+			+ "; settings page " + GameObject.Find("Menu/Settings/SettingsPage/Version").GetComponent<Text>().text);
+		Host.Click(home.Find("Play").gameObject);
+		Host.Run(4f);
+		MissionSetUI briefing = MissionSetUI.Instance;
+		Console.WriteLine("Home Play: the map walks to " + briefing.missionText.text + "'s briefing, customer " + briefing.customerName.text);
+		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(3f);
+		AudioSource music = GameObject.Find("RoundMusic").GetComponent<AudioSource>();
+		Console.WriteLine("  " + Host.ActiveScene + ": music \"" + music.clip.name + "\" playing " + music.isPlaying + "; lag check: graphics " + GameSettings.GetVisuals()
+			+ ", alert shown " + GameObject.Find("Hud").transform.Find("GraphicsAlert").gameObject.activeSelf + "; crowd shown " + GameObject.Find("PuzzleCanvas/Crowd/Crowds").activeSelf + "; bakery mirrored (Position setting) " + (GameObject.Find("Room").transform.localScale.x < 0));
+		Host.Click(GameObject.Find("Pause/PauseButton"));
+		Host.Frame();
+		Console.WriteLine("  pause: menu shown " + GameObject.Find("Pause/PauseMenu").activeSelf + ", button \"" + GameObject.Find("Pause/PauseMenu/Resume/Label").GetComponent<Text>().text + "\"");
+		Host.Click(GameObject.Find("Pause/PauseMenu/Home"));
+		Host.Run(2f);
+		Console.WriteLine("  Home: scene " + Host.ActiveScene);
 	}
 
 	static string Shown(Transform chapter)

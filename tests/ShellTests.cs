@@ -316,10 +316,10 @@ public class ShellTests : GameTest
 		Host.Click(Setting("Crowd").gameObject);
 		HomePlay();
 		Host.Run(2f);
-		Assert.True(Find("PuzzleCanvas").transform.localScale.x < 0);
+		Assert.True(Find("Room").transform.localScale.x < 0);
 		Assert.True(Find("PuzzleCanvas/Baker").transform.localScale.x < 0);
 		Assert.False(Find("PuzzleCanvas/Crowd/Crowds").activeSelf);
-		Assert.False(Find("PuzzleCanvas/Bakery").GetComponent<Animator>().enabled);
+		Assert.False(Find("Room/Bakery").GetComponent<Animator>().enabled);
 		NoScriptErrors();
 	}
 
