@@ -104,6 +104,7 @@ public static partial class Scenes
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
 		RoundRewards(engine);
+		RoundShell(engine);
 		return engine;
 	}
 
@@ -150,6 +151,7 @@ public static partial class Scenes
 		engines[1].computerPlayer = cpu;
 		engines[1].isComputer = true;
 		BuildPreload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
+		VersusShell(engines);
 	}
 
 	// A winner screen: both players' portraits and texts, and the countdown to the next round.

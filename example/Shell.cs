@@ -1,5 +1,6 @@
 // The shell around the rounds: the launch's intro comic, the studio logo, the menus and top bar, the settings panel,
-// the back key and quit dialog, the music, the UI sounds and the gallery's carousel, as the scenes hold them.
+// the back key and quit dialog, the music, the UI sounds, the carousels, the first-play guide and version labels, and in
+// the rounds their music, popup sounds, lag check, crowd, Position mirroring and pause menu, as the scenes hold them.
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -98,7 +99,8 @@ public static partial class Scenes
 		MenuPanel home = Panel(menus, "HomeMenu", true);
 		MenuPanel gallery = Panel(menus, "GalleryMenu", false);
 		menus.childMenus = new[] { home.GetComponent<MenuManager>(), gallery.GetComponent<MenuManager>() };
-		On<GotoScene>(home.gameObject, "Play", "GoToScene").sceneName = "Lift";
+		// Play walks the map to the latest mission and opens its briefing, whose Play starts the round.
+		Host.Persist(Child(home.gameObject, "Play").AddComponent<Button>().onClick, UnityEngine.Object.FindObjectOfType<MissionMapUI>(), "AnimateBalloonPlayLatest", true);
 		UpgradeButtonSetter toGallery = On<UpgradeButtonSetter>(home.gameObject, "GalleryButton", "Click");
 		toGallery.menuPanel = home;
 		toGallery.menuNumber = 1;
@@ -124,9 +126,193 @@ public static partial class Scenes
 		decor.mediumSettings = new[] { Child(decor.gameObject, "Clouds") };
 		decor.highSettings = new[] { Child(decor.gameObject, "Sparkles") };
 
+		MenuExtras(menu, home, gallery, topBar, page, callState.creditsPopup, decor.gameObject);
 		callState.quitDialog.SetActive(false);
 		callState.creditsPopup.SetActive(false);
 		Carousel(UnityEngine.Object.FindObjectOfType<TrophyLoader>());
+		ShopCarousels(GameObject.Find("Shop"));
+	}
+
+	// The menu's top-bar buttons, status icon, version labels, animated decor, briefing sound and first-play guide.
+	static void MenuExtras(GameObject menu, MenuPanel home, MenuPanel gallery, GameObject topBar, GameObject settingsPage, GameObject credits, GameObject decor)
+	{
+		GameObject bar = topBar.GetComponent<TopBarScript>().topBarUI;
+		UpgradeButtonSetter shop = On<UpgradeButtonSetter>(bar, "Shop", "Click");
+		shop.menuPanel = home;
+		home.gameObject.AddComponent<UpgradeButtonChanger>().upgradeButton = shop;
+		home.GetComponent<UpgradeButtonChanger>().menuNumber = 1;
+		gallery.gameObject.AddComponent<UpgradeButtonChanger>().upgradeButton = shop;
+		// The settings popup hides the top bar while it is open.
+		GameObject settingsButton = home.transform.Find("SettingsButton").gameObject;
+		Host.Persist(settingsButton.GetComponent<Button>().onClick, settingsButton.AddComponent<TopBarController>(), "TopBar");
+		settingsButton.GetComponent<TopBarController>().enable = false;
+		GameObject close = settingsPage.transform.Find("Close").gameObject;
+		Host.Persist(close.GetComponent<Button>().onClick, close.AddComponent<TopBarController>(), "TopBar");
+
+		SettingsOverheadStatus status = Child(bar, "GraphicsStatus").AddComponent<SettingsOverheadStatus>();
+		status.thisImage = status.gameObject.AddComponent<Image>();
+		status.settings = BoolSettings.Visuals;
+		status.intImages = new[] { new Sprite(), new Sprite(), new Sprite() };
+		Child(decor, "Windmill").AddComponent<Animator>().gameObject.AddComponent<DisableAnimationOnChangeSettings>();
+
+		VersionText version = Child(settingsPage, "Version").AddComponent<VersionText>();
+		version.textUI = version.gameObject.AddComponent<Text>();
+		Child(credits, "Version").AddComponent<VersionTextOnly>().versionText = credits.transform.Find("Version").gameObject.AddComponent<Text>();
+
+		MissionSetUI briefing = UnityEngine.Object.FindObjectOfType<MissionSetUI>();
+		briefing.playSound = briefing.missionWindow.AddComponent<PlaySound>();
+		briefing.playSound.audioClip = new AudioClip("Briefing Open");
+
+		// First play (status 0): a hint at Play, the shop locked. After the first round (status 1): a hint at the
+		// gallery whose OK ends the guide (status 2).
+		FirstPlayCheck playHint = Child(home.gameObject, "PlayHint").AddComponent<FirstPlayCheck>();
+		CheckPlayerStatus first = Child(menu, "FirstPlayGuide").AddComponent<CheckPlayerStatus>();
+		first.status = 0;
+		first.enable = new[] { playHint.gameObject };
+		first.disableInteractable = new[] { shop.GetComponent<Button>() };
+		GameObject galleryHint = Child(home.gameObject, "GalleryHint");
+		galleryHint.SetActive(false);
+		ChangePlayerStatus done = On<ChangePlayerStatus>(galleryHint, "Ok", null);
+		Host.Persist(done.GetComponent<Button>().onClick, done, "ChangeStatus", 2);
+		done.GetComponent<Button>().onClick.AddListener(() => galleryHint.SetActive(false));
+		CheckPlayerStatus firstMenu = Child(menu, "FirstMenuGuide").AddComponent<CheckPlayerStatus>();
+		firstMenu.status = 1;
+		firstMenu.enable = new[] { galleryHint };
+	}
+
+	// The shop's bread sets and avatars scroll as carousels; a tab switches the bread sets for the bun builder.
+	static void ShopCarousels(GameObject shop)
+	{
+		BreadSetLoader sets = shop.GetComponentInChildren<BreadSetLoader>();
+		sets.container.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 20f;
+		ScrollRectSnapBreadSetUI setSnap = sets.gameObject.AddComponent<ScrollRectSnapBreadSetUI>();
+		setSnap.loader = sets;
+		// The loader's readiness flag, which its code never sets: left ticked in the inspector.
+		sets.initialized = true;
+		setSnap.panel = sets.container;
+		setSnap.contentHolder = sets.container;
+		setSnap.center = Child(sets.gameObject, "Center").AddComponent<RectTransform>();
+		sets.gameObject.AddComponent<ScrollRect>().content = sets.container;
+		DragTrigger(sets.gameObject, setSnap);
+
+		AvatarLoader avatars = shop.GetComponentInChildren<AvatarLoader>();
+		avatars.avatarHolder.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 20f;
+		ScrollRectSnap avatarSnap = avatars.gameObject.AddComponent<ScrollRectSnap>();
+		avatarSnap.panel = avatars.avatarHolder;
+		avatarSnap.contentHolder = avatars.avatarHolder;
+		avatarSnap.center = Child(avatars.gameObject, "Center").AddComponent<RectTransform>();
+		avatars.gameObject.AddComponent<ScrollRect>().content = avatars.avatarHolder;
+		DragTrigger(avatars.gameObject, avatarSnap);
+		On<AvatarBuyScript>(avatars.gameObject, "Buy", "OnPress").scrollRectSnap = avatarSnap;
+
+		SkillLoader skills = shop.GetComponentInChildren<SkillLoader>();
+		skills.gameObject.AddComponent<ScrollRect>().content = skills.skillHolder;
+		skills.gameObject.AddComponent<ScrollRectReset>();
+
+		GameObject builder = shop.GetComponentInChildren<BreadLoader>().gameObject;
+		ScrollContentChange tabs = On<ScrollContentChange>(shop, "Tabs", "ChangeContent");
+		tabs.scrollRect = tabs.gameObject.AddComponent<ScrollRect>();
+		tabs.contents = new[] { sets.gameObject.AddComponent<RectTransform>(), builder.AddComponent<RectTransform>() };
+		tabs.toggleText = Child(tabs.gameObject, "Label").AddComponent<Text>();
+	}
+
+	// The round's shell: music that follows play, popup sounds and voices, the lag check, the crowd, the Position
+	// setting's mirroring and the pause menu.
+	static partial void RoundShell(PuzzlerEngine engine)
+	{
+		PuzzleCanvas canvas = engine.puzzleCanvas;
+		ComboPopupSystem popups = engine.comboPopupSystem;
+		MusicPlayer music = RoundMusic("Normal", "Alert", "Super", "GameOver", "GameOver Lose");
+		PuzzleMusicConditioner conditioner = music.gameObject.AddComponent<PuzzleMusicConditioner>();
+		conditioner.canvas = canvas;
+		conditioner.musicPlayer = music;
+		popups.puzzleMusicConditioner = conditioner;
+		for (int i = 0; i < popups.comboPopup.Length; i++)
+		{
+			popups.comboPopup[i].gameObject.AddComponent<PlayVoice>().audioClipRandomized = new[] { new AudioClip("Praise " + (i + 1)), new AudioClip("Praise " + (i + 1) + "b") };
+		}
+		foreach (ComboPopups popup in new[] { popups.levelUpPopup, popups.speedUpPopup, popups.superGetPopup, popups.missionCompletePopup })
+		{
+			popup.gameObject.AddComponent<PlaySound>().audioClip = new AudioClip(popup.name + " Sound");
+		}
+
+		PromptOnLagGraphicsSettings fps = Child(engine.hud.gameObject, "Fps").AddComponent<PromptOnLagGraphicsSettings>();
+		fps.textUI = fps.gameObject.AddComponent<Text>();
+		fps.comboPopupSystem = popups;
+		fps.graphicsAlert = Child(engine.hud.gameObject, "GraphicsAlert");
+		fps.graphicsAlert.SetActive(false);
+
+		PuzzleScoreCrowd crowd = Child(canvas.gameObject, "Crowd").AddComponent<PuzzleScoreCrowd>();
+		crowd.engine = engine;
+		crowd.crowdsParent = Child(crowd.gameObject, "Crowds");
+		crowd.crowd = new PuzzleCrowdCharacter[3];
+		for (int i = 0; i < crowd.crowd.Length; i++)
+		{
+			GameObject member = Child(crowd.crowdsParent, "Member " + i);
+			Child(member, "Sprite").AddComponent<SpriteRenderer>().gameObject.AddComponent<SpriteRandomizer>();
+			crowd.crowd[i] = member.AddComponent<PuzzleCrowdCharacter>();
+		}
+		crowd.happyCrowdEffect = Child(crowd.gameObject, "Happy").AddComponent<ParticleSystem>();
+		crowd.sadCrowdEffect = Child(crowd.gameObject, "Sad").AddComponent<ParticleSystem>();
+		canvas.puzzleScoreCrowd = crowd;
+
+		// The bakery around the board follows the Position (left/right hand) setting; the board handles its own side.
+		GameObject room = new GameObject("Room");
+		OrientationChanger orientation = room.AddComponent<OrientationChanger>();
+		orientation.engine = engine;
+		orientation.flip = new[] { canvas.mainCharacter.gameObject };
+		orientation.trays = new[] { Child(room, "Tray") };
+		orientation.trays[0].AddComponent<OrientationChangerTray>();
+		orientation.swapObject = Child(room, "Sign");
+		Child(room, "Bakery").AddComponent<Animator>().gameObject.AddComponent<DisableAnimationOnChangeSettings>();
+
+		PauseMenu(engine);
+	}
+
+	// The round's pause menu: the pause button (gone once the round ends) opens it; Resume (Play once ended) closes it;
+	// Home goes back to the menu. The drop buttons' canvas hides while the round is paused.
+	static void PauseMenu(PuzzlerEngine engine)
+	{
+		GameObject ui = engine.tapEffect.transform.parent.gameObject;
+		ui.AddComponent<DisableCanvasIfPaused>().canvas = ui.GetComponent<Canvas>();
+		GameObject pause = new GameObject("Pause");
+		pause.AddComponent<Canvas>();
+		UIManager menus = pause.AddComponent<UIManager>();
+		GameObject menu = Child(pause, "PauseMenu");
+		menus.fullscreenMenus = new[] { menu };
+		UIManagerImage dim = pause.AddComponent<UIManagerImage>();
+		dim.UIManager = menus;
+		dim.gameObject = new[] { Child(pause, "Dim") };
+		UIanimations animations = menu.AddComponent<UIanimations>();
+		animations.animator = menu.AddComponent<Animator>();
+		Button open = Child(pause, "PauseButton").AddComponent<Button>();
+		open.gameObject.AddComponent<DisableOnGameEnd>();
+		Host.Persist(open.onClick, menus, "OpenMenu", 0);
+		Host.Persist(open.onClick, animations, "SetAnimationState", true);
+		Button resume = Child(menu, "Resume").AddComponent<Button>();
+		resume.gameObject.AddComponent<PlayResume>().text = Child(resume.gameObject, "Label").AddComponent<Text>();
+		Host.Persist(resume.onClick, animations, "SetAnimationState", false);
+		On<GotoScene>(menu, "Home", "GoToScene").sceneName = Intro;
+	}
+
+	// A round scene's own music player: a track for each state of play (the menu's music gives way to it).
+	static MusicPlayer RoundMusic(params string[] conditions)
+	{
+		GameObject music = new GameObject("RoundMusic");
+		music.AddComponent<AudioSource>();
+		MusicPlayer player = music.AddComponent<MusicPlayer>();
+		player.musicConditions = Array.ConvertAll(conditions, name => new MusicCondition { name = name, audio = new AudioClip("Round " + name) });
+		return player;
+	}
+
+	// The versus round's music (both boards decide) and the round splash's voice.
+	static partial void VersusShell(PuzzlerEngine[] engines)
+	{
+		PuzzleMusicConditionerVS conditioner = RoundMusic("Normal", "Alert", "GameOver").gameObject.AddComponent<PuzzleMusicConditionerVS>();
+		conditioner.musicPlayer = conditioner.GetComponent<MusicPlayer>();
+		conditioner.canvases = Array.ConvertAll(engines, e => e.puzzleCanvas);
+		PuzzlerEngineVSSplash splash = UnityEngine.Object.FindObjectOfType<PuzzlerEngineVSSplash>();
+		splash.startSplash.gameObject.AddComponent<PlayVoice>().audioClip = new AudioClip("Round Start Voice");
 	}
 
 	// A child with a Button whose click (wired in the inspector) calls method on a component T of its own.
@@ -257,6 +443,40 @@ public static partial class Scenes
 		Host.Frame();
 		Host.Key(KeyCode.Escape, false);
 		Console.WriteLine("  back key again: quit dialog shown: " + quit.activeSelf);
+	}
+
+	// After the round: its result in the menu, then the menu's Play into the next mission's round and its pause menu's
+	// way home.
+	public static void DemoShellRound()
+	{
+		Host.Frames(2);
+		MissionWindow result = MissionWindow.Instance;
+		if (result != null)
+		{
+			Console.WriteLine("Result window: " + result.missionText.text + ", customer " + result.customerText.text);
+		}
+		else
+		{
+			Console.WriteLine("Result window: not yet, the three-star win's slot machine shows first");
+		}
+		Transform home = GameObject.Find("Menu/Menus/HomeMenu").transform;
+		Console.WriteLine("Menu: Play hint shown: " + home.Find("PlayHint").gameObject.activeSelf + ", gallery hint shown: " + home.Find("GalleryHint").gameObject.activeSelf
+			+ "; settings page " + GameObject.Find("Menu/Settings/SettingsPage/Version").GetComponent<Text>().text);
+		Host.Click(home.Find("Play").gameObject);
+		Host.Run(4f);
+		MissionSetUI briefing = MissionSetUI.Instance;
+		Console.WriteLine("Home Play: the map walks to " + briefing.missionText.text + "'s briefing, customer " + briefing.customerName.text);
+		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(3f);
+		AudioSource music = GameObject.Find("RoundMusic").GetComponent<AudioSource>();
+		Console.WriteLine("  " + Host.ActiveScene + ": music \"" + music.clip.name + "\" playing " + music.isPlaying + "; lag check: graphics " + GameSettings.GetVisuals()
+			+ ", alert shown " + GameObject.Find("Hud").transform.Find("GraphicsAlert").gameObject.activeSelf + "; crowd shown " + GameObject.Find("PuzzleCanvas/Crowd/Crowds").activeSelf + "; bakery mirrored (Position setting) " + (GameObject.Find("Room").transform.localScale.x < 0));
+		Host.Click(GameObject.Find("Pause/PauseButton"));
+		Host.Frame();
+		Console.WriteLine("  pause: menu shown " + GameObject.Find("Pause/PauseMenu").activeSelf + ", button \"" + GameObject.Find("Pause/PauseMenu/Resume/Label").GetComponent<Text>().text + "\"");
+		Host.Click(GameObject.Find("Pause/PauseMenu/Home"));
+		Host.Run(2f);
+		Console.WriteLine("  Home: scene " + Host.ActiveScene);
 	}
 
 	static string Shown(Transform chapter)
