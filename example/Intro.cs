@@ -28,6 +28,7 @@ public static partial class Scenes
 		IntroMissions(menu);
 		IntroShell(menu);
 		IntroRewards(menu);
+		IntroTimed(menu);
 	}
 
 	static void BuildBreadSetShop(GameObject shop)

@@ -20,6 +20,7 @@ public static partial class Scenes
 		RegisterShell();
 		RegisterRewards();
 		RegisterVersus();
+		RegisterTimed();
 	}
 
 	// Each part of the game adds its scenes, resources and objects in a file of its own.
@@ -29,12 +30,14 @@ public static partial class Scenes
 	static partial void RegisterRewards();
 	static partial void RegisterTemplate();
 	static partial void RegisterVersus();
+	static partial void RegisterTimed();
 	static partial void LaunchShell(GameObject root);
 	static partial void SystemsShell(GameObject root);
 	static partial void SystemsRewards(GameObject root);
 	static partial void IntroMissions(GameObject menu);
 	static partial void IntroShell(GameObject menu);
 	static partial void IntroRewards(GameObject menu);
+	static partial void IntroTimed(GameObject menu);
 
 	// Scene 0: the persistent root, the intro comic's starter and the pre-init objects (the studio logo is in "Intro").
 	static void BuildLaunch()

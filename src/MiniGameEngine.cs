@@ -152,7 +152,7 @@ public class MiniGameEngine : MonoBehaviour {
 		nextSpawn = Time.time + 1f;
 	}
 
-	public void PunishPlayer() {
+	public virtual void PunishPlayer() {
         if (godMode) {
             return;
         }

@@ -373,9 +373,11 @@ public class PuzzleCanvas : MonoBehaviour
 			}else{
 				puzzlePieceDestroyer.DestroyTile (tiles,scoreCash);
 				engine.AddScore (score*tiles.Length);
-				missionSystem.GenericScoreUpdate (MissionType.Score, score * tiles.Length);
+				if(missionSystem!=null){
+					missionSystem.GenericScoreUpdate (MissionType.Score, score * tiles.Length);
+				}
 			}
-			if(engine.HasEnded()){
+			if(engine.HasEnded() || missionSystem==null){
 				return;
 			}
 
@@ -1021,12 +1023,14 @@ public class PuzzleCanvas : MonoBehaviour
 			if(!puzzleColumn[i].IsEmpty()){
 				PuzzleTileValue puzzleValue = puzzleColumn[i].puzzleTile[highestRow].tileValue;
 				if(puzzleValue!=null){
-					if(puzzleValue.IsBreadType(BreadType.Jelly)){
-						missionSystem.GenericScoreUpdate (MissionType.Jelly, 1);
-					}else if(puzzleValue.IsBreadType(BreadType.Chocolate)){
-						missionSystem.GenericScoreUpdate (MissionType.Chocolate, 1);
+					if(missionSystem!=null){
+						if(puzzleValue.IsBreadType(BreadType.Jelly)){
+							missionSystem.GenericScoreUpdate (MissionType.Jelly, 1);
+						}else if(puzzleValue.IsBreadType(BreadType.Chocolate)){
+							missionSystem.GenericScoreUpdate (MissionType.Chocolate, 1);
+						}
+						missionSystem.SellScoreUpdate (1, puzzleValue.tileId);//sell for mission
 					}
-					missionSystem.SellScoreUpdate (1, puzzleValue.tileId);//sell for mission
 					DestroySpecificTile (puzzleValue);
 					anyTile=true;
 				}

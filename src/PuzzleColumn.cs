@@ -30,7 +30,7 @@ public class PuzzleColumn : MonoBehaviour
         int lastHighest = 0;
         for (int i = 0; i < high; i++)
         {
-            if (puzzleTile[i].tileValue.tileDestroyed)
+            if (puzzleTile[i].tileValue == null || puzzleTile[i].tileValue.tileDestroyed)
             {
                 continue;
             }

@@ -288,7 +288,7 @@ public class PuzzlerEngine : MiniGameEngine
 		nextSpawn = Time.time + 1;		
 	}
 	
-	public void PunishPlayer()
+	public override void PunishPlayer()
 	{
 		if (GameType == PuzzleGameType.VS) {
 		

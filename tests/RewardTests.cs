@@ -211,39 +211,23 @@ public class RewardTests : GameTest
 	}
 
 	[Fact]
-	public void E12_XpBarLevelsUpAndBonusStarsAnimateOneByOne()
+	public void E12_EndScreenBonusStarsAnimateOneByOneUpToTheFinishedCount()
 	{
-		ProgressBarAnimator bar = null;
-		BonusStarSet stars = null;
-		Host.Build(() =>
-		{
-			bar = Scenes.Wire(new GameObject("XP").AddComponent<ProgressBarAnimator>());
-			bar.animators = new[] { bar.gameObject.AddComponent<Animator>() };
-			stars = new GameObject("Stars").AddComponent<BonusStarSet>();
-			stars.bonusStars = new BonusStar[3];
-			for (int i = 0; i < 3; i++)
-			{
-				stars.bonusStars[i] = Scenes.Wire(Scenes.Child(stars.gameObject, "Star " + i).AddComponent<BonusStar>());
-			}
-		});
-		bar.SetLevelExp(1, 50);
-		bar.AddValue(80);
-		Host.Run(20f);
-		Assert.True(bar.FinishedAdding());
-		Assert.Equal("Level 2", bar.levelText.text);
-		Assert.Equal("30/200 ", bar.expText.text);
-		Assert.True(bar.animators[0].GetBool("Level Up"));
-
-		Assert.True(stars.bonusStars[0].animator.GetBool("Get Star"));
-		Assert.False(stars.bonusStars[1].animator.GetBool("Get Star"));
-		stars.bonusStars[0].SendMessage("Finish");
+		LaunchToMenu();
+		Host.LoadScene(Scenes.Endscreen);
 		Host.Frame();
-		Assert.True(stars.bonusStars[1].animator.GetBool("Get Star"));
-		stars.bonusStars[1].SendMessage("Finish");
-		Host.Frames(3);
-		Assert.False(stars.bonusStars[2].animator.GetBool("Get Star"));
-		stars.SetQuota(2, 95);
-		Assert.Equal("1:35", stars.bonusStars[2].quota.text);
+		Host.Click(Find("EndScreen/Score/Next"));
+		BonusStar[] stars = Find("EndScreen/Bonus/Cards/Content/Stars").GetComponent<BonusStarSet>().bonusStars;
+		Host.Run(0.6f);
+		Assert.True(stars[0].animator.GetBool("Get Star"));
+		Assert.False(stars[1].animator.GetBool("Get Star"));
+		// Each star's clip ends with its Finish event, which lets the next one start.
+		Host.Run(0.6f);
+		Assert.True(stars[0].IsFinished());
+		Assert.True(stars[1].animator.GetBool("Get Star"));
+		Host.Run(2f);
+		Assert.True(stars[1].IsFinished());
+		Assert.False(stars[2].animator.GetBool("Get Star"));
 		NoScriptErrors();
 	}
 

@@ -522,4 +522,44 @@ public class RoundTests : GameTest
 		Host.Frames(30);
 		Assert.Equal(1, player.level);
 	}
+
+	[Fact]
+	public void P16_TimedRoundFromTheMenuRunsOutOfTimeToTheEndScreenAndHome()
+	{
+		LaunchToMenu();
+		int coins = PlayerInfo.Instance.PlayerBreadCurrency;
+		Host.Click(Find("Menu/Timed"));
+		Host.Run(3f);
+		Assert.Equal(Scenes.Timed, Host.ActiveScene);
+		Assert.Equal("WhatBreadTimed", MiniGameEngine.CurrentGame);
+		UnityEngine.UI.Text limit = Engine.gameTimeLimit.text;
+		Assert.Equal("2:57", limit.text);
+
+		// Time out: the bonus hand takes three breads, the table closes, the end screen pays a tenth of the score.
+		for (int i = 0; i < 200 && Host.ActiveScene == Scenes.Timed; i++)
+		{
+			Host.Frames(30);
+		}
+		Assert.Equal("0:00", limit.text);
+		Assert.Equal(Scenes.Endscreen, Host.ActiveScene);
+		int score = MiniGameEngine.endScreenStats.gameoverScore.currentScore;
+		Assert.True(score > 0);
+		Assert.Equal(coins + score / 10, PlayerInfo.Instance.PlayerBreadCurrency);
+		Host.Run(5f);
+		Assert.Equal(ScoreText.ScoreConvert(score), Find("EndScreen/Score/Score").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(ScoreText.ScoreConvert(score), Find("EndScreen/Score/Best").GetComponent<UnityEngine.UI.Text>().text);
+
+		Host.Click(Find("EndScreen/Score/Next"));
+		GameObject cards = Find("EndScreen/Bonus/Cards");
+		Host.Frame();
+		Assert.True(cards.transform.Find("Content/Stars/Caption").gameObject.activeSelf);
+		Host.Drag(cards, null, (Vector2)cards.transform.position - new Vector2(400, 0));
+		Host.Run(1f);
+		Assert.False(cards.transform.Find("Content/Stars/Caption").gameObject.activeSelf);
+		Assert.True(cards.transform.Find("Content/Home/Caption").gameObject.activeSelf);
+		Host.Click(cards.transform.Find("Content/Home").gameObject);
+		Host.Run(3f);
+		Assert.Equal(Scenes.Intro, Host.ActiveScene);
+		NoScriptErrors();
+	}
 }
