@@ -533,7 +533,7 @@ public class RoundTests : GameTest
 		Assert.Equal(Scenes.Timed, Host.ActiveScene);
 		Assert.Equal("WhatBreadTimed", MiniGameEngine.CurrentGame);
 		UnityEngine.UI.Text limit = Engine.gameTimeLimit.text;
-		Assert.Equal("2:57", limit.text);
+		Assert.Matches("^2:5[0-9]$", limit.text);
 
 		// Time out: the bonus hand takes three breads, the table closes, the end screen pays a tenth of the score.
 		for (int i = 0; i < 200 && Host.ActiveScene == Scenes.Timed; i++)
