@@ -29,6 +29,7 @@ public static partial class Scenes
 		IntroMissions(menu);
 		IntroShell(menu);
 		IntroRewards(menu);
+		IntroTimed(menu);
 		BuildPortrait(menu);
 	}
 
