@@ -62,7 +62,7 @@ public static partial class Scenes
 
 	static void BuildRound()
 	{
-		BuildRound(PuzzleGameType.EndlessLift);
+		MissionRound(BuildRound(PuzzleGameType.EndlessLift));
 	}
 
 	// The tutorial round (PuzzleChangeGameType loads "Tutorial"): the same scene, its engine forced to the tutorial

@@ -53,6 +53,7 @@ public static partial class Scenes
 		MissionSetUI briefing = BuildBriefing(missions);
 		BuildMap(missions);
 		BuildSkipPopup(briefing);
+		BuildLockedPopup();
 		BuildResult(missions);
 	}
 
@@ -61,6 +62,10 @@ public static partial class Scenes
 	{
 		MissionWindow result = Child(missions, "Result").AddComponent<MissionWindow>();
 		result.gameObject.SetActive(false);
+		for (int i = 0; i < 3; i++)
+		{
+			ClipEvent(result.gameObject, "", "AnimateStars", i);
+		}
 		GameObject window = Child(result.gameObject, "Window");
 		window.AddComponent<Animator>();
 		result.missionWindow = window;
@@ -77,12 +82,43 @@ public static partial class Scenes
 			row.sunray.SetActive(false);
 			result.missionSubSets[i] = row;
 		}
+		BuildChecklist(window);
 		result.playNextButton = Child(window, "PlayNext").AddComponent<Button>();
 		Host.Persist(result.playNextButton.onClick, result, "PlayLatest");
 		Host.Persist(Child(window, "Close").AddComponent<Button>().onClick, result, "Close");
 		EndscreenEnable endscreen = Child(missions, "Endscreen").AddComponent<EndscreenEnable>();
 		endscreen.endscreenWin = result.gameObject;
 		endscreen.endscreenLose = result.gameObject;
+	}
+
+	// The result's checklist of the round's goals (a briefing's goal list): ticked one by one, then "complete".
+	static void BuildChecklist(GameObject window)
+	{
+		MissionSetUI goals = Child(window, "Goals").AddComponent<MissionSetUI>();
+		goals.missionSubSets = new MissionSubSet[3];
+		for (int i = 0; i < 3; i++)
+		{
+			MissionSubSet row = Child(goals.gameObject, "Goal " + (i + 1)).AddComponent<MissionSubSet>();
+			row.toggle = Child(row.gameObject, "Tick").AddComponent<Toggle>();
+			goals.missionSubSets[i] = row;
+		}
+		MissionSetEndscreen checklist = Wire(goals.gameObject.AddComponent<MissionSetEndscreen>());
+		checklist.missionSetUI = goals;
+	}
+
+	// The locked-mission popup under the persistent root: a close that plays its close clip, which hides it.
+	static void BuildLockedPopup()
+	{
+		GameObject popup = PopupSystem.Instance.transform.Find(Popups.LockedMission.ToString()).gameObject;
+		if (popup.GetComponent<PopupModal>() != null)
+		{
+			return;
+		}
+		PopupModal modal = popup.AddComponent<PopupModal>();
+		modal.isMissionLockedPopup = true;
+		Child(popup, "Message").AddComponent<Text>().text = "Finish the missions before this one to unlock it.";
+		ClipEvent(popup, "Close", "DeactivateUI");
+		Host.Persist(Child(popup, "Close").AddComponent<Button>().onClick, modal, "Close");
 	}
 
 	static void BuildMap(GameObject missions)
@@ -181,6 +217,16 @@ public static partial class Scenes
 		start.gameType = PuzzleGameType.EndlessLift;
 		Host.Persist(play.onClick, ui, "Play");
 		Host.Persist(play.onClick, start, "ChangeGame");
+
+		// The open clip (its "Show" state) types the dialogue and fills the star rows; a tap finishes the line.
+		window.AddComponent<AutoTextReference>().autoType = ui.autoType;
+		window.AddComponent<AutoTypeMouseDownSkipper>().autoType = ui.autoType;
+		window.AddComponent<MissionStarAnimate>().missionSubSets = ui.missionSubSets;
+		ClipEvent(window, "Show", "StartAutoType");
+		for (int i = 0; i < 3; i++)
+		{
+			ClipEvent(window, "Show", "AnimateStar", i);
+		}
 		window.SetActive(false);
 		return ui;
 	}
@@ -205,6 +251,33 @@ public static partial class Scenes
 		Button yes = Child(popup, "Yes").AddComponent<Button>();
 		Host.Persist(yes.onClick, buy, "OnEquip");
 		Host.Persist(yes.onClick, modal, "Close");
+	}
+
+	// The mission round's customer: its picture at the counter and on the order popups, and its attack every ten moves.
+	static void MissionRound(PuzzlerEngine engine)
+	{
+		ComboPopupSystem popups = engine.comboPopupSystem;
+		CustomerPicture(popups.customerAnimator.gameObject, engine.mapMissionSystem);
+		foreach (ComboPopups popup in new[] { popups.orderBeforeCompletePopup, popups.orderCompletePopup })
+		{
+			popup.spriteRandomizer = CustomerPicture(popup.gameObject, engine.mapMissionSystem);
+		}
+
+		CustomerAttackSystem attack = Child(engine.puzzleCanvas.gameObject, "CustomerAttack").AddComponent<CustomerAttackSystem>();
+		attack.engine = engine;
+		attack.text = Child(attack.gameObject, "Count").AddComponent<Text>();
+		PuzzleSpecialMoveCustomerAngry angry = Child(attack.gameObject, "Angry").AddComponent<PuzzleSpecialMoveCustomerAngry>();
+		angry.engine = engine;
+		attack.customerAttack = angry;
+		engine.puzzleCanvas.customerAttackSystem = attack;
+	}
+
+	static SpriteRandomizer CustomerPicture(GameObject parent, MissionSystem missions)
+	{
+		SpriteRandomizer picture = Child(parent, "CustomerPicture").AddComponent<SpriteRandomizer>();
+		picture.missionSystem = missions;
+		picture.spriteRenderer = Child(picture.gameObject, "Sprite").AddComponent<SpriteRenderer>();
+		return picture;
 	}
 
 	static Sprite Art(string path)

@@ -142,6 +142,7 @@ public class MissionSystem : MonoBehaviour
 		if (missionProgress[index] >= mission.goal)
 		{
 			mission.finished = true;
+			MiniGameEngine.endScreenStats.AddFinishedMission(mission);
 			if (missionSet.CheckIfFinished())
 			{
 				queueAwardOrder = true;

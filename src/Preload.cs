@@ -54,7 +54,7 @@ public class Preload : MonoBehaviour
         missionBalloon.InitMissionBalloon(missionSystem.missionSet.mission.Length - 1);
         for (int i = 0; i < missionSystem.missionSet.mission.Length; i++)
         {
-            missionBalloon.ChangeImage(i, bread[i].GetComponent<Bread>().image, missionSystem.missionSet.mission[i].missionType);
+            missionBalloon.ChangeImage(i, bread[missionSystem.missionSet.mission[i].breadnumber].GetComponent<Bread>().image, missionSystem.missionSet.mission[i].missionType);
         }
     }
 

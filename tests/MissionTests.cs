@@ -94,6 +94,9 @@ public class MissionTests : GameTest
 		Choose(2);
 		Assert.True(Popup(Popups.LockedMission).activeSelf);
 		Assert.False(MissionSetUI.Instance.missionWindow.activeSelf);
+		Host.Click(Find("Popups/LockedMission/Close"));
+		Host.Run(1f);
+		Assert.False(Popup(Popups.LockedMission).activeSelf);
 		Choose(0);
 		Assert.True(MissionSetUI.Instance.missionWindow.activeSelf);
 		Assert.Equal("MISSION 1", MissionSetUI.Instance.missionText.text);
@@ -133,8 +136,20 @@ public class MissionTests : GameTest
 		Assert.Same(buns[2].image, balloons.images[0].sprite);
 		Assert.Equal("$20.00", balloons.texts[1].text);
 		Assert.Equal("Score", balloons.images[1].sprite.name);
+		Text dialogue = briefing.autoType.GetComponent<Text>();
 		Host.Run(4f);
-		Assert.Equal("Sell 5 of the third bread and score 2,000.", briefing.autoType.GetComponent<Text>().text);
+		Assert.Equal("Sell 5 of the third bread and score 2,000.", dialogue.text);
+		Host.Click(briefing.missionWindow.transform.Find("Close").gameObject);
+		Choose(0);
+		Host.Run(4f);
+		Assert.Equal("Bake and sell breads worth 3,000 points.", dialogue.text);
+		Host.Click(briefing.missionWindow.transform.Find("Close").gameObject);
+		Choose(1);
+		Assert.NotEqual("Sell 5 of the third bread and score 2,000.", dialogue.text);
+		Host.Mouse(true, Vector3.zero);
+		Host.Frame();
+		Host.Mouse(false, Vector3.zero);
+		Assert.Equal("Sell 5 of the third bread and score 2,000.", dialogue.text);
 
 		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
 		Host.Run(1f);

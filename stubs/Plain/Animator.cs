@@ -66,7 +66,8 @@ namespace UnityEngine {
 	}
 
 	// Stand-in (not Unity): an animation event of the clip that a state plays, kept with the Animator's data (Instantiate copies it).
-	// The state is entered by Play(state), by SetTrigger(state), or, for the state "", when the Animator becomes active.
+	// The state is entered by Play(state), by SetTrigger(state), by SetBool(state, true), or, for the state "", when the Animator
+	// becomes active.
 	[Serializable]
 	public class ClipEvent {
 		public string state = "";
@@ -170,8 +171,14 @@ namespace UnityEngine {
 			return default(T);
 		}
 
+		// A bool that turns on enters the state of its name when the controller has one (a state with clip events), as its
+		// transition would.
 		public void SetBool(string name, bool value) {
+			bool enter = value && !GetBool(name) && m_ClipEvents.Exists(e => e.state == name);
 			Set(name, value, AnimatorControllerParameterType.Bool);
+			if (enter) {
+				Enter(name);
+			}
 		}
 
 		public void SetInteger(string name, int value) {
