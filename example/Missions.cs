@@ -257,6 +257,8 @@ public static partial class Scenes
 	static void MissionRound(PuzzlerEngine engine)
 	{
 		ComboPopupSystem popups = engine.comboPopupSystem;
+		// The scene's MissionSystem keeps the set it was saved with (the round loads the player's set as it starts).
+		engine.mapMissionSystem.missionSet = MissionSystem.ChangeMissionSet(0);
 		CustomerPicture(popups.customerAnimator.gameObject, engine.mapMissionSystem);
 		foreach (ComboPopups popup in new[] { popups.orderBeforeCompletePopup, popups.orderCompletePopup })
 		{

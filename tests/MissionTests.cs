@@ -47,26 +47,10 @@ public class MissionTests : GameTest
 		Host.LoadScene(Scenes.Launch);
 		PlayerInfo.Instance.PlayerCurrentMission = mission;
 		AssetList.Instance.LoadCurrentMissionCustomer(0);
+		AssetList.Instance.CurrentMissionCustomer.image = Resources.Load<Sprite>("Test/customer");
 		Host.LoadScene(Scenes.Lift);
 		Host.Frames(20);
 		return Scenes.RoundEngine.mapMissionSystem;
-	}
-
-	// The round's parts the customer attack reaches (engine, canvas, popups, game over, MissionSystem), without a board.
-	static MissionSystem RoundParts()
-	{
-		GameObject round = new GameObject("Round");
-		round.SetActive(false);
-		PuzzlerEngine engine = round.AddComponent<PuzzlerEngine>();
-		engine.puzzleCanvas = round.AddComponent<PuzzleCanvas>();
-		engine.comboPopupSystem = round.AddComponent<ComboPopupSystem>();
-		engine.engineGameOver = round.AddComponent<EngineGameOverPuzzleBonusRollingPin>();
-		MissionSystem missions = round.AddComponent<MissionSystem>();
-		missions.engine = engine;
-		engine.mapMissionSystem = missions;
-		engine.puzzleCanvas.missionSystem = missions;
-		missions.LoadMissionSet(PlayerInfo.Instance.PlayerCurrentMission);
-		return missions;
 	}
 
 	// What PuzzleCanvas.DestroyTile reports for each tile of a match.
@@ -164,6 +148,11 @@ public class MissionTests : GameTest
 	{
 		MissionSystem missions = Round(1);
 		Mission sell = missions.missionSet.mission[0];
+		Sprite third = ((GameObject)Resources.Load("Breads/bun " + PlayerInfo.Instance.BreadSetArray[2])).GetComponent<Bread>().image;
+		Assert.Same(third, Object.FindObjectOfType<Preload>().missionBalloon.images[0].sprite);
+		Sprite customer = AssetList.Instance.CurrentMissionCustomer.image;
+		ComboPopupSystem popups = missions.engine.comboPopupSystem;
+		Assert.Same(customer, popups.customerAnimator.GetComponentInChildren<SpriteRenderer>().sprite);
 		Assert.Equal(MissionType.Sell, missions.ReturnCurrentMissionType());
 		Sell(missions, 2, 3);
 		Sell(missions, 0, 3);
@@ -180,6 +169,9 @@ public class MissionTests : GameTest
 		missions.GenericScoreUpdate(MissionType.Score, 2000);
 		Assert.True(missions.queueAwardOrder);
 		Assert.True(missions.IsMissionsComplete());
+		Host.Frame();
+		Assert.True(popups.orderBeforeCompletePopup.gameObject.activeSelf);
+		Assert.Same(customer, popups.orderBeforeCompletePopup.spriteRandomizer.spriteRenderer.sprite);
 
 		missions.LoadMissionSet(1);
 		Assert.False(sell.finished);
@@ -239,6 +231,7 @@ public class MissionTests : GameTest
 		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
 		Host.Run(1f);
 		MissionSystem missions = Scenes.RoundEngine.mapMissionSystem;
+		missions.GenericScoreUpdate(MissionType.Score, 3000);
 		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
 		missions.AwardStars(200f);
 		// What the round's game over leaves for the menu as it goes back there.
@@ -251,11 +244,12 @@ public class MissionTests : GameTest
 		Assert.True(result.missionWindow.activeSelf);
 		Assert.Equal("Mission 1", result.missionText.text);
 		Assert.Equal("CUSTOMER 0", result.customerText.text);
-		for (int star = 0; star < 3; star++)
-		{
-			result.SendMessage("AnimateStars", star);
-		}
+		Transform goals = result.missionWindow.transform.Find("Goals");
+		Assert.False(goals.Find("Goal 1/Tick").GetComponent<Toggle>().isOn);
+		Host.Run(4.5f);
 		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(result.missionSubSets, row => row.toggle.isOn));
+		Assert.Equal(new[] { true, false, false }, Array.ConvertAll(goals.GetComponentsInChildren<Toggle>(), tick => tick.isOn));
+		Assert.True(goals.Find("completeObject").gameObject.activeSelf);
 		Assert.True(result.playNextButton.interactable);
 
 		Host.Click(result.playNextButton.gameObject);
@@ -309,50 +303,22 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void M6_CustomerAttacksEveryTenMovesOnceTheComboIsOver()
+	public void M6_CustomerAttacksEveryTenMovesInTheMissionRound()
 	{
-		Host.LoadScene(Scenes.Launch);
-		PlayerInfo.Instance.PlayerCurrentMission = 2;
-		MissionSystem missions = RoundParts();
-		PuzzlerEngine engine = missions.engine;
-		GameObject superView = new GameObject("SuperView");
-		superView.SetActive(false);
-		GameObject cameraObject = new GameObject("Camera");
-		cameraObject.SetActive(false);
-		engine.cameraSystem = cameraObject.AddComponent<FixedCameraSystem>();
-		engine.cameraSystem.fixedCameraPoint = new[]
-		{
-			new FixedCameraPoint { name = "default", enabledObjects = new GameObject[0], forceDisableObjects = new GameObject[0] },
-			new FixedCameraPoint { name = "super", position = Vector3.up, enabledObjects = new[] { superView }, forceDisableObjects = new GameObject[0] }
-		};
-		engine.puzzleCanvas.specialAttackRandomizer = engine.gameObject.AddComponent<SpecialAttackRandomizer>();
-		CustomerAttackSystem attack = new GameObject("CustomerAttack").AddComponent<CustomerAttackSystem>();
-		attack.engine = engine;
-		attack.text = Scenes.Child(attack.gameObject, "Count").AddComponent<Text>();
-		PuzzleSpecialMoveCustomerAngry angry = Scenes.Child(attack.gameObject, "Angry").AddComponent<PuzzleSpecialMoveCustomerAngry>();
-		angry.engine = engine;
-		attack.customerAttack = angry;
-		engine.puzzleCanvas.customerAttackSystem = attack;
-
-		Host.Frame();
+		PuzzleCanvas canvas = Round(2).engine.puzzleCanvas;
+		CustomerAttackSystem attack = canvas.customerAttackSystem;
 		for (int move = 0; move < 9; move++)
 		{
-			attack.UpdateMove();
+			Scenes.DropInto(Scenes.BestColumn(canvas));
 		}
 		Assert.Equal("1", attack.text.text);
-		Host.Frame();
-		Assert.False(angry.isActivated);
+		Assert.False(canvas.IsSpecialActivated());
 
-		engine.puzzleCanvas.runningCombo = 2;
-		attack.UpdateMove();
+		Scenes.DropInto(Scenes.BestColumn(canvas));
 		Assert.Equal("10", attack.text.text);
-		Host.Frames(3);
-		Assert.False(angry.isActivated);
-
-		engine.puzzleCanvas.runningCombo = 0;
-		Host.Frame();
-		Assert.True(angry.isActivated);
-		Assert.True(superView.activeSelf);
+		Assert.True(attack.customerAttack.isActivated);
+		Host.Run(4f);
+		Assert.False(canvas.IsSpecialActivated());
 		NoScriptErrors();
 	}
 }
