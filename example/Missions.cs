@@ -54,6 +54,7 @@ public static partial class Scenes
 		BuildMap(missions);
 		BuildSkipPopup(briefing);
 		BuildLockedPopup();
+		BuildTransitionWindows();
 		BuildResult(missions);
 	}
 
@@ -119,6 +120,33 @@ public static partial class Scenes
 		Child(popup, "Message").AddComponent<Text>().text = "Finish the missions before this one to unlock it.";
 		ClipEvent(popup, "Close", "DeactivateUI");
 		Host.Persist(Child(popup, "Close").AddComponent<Button>().onClick, modal, "Close");
+	}
+
+	// The persistent transition's mission and won windows (the blacker's controller shows one by its "Type": 2 into a
+	// round, 3 won; the stand-in's Animator runs no such transition, so they stay hidden here).
+	static void BuildTransitionWindows()
+	{
+		SceneSwitchAnimationAnimator blacker = SceneSwitchAnimation.Instance.animator;
+		if (blacker.transform.Find("Mission") != null)
+		{
+			return;
+		}
+		foreach (bool win in new[] { false, true })
+		{
+			TransitionWindow window = Child(blacker.gameObject, win ? "Won" : "Mission").AddComponent<TransitionWindow>();
+			window.gameObject.SetActive(false);
+			window.win = win;
+			window.customerName = Child(window.gameObject, "CustomerName").AddComponent<Text>();
+			window.customerImage = new[] { Child(window.gameObject, "Customer").AddComponent<Image>() };
+			window.missionBalloon = Balloons(window.gameObject);
+			window.missionText = Child(window.gameObject, "Text").AddComponent<Text>();
+			if (win)
+			{
+				AutoType typing = window.missionText.gameObject.AddComponent<AutoType>();
+				typing.sceneSwitchAnimation = blacker.sceneSwitchAnimation;
+				blacker.autoTyper = typing;
+			}
+		}
 	}
 
 	static void BuildMap(GameObject missions)
