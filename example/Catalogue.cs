@@ -3,7 +3,11 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public static GameObject SpeedUpgrade;
+	// The skills the shop sells and the round applies (P9): PuzzleUpgradeSystem reads "Skill_<name>" and sends the level
+	// to the receiver's method.
+	public static readonly string[] SkillNames = { "LiftSlowdown", "RollingPinTime", "ScoreMultiplier", "BonusRoundMultiplier", "Hold", "NextBread" };
+	static readonly string[] SkillMethods = { "UpgradeLiftSlowdown", "UpgradeRollingPinTime", "UpgradeScoreMultiplier", "UpgradeBonusRoundMultiplier", "Upgrade", "UpgradeNextBread" };
+	static PlayerUpgrade[] Skills;
 
 	static void RegisterCatalogue()
 	{
@@ -30,6 +34,7 @@ public static partial class Scenes
 				avatar.index = index;
 				avatar.itemname = "Baker " + index;
 				avatar.price = 2000;
+				avatar.banter = new[] { "Fresh out of the oven!", "You knead to try harder." };
 				return avatar.gameObject;
 			}));
 			Host.RegisterResource("Customers/Customer " + index, Host.Prefab(() =>
@@ -41,8 +46,15 @@ public static partial class Scenes
 				return customer.gameObject;
 			}));
 		}
-		SpeedUpgrade = Upgrade("Speed", new[] { 500, 1100, 1800 });
-		Host.RegisterResource("Upgrades/Speed", SpeedUpgrade);
+		Skills = new PlayerUpgrade[SkillNames.Length];
+		for (int i = 0; i < SkillNames.Length; i++)
+		{
+			int[] prices = i == 0 ? new[] { 500, 1100, 1800 } : i == SkillNames.Length - 1 ? new[] { 3000, 6000 } : new[] { 2500, 4000, 6000, 8500, 11000 };
+			GameObject skill = Upgrade(SkillNames[i], prices);
+			Skills[i] = skill.GetComponent<PlayerUpgrade>();
+			Skills[i].method = SkillMethods[i];
+			Host.RegisterResource("Upgrades/" + SkillNames[i], skill);
+		}
 		Host.RegisterResource("Upgrades/Misc/Energy", Upgrade("Energy", new[] { 300 }));
 		Host.RegisterResource("Upgrades/Misc/Skip", Upgrade("Skip", new[] { 1500 }));
 		Host.RegisterResource("Upgrades/Misc/Revive", Upgrade("Revive", new[] { 500 }));
@@ -73,11 +85,11 @@ public static partial class Scenes
 		});
 	}
 
-	// The round's upgrade list, as the scenes' PuzzleUpgradeSystem holds it.
+	// The skill list, as the scenes' PuzzleUpgradeSystem holds it (the round's sets each skill's receiver).
 	static PuzzleUpgradeSystem Upgrades(GameObject parent)
 	{
 		PuzzleUpgradeSystem upgrades = Child(parent, "Upgrades").AddComponent<PuzzleUpgradeSystem>();
-		upgrades.upgrades = new[] { new Upgrade { name = "Speed", playerUpgrade = SpeedUpgrade.GetComponent<PlayerUpgrade>() } };
+		upgrades.upgrades = System.Array.ConvertAll(Skills, skill => new Upgrade { name = skill.name, playerUpgrade = skill });
 		return upgrades;
 	}
 }

@@ -26,6 +26,7 @@ public static partial class Scenes
 
 		GameObject menu = new GameObject("Menu");
 		IntroMissions(menu);
+		IntroModes(menu);
 		IntroShell(menu);
 		IntroRewards(menu);
 	}

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -66,11 +67,16 @@ public static partial class Scenes
 	}
 
 	// The tutorial round (PuzzleChangeGameType loads "Tutorial"): the same scene, its engine forced to the tutorial
-	// type, its mission system holding the first tutorial order (NextTutorialMission loads "Tutorial/<n>" after it).
+	// type; its mission system holds the first tutorial order as its inspector reference for the board's set-up. Once
+	// the board is set, its opening clip loads that order as the game does (NextTutorialMission from tutorial -1:
+	// "Tutorial/0") and the engine's turns the tutorial on.
 	static void BuildTutorial()
 	{
 		PuzzlerEngine engine = BuildRound(PuzzleGameType.Tutorial);
 		engine.mapMissionSystem.missionSet = ((GameObject)Resources.Load("MissionSets/Tutorial/0")).GetComponent<MissionSet>();
+		engine.currentTutorialId = -1;
+		ClipEvent(engine.puzzleCanvas.gameObject, "", "NextTutorialMission");
+		ClipEvent(engine.gameObject, "", "TurnTutorial");
 	}
 
 	static PuzzlerEngine BuildRound(PuzzleGameType gameType)
@@ -103,6 +109,7 @@ public static partial class Scenes
 		BuildPreload(canvas, null, templates).missionSystem = missions;
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 		new GameObject("EndlessTimer").AddComponent<EndlessTimer>();
+		LiftRound(engine);
 		return engine;
 	}
 
@@ -148,6 +155,7 @@ public static partial class Scenes
 		cpu.engineGameOverVS = gameOver;
 		engines[1].computerPlayer = cpu;
 		engines[1].isComputer = true;
+		VersusBoards(engines);
 		BuildPreload(engines[0].puzzleCanvas, engines[1].puzzleCanvas, templates);
 	}
 
@@ -248,6 +256,122 @@ public static partial class Scenes
 		});
 	}
 
+	// The menu's ways into the other modes (P13, P14), each through PuzzleChangeGameType's lives check: the versus
+	// button, and the tutorial prompt (shown until the tutorial is taken; then the mission map instead). The result
+	// window's replay area (P12): replay with a life, or with no lives a free replay after a rewarded video.
+	static void IntroModes(GameObject menu)
+	{
+		// The briefing holds the first mission's set until a mission is tapped: the mode buttons' lives check reads it.
+		MissionSetUI briefing = menu.GetComponentInChildren<MissionSetUI>(true);
+		briefing.missionSet = Resources.Load<MissionSet>("MissionSets/0");
+		GameObject modes = Child(menu, "Modes");
+		On<PuzzleChangeGameType>(modes, "Versus", "ChangeGame").gameType = PuzzleGameType.VS;
+		TutorialModeCheck prompt = Child(modes, "TutorialPrompt").AddComponent<TutorialModeCheck>();
+		prompt.missionScreen = menu.transform.Find("Missions/Map").gameObject;
+		PuzzleChangeGameType tutorial = On<PuzzleChangeGameType>(prompt.gameObject, "Tutorial", "ChangeGame");
+		tutorial.gameType = PuzzleGameType.Tutorial;
+		Host.Persist(tutorial.GetComponent<Button>().onClick, prompt, "FinishTutorial");
+
+		GameObject window = menu.transform.Find("Missions/Result/Window").gameObject;
+		RewardedVideo video = Child(window, "Replay").AddComponent<RewardedVideo>();
+		video.puzzleChangeGameType = video.gameObject.AddComponent<PuzzleChangeGameType>();
+		video.puzzleChangeGameType.gameType = PuzzleGameType.EndlessLift;
+		video.bannerAdController = video.gameObject.AddComponent<DisplayBannerAd>();
+		video.bannerAdController.doNotDisplayAutomatically = true;
+		video.noRewardReplayButton = Child(video.gameObject, "ReplayButton");
+		Host.Persist(video.noRewardReplayButton.AddComponent<Button>().onClick, video.puzzleChangeGameType, "ReplayGame");
+		video.rewardReplayButton = Child(video.gameObject, "FreeReplayButton");
+		Host.Persist(video.rewardReplayButton.AddComponent<Button>().onClick, video, "FreeReplay");
+		video.videoAdCurtain = Add<RectTransform>(video.gameObject, "VideoAdCurtain");
+		video.videoAdCurtain.localScale = new Vector3(1, 0, 1);
+	}
+
+	// The super move a board fires when its super bread is matched (P7): the rolling pin in the lift rounds, the
+	// ground pound on the versus boards.
+	static PuzzleSpecialMove SpecialMove(PuzzlerEngine engine, GameObject special, PuzzleTileDestroyerSuper superDestroyer)
+	{
+		PuzzleSpecialMove move = engine.gameTypeForce == PuzzleGameType.VS
+			? (PuzzleSpecialMove)Add<PuzzleSpecialMoveGroundPound>(special, "GroundPound") : Add<PuzzleSpecialMoveRollingPin>(special, "RollingPin");
+		move.engine = engine;
+		move.changeDestroyer = superDestroyer;
+		move.superStart = SuperAnimation(engine, move.gameObject, "SuperStart");
+		move.superAttack = SuperAnimation(engine, move.gameObject, "SuperAttack");
+		return move;
+	}
+
+	// What the lift round (and the tutorial built from it) holds beyond the shared board: the rolling pin with its drop
+	// arrows, the super bread bar, the bought next-bread previews, the hold count and its upsell, the stats board's
+	// button, the mode label, the space between the drop buttons, the big next-bread preview and the last-bread label.
+	static void LiftRound(PuzzlerEngine engine)
+	{
+		PuzzleCanvas canvas = engine.puzzleCanvas;
+		GameObject ui = engine.tapEffect.transform.parent.gameObject;
+		RollingPinArrowSystem pin = Add<RollingPinArrowSystem>(canvas.gameObject, "RollingPinArrows");
+		pin.engine = engine;
+		pin.lift = canvas.pushMover;
+		pin.rollingPinParent = Child(Child(pin.gameObject, "Pin"), "Spin").transform;
+		pin.rollingPinMesh = Add<MeshRenderer>(pin.rollingPinParent.gameObject, "Mesh").gameObject;
+		pin.arrowParent = Child(pin.gameObject, "Arrows");
+		pin.arrows = new GameObject[3];
+		for (int c = 0; c < 3; c++)
+		{
+			pin.arrows[c] = Child(pin.arrowParent, "Arrow " + c);
+		}
+
+		canvas.puzzleAttackProgressBar = Add<PuzzleAttackProgressBar>(engine.hud.gameObject, "SuperBar");
+		canvas.puzzleAttackProgressBar.slider = canvas.puzzleAttackProgressBar.gameObject.AddComponent<Slider>();
+		canvas.puzzleAttackProgressBar.slider.maxValue = 10;
+
+		DisableEnableUpgrade previews = Add<DisableEnableUpgrade>(canvas.puzzleStack.gameObject, "NextBread");
+		previews.objectEnabled = new GameObject[3];
+		previews.objectDisabled = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			previews.objectEnabled[i] = Child(previews.gameObject, "Preview " + i);
+			previews.objectDisabled[i] = Child(previews.gameObject, "Cover " + i);
+		}
+		canvas.nextBreadUpgrade = previews;
+
+		// At 0 holds the hold button opens the in-round upgrades popup; its caption sits on the upsell button, which
+		// opens the settings panel's in-round upgrades page.
+		canvas.puzzleTileHolder.holdLeftText = Add<Text>(ui.transform.Find("Hold").gameObject, "Count");
+		SettingsUI settings = Add<SettingsUI>(ui, "Settings");
+		settings.animator = settings.gameObject.AddComponent<Animator>();
+		settings.pages = new[] { Child(settings.gameObject, "SettingsPage"), Child(settings.gameObject, "CharacterPage"), Child(settings.gameObject, "UpgradesPage") };
+		Array.ForEach(settings.pages, page => page.SetActive(false));
+		OpenSettings upsell = On<OpenSettings>(ui, "Upsell", "OpenIngameUpgrade");
+		upsell.upsellText = Add<Text>(upsell.gameObject, "Caption");
+		canvas.puzzleTileHolder.openSettings = upsell;
+
+		// The stats board: pressing its button opens it and slides it in, releasing slides it out (P15).
+		StatBoard stats = ui.transform.Find("Stats").GetComponent<StatBoard>();
+		stats.moves = Add<Text>(stats.gameObject, "Moves");
+		stats.gameObject.AddComponent<Animator>();
+		StatsPanel panel = stats.gameObject.AddComponent<StatsPanel>();
+		TimeUpdate time = Add<TimeUpdate>(stats.gameObject, "TimeLabel");
+		time.text = time.gameObject.AddComponent<Text>();
+		time.toCopyFrom = stats.time;
+		EventTrigger press = Add<EventTrigger>(ui, "StatsButton");
+		EventTrigger.Entry down = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+		down.callback.AddListener(data => { stats.gameObject.SetActive(true); panel.Animate(true); });
+		EventTrigger.Entry up = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+		up.callback.AddListener(data => panel.Animate(false));
+		press.triggers.Add(down);
+		press.triggers.Add(up);
+
+		TextGameType mode = Add<TextGameType>(engine.hud.gameObject, "Mode");
+		mode.text = mode.gameObject.AddComponent<Text>();
+		Add<DropBreadWhiteSpaceButton>(ui, "WhiteSpace").engine = engine;
+		PuzzleBigGhosting big = canvas.bigGhostObject.gameObject.AddComponent<PuzzleBigGhosting>();
+		big.engine = engine;
+		big.ghosting = canvas.bigGhostObject;
+		big.bunAnimator = Add<Animator>(big.gameObject, "Bun");
+		canvas.upcomingGhostCursor = big;
+		ChangeTextIfLastBread last = Add<ChangeTextIfLastBread>(engine.comboPopupSystem.levelUpPopup.gameObject, "FinalBread");
+		last.engine = engine;
+		last.text = last.gameObject.AddComponent<Text>();
+	}
+
 	static PuzzleCanvas BuildCanvas(PuzzlerEngine engine, GameObject board, PuzzleTileValue[] templates)
 	{
 		PuzzleCanvas canvas = board.AddComponent<PuzzleCanvas>();
@@ -285,12 +409,7 @@ public static partial class Scenes
 		special.engine = engine;
 		special.puzzleTileSpecial = Add<PuzzleTileSpecial>(special.gameObject, "Balloon");
 		special.puzzleTileSpecial.textMesh = special.puzzleTileSpecial.gameObject.AddComponent<TextMesh>();
-		PuzzleSpecialMove move = Add<PuzzleSpecialMoveGroundPound>(special.gameObject, "GroundPound");
-		move.engine = engine;
-		move.changeDestroyer = superDestroyer;
-		move.superStart = SuperAnimation(engine, move.gameObject, "SuperStart");
-		move.superAttack = SuperAnimation(engine, move.gameObject, "SuperAttack");
-		special.puzzleSpecialMove = move;
+		special.puzzleSpecialMove = SpecialMove(engine, special.gameObject, superDestroyer);
 		canvas.puzzleTileSpecialSystem = special;
 
 		canvas.ghostingObject = Add<PuzzleGhosting>(board, "Ghost", false);
@@ -351,22 +470,11 @@ public static partial class Scenes
 	// The skills a round applies (P9): the level bought (PlayerPrefs "Skill_<name>") goes to the receiver the skill names.
 	static Upgrade[] RoundUpgrades(PuzzleCanvas canvas)
 	{
-		string[] receivers = { "UpgradeLiftSlowdown", "UpgradeRollingPinTime", "UpgradeScoreMultiplier", "UpgradeBonusRoundMultiplier", "Upgrade" };
-		Upgrade[] upgrades = new Upgrade[receivers.Length];
-		for (int i = 0; i < receivers.Length; i++)
+		return Array.ConvertAll(Skills, skill => new Upgrade
 		{
-			string name = i < 4 ? receivers[i].Substring("Upgrade".Length) : "Hold";
-			string method = receivers[i];
-			PlayerUpgrade skill = Host.Prefab(() =>
-			{
-				PlayerUpgrade made = new GameObject(name).AddComponent<PlayerUpgrade>();
-				made.method = method;
-				return made.gameObject;
-			}).GetComponent<PlayerUpgrade>();
-			GameObject receiver = i < 4 ? canvas.gameObject : canvas.puzzleTileHolder.gameObject;
-			upgrades[i] = new Upgrade { name = name, playerUpgrade = skill, upgradeObject = receiver };
-		}
-		return upgrades;
+			name = skill.name, playerUpgrade = skill,
+			upgradeObject = skill.method == "Upgrade" ? canvas.puzzleTileHolder.gameObject : canvas.gameObject
+		});
 	}
 
 	static ComboPopupSystem BuildPopups(PuzzlerEngine engine, GameObject root)

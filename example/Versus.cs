@@ -41,6 +41,10 @@ public static partial class Scenes
 		GameObject banter = Child(curtain, "Banter");
 		loading.animator = ClipEvent(banter, "", "StartToLoadCall");
 		banter.AddComponent<BanterAnimation>().parentAnimator = loading;
+		for (int i = 1; i <= 2; i++)
+		{
+			Child(banter, "Banter " + i).AddComponent<Text>().gameObject.AddComponent<DisplayBanter>().player = i;
+		}
 		VSSplashCharacters splash = banter.AddComponent<VSSplashCharacters>();
 		splash.characters = new Image[4];
 		for (int i = 0; i < 4; i++)
@@ -91,6 +95,25 @@ public static partial class Scenes
 		scroll.vertical = false;
 		DragTrigger(scroll.gameObject, snap);
 		return player;
+	}
+
+	// What each versus board holds beyond the shared board (P13): the drop timer that adds a bread when it runs out,
+	// the player's portrait, and the "CPU" label beside the second player.
+	static void VersusBoards(PuzzlerEngine[] engines)
+	{
+		for (int i = 0; i < engines.Length; i++)
+		{
+			PuzzleCanvas canvas = engines[i].puzzleCanvas;
+			PuzzleDropCounter counter = canvas.gameObject.AddComponent<PuzzleDropCounter>();
+			counter.puzzleCanvas = canvas;
+			counter.text = Add<Text>(canvas.gameObject, "DropTimer");
+			counter.hurryText = Add<Animator>(counter.text.gameObject, "Hurry").gameObject;
+			canvas.puzzleDropCounter = counter;
+			CharacterLoader portrait = Add<CharacterLoader>(engines[i].hud.gameObject, "Portrait");
+			portrait.index = i + 1;
+			portrait.character = portrait.gameObject.AddComponent<Image>();
+		}
+		Child(engines[1].hud.gameObject, "CPU").AddComponent<CheckIfCPU>();
 	}
 
 	// A swipe on the carousel: the drag moves the avatars by steps, the release lets it snap.

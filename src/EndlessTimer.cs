@@ -49,5 +49,6 @@ public class EndlessTimer : MonoBehaviour {
     public static void DeleteRecordTime()
     {
         PlayerPrefs.DeleteKey("ElapsedTime");
+        timer = 0;
     }
 }

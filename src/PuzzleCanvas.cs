@@ -1087,7 +1087,7 @@ public class PuzzleCanvas : MonoBehaviour
 
 	public void DoBottomPushParticle(){
 		for(int i=0;i<puzzleColumn.Length;i++){
-			if(puzzleColumn[i].puzzleTile[PossibleHighestLowestTile()-2] != null){
+			if(PossibleHighestLowestTile() >= 2 && puzzleColumn[i].puzzleTile[PossibleHighestLowestTile()-2] != null){
 				ParticleLibrary.CreateParticle("Speed Boost", puzzleColumn[i].puzzleTile[PossibleHighestLowestTile()-2].gameObject);
 			}
 		}

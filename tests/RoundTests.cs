@@ -195,68 +195,60 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P7_MatchedSuperBreadFiresTheGroundPound()
+	public void P7_MatchedSuperBreadRollsThePinThenTheRoundGoesOn()
 	{
 		Mission(480, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
 		StartRound("0000,1210,2120!,120,0");
-		Assert.True(Canvas.puzzleTileSpecialSystem.HasSpecial());
+		Assert.IsType<PuzzleSpecialMoveRollingPin>(Canvas.puzzleTileSpecialSystem.puzzleSpecialMove);
 		Scenes.DropInto(2);
 		Assert.True(Canvas.IsSpecialActivated());
-		Host.Frames(30 * 6);
+		Assert.False(Find("PuzzleCanvas/RollingPinArrows/Arrows").activeSelf);
+		Host.Frames(30 * 10);
 
 		Assert.False(Canvas.IsSpecialActivated());
 		Assert.True(Engine.score.currentScore > 780);
 		Assert.Equal(1, Engine.mapMissionSystem.currentScore);
+		Scenes.DropInto(0);
+		Assert.Equal(10f, Canvas.puzzleAttackProgressBar.slider.value);
 		NoScriptErrors();
 	}
 
 	[Fact]
-	public void P7_RollingPinSpecialEndsAndTheRoundGoesOn()
-	{
-		Mission(480, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
-		StartRound("0000,1210,2120!,120,0");
-		PuzzleSpecialMove pound = Canvas.puzzleTileSpecialSystem.puzzleSpecialMove;
-		PuzzleSpecialMoveRollingPin pin = pound.gameObject.AddComponent<PuzzleSpecialMoveRollingPin>();
-		pin.engine = pound.engine;
-		pin.changeDestroyer = pound.changeDestroyer;
-		pin.superStart = pound.superStart;
-		pin.superAttack = pound.superAttack;
-		Canvas.puzzleTileSpecialSystem.puzzleSpecialMove = pin;
-		Scenes.DropInto(2);
-		Assert.True(Canvas.IsSpecialActivated());
-		Host.Frames(30 * 10);
-
-		Assert.False(Canvas.IsSpecialActivated());
-		NoScriptErrors();
-	}
-
-	[Fact]
-	public void P8_HoldKeepsTheBreadInHandThenSwapsItBack()
+	public void P8_HoldKeepsTheBreadInHandThenSwapsItBackAndAtNoHoldsLeftOffersUpgrades()
 	{
 		StartRound();
 		PuzzleTileHolder holder = Canvas.puzzleTileHolder;
 		PuzzleTileValue hand = Canvas.puzzleStack.puzzleTile[0].tileValue;
-		int left = holder.holdLeft;
 		Host.Click(Find("UI/Hold"));
 		Assert.Same(hand, holder.puzzleTile.tileValue);
 		Assert.NotSame(hand, Canvas.puzzleStack.puzzleTile[0].tileValue);
-		Assert.Equal(left - 1, holder.holdLeft);
+		Assert.Equal("2", Find("UI/Hold/Count").GetComponent<UnityEngine.UI.Text>().text);
 
 		Host.Click(Find("UI/Hold"));
 		Assert.Same(hand, Canvas.puzzleStack.puzzleTile[0].tileValue);
 		Scenes.DropInto(0);
 		Assert.Equal(hand.tileId, Canvas.puzzleColumn[0].puzzleTile[4].tileValue.tileId);
+
+		Host.Click(Find("UI/Hold"));
+		Assert.Equal(0, holder.holdLeft);
+		Host.Click(Find("UI/Hold"));
+		Assert.True(Find("[Persistent Objects]/Popups/InGameUpgrades").activeSelf);
+		Assert.Equal("NO MORE HOLDS", Find("UI/Upsell/Caption").GetComponent<UnityEngine.UI.Text>().text);
 		NoScriptErrors();
 	}
 
 	[Fact]
 	public void P9_BoughtSkillsApplyWhenTheRoundStarts()
 	{
+		LaunchToMenu();
+		PlayerInfo.Instance.AddBreadCurrency(3000);
+		Host.Click(Tile<UpgradeUI>("Shop/Skills", u => u.GetName() == "NextBread").transform.Find("BuyButton").gameObject);
 		PlayerPrefs.SetInt("Skill_LiftSlowdown", 20);
 		PlayerPrefs.SetInt("Skill_ScoreMultiplier", 20);
 		PlayerPrefs.SetInt("Skill_Hold", 1);
 		StartRound(RowThreeNearlyDone + "0");
 
+		Assert.True(Find("PuzzleCanvas/Stack/NextBread/Preview 2").activeSelf);
 		Assert.Equal(1f, Canvas.liftSpeed);
 		Assert.Equal(5, Canvas.puzzleTileHolder.holdLeft);
 		Scenes.DropInto(2);
@@ -334,18 +326,19 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P12_RewardedVideoGivesAFreeReplay()
+	public void P12_WithNoLivesTheResultOffersAFreeReplayAfterARewardedVideo()
 	{
-		Mission(480);
-		LaunchToMenu();
-		GameObject panel = new GameObject("Replay");
-		panel.SetActive(false);
-		RewardedVideo video = Scenes.Wire(panel.AddComponent<RewardedVideo>());
-		video.bannerAdController = video.gameObject.AddComponent<DisplayBannerAd>();
-		video.puzzleChangeGameType = video.gameObject.AddComponent<PuzzleChangeGameType>();
-		video.puzzleChangeGameType.gameType = PuzzleGameType.EndlessLift;
-		panel.SetActive(true);
-		video.FreeReplay();
+		StartRound("0000,1212121212,2121,2121,500");
+		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
+		Canvas.GameOverLose();
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		RunUntilIntro(30);
+		Host.Run(2f);
+		GameObject replay = Object.FindObjectOfType<RewardedVideo>().gameObject;
+		Assert.True(replay.activeInHierarchy);
+		Assert.False(replay.transform.Find("ReplayButton").gameObject.activeSelf);
+
+		Host.Click(replay.transform.Find("FreeReplayButton").gameObject);
 		Host.Run(3f);
 		Assert.Equal(Scenes.Lift, Host.ActiveScene);
 		NoScriptErrors();
@@ -355,8 +348,9 @@ public class RoundTests : GameTest
 	public void P13_PickCharactersThenPlayTheCpuRoundByRoundToTheWinner()
 	{
 		LaunchToMenu();
-		Host.LoadScene(Scenes.VersusSelect);
-		Host.Frames(5);
+		Host.Click(Find("Menu/Modes/Versus"));
+		Host.Run(2f);
+		Assert.Equal(Scenes.VersusSelect, Host.ActiveScene);
 		VersusSelectPlayer[] players = VersusInfo.instance.players;
 		Host.Click(Find("Player 2/CPU"));
 		Assert.False(players[1].playerDisplay.activeSelf);
@@ -404,43 +398,59 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P14_TutorialRoundFromItsButtonOpensThePopupAfterALossAndItsCloseRestarts()
+	public void P14_TutorialFromTheMenuPromptAdvancesItsOrderAndALossOpensItsPopupWhoseCloseRestarts()
 	{
 		LaunchToMenu();
-		PuzzleChangeGameType button = new GameObject("Tutorial").AddComponent<PuzzleChangeGameType>();
-		button.gameType = PuzzleGameType.Tutorial;
-		button.FreeReplay();
+		Host.Click(Find("Menu/Modes/TutorialPrompt/Tutorial"));
 		Host.Run(3f);
 		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
 		Assert.Equal("WhatBreadTutorial", MiniGameEngine.CurrentGame);
+		Assert.True(Engine.IsTutorial());
 		Assert.True(Engine.mapMissionSystem.missionSet.isTutorial);
-		Host.Frames(30 * 3);
-		Assert.Matches("^[0-5]{4},[0-5]{4},[0-5]{4},$", Board());
-
+		Engine.score.currentScore = 500;
 		Canvas.GameOverLose();
 		Host.Frames(30);
 		TutorialScript tutorial = Engine.hud.GetComponentInChildren<TutorialScript>();
 		Assert.True(tutorial.window.activeSelf);
+		Assert.False(Canvas.revivePopup.activeSelf);
 		Assert.False(Engine.HasEnded());
-		Assert.Equal(0f, Canvas.GetCurrentMissionTime());
 
 		Host.Click(tutorial.window.transform.Find("Close").gameObject);
 		Host.Frames(30 * 2);
 		Assert.True(tutorial.window == null);
 		Assert.True(Canvas.GetCurrentMissionTime() > 1f);
 		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
+		Assert.True(PlayerPrefs.HasKey("TutorialDone"));
+		for (int drop = 0; drop < 60 && !Engine.mapMissionSystem.missionSet.IsMissionSetFinished(); drop++)
+		{
+			Scenes.DropInto(Scenes.BestColumn(Canvas));
+		}
+		Assert.Equal(3, Engine.mapMissionSystem.currentScore);
+		Host.Frames(30 * 2);
 		NoScriptErrors();
 	}
 
 	[Fact]
-	public void P15_PlayTimeIsKeptWithTheSavedGameAndShownOnTheStatsBoard()
+	public void P15_PlayTimeIsKeptWithTheSavedGameShownOnTheStatsBoardAndCountedPerGame()
 	{
-		StartRound();
+		StartRound(RowThreeNearlyDone + "500");
 		Host.Frames(30 * 5);
 		Scenes.DropInto(0);
 		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 5f, 10f);
-		Find("UI/Stats").SetActive(true);
-		Assert.Matches("^Time: 0:0[5-9]$", Find("UI/Stats/Time").GetComponent<UnityEngine.UI.Text>().text);
+		Host.PointerDown(Find("UI/StatsButton"));
+		Host.Frame();
+		Assert.Matches("^Time: 0:0[5-9]$", Find("UI/Stats/TimeLabel").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.True(Find("UI/Stats").GetComponent<Animator>().GetBool("OnPress"));
+		Host.PointerUp(Find("UI/StatsButton"));
+		Assert.False(Find("UI/Stats").GetComponent<Animator>().GetBool("OnPress"));
+
+		Canvas.GameOverLose();
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		RunUntilIntro(30);
+		Host.LoadScene(Scenes.Lift);
+		Host.Frames(30 * 2);
+		Scenes.DropInto(0);
+		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 2f, 4f);
 		NoScriptErrors();
 	}
 

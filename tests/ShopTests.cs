@@ -102,15 +102,15 @@ public class ShopTests : GameTest
 		PlayerInfo.Instance.AddBreadCurrency(5000);
 		GameObject buy = Tile<UpgradeUI>("Shop/Skills", u => true).transform.Find("BuyButton").gameObject;
 		Host.Click(buy);
-		Assert.Equal(1, PlayerPrefs.GetInt("Skill_Speed"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Skill_LiftSlowdown"));
 		Assert.Equal(4500, PlayerInfo.Instance.PlayerBreadCurrency);
 
 		Host.Click(buy);
 		Host.Click(buy);
-		Assert.Equal(3, PlayerPrefs.GetInt("Skill_Speed"));
+		Assert.Equal(3, PlayerPrefs.GetInt("Skill_LiftSlowdown"));
 		Assert.Equal(1600, PlayerInfo.Instance.PlayerBreadCurrency);
 		Host.Click(buy);
-		Assert.Equal(3, PlayerPrefs.GetInt("Skill_Speed"));
+		Assert.Equal(3, PlayerPrefs.GetInt("Skill_LiftSlowdown"));
 		Assert.Equal(1600, PlayerInfo.Instance.PlayerBreadCurrency);
 	}
 

@@ -1,15 +1,17 @@
-// Engine stand-in (not Unity): EventTrigger, the calls wired in the inspector for the drag events its object receives.
+// Engine stand-in (not Unity): EventTrigger, the calls wired in the inspector for the press and drag events its object receives.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems {
 	public enum EventTriggerType {
+		PointerDown = 2,
+		PointerUp = 3,
 		BeginDrag = 13,
 		EndDrag = 14
 	}
 
-	public class EventTrigger : MonoBehaviour, IBeginDragHandler, IEndDragHandler {
+	public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IBeginDragHandler, IEndDragHandler {
 		[Serializable]
 		public class TriggerEvent : UnityEvent<BaseEventData> {
 		}
@@ -33,6 +35,14 @@ namespace UnityEngine.EventSystems {
 					entry.callback.Invoke(eventData);
 				}
 			}
+		}
+
+		public virtual void OnPointerDown(PointerEventData eventData) {
+			Execute(EventTriggerType.PointerDown, eventData);
+		}
+
+		public virtual void OnPointerUp(PointerEventData eventData) {
+			Execute(EventTriggerType.PointerUp, eventData);
 		}
 
 		public virtual void OnBeginDrag(PointerEventData eventData) {
