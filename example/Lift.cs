@@ -626,6 +626,27 @@ public static partial class Scenes
 		}
 		Console.WriteLine("Round over (" + EngineGameOverPuzzleBonusRollingPin.gameState + "): final score " + MiniGameEngine.endScreenStats.gameoverScore.currentScore
 			+ ", scene " + Host.ActiveScene);
+		if (Host.ActiveScene == Intro)
+		{
+			DemoTutorial();
+		}
+	}
+
+	// The menu's tutorial prompt: the tutorial round, whose first order (sell three of a bread) advances as it is sold.
+	public static void DemoTutorial()
+	{
+		Host.Click(GameObject.Find("Menu").transform.Find("Modes/TutorialPrompt/Tutorial").gameObject);
+		Host.Run(3f);
+		PuzzlerEngine engine = RoundEngine;
+		MissionSystem order = engine.mapMissionSystem;
+		for (int drop = 0; drop < 60 && !order.missionSet.IsMissionSetFinished(); drop++)
+		{
+			DropInto(BestColumn(engine.puzzleCanvas));
+		}
+		Console.WriteLine("Tutorial from the menu: scene " + Host.ActiveScene + " (" + MiniGameEngine.CurrentGame + ", tutorial rules " + engine.IsTutorial()
+			+ "), first order " + order.currentScore + "/" + order.ReturnCurrentMissionGoal() + (order.missionSet.IsMissionSetFinished() ? " done" : ""));
+		Host.LoadScene(Intro);
+		Host.Frames(2);
 	}
 
 	// The column whose top bread matches the bread in hand, else the lowest one.

@@ -126,8 +126,13 @@ public static partial class Scenes
 
 	public static void DemoVersus()
 	{
-		Host.LoadScene(VersusSelect);
-		Host.Frames(10);
+		if (Host.ActiveScene != Intro)
+		{
+			Host.LoadScene(Intro);
+		}
+		Host.Click(GameObject.Find("Menu").transform.Find("Modes/Versus").gameObject);
+		Host.Run(2f);
+		Console.WriteLine("Menu's versus button (with a life): scene " + Host.ActiveScene);
 		VersusSelectPlayer[] players = VersusInfo.instance.players;
 		Console.WriteLine("Versus select: player 1 sees " + players[0].avatarInfoPanel.avatarName.text + ", " + players[0].waitingText.text);
 		Host.Click(players[1].transform.Find("CPU").gameObject);
