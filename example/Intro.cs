@@ -27,6 +27,7 @@ public static partial class Scenes
 
 		GameObject menu = new GameObject("Menu");
 		IntroMissions(menu);
+		IntroModes(menu);
 		IntroShell(menu);
 		IntroRewards(menu);
 		IntroTimed(menu);

@@ -35,6 +35,7 @@ public static partial class Scenes
 		gameOver.objDisable = new[] { engine.tapEffect.transform.parent.gameObject };
 		engine.engineGameOver = gameOver;
 		BuildPreload(canvas, null, templates);
+		NextBreadPreviews(canvas);
 		Upgrades(canvas.gameObject).upgrades = RoundUpgrades(canvas);
 	}
 

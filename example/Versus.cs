@@ -41,6 +41,10 @@ public static partial class Scenes
 		GameObject banter = Child(curtain, "Banter");
 		loading.animator = ClipEvent(banter, "", "StartToLoadCall");
 		banter.AddComponent<BanterAnimation>().parentAnimator = loading;
+		for (int i = 1; i <= 2; i++)
+		{
+			Child(banter, "Banter " + i).AddComponent<Text>().gameObject.AddComponent<DisplayBanter>().player = i;
+		}
 		VSSplashCharacters splash = banter.AddComponent<VSSplashCharacters>();
 		splash.characters = new Image[4];
 		for (int i = 0; i < 4; i++)
@@ -93,6 +97,25 @@ public static partial class Scenes
 		return player;
 	}
 
+	// What each versus board holds beyond the shared board (P13): the drop timer that adds a bread when it runs out,
+	// the player's portrait, and the "CPU" label beside the second player.
+	static void VersusBoards(PuzzlerEngine[] engines)
+	{
+		for (int i = 0; i < engines.Length; i++)
+		{
+			PuzzleCanvas canvas = engines[i].puzzleCanvas;
+			PuzzleDropCounter counter = canvas.gameObject.AddComponent<PuzzleDropCounter>();
+			counter.puzzleCanvas = canvas;
+			counter.text = Add<Text>(canvas.gameObject, "DropTimer");
+			counter.hurryText = Add<Animator>(counter.text.gameObject, "Hurry").gameObject;
+			canvas.puzzleDropCounter = counter;
+			CharacterLoader portrait = Add<CharacterLoader>(engines[i].hud.gameObject, "Portrait");
+			portrait.index = i + 1;
+			portrait.character = portrait.gameObject.AddComponent<Image>();
+		}
+		Child(engines[1].hud.gameObject, "CPU").AddComponent<CheckIfCPU>();
+	}
+
 	// A swipe on the carousel: the drag moves the avatars by steps, the release lets it snap.
 	public static void SwipeAvatars(VersusSelectPlayer player, int steps)
 	{
@@ -103,8 +126,13 @@ public static partial class Scenes
 
 	public static void DemoVersus()
 	{
-		Host.LoadScene(VersusSelect);
-		Host.Frames(10);
+		if (Host.ActiveScene != Intro)
+		{
+			Host.LoadScene(Intro);
+		}
+		Host.Click(GameObject.Find("Menu").transform.Find("Modes/Versus").gameObject);
+		Host.Run(2f);
+		Console.WriteLine("Menu's versus button (with a life): scene " + Host.ActiveScene);
 		VersusSelectPlayer[] players = VersusInfo.instance.players;
 		Console.WriteLine("Versus select: player 1 sees " + players[0].avatarInfoPanel.avatarName.text + ", " + players[0].waitingText.text);
 		Host.Click(players[1].transform.Find("CPU").gameObject);
