@@ -112,11 +112,9 @@ public static partial class Scenes
 		return page;
 	}
 
-	// The menu's timed-mode button: the lives check, then "Main". ChangeGame reads the briefing's set (a tutorial set
-	// skips the check), so the scene's briefing holds the first mission's set until a mission is picked.
+	// The menu's timed-mode button: the lives check (on the briefing's set, as the other mode buttons), then "Main".
 	static partial void IntroTimed(GameObject menu)
 	{
-		menu.GetComponentInChildren<MissionSetUI>(true).missionSet = MissionSystem.ChangeMissionSet(0);
 		Button button = Add<Button>(menu, "Timed");
 		PuzzleChangeGameType start = button.gameObject.AddComponent<PuzzleChangeGameType>();
 		start.gameType = PuzzleGameType.Time;
