@@ -1,18 +1,13 @@
-// Engine stand-in (not Unity): Application; scene loads go through the stand-in's scene list, Quit and OpenURL are recorded.
+// Engine stand-in (not Unity): Application; scene loads go through the stand-in's scene list, Quit is recorded.
 using System;
 using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine {
 	public static class Application {
-		public static readonly List<string> openedURLs = new List<string>();
 		public static bool quitRequested;
 
 		public static bool isEditor {
-			get { return false; }
-		}
-
-		public static bool isMobilePlatform {
 			get { return false; }
 		}
 
@@ -38,10 +33,6 @@ namespace UnityEngine {
 			get { return Engine.activeSceneIndex; }
 		}
 
-		public static string loadedLevelName {
-			get { return Engine.activeScene; }
-		}
-
 		public static void LoadLevel(int index) {
 			Engine.RequestScene(Engine.SceneName(index));
 		}
@@ -54,18 +45,9 @@ namespace UnityEngine {
 			return Engine.RequestScene(name);
 		}
 
-		public static AsyncOperation LoadLevelAsync(int index) {
-			return Engine.RequestScene(Engine.SceneName(index));
-		}
-
 		public static void Quit() {
 			quitRequested = true;
 			Debug.Log("Application.Quit");
-		}
-
-		public static void OpenURL(string url) {
-			openedURLs.Add(url);
-			Debug.Log("Application.OpenURL " + url);
 		}
 	}
 }

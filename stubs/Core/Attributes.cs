@@ -66,19 +66,4 @@ namespace UnityEngine {
 		public TextAreaAttribute(int minLines, int maxLines) {
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : Attribute {
-		public TooltipAttribute(string tooltip) {
-		}
-	}
-
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public sealed class SpaceAttribute : Attribute {
-		public SpaceAttribute() {
-		}
-
-		public SpaceAttribute(float height) {
-		}
-	}
 }

@@ -26,20 +26,8 @@ namespace UnityEngine {
 			set { m_GameObject.tag = value; }
 		}
 
-		public bool CompareTag(string tag) {
-			return m_GameObject.CompareTag(tag);
-		}
-
 		public T GetComponent<T>() {
 			return m_GameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type) {
-			return m_GameObject.GetComponent(type);
-		}
-
-		public Component GetComponent(string type) {
-			return m_GameObject.GetComponent(type);
 		}
 
 		public T[] GetComponents<T>() {
@@ -54,48 +42,12 @@ namespace UnityEngine {
 			return m_GameObject.GetComponentInChildren<T>(includeInactive);
 		}
 
-		public Component GetComponentInChildren(Type type) {
-			return m_GameObject.GetComponentInChildren(type);
-		}
-
 		public T[] GetComponentsInChildren<T>() {
 			return m_GameObject.GetComponentsInChildren<T>();
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive) {
-			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
 		public T GetComponentInParent<T>() {
 			return m_GameObject.GetComponentInParent<T>();
-		}
-
-		public T[] GetComponentsInParent<T>() {
-			return m_GameObject.GetComponentsInParent<T>();
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive) {
-			return m_GameObject.GetComponentsInParent<T>(includeInactive);
-		}
-
-		public void SendMessage(string methodName) {
-			m_GameObject.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value) {
-			m_GameObject.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options) {
-			m_GameObject.SendMessage(methodName, value, options);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) {
-			m_GameObject.SendMessage(methodName, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			m_GameObject.BroadcastMessage(methodName, value, options);
 		}
 	}
 

@@ -26,7 +26,6 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public string method;
 			public float due;
-			public float repeat;
 		}
 
 		internal static void Reset() {
@@ -360,16 +359,12 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat) {
-			invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + time, repeat = repeat });
+		internal static void Invoke(MonoBehaviour owner, string method, float time) {
+			invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + time });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string method) {
 			invocations.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method) {
-			return invocations.Exists(i => i.owner == (object)owner && i.method == method);
 		}
 
 		static void RunInvocations() {
@@ -381,11 +376,7 @@ namespace UnityEngine {
 					invocations.Remove(i);
 					continue;
 				}
-				if (i.repeat > 0f) {
-					i.due += i.repeat;
-				} else {
-					invocations.Remove(i);
-				}
+				invocations.Remove(i);
 				CallMethod(i.owner, i.method, null, true);
 			}
 		}

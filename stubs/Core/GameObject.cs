@@ -91,15 +91,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public Component GetComponent(string type) {
-			foreach (Component c in m_Components) {
-				if (c.GetType().Name == type && !c.m_Destroyed) {
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>() {
 			List<T> found = new List<T>();
 			foreach (Component c in m_Components) {
@@ -117,12 +108,6 @@ namespace UnityEngine {
 		public T GetComponentInChildren<T>(bool includeInactive) {
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public Component GetComponentInChildren(Type type) {
-			List<Component> found = new List<Component>();
-			m_Transform.Collect(found, false, type);
-			return found.Count > 0 ? found[0] : null;
 		}
 
 		public T[] GetComponentsInChildren<T>() {
@@ -147,20 +132,6 @@ namespace UnityEngine {
 			return default(T);
 		}
 
-		public T[] GetComponentsInParent<T>() {
-			return GetComponentsInParent<T>(false);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive) {
-			List<T> found = new List<T>();
-			for (Transform t = m_Transform; t != null; t = t.parent) {
-				if (includeInactive || t.gameObject.activeInHierarchy) {
-					found.AddRange(t.gameObject.GetComponents<T>());
-				}
-			}
-			return found.ToArray();
-		}
-
 		public void SendMessage(string methodName) {
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
@@ -169,19 +140,9 @@ namespace UnityEngine {
 			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) {
-			SendMessage(methodName, null, options);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			if (!Engine.SendMessage(this, methodName, value) && options == SendMessageOptions.RequireReceiver) {
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			foreach (Transform t in m_Transform.GetComponentsInChildren<Transform>(false)) {
-				Engine.SendMessage(t.gameObject, methodName, value);
 			}
 		}
 

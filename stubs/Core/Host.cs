@@ -36,7 +36,6 @@ namespace UnityEngine {
 			Time.Reset();
 			Input.Reset();
 			Random.Reset();
-			Application.openedURLs.Clear();
 			Application.quitRequested = false;
 			Application.hostPlatform = RuntimePlatform.LinuxPlayer;
 			EventSystem.ResetAll();
@@ -147,11 +146,6 @@ namespace UnityEngine {
 			animator.AddClipEvent(new ClipEvent { state = state, time = time, function = function, argument = argument });
 		}
 
-		// Objects made inside build wake together afterwards, as a loaded scene's do.
-		public static void Build(Action build) {
-			Engine.Build(build);
-		}
-
 		public static void LoadScene(string name) {
 			Engine.LoadSceneNow(name);
 		}
@@ -179,16 +173,8 @@ namespace UnityEngine {
 			Input.SetMouse(button, pressed, position);
 		}
 
-		public static void Axis(string name, float value) {
-			Input.SetAxis(name, value);
-		}
-
 		public static void Touches(params Touch[] touches) {
 			Input.touchList = new List<Touch>(touches);
-		}
-
-		public static void PointerOverUI(bool over) {
-			EventSystem.pointerOverUI = over;
 		}
 
 		// Pointer events as the event system delivers them: to the nearest object up the hierarchy that handles them.

@@ -73,10 +73,6 @@ namespace UnityEngine {
 			mouseHeld[button] = pressed;
 		}
 
-		internal static void SetAxis(string axisName, float value) {
-			axes[axisName] = value;
-		}
-
 		internal static void EndFrame() {
 			down.Clear();
 			up.Clear();

@@ -3,8 +3,6 @@ using System.Collections;
 
 namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (routine == null) {
 				return null;
@@ -28,14 +26,6 @@ namespace UnityEngine {
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine) {
-			Engine.StopCoroutines(this, c => c.routine == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine) {
-			Engine.StopCoroutines(this, c => c == routine);
-		}
-
 		public void StopCoroutine(string methodName) {
 			Engine.StopCoroutines(this, c => c.methodName == methodName);
 		}
@@ -45,27 +35,7 @@ namespace UnityEngine {
 		}
 
 		public void Invoke(string methodName, float time) {
-			Engine.Invoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) {
-			Engine.Invoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke() {
-			Engine.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName) {
-			Engine.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName) {
-			return Engine.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message) {
-			Debug.Log(message);
+			Engine.Invoke(this, methodName, time);
 		}
 	}
 
@@ -96,22 +66,11 @@ namespace UnityEngine {
 	public sealed class WaitForEndOfFrame : YieldInstruction {
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction {
-	}
-
 	public class AsyncOperation : YieldInstruction {
 		internal bool m_Done;
 
 		public bool isDone {
 			get { return m_Done; }
 		}
-
-		public float progress {
-			get { return m_Done ? 1f : 0.9f; }
-		}
-
-		public bool allowSceneActivation { get; set; } = true;
-
-		public int priority { get; set; }
 	}
 }

@@ -59,13 +59,6 @@ namespace UnityEngine {
 			Engine.Destroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj) {
-			if (!obj) {
-				return;
-			}
-			Engine.DestroyNow(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go) {
@@ -77,32 +70,12 @@ namespace UnityEngine {
 			return Engine.Clone(original, null, false, null);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			return Engine.Clone(original, null, false, t => { t.position = position; t.rotation = rotation; });
-		}
-
-		public static Object Instantiate(Object original, Transform parent) {
-			return Engine.Clone(original, parent, false, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) {
-			return Engine.Clone(original, parent, instantiateInWorldSpace, null);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object {
 			return (T)Engine.Clone(original, null, false, null);
 		}
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
-			return (T)Instantiate((Object)original, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original, Transform parent) where T : Object {
 			return (T)Engine.Clone(original, parent, false, null);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object {
-			return (T)Engine.Clone(original, parent, instantiateInWorldSpace, null);
 		}
 
 		public static T FindObjectOfType<T>() where T : Object {
@@ -122,10 +95,6 @@ namespace UnityEngine {
 				found.Add((T)o);
 			}
 			return found.ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type) {
-			return new List<Object>(Engine.FindActive(type)).ToArray();
 		}
 	}
 }

@@ -1,8 +1,6 @@
 // Engine stand-in (not Unity): a UI transform kept as plain data (no layout pass).
 namespace UnityEngine {
 	public sealed class RectTransform : Transform {
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
 
@@ -23,33 +21,12 @@ namespace UnityEngine {
 			get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
 		}
 
-		public Vector2 offsetMin {
-			get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
-		}
-
-		public Vector2 offsetMax {
-			get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); }
-		}
-
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) {
-			if (axis == Axis.Horizontal) {
-				sizeDelta = new Vector2(size, sizeDelta.y);
-			} else {
-				sizeDelta = new Vector2(sizeDelta.x, size);
-			}
-		}
-
 		public void GetWorldCorners(Vector3[] fourCornersArray) {
 			Rect r = rect;
 			fourCornersArray[0] = TransformPoint(new Vector3(r.x, r.y, 0f));
 			fourCornersArray[1] = TransformPoint(new Vector3(r.x, r.y + r.height, 0f));
 			fourCornersArray[2] = TransformPoint(new Vector3(r.x + r.width, r.y + r.height, 0f));
 			fourCornersArray[3] = TransformPoint(new Vector3(r.x + r.width, r.y, 0f));
-		}
-
-		public enum Axis {
-			Horizontal,
-			Vertical
 		}
 	}
 }

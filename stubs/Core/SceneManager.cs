@@ -4,10 +4,6 @@ namespace UnityEngine.SceneManagement {
 		public string name {
 			get { return Engine.activeScene; }
 		}
-
-		public int buildIndex {
-			get { return Engine.activeSceneIndex; }
-		}
 	}
 
 	public static class SceneManager {
@@ -17,14 +13,6 @@ namespace UnityEngine.SceneManagement {
 
 		public static void LoadScene(string sceneName) {
 			Engine.RequestScene(sceneName);
-		}
-
-		public static void LoadScene(int sceneBuildIndex) {
-			Engine.RequestScene(Engine.SceneName(sceneBuildIndex));
-		}
-
-		public static AsyncOperation LoadSceneAsync(string sceneName) {
-			return Engine.RequestScene(sceneName);
 		}
 	}
 }

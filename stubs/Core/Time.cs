@@ -10,7 +10,6 @@ namespace UnityEngine {
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 
 		public static float timeScale {
 			get { return scale; }

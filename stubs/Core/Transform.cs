@@ -29,11 +29,6 @@ namespace UnityEngine {
 			set { m_LocalScale = value; }
 		}
 
-		public Vector3 localEulerAngles {
-			get { return m_LocalRotation.eulerAngles; }
-			set { m_LocalRotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 position {
 			get { return m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
 			set { m_LocalPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
@@ -55,14 +50,6 @@ namespace UnityEngine {
 
 		public Vector3 right {
 			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up {
-			get { return rotation * Vector3.up; }
-		}
-
-		public Vector3 forward {
-			get { return rotation * Vector3.forward; }
 		}
 
 		public Transform parent {
@@ -114,10 +101,6 @@ namespace UnityEngine {
 			return m_Children[index];
 		}
 
-		public int GetSiblingIndex() {
-			return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-		}
-
 		public void SetSiblingIndex(int index) {
 			if (m_Parent == null) {
 				return;
@@ -132,21 +115,6 @@ namespace UnityEngine {
 
 		public void SetAsLastSibling() {
 			SetSiblingIndex(int.MaxValue);
-		}
-
-		public bool IsChildOf(Transform p) {
-			for (Transform t = this; t != null; t = t.m_Parent) {
-				if (t == p) {
-					return true;
-				}
-			}
-			return false;
-		}
-
-		public void DetachChildren() {
-			foreach (Transform c in m_Children.ToArray()) {
-				c.SetParent(null, true);
-			}
 		}
 
 		public Transform Find(string n) {
@@ -180,10 +148,6 @@ namespace UnityEngine {
 			return m_Parent == null ? v : m_Parent.TransformPoint(v);
 		}
 
-		public Vector3 TransformPoint(float x, float y, float z) {
-			return TransformPoint(new Vector3(x, y, z));
-		}
-
 		public Vector3 InverseTransformPoint(Vector3 p) {
 			Vector3 v = m_Parent == null ? p : m_Parent.InverseTransformPoint(p);
 			v = Quaternion.Inverse(m_LocalRotation) * (v - m_LocalPosition);
@@ -194,28 +158,12 @@ namespace UnityEngine {
 			return rotation * d;
 		}
 
-		public Vector3 InverseTransformDirection(Vector3 d) {
-			return Quaternion.Inverse(rotation) * d;
-		}
-
 		public void Translate(Vector3 translation) {
 			Translate(translation, Space.Self);
 		}
 
 		public void Translate(Vector3 translation, Space relativeTo) {
 			position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		}
-
-		public void Translate(float x, float y, float z) {
-			Translate(new Vector3(x, y, z), Space.Self);
-		}
-
-		public void Translate(float x, float y, float z, Space relativeTo) {
-			Translate(new Vector3(x, y, z), relativeTo);
-		}
-
-		public void Rotate(Vector3 eulers) {
-			Rotate(eulers, Space.Self);
 		}
 
 		public void Rotate(Vector3 eulers, Space relativeTo) {
@@ -233,19 +181,6 @@ namespace UnityEngine {
 
 		public void Rotate(float x, float y, float z, Space relativeTo) {
 			Rotate(new Vector3(x, y, z), relativeTo);
-		}
-
-		public void Rotate(Vector3 axis, float angle) {
-			Rotate(axis, angle, Space.Self);
-		}
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo) {
-			Quaternion q = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis);
-			rotation = q * rotation;
-		}
-
-		public void LookAt(Transform target) {
-			LookAt(target.position, Vector3.up);
 		}
 
 		public void LookAt(Vector3 worldPosition) {

@@ -23,8 +23,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int length { get { return m_Keys.Length; } }
-
 		// 0 with no keys; the end values outside the keys' time range; otherwise the Hermite segment
 		// between the two neighbouring keys, using the left key's outTangent and the right key's inTangent.
 		public float Evaluate(float time) {

@@ -4,24 +4,13 @@ using System.Globalization;
 
 namespace UnityEngine {
 	public struct Mathf {
-		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
-		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
 		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Asin(float f) { return (float)Math.Asin(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
-
-		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Min(params float[] values) {
 			if (values == null || values.Length == 0) return 0f;
 			float m = values[0];
@@ -29,44 +18,21 @@ namespace UnityEngine {
 			return m;
 		}
 		public static int Min(int a, int b) { return a < b ? a : b; }
-		public static int Min(params int[] values) {
-			if (values == null || values.Length == 0) return 0;
-			int m = values[0];
-			for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i];
-			return m;
-		}
-
-		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Max(params float[] values) {
 			if (values == null || values.Length == 0) return 0f;
 			float m = values[0];
 			for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
 			return m;
 		}
-		public static int Max(int a, int b) { return a > b ? a : b; }
-		public static int Max(params int[] values) {
-			if (values == null || values.Length == 0) return 0;
-			int m = values[0];
-			for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-			return m;
-		}
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		// Math.Round rounds half to even, as Unity's Round/RoundToInt do (2.5 -> 2, 3.5 -> 4).
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-
 		public static float Clamp(float value, float min, float max) {
-			if (value < min) return min;
-			if (value > max) return max;
-			return value;
-		}
-		public static int Clamp(int value, int min, int max) {
 			if (value < min) return min;
 			if (value > max) return max;
 			return value;
@@ -78,15 +44,10 @@ namespace UnityEngine {
 		}
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
 
 		// Wraps t into [0, length); negative t wraps from the top (Repeat(-0.25, 1) = 0.75).
 		public static float Repeat(float t, float length) {
 			return Clamp(t - Floor(t / length) * length, 0f, length);
-		}
-
-		public static bool Approximately(float a, float b) {
-			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
 		}
 
 		// Formats one component as Unity prints it: a zero rounded to "-0.0" prints as "0.0".

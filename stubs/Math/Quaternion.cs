@@ -59,8 +59,6 @@ namespace UnityEngine {
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
-		public Quaternion normalized { get { return Normalize(this); } }
-
 		public static Quaternion AngleAxis(float angle, Vector3 axis) {
 			double len = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
 			if (len < 1e-12) return identity;

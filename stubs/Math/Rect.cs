@@ -29,11 +29,7 @@ namespace UnityEngine {
 		public float height { get { return m_Height; } set { m_Height = value; } }
 
 		public float xMin { get { return m_XMin; } }
-		public float yMin { get { return m_YMin; } }
-		public float xMax { get { return m_XMin + m_Width; } }
 		public float yMax { get { return m_YMin + m_Height; } }
-
-		public Vector2 position { get { return new Vector2(m_XMin, m_YMin); } }
 		public Vector2 size { get { return new Vector2(m_Width, m_Height); } }
 		public Vector2 center { get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); } }
 

@@ -28,36 +28,10 @@ namespace UnityEngine {
 		public float defaultFloat;
 		public int defaultInt;
 		public bool defaultBool;
-
-		public int nameHash {
-			get { return Animator.StringToHash(name); }
-		}
 	}
 
 	public struct AnimatorStateInfo {
 		internal int m_Hash;
-		internal float m_NormalizedTime;
-		internal float m_Speed;
-
-		public int fullPathHash {
-			get { return m_Hash; }
-		}
-
-		public int shortNameHash {
-			get { return m_Hash; }
-		}
-
-		public float normalizedTime {
-			get { return m_NormalizedTime; }
-		}
-
-		public float speed {
-			get { return m_Speed; }
-		}
-
-		public float length {
-			get { return 0f; }
-		}
 
 		// True when the named state is the one last played.
 		public bool IsName(string name) {
@@ -86,10 +60,6 @@ namespace UnityEngine {
 			public readonly List<string> order = new List<string>();
 			public string stateName;
 			public int stateHash;
-			public int layer = -1;
-			public float normalizedTime;
-			public int playCount;
-			public bool playbackStopped;
 			public bool playing;
 			public string clipState;
 			public float clipTime;
@@ -148,10 +118,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int parameterCount {
-			get { return R.order.Count; }
-		}
-
 		void Set(string name, object value, AnimatorControllerParameterType type) {
 			if (name == null) {
 				return;
@@ -206,20 +172,10 @@ namespace UnityEngine {
 			return Get<int>(name);
 		}
 
-		public float GetFloat(string name) {
-			return Get<float>(name);
-		}
-
-		// Stand-in record (not Unity): whether a parameter of this name has been set.
-		public bool HasRecordedParameter(string name) {
-			return name != null && R.values.ContainsKey(name);
-		}
-
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) {
 			Record r = R;
 			r.stateName = stateName;
 			r.stateHash = StringToHash(stateName);
-			RecordPlay(r, layer, normalizedTime);
 			Enter(stateName);
 		}
 
@@ -227,46 +183,24 @@ namespace UnityEngine {
 			Record r = R;
 			r.stateName = null;
 			r.stateHash = stateNameHash;
-			RecordPlay(r, layer, normalizedTime);
-		}
-
-		static void RecordPlay(Record r, int layer, float normalizedTime) {
-			r.layer = layer;
-			r.normalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
-			r.playCount++;
-			r.playbackStopped = false;
 		}
 
 		public void StopPlayback() {
-			R.playbackStopped = true;
 		}
 
 		public void ForceStateNormalizedTime(float normalizedTime) {
-			R.normalizedTime = normalizedTime;
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) {
 			Record r = R;
 			AnimatorStateInfo info = new AnimatorStateInfo();
 			info.m_Hash = r.stateHash;
-			info.m_NormalizedTime = r.normalizedTime;
-			info.m_Speed = m_Speed;
 			return info;
 		}
 
 		// Stand-in record (not Unity): the name of the state last played (null if none, or if played by hash).
 		public string lastPlayedState {
 			get { return R.stateName; }
-		}
-
-		// Stand-in record (not Unity): how many times Play was called.
-		public int playCount {
-			get { return R.playCount; }
-		}
-
-		// Stand-in record (not Unity): StopPlayback was called after the last Play.
-		public bool playbackStopped {
-			get { return R.playbackStopped; }
 		}
 
 		internal void AddClipEvent(ClipEvent clipEvent) {

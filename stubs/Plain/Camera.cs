@@ -8,11 +8,6 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		[SerializeField] float m_FieldOfView = 60f;
 		[SerializeField] float m_OrthographicSize = 5f;
-		[SerializeField] bool m_Orthographic;
-		[SerializeField] float m_NearClipPlane = 0.3f;
-		[SerializeField] float m_FarClipPlane = 1000f;
-		[SerializeField] float m_Depth;
-		[SerializeField] Color m_BackgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 
 		public float fieldOfView {
 			get { return m_FieldOfView; }
@@ -22,43 +17,6 @@ namespace UnityEngine {
 		public float orthographicSize {
 			get { return m_OrthographicSize; }
 			set { m_OrthographicSize = value; }
-		}
-
-		public bool orthographic {
-			get { return m_Orthographic; }
-			set { m_Orthographic = value; }
-		}
-
-		public float nearClipPlane {
-			get { return m_NearClipPlane; }
-			set { m_NearClipPlane = value; }
-		}
-
-		public float farClipPlane {
-			get { return m_FarClipPlane; }
-			set { m_FarClipPlane = value; }
-		}
-
-		public float depth {
-			get { return m_Depth; }
-			set { m_Depth = value; }
-		}
-
-		public Color backgroundColor {
-			get { return m_BackgroundColor; }
-			set { m_BackgroundColor = value; }
-		}
-
-		public int pixelWidth {
-			get { return Screen.width; }
-		}
-
-		public int pixelHeight {
-			get { return Screen.height; }
-		}
-
-		public float aspect {
-			get { return (float)Screen.width / Screen.height; }
 		}
 
 		// The first enabled camera on an active object tagged "MainCamera"; null if there is none.
@@ -84,10 +42,6 @@ namespace UnityEngine {
 				}
 				return list.ToArray();
 			}
-		}
-
-		public static int allCamerasCount {
-			get { return allCameras.Length; }
 		}
 
 		float PixelsPerUnit {
@@ -125,15 +79,6 @@ namespace UnityEngine {
 			float u = (position.x - Screen.width * 0.5f) / ppu;
 			float v = (position.y - Screen.height * 0.5f) / ppu;
 			return transform.position + right * u + up * v + forward * position.z;
-		}
-
-		public Vector3 WorldToViewportPoint(Vector3 position) {
-			Vector3 s = WorldToScreenPoint(position);
-			return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-		}
-
-		public Vector3 ViewportToWorldPoint(Vector3 position) {
-			return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
 		}
 
 		// A ray from the point on the camera's plane under that screen point, along the camera's forward axis.

@@ -8,54 +8,29 @@ namespace UnityEngine {
 	}
 
 	public enum ThreadPriority {
-		Low = 0,
-		BelowNormal = 1,
-		Normal = 2,
-		High = 4
-	}
+		Low = 0	}
 
 	public enum SendMessageOptions {
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
-	}
+		RequireReceiver = 0	}
 
 	public enum RuntimePlatform {
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16,
-		WebGLPlayer = 17
-	}
+		LinuxPlayer = 13	}
 
 	public enum TouchPhase {
 		Began = 0,
 		Moved = 1,
 		Stationary = 2,
-		Ended = 3,
-		Canceled = 4
-	}
-
-	public enum TouchType {
-		Direct = 0,
-		Indirect = 1,
-		Stylus = 2
-	}
+		Ended = 3	}
 
 	// One finger on the screen; the host fills these in and hands them to Input.
 	public struct Touch {
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
-		public TouchType type { get; set; }
-		public float pressure { get; set; }
 	}
 
 	public enum KeyCode {

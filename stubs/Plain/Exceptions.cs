@@ -2,17 +2,6 @@
 using System;
 
 namespace UnityEngine {
-	public class UnityException : SystemException {
-		public UnityException() : base("A Unity Runtime error occurred!") {
-		}
-
-		public UnityException(string message) : base(message) {
-		}
-
-		public UnityException(string message, Exception innerException) : base(message, innerException) {
-		}
-	}
-
 	public class MissingComponentException : SystemException {
 		public MissingComponentException() : base("A component is missing.") {
 		}
@@ -32,17 +21,6 @@ namespace UnityEngine {
 		}
 
 		public MissingReferenceException(string message, Exception innerException) : base(message, innerException) {
-		}
-	}
-
-	public class UnassignedReferenceException : SystemException {
-		public UnassignedReferenceException() : base("A variable has not been assigned.") {
-		}
-
-		public UnassignedReferenceException(string message) : base(message) {
-		}
-
-		public UnassignedReferenceException(string message, Exception innerException) : base(message, innerException) {
 		}
 	}
 }

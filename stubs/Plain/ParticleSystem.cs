@@ -9,13 +9,11 @@ namespace UnityEngine {
 		// Runtime state: a copy made by Instantiate is not playing.
 		[NonSerialized] ParticleSystem m_StateOwner;
 		[NonSerialized] bool m_Playing;
-		[NonSerialized] int m_PlayCount;
 
 		void Own() {
 			if (!ReferenceEquals(m_StateOwner, this)) {
 				m_StateOwner = this;
 				m_Playing = false;
-				m_PlayCount = 0;
 			}
 		}
 
@@ -51,7 +49,6 @@ namespace UnityEngine {
 		public void Play(bool withChildren) {
 			Own();
 			m_Playing = true;
-			m_PlayCount++;
 			if (withChildren) {
 				foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>()) {
 					if (!ReferenceEquals(child, this)) {
@@ -74,14 +71,6 @@ namespace UnityEngine {
 						child.Stop(false);
 					}
 				}
-			}
-		}
-
-		// Stand-in record (not Unity): how many times Play was called on this system.
-		public int playCount {
-			get {
-				Own();
-				return m_PlayCount;
 			}
 		}
 	}

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static class Physics {
-		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-
 		// Stand-in record (not Unity): how many raycasts were asked for.
 		public static int raycastCount;
 
@@ -51,16 +48,6 @@ namespace UnityEngine {
 			return c is SphereCollider s ? s.radius : c is CharacterController cc ? cc.radius : 0f;
 		}
 
-		public static bool Raycast(Ray ray) {
-			raycastCount++;
-			return false;
-		}
-
-		public static bool Raycast(Ray ray, float maxDistance) {
-			raycastCount++;
-			return false;
-		}
-
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
 			raycastCount++;
 			hitInfo = new RaycastHit();
@@ -71,44 +58,6 @@ namespace UnityEngine {
 			raycastCount++;
 			hitInfo = new RaycastHit();
 			return false;
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) {
-			raycastCount++;
-			hitInfo = new RaycastHit();
-			return false;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction) {
-			raycastCount++;
-			return false;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) {
-			raycastCount++;
-			return false;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) {
-			raycastCount++;
-			hitInfo = new RaycastHit();
-			return false;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
-			raycastCount++;
-			hitInfo = new RaycastHit();
-			return false;
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray) {
-			raycastCount++;
-			return new RaycastHit[0];
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) {
-			raycastCount++;
-			return new RaycastHit[0];
 		}
 	}
 
@@ -142,63 +91,17 @@ namespace UnityEngine {
 
 	public class CharacterController : Collider {
 		[SerializeField] float m_Radius = 0.5f;
-		[SerializeField] float m_Height = 2f;
 
 		public float radius {
 			get { return m_Radius; }
 			set { m_Radius = value; }
 		}
-
-		public float height {
-			get { return m_Height; }
-			set { m_Height = value; }
-		}
 	}
 
 	public class Rigidbody : Component {
-		[SerializeField] float m_Mass = 1f;
-		[SerializeField] bool m_UseGravity = true;
-		[SerializeField] bool m_IsKinematic;
-		[NonSerialized] Vector3 m_Velocity;
-
-		public float mass {
-			get { return m_Mass; }
-			set { m_Mass = value; }
-		}
-
-		public bool useGravity {
-			get { return m_UseGravity; }
-			set { m_UseGravity = value; }
-		}
-
-		public bool isKinematic {
-			get { return m_IsKinematic; }
-			set { m_IsKinematic = value; }
-		}
-
-		// Kept as data; nothing moves the body by it.
-		public Vector3 velocity {
-			get { return m_Velocity; }
-			set { m_Velocity = value; }
-		}
-
-		public Vector3 position {
-			get { return transform.position; }
-			set { transform.position = value; }
-		}
-
-		public Quaternion rotation {
-			get { return transform.rotation; }
-			set { transform.rotation = value; }
-		}
-
 		// Moves the object there at once (no collision is checked on the way).
 		public void MovePosition(Vector3 position) {
 			transform.position = position;
-		}
-
-		public void MoveRotation(Quaternion rot) {
-			transform.rotation = rot;
 		}
 	}
 
@@ -222,20 +125,8 @@ namespace UnityEngine {
 			m_OtherCollider = otherCollider;
 		}
 
-		public Vector3 point {
-			get { return m_Point; }
-		}
-
 		public Vector3 normal {
 			get { return m_Normal; }
-		}
-
-		public Collider thisCollider {
-			get { return m_ThisCollider; }
-		}
-
-		public Collider otherCollider {
-			get { return m_OtherCollider; }
 		}
 	}
 
@@ -243,7 +134,6 @@ namespace UnityEngine {
 	public class Collision {
 		readonly GameObject m_GameObject;
 		readonly ContactPoint[] m_Contacts;
-		Vector3 m_RelativeVelocity;
 
 		// With no contact given, one contact at the other object's position (normal zero).
 		public Collision(GameObject other, params ContactPoint[] contacts) {
@@ -269,19 +159,6 @@ namespace UnityEngine {
 		public ContactPoint[] contacts {
 			get { return m_Contacts; }
 		}
-
-		public int contactCount {
-			get { return m_Contacts.Length; }
-		}
-
-		public ContactPoint GetContact(int index) {
-			return m_Contacts[index];
-		}
-
-		public Vector3 relativeVelocity {
-			get { return m_RelativeVelocity; }
-			set { m_RelativeVelocity = value; }
-		}
 	}
 
 	// What the host passes to OnControllerColliderHit: the object the controller ran into.
@@ -304,32 +181,8 @@ namespace UnityEngine {
 			m_MoveLength = moveLength;
 		}
 
-		public GameObject gameObject {
-			get { return m_GameObject; }
-		}
-
 		public Transform transform {
 			get { return m_GameObject != null ? m_GameObject.transform : null; }
-		}
-
-		public CharacterController controller {
-			get { return m_Controller; }
-		}
-
-		public Vector3 point {
-			get { return m_Point; }
-		}
-
-		public Vector3 normal {
-			get { return m_Normal; }
-		}
-
-		public Vector3 moveDirection {
-			get { return m_MoveDirection; }
-		}
-
-		public float moveLength {
-			get { return m_MoveLength; }
 		}
 	}
 }

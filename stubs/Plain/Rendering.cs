@@ -17,10 +17,6 @@ namespace UnityEngine {
 		public static void WarmupAllShaders() {
 			warmupCount++;
 		}
-
-		public static Shader Find(string name) {
-			return new Shader(name);
-		}
 	}
 
 	// Colours, textures, offsets, scales and numbers kept by property name ("_Color", "_MainTex", ...).
@@ -67,36 +63,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public Shader shader {
-			get { return m_Shader; }
-			set { m_Shader = value; }
-		}
-
-		public Color color {
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
-		public Texture mainTexture {
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
-		public Vector2 mainTextureOffset {
-			get { return GetTextureOffset("_MainTex"); }
-			set { SetTextureOffset("_MainTex", value); }
-		}
-
-		public Vector2 mainTextureScale {
-			get { return GetTextureScale("_MainTex"); }
-			set { SetTextureScale("_MainTex", value); }
-		}
-
-		public bool HasProperty(string name) {
-			return name != null && (m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name) || m_Offsets.ContainsKey(name)
-				|| m_Scales.ContainsKey(name) || m_Floats.ContainsKey(name));
-		}
-
 		// A colour never set reads white, the usual default of a shader's colour property.
 		public Color GetColor(string name) {
 			return name != null && m_Colors.TryGetValue(name, out Color c) ? c : new Color(1f, 1f, 1f, 1f);
@@ -108,43 +74,15 @@ namespace UnityEngine {
 			}
 		}
 
-		public Texture GetTexture(string name) {
-			return name != null && m_Textures.TryGetValue(name, out Texture t) ? t : null;
-		}
-
 		public void SetTexture(string name, Texture value) {
 			if (name != null) {
 				m_Textures[name] = value;
 			}
 		}
 
-		public Vector2 GetTextureOffset(string name) {
-			return name != null && m_Offsets.TryGetValue(name, out Vector2 v) ? v : new Vector2(0f, 0f);
-		}
-
 		public void SetTextureOffset(string name, Vector2 value) {
 			if (name != null) {
 				m_Offsets[name] = value;
-			}
-		}
-
-		public Vector2 GetTextureScale(string name) {
-			return name != null && m_Scales.TryGetValue(name, out Vector2 v) ? v : new Vector2(1f, 1f);
-		}
-
-		public void SetTextureScale(string name, Vector2 value) {
-			if (name != null) {
-				m_Scales[name] = value;
-			}
-		}
-
-		public float GetFloat(string name) {
-			return name != null && m_Floats.TryGetValue(name, out float f) ? f : 0f;
-		}
-
-		public void SetFloat(string name, float value) {
-			if (name != null) {
-				m_Floats[name] = value;
 			}
 		}
 	}
@@ -156,12 +94,6 @@ namespace UnityEngine {
 		public bool enabled {
 			get { return m_Enabled; }
 			set { m_Enabled = value; }
-		}
-
-		// The material asset shared with other renderers.
-		public Material sharedMaterial {
-			get { return m_Material; }
-			set { m_Material = value; }
 		}
 
 		// This renderer's own material: as in Unity, reading it first makes a copy of the shared material
@@ -180,10 +112,6 @@ namespace UnityEngine {
 				return m_Material;
 			}
 			set { m_Material = value; }
-		}
-
-		public bool isVisible {
-			get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; }
 		}
 	}
 
@@ -232,16 +160,10 @@ namespace UnityEngine {
 	// GUIText (removed from later Unity versions; the game still uses it).
 	public class GUIText : Behaviour {
 		[SerializeField] string m_Text = "";
-		[SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
 
 		public string text {
 			get { return m_Text; }
 			set { m_Text = value; }
-		}
-
-		public Color color {
-			get { return m_Color; }
-			set { m_Color = value; }
 		}
 	}
 }

@@ -3,13 +3,7 @@ using System;
 
 namespace UnityEngine {
 	public enum ScreenOrientation {
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
-	}
+		Portrait = 1	}
 
 	public sealed class Screen {
 		public const int FixedWidth = 1080;
@@ -27,10 +21,6 @@ namespace UnityEngine {
 
 		public static int height {
 			get { return FixedHeight; }
-		}
-
-		public static float dpi {
-			get { return 420f; }
 		}
 
 		// Kept as data (the host's reset may set it back to SleepTimeout.SystemSetting).

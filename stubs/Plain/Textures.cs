@@ -5,54 +5,14 @@ using System.IO.Compression;
 
 namespace UnityEngine {
 	public enum TextureFormat {
-		Alpha8 = 1,
-		ARGB4444 = 2,
 		RGB24 = 3,
 		RGBA32 = 4,
-		ARGB32 = 5,
 		RGB565 = 7,
-		R16 = 9,
-		RGBA4444 = 13,
-		BGRA32 = 14,
-		RGBAFloat = 20
-	}
-
-	public enum FilterMode {
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode {
-		Repeat = 0,
-		Clamp = 1
-	}
+		R16 = 9	}
 
 	public class Texture : Object {
 		[SerializeField] internal int m_Width;
 		[SerializeField] internal int m_Height;
-		[SerializeField] FilterMode m_FilterMode = FilterMode.Bilinear;
-		[SerializeField] TextureWrapMode m_WrapMode = TextureWrapMode.Repeat;
-
-		public virtual int width {
-			get { return m_Width; }
-			set { m_Width = value; }
-		}
-
-		public virtual int height {
-			get { return m_Height; }
-			set { m_Height = value; }
-		}
-
-		public FilterMode filterMode {
-			get { return m_FilterMode; }
-			set { m_FilterMode = value; }
-		}
-
-		public TextureWrapMode wrapMode {
-			get { return m_WrapMode; }
-			set { m_WrapMode = value; }
-		}
 	}
 
 	public class Texture2D : Texture {
@@ -82,35 +42,6 @@ namespace UnityEngine {
 			name = "";
 		}
 
-		public override int width {
-			get { return m_Width; }
-			set { throw new UnityException("Texture2D.width can not be set; use Resize"); }
-		}
-
-		public override int height {
-			get { return m_Height; }
-			set { throw new UnityException("Texture2D.height can not be set; use Resize"); }
-		}
-
-		public TextureFormat format {
-			get { return m_Format; }
-		}
-
-		public int mipmapCount {
-			get {
-				if (!m_MipChain) {
-					return 1;
-				}
-				int n = 1;
-				int size = Math.Max(m_Width, m_Height);
-				while (size > 1) {
-					size >>= 1;
-					n++;
-				}
-				return n;
-			}
-		}
-
 		bool HasAlpha {
 			get { return m_Format != TextureFormat.RGB24 && m_Format != TextureFormat.RGB565 && m_Format != TextureFormat.R16; }
 		}
@@ -122,39 +53,6 @@ namespace UnityEngine {
 				}
 				return m_Pixels;
 			}
-		}
-
-		public Color GetPixel(int x, int y) {
-			if (m_Width == 0 || m_Height == 0) {
-				return new Color(0f, 0f, 0f, 0f);
-			}
-			x = Math.Clamp(x, 0, m_Width - 1);
-			y = Math.Clamp(y, 0, m_Height - 1);
-			byte[] p = Pixels;
-			int i = (y * m_Width + x) * 4;
-			return new Color(p[i] / 255f, p[i + 1] / 255f, p[i + 2] / 255f, HasAlpha ? p[i + 3] / 255f : 1f);
-		}
-
-		public void SetPixel(int x, int y, Color color) {
-			if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) {
-				return;
-			}
-			byte[] p = Pixels;
-			int i = (y * m_Width + x) * 4;
-			p[i] = ToByte(color.r);
-			p[i + 1] = ToByte(color.g);
-			p[i + 2] = ToByte(color.b);
-			p[i + 3] = HasAlpha ? ToByte(color.a) : (byte)255;
-		}
-
-		static byte ToByte(float v) {
-			if (v <= 0f) {
-				return 0;
-			}
-			if (v >= 1f) {
-				return 255;
-			}
-			return (byte)(v * 255f + 0.5f);
 		}
 
 		// There is no rendered screen: the pixels read are blank (opaque black).
@@ -178,14 +76,6 @@ namespace UnityEngine {
 		}
 
 		public void Apply() {
-			applyCount++;
-		}
-
-		public void Apply(bool updateMipmaps) {
-			applyCount++;
-		}
-
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) {
 			applyCount++;
 		}
 
@@ -269,7 +159,6 @@ namespace UnityEngine {
 		[SerializeField] Texture2D m_Texture;
 		[SerializeField] Rect m_Rect;
 		[SerializeField] Vector2 m_Pivot;
-		[SerializeField] float m_PixelsPerUnit = 100f;
 
 		// A blank sprite (the placeholder for one nobody registered): a 1x1 texture of its own.
 		public Sprite() {
@@ -284,35 +173,8 @@ namespace UnityEngine {
 			m_Pivot = new Vector2(0.5f, 0.5f);
 		}
 
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) {
-			return Create(texture, rect, pivot, 100f);
-		}
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) {
-			Sprite s = new Sprite(texture, rect);
-			s.m_Pivot = pivot;
-			s.m_PixelsPerUnit = pixelsPerUnit;
-			return s;
-		}
-
 		public Texture2D texture {
 			get { return m_Texture; }
-		}
-
-		public Rect rect {
-			get { return m_Rect; }
-		}
-
-		public Rect textureRect {
-			get { return m_Rect; }
-		}
-
-		public Vector2 pivot {
-			get { return m_Pivot; }
-		}
-
-		public float pixelsPerUnit {
-			get { return m_PixelsPerUnit; }
 		}
 	}
 }

@@ -35,18 +35,5 @@ namespace UnityEngine {
 			}
 			return true;
 		}
-
-		// Whether the enabled CanvasGroups on go and above it let pointer events reach it (all blocksRaycasts),
-		// for the host to check before it delivers a click.
-		internal static bool AllowsRaycasts(GameObject go) {
-			for (Transform t = go != null ? go.transform : null; t != null; t = t.parent) {
-				foreach (CanvasGroup g in t.GetComponents<CanvasGroup>()) {
-					if (g.enabled && !g.m_BlocksRaycasts) {
-						return false;
-					}
-				}
-			}
-			return true;
-		}
 	}
 }

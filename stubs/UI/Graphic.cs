@@ -6,7 +6,6 @@ namespace UnityEngine.UI {
 	public abstract class Graphic : UIBehaviour {
 		[SerializeField] protected Material m_Material;
 		[SerializeField] Color m_Color = Color.white;
-		[SerializeField] bool m_RaycastTarget = true;
 
 		protected Graphic() {
 		}
@@ -20,15 +19,6 @@ namespace UnityEngine.UI {
 		public virtual Material material {
 			get { return m_Material; }
 			set { m_Material = value; }
-		}
-
-		public virtual bool raycastTarget {
-			get { return m_RaycastTarget; }
-			set { m_RaycastTarget = value; }
-		}
-
-		public RectTransform rectTransform {
-			get { return transform as RectTransform; }
 		}
 	}
 }

@@ -2,7 +2,6 @@
 namespace UnityEngine.UI {
 	public class Image : MaskableGraphic {
 		[SerializeField] Sprite m_Sprite;
-		[SerializeField] float m_FillAmount = 1f;
 
 		protected Image() {
 		}
@@ -10,12 +9,6 @@ namespace UnityEngine.UI {
 		public Sprite sprite {
 			get { return m_Sprite; }
 			set { m_Sprite = value; }
-		}
-
-		// Clamped to 0..1, as in Unity.
-		public float fillAmount {
-			get { return m_FillAmount; }
-			set { m_FillAmount = Mathf.Clamp01(value); }
 		}
 	}
 }

@@ -51,11 +51,6 @@ namespace UnityEngine.UI {
 			return axis == 0 ? child.sizeDelta.x : child.sizeDelta.y;
 		}
 
-		// Asks for the layout to be redone at the end of the frame.
-		public void SetDirty() {
-			m_HasLayout = false;
-		}
-
 		protected abstract void SetLayout(List<RectTransform> children);
 
 		// Everything the layout is computed from; subclasses add their own settings.

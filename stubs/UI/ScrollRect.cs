@@ -12,7 +12,6 @@ namespace UnityEngine.UI {
 		[SerializeField] RectTransform m_Content;
 		[SerializeField] bool m_Horizontal = true;
 		[SerializeField] bool m_Vertical = true;
-		[SerializeField] bool m_Inertia = true;
 		// The scroll position, kept as set (0..1 per axis; starts at the top left).
 		[SerializeField] Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
 
@@ -37,11 +36,6 @@ namespace UnityEngine.UI {
 		public bool vertical {
 			get { return m_Vertical; }
 			set { m_Vertical = value; }
-		}
-
-		public bool inertia {
-			get { return m_Inertia; }
-			set { m_Inertia = value; }
 		}
 
 		public Vector2 velocity {
@@ -74,10 +68,6 @@ namespace UnityEngine.UI {
 				Vector2 delta = eventData.delta;
 				m_Content.anchoredPosition += new Vector2(m_Horizontal ? delta.x : 0f, m_Vertical ? delta.y : 0f);
 			}
-		}
-
-		public void StopMovement() {
-			m_Velocity = new Vector2(0f, 0f);
 		}
 
 		// A change of position is reported through onValueChanged, as a scroll would be.

@@ -16,22 +16,6 @@ namespace UnityEngine.UI {
 		protected Slider() {
 		}
 
-		public SliderEvent onValueChanged {
-			get { return m_OnValueChanged; }
-			set { m_OnValueChanged = value; }
-		}
-
-		public float minValue {
-			get { return m_MinValue; }
-			set {
-				if (m_MinValue == value) {
-					return;
-				}
-				m_MinValue = value;
-				Set(m_Value, true);
-			}
-		}
-
 		public float maxValue {
 			get { return m_MaxValue; }
 			set {
@@ -47,16 +31,6 @@ namespace UnityEngine.UI {
 		public virtual float value {
 			get { return m_Value; }
 			set { Set(value, true); }
-		}
-
-		public float normalizedValue {
-			get {
-				if (m_MaxValue == m_MinValue) {
-					return 0f;
-				}
-				return Mathf.Clamp01((m_Value - m_MinValue) / (m_MaxValue - m_MinValue));
-			}
-			set { this.value = m_MinValue + (m_MaxValue - m_MinValue) * Mathf.Clamp01(value); }
 		}
 
 		float ClampValue(float input) {

@@ -25,23 +25,6 @@ namespace UnityEngine.UI {
 			set { Set(value, true); }
 		}
 
-		public ToggleGroup group {
-			get { return m_Group; }
-			set {
-				if (m_Group != null) {
-					m_Group.UnregisterToggle(this);
-				}
-				m_Group = value;
-				if (m_Group != null && IsActive()) {
-					m_Group.RegisterToggle(this);
-				}
-				// As in Unity: a toggle that is on, joining a group, turns the group's others off.
-				if (value != null && m_IsOn && IsActive()) {
-					value.NotifyToggleOn(this);
-				}
-			}
-		}
-
 		// Called by the host for a click on this toggle: flips isOn when active and interactable.
 		internal void InternalClick() {
 			if (!IsActive() || !IsInteractable()) {

@@ -45,26 +45,5 @@ namespace UnityEngine.UI {
 			}
 			return false;
 		}
-
-		public IEnumerable<Toggle> ActiveToggles() {
-			List<Toggle> on = new List<Toggle>();
-			foreach (Toggle t in m_Toggles) {
-				if (t != null && t.isOn) {
-					on.Add(t);
-				}
-			}
-			return on;
-		}
-
-		public void SetAllTogglesOff() {
-			bool old = m_AllowSwitchOff;
-			m_AllowSwitchOff = true;
-			foreach (Toggle t in m_Toggles.ToArray()) {
-				if (t != null) {
-					t.isOn = false;
-				}
-			}
-			m_AllowSwitchOff = old;
-		}
 	}
 }

@@ -53,16 +53,6 @@ namespace UnityEngine {
 			m_Description = description;
 		}
 
-		// Stand-in (not the SDK): the Java class named at construction, or the class and member that returned it.
-		public string className {
-			get { return m_ClassName; }
-		}
-
-		// Stand-in (not the SDK): what this object stands for.
-		public string description {
-			get { return m_Description; }
-		}
-
 		public override string ToString() {
 			return "AndroidJavaObject<" + m_Description + ">";
 		}
@@ -114,28 +104,12 @@ namespace UnityEngine {
 			return Answer<ReturnType>(Record("Call", m_ClassName, methodName, args));
 		}
 
-		public void CallStatic(string methodName, params object[] args) {
-			Record("CallStatic", m_ClassName, methodName, args);
-		}
-
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) {
 			return Answer<ReturnType>(Record("CallStatic", m_ClassName, methodName, args));
 		}
 
-		public FieldType Get<FieldType>(string fieldName) {
-			return Answer<FieldType>(Record("Get", m_ClassName, fieldName, null));
-		}
-
 		public FieldType GetStatic<FieldType>(string fieldName) {
 			return Answer<FieldType>(Record("GetStatic", m_ClassName, fieldName, null));
-		}
-
-		public void Set<FieldType>(string fieldName, FieldType val) {
-			Record("Set", m_ClassName, fieldName, new object[] { val });
-		}
-
-		public void SetStatic<FieldType>(string fieldName, FieldType val) {
-			Record("SetStatic", m_ClassName, fieldName, new object[] { val });
 		}
 
 		public void Dispose() {

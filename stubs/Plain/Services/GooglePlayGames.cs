@@ -21,8 +21,6 @@ namespace GooglePlayGames {
 			}
 		}
 
-		public static bool DebugLogEnabled { get; set; }
-
 		public static PlayGamesPlatform Activate() {
 			activateCount++;
 			UnityEngine.Debug.Log("PlayGamesPlatform (stand-in): activated");

@@ -5,9 +5,7 @@ using System;
 namespace UnityEngine.Purchasing {
 	public enum ProductType {
 		Consumable = 0,
-		NonConsumable = 1,
-		Subscription = 2
-	}
+		NonConsumable = 1	}
 }
 
 namespace UnityEngine.Purchasing.Security {

@@ -6,25 +6,13 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.Impl;
 
 namespace UnityEngine.SocialPlatforms {
-	public enum UserState {
-		Online = 0,
-		OnlineAndAway = 1,
-		OnlineAndBusy = 2,
-		Offline = 3,
-		Playing = 4
-	}
-
 	public interface IUserProfile {
-		string userName { get; }
 		string id { get; }
-		bool isFriend { get; }
-		UserState state { get; }
 	}
 
 	public interface ILocalUser : IUserProfile {
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
-		bool underage { get; }
 	}
 }
 
@@ -34,27 +22,11 @@ namespace UnityEngine.SocialPlatforms.Impl {
 		// Stand-in record (not the SDK): how many times sign-in was asked for.
 		public int authenticateCount;
 
-		public string userName {
-			get { return ""; }
-		}
-
 		public string id {
 			get { return ""; }
 		}
 
-		public bool isFriend {
-			get { return false; }
-		}
-
-		public UserState state {
-			get { return UserState.Offline; }
-		}
-
 		public bool authenticated {
-			get { return false; }
-		}
-
-		public bool underage {
 			get { return false; }
 		}
 

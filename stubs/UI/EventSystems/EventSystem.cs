@@ -25,10 +25,6 @@ namespace UnityEngine.EventSystems {
 			}
 		}
 
-		public bool IsPointerOverGameObject() {
-			return pointerOverUI;
-		}
-
 		public bool IsPointerOverGameObject(int pointerId) {
 			return pointerOverUI;
 		}

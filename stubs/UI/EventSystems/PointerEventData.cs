@@ -2,10 +2,7 @@
 namespace UnityEngine.EventSystems {
 	public class PointerEventData : BaseEventData {
 		public enum InputButton {
-			Left = 0,
-			Right = 1,
-			Middle = 2
-		}
+			Left = 0		}
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) {
 			pointerId = -1;
@@ -19,17 +16,9 @@ namespace UnityEngine.EventSystems {
 		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
 		public InputButton button { get; set; }
-		public int clickCount { get; set; }
-		public float clickTime { get; set; }
 		public bool eligibleForClick { get; set; }
 		public bool dragging { get; set; }
-		public GameObject pointerEnter { get; set; }
-		public GameObject pointerPress { get; set; }
 		public GameObject pointerDrag { get; set; }
-
-		public bool IsPointerMoving() {
-			return delta.sqrMagnitude > 0f;
-		}
 
 		public override string ToString() {
 			return "<b>Position</b>: " + position + "\n<b>delta</b>: " + delta + "\n<b>pointerId</b>: " + pointerId

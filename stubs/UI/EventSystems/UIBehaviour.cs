@@ -7,9 +7,5 @@ namespace UnityEngine.EventSystems {
 		public virtual bool IsActive() {
 			return isActiveAndEnabled;
 		}
-
-		public bool IsDestroyed() {
-			return this == null;
-		}
 	}
 }

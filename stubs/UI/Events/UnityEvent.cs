@@ -10,10 +10,6 @@ namespace UnityEngine.Events {
 			AddCall(call);
 		}
 
-		public void RemoveListener(UnityAction call) {
-			RemoveCall(call);
-		}
-
 		public void Invoke() {
 			InvokePersistent(new object[0]);
 			foreach (Delegate call in Calls()) {

@@ -51,25 +51,9 @@ namespace UnityEngine.Events {
 			}
 		}
 
-		internal void RemoveCall(Delegate call) {
-			if (call == null) {
-				return;
-			}
-			// Removes every registration of the same target and method, as Unity does.
-			for (int i = m_Calls.Count - 1; i >= 0; i--) {
-				if (m_Calls[i].Equals(call)) {
-					m_Calls.RemoveAt(i);
-				}
-			}
-		}
-
 		// A copy, so that a listener may add or remove listeners while the event runs.
 		internal Delegate[] Calls() {
 			return m_Calls.ToArray();
-		}
-
-		internal int listenerCount {
-			get { return m_Calls.Count; }
 		}
 
 		// Removes the runtime listeners; inspector-wired calls stay, as in Unity.
