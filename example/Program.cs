@@ -18,6 +18,7 @@ public static class Program
 		Scenes.DemoMissions();
 		Scenes.DemoRound();
 		Scenes.DemoShellRound();
+		Scenes.DemoTimed();
 		Scenes.DemoVersus();
 		Scenes.DemoTemplate();
 	}
