@@ -352,6 +352,7 @@ public class RewardTests : GameTest
 		Host.Click(Find("Menu/Cheats/ResetPrefs"));
 		Host.Frame();
 		Assert.Equal("ComicScene", Host.ActiveScene);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<GameSystem>());
 		Assert.False(PlayerPrefs.HasKey("PlayerBreadCurrency"));
 		Assert.False(PlayerPrefs.HasKey("PlayerLife"));
 		NoScriptErrors();

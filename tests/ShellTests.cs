@@ -77,8 +77,7 @@ public class ShellTests : GameTest
 		Application.LoadLevel(Scenes.Intro);
 		Host.Frame();
 		Assert.False(Find("Splash").transform.Find("Logo").gameObject.activeSelf);
-		GameSystem.Instance.gameObject.AddComponent<ReturnToMenuButton>();
-		Host.Click(GameSystem.Instance.gameObject);
+		Application.LoadLevel(0);
 		Host.Frames(2);
 		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 		Assert.Single(Object.FindObjectsOfType<GameSystem>());
