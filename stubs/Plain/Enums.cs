@@ -8,21 +8,25 @@ namespace UnityEngine {
 	}
 
 	public enum ThreadPriority {
-		Low = 0	}
+		Low = 0
+	}
 
 	public enum SendMessageOptions {
-		RequireReceiver = 0	}
+		RequireReceiver = 0
+	}
 
 	public enum RuntimePlatform {
 		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13	}
+		LinuxPlayer = 13
+	}
 
 	public enum TouchPhase {
 		Began = 0,
 		Moved = 1,
 		Stationary = 2,
-		Ended = 3	}
+		Ended = 3
+	}
 
 	// One finger on the screen; the host fills these in and hands them to Input.
 	public struct Touch {

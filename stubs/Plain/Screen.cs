@@ -3,7 +3,8 @@ using System;
 
 namespace UnityEngine {
 	public enum ScreenOrientation {
-		Portrait = 1	}
+		Portrait = 1
+	}
 
 	public sealed class Screen {
 		public const int FixedWidth = 1080;

@@ -8,7 +8,8 @@ namespace UnityEngine {
 		RGB24 = 3,
 		RGBA32 = 4,
 		RGB565 = 7,
-		R16 = 9	}
+		R16 = 9
+	}
 
 	public class Texture : Object {
 		[SerializeField] internal int m_Width;

@@ -6,7 +6,8 @@ namespace UnityEngine.UI {
 	[RequireComponent(typeof(RectTransform))]
 	public class ContentSizeFitter : UIBehaviour {
 		public enum FitMode {
-			Unconstrained = 0		}
+			Unconstrained = 0
+		}
 
 		[SerializeField] protected FitMode m_HorizontalFit = FitMode.Unconstrained;
 		[SerializeField] protected FitMode m_VerticalFit = FitMode.Unconstrained;

@@ -5,7 +5,8 @@ using System;
 namespace UnityEngine.Purchasing {
 	public enum ProductType {
 		Consumable = 0,
-		NonConsumable = 1	}
+		NonConsumable = 1
+	}
 }
 
 namespace UnityEngine.Purchasing.Security {

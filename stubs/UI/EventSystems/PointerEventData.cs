@@ -2,7 +2,8 @@
 namespace UnityEngine.EventSystems {
 	public class PointerEventData : BaseEventData {
 		public enum InputButton {
-			Left = 0		}
+			Left = 0
+		}
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) {
 			pointerId = -1;
