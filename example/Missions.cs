@@ -115,11 +115,8 @@ public static partial class Scenes
 		{
 			return;
 		}
-		PopupModal modal = popup.AddComponent<PopupModal>();
-		modal.isMissionLockedPopup = true;
+		Closable(popup).isMissionLockedPopup = true;
 		Child(popup, "Message").AddComponent<Text>().text = "Finish the missions before this one to unlock it.";
-		ClipEvent(popup, "Close", "DeactivateUI");
-		Host.Persist(Child(popup, "Close").AddComponent<Button>().onClick, modal, "Close");
 	}
 
 	// The persistent transition's mission and won windows (the blacker's controller shows one by its "Type": 2 into a

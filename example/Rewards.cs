@@ -95,10 +95,12 @@ public static partial class Scenes
 	}
 
 	// A popup's close button: PopupModal plays "Close", whose clip ends in DeactivateUI.
-	static void Closable(GameObject popup)
+	static PopupModal Closable(GameObject popup)
 	{
+		PopupModal modal = popup.AddComponent<PopupModal>();
 		ClipEvent(popup, "Close", "DeactivateUI");
-		Host.Persist(Child(popup, "Close").AddComponent<Button>().onClick, popup.AddComponent<PopupModal>(), "Close");
+		Host.Persist(Child(popup, "Close").AddComponent<Button>().onClick, modal, "Close");
+		return modal;
 	}
 
 	static void StoreItem(GameObject store, string name, BuyableItemType type, ProductType productType, int reward, string price, UnlockableItemType buyType)
