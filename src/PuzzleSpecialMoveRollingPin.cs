@@ -14,7 +14,7 @@ public class PuzzleSpecialMoveRollingPin : PuzzleSpecialMove {
     public override IEnumerator SpecialUpdate()
     {
         engine.cameraSystem.ChangeCameraPoint("super");
-        while (engine.cameraSystem.IsFinished())
+        while (!engine.cameraSystem.IsFinished())
             yield return new WaitForEndOfFrame();
 
         // Wait for everything..
@@ -74,6 +74,7 @@ public class PuzzleSpecialMoveRollingPin : PuzzleSpecialMove {
 
         Debug.Break();
 
+        engine.cameraSystem.Reset();
         while (!engine.cameraSystem.IsFinished())
             yield return new WaitForEndOfFrame();
 
