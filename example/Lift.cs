@@ -341,7 +341,7 @@ public static partial class Scenes
 
 		NextBreadPreviews(canvas);
 
-		// At 0 holds the hold button opens the in-round upgrades popup; its caption sits on the upsell button, which
+		// At 0 holds the hold button opens the in-round upgrades popup, which shows the caption; the upsell button
 		// opens the settings panel's in-round upgrades page.
 		canvas.puzzleTileHolder.holdLeftText = Add<Text>(ui.transform.Find("Hold").gameObject, "Count");
 		SettingsUI settings = Add<SettingsUI>(ui, "Settings");
@@ -349,7 +349,7 @@ public static partial class Scenes
 		settings.pages = new[] { Child(settings.gameObject, "SettingsPage"), Child(settings.gameObject, "CharacterPage"), Child(settings.gameObject, "UpgradesPage") };
 		Array.ForEach(settings.pages, page => page.SetActive(false));
 		OpenSettings upsell = On<OpenSettings>(ui, "Upsell", "OpenIngameUpgrade");
-		upsell.upsellText = Add<Text>(upsell.gameObject, "Caption");
+		upsell.upsellText = PopupSystem.Instance.transform.Find("InGameUpgrades/Caption").GetComponent<Text>();
 		canvas.puzzleTileHolder.openSettings = upsell;
 
 		// The stats board: pressing its button opens it and slides it in, releasing slides it out (P15).

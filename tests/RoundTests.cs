@@ -233,7 +233,39 @@ public class RoundTests : GameTest
 		Assert.Equal(0, holder.holdLeft);
 		Host.Click(Find("UI/Hold"));
 		Assert.True(Find("[Persistent Objects]/Popups/InGameUpgrades").activeSelf);
-		Assert.Equal("NO MORE HOLDS", Find("UI/Upsell/Caption").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("NO MORE HOLDS", Find("Popups/InGameUpgrades/Caption").GetComponent<UnityEngine.UI.Text>().text);
+		NoScriptErrors();
+	}
+
+	static void Closes(string popup)
+	{
+		GameObject shown = Find("Popups/" + popup);
+		Assert.True(shown.activeSelf);
+		Host.Click(shown.transform.Find("Close").gameObject);
+		Host.Frames(30);
+		Assert.False(shown.activeSelf);
+	}
+
+	[Fact]
+	public void S4_PopupsOpenedInAndAfterTheRoundCloseByTheirButtons()
+	{
+		Mission(10);
+		StartRound(RowThreeNearlyDone + "500");
+		for (int i = 0; i < 4; i++)
+		{
+			Host.Click(Find("UI/Hold"));
+		}
+		Closes("InGameUpgrades");
+		Host.Frames(30 * 12);
+		Host.Click(Find("UI/RevivePopup/Okay"));
+		Closes("InGameTableResetInsufficient");
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		RunUntilIntro(20);
+		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
+		Host.Click(Find("Menu/BuyLife"));
+		Closes("LivesPopup");
+		Host.Click(Find("Menu/Cheats/WatchAdForCurrency"));
+		Closes("WatchAd");
 		NoScriptErrors();
 	}
 
