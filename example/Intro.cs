@@ -16,12 +16,6 @@ public static partial class Scenes
 		BuildSkillShop(shop, upgrades);
 		BuildBunBuilder(shop);
 		BuildGallery(shop);
-		BalloonNotification badges = Wire(Child(shop, "Badges").AddComponent<BalloonNotification>());
-		badges.puzzleUpgradeSystem = upgrades;
-		badges.notifAll = new[] { Child(Child(badges.gameObject, "All"), "Count").AddComponent<Text>() };
-		badges.notifBreadsets = new[] { Child(Child(badges.gameObject, "BreadSets"), "Count").AddComponent<Text>() };
-		badges.notifCharacters = new[] { Child(Child(badges.gameObject, "Characters"), "Count").AddComponent<Text>() };
-		badges.notifUpgrades = new[] { Child(Child(badges.gameObject, "Upgrades"), "Count").AddComponent<Text>() };
 		BuildRandomizer(Child(shop, "Randomizer").AddComponent<AssetRandomizer>());
 		BuildDecor(shop);
 
@@ -31,14 +25,34 @@ public static partial class Scenes
 		IntroShell(menu);
 		IntroRewards(menu);
 		IntroTimed(menu);
-		BuildPortrait(menu);
+		Transform menus = menu.transform.Find("Menus");
+		BuildPortrait(menus.Find("HomeMenu").gameObject);
+		BuildBadges(menus, upgrades);
 	}
 
-	// The equipped baker's portrait on the menu.
-	static void BuildPortrait(GameObject menu)
+	// The equipped baker's portrait on the home menu (read again each time the menu manager shows that menu).
+	static void BuildPortrait(GameObject home)
 	{
-		CharacterLoader baker = Child(menu, "Baker").AddComponent<CharacterLoader>();
+		CharacterLoader baker = Child(home, "Baker").AddComponent<CharacterLoader>();
 		baker.character = Child(baker.gameObject, "Portrait").AddComponent<Image>();
+	}
+
+	// The shop's badges, counted again each time the menu manager shows their menu: all that can be bought on the
+	// home menu's gallery button, each kind's count in the gallery menu.
+	static void BuildBadges(Transform menus, PuzzleUpgradeSystem upgrades)
+	{
+		BalloonNotification home = Child(menus.Find("HomeMenu/GalleryButton").gameObject, "Badges").AddComponent<BalloonNotification>();
+		BalloonNotification gallery = Child(menus.Find("GalleryMenu").gameObject, "Badges").AddComponent<BalloonNotification>();
+		home.puzzleUpgradeSystem = gallery.puzzleUpgradeSystem = upgrades;
+		home.notifAll = Badge(home, "All");
+		gallery.notifBreadsets = Badge(gallery, "BreadSets");
+		gallery.notifCharacters = Badge(gallery, "Characters");
+		gallery.notifUpgrades = Badge(gallery, "Upgrades");
+	}
+
+	static Text[] Badge(BalloonNotification badges, string name)
+	{
+		return new[] { Child(Child(badges.gameObject, name), "Count").AddComponent<Text>() };
 	}
 
 	// The random loadout's buttons: a random owned avatar, a random bread set.

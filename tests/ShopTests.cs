@@ -96,7 +96,9 @@ public class ShopTests : GameTest
 	public void E3_BuyAndEquipAnAvatar()
 	{
 		LaunchToMenu();
-		Assert.Equal("Avatar 0 Idle", Find("Menu/Baker/Portrait").GetComponent<Image>().sprite.name);
+		Image portrait = Find("Menu/Menus/HomeMenu/Baker/Portrait").GetComponent<Image>();
+		Assert.Equal("Avatar 0 Idle", portrait.sprite.name);
+		Host.Click(Find("Menu/Menus/HomeMenu/GalleryButton"));
 		PlayerInfo.Instance.AddBreadCurrency(2500);
 		AvatarUI tile = Tile<AvatarUI>("Shop/Avatars/Avatars", a => a.data.index == 1);
 		Assert.Equal("???", tile.avatarName.text);
@@ -107,9 +109,8 @@ public class ShopTests : GameTest
 		Assert.Equal(1, PlayerInfo.Instance.PlayerCharacter);
 		Assert.Equal(1, AssetList.Instance.SoloUserCharacter.index);
 		Assert.Equal("Baker 1", tile.avatarName.text);
-		Host.LoadScene(Scenes.Intro);
-		Host.Frame();
-		Assert.Equal("Avatar 1 Idle", Find("Menu/Baker/Portrait").GetComponent<Image>().sprite.name);
+		Host.Click(Find("Menu/Menus/GalleryMenu/HomeButton"));
+		Assert.Equal("Avatar 1 Idle", portrait.sprite.name);
 		NoScriptErrors();
 	}
 
@@ -182,17 +183,24 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void E13_BadgesCountWhatThePlayerCanAfford()
+	public void E13_BadgesCountWhatThePlayerCanAffordWhenTheirMenuShowsAgain()
 	{
 		LaunchToMenu();
-		GameObject badges = Find("Shop/Badges");
-		Assert.False(badges.transform.Find("All").gameObject.activeSelf);
+		GameObject all = Find("Menu/Menus/HomeMenu/GalleryButton/Badges/All");
+		Transform badges = Find("Menu/Menus/GalleryMenu/Badges").transform;
+		System.Func<string, string> count = kind => badges.Find(kind).gameObject.activeSelf ? badges.Find(kind + "/Count").GetComponent<Text>().text : "-";
+		Assert.False(all.activeSelf);
+		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
+		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
+		Host.Click(Find("Menu/Menus/HomeMenu/GalleryButton"));
+		Assert.Equal(new[] { "1", "1", "1" }, new[] { count("BreadSets"), count("Characters"), count("Upgrades") });
 
-		PlayerInfo.Instance.AddBreadCurrency(2000);
-		badges.GetComponent<BalloonNotification>().Check();
-		Assert.Equal("3", badges.transform.Find("All/Count").GetComponent<Text>().text);
-		Assert.Equal("1", badges.transform.Find("BreadSets/Count").GetComponent<Text>().text);
-		Assert.Equal("1", badges.transform.Find("Characters/Count").GetComponent<Text>().text);
-		Assert.Equal("1", badges.transform.Find("Upgrades/Count").GetComponent<Text>().text);
+		Host.Click(Tile<BreadSetUI>("Shop/BreadSets/Content", t => t.data.index == 1).transform.Find("BuyButton").gameObject);
+		Confirm();
+		Host.Click(Find("Menu/Menus/GalleryMenu/HomeButton"));
+		Assert.Equal("1", all.transform.Find("Count").GetComponent<Text>().text);
+		Host.Click(Find("Menu/Menus/HomeMenu/GalleryButton"));
+		Assert.Equal(new[] { "-", "-", "1" }, new[] { count("BreadSets"), count("Characters"), count("Upgrades") });
+		NoScriptErrors();
 	}
 }
