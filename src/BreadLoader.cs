@@ -56,10 +56,8 @@ public class BreadLoader : MonoBehaviour {
 		if (!equipBuns)
 			return;
 		int[] temp = PlayerInfo.Instance.BreadSetArray;
+		RemoveBuns ();
 		for (int j = 0; j < breadSetChecker.slot.Length; j++){
-			if (breadSetChecker.slot[j].transform.childCount > 0) {
-				breadSetChecker.slot[j].transform.GetChild (0).GetComponent<BreadUI> ().ResetPosition();
-			}
 			for (int i =0; i < list.Length  ; i++){
 				if(list[i].transform.childCount >= 2){
 					Transform bunTemp = list[i].transform.FindChild ("BreadStore(Clone)");

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -79,7 +80,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void E2_CustomSetIsBuiltByDraggingBunsIntoItsSlots()
+	public void E2_CustomSetIsBuiltByDraggingBunsIntoItsSlotsAndGivesWayToASetEquippedLater()
 	{
 		LaunchToMenu();
 		Host.Click(Find("Shop/Tabs"));
@@ -87,8 +88,17 @@ public class ShopTests : GameTest
 		Host.Drag(bunSix.gameObject, Find("Shop/BunBuilder/Slot 2"));
 		Host.Frame();
 		Host.Click(Find("Shop/BunBuilder/Save"));
-
 		Assert.Equal(new[] { 0, 1, 6, 3, 4, 5 }, PlayerInfo.Instance.BreadSetArray);
+
+		Host.Click(Find("Shop/Tabs"));
+		Host.Frame();
+		PlayerInfo.Instance.AddBreadCurrency(1000);
+		Host.Click(Tile<BreadSetUI>("Shop/BreadSets/Content", t => t.data.index == 1).transform.Find("BuyButton").gameObject);
+		Confirm();
+		Host.Click(Find("Shop/Tabs"));
+		Host.Frame();
+		Assert.Equal(new[] { 2, 3, 4, 5, 6, 7 }, Find("Shop/BunBuilder").GetComponent<BreadSetChecker>().slot.Select(s => s.transform.childCount > 0 ? s.GetComponent<Slot>().index : -1));
+		Assert.True(Find("Shop/BunBuilder/Save").GetComponent<Button>().interactable);
 		NoScriptErrors();
 	}
 
