@@ -644,7 +644,13 @@ public static partial class Scenes
 	// The menu's tutorial prompt: the tutorial round, whose first order (sell three of a bread) advances as it is sold.
 	public static void DemoTutorial()
 	{
-		Host.Click(GameObject.Find("Menu").transform.Find("Modes/TutorialPrompt/Tutorial").gameObject);
+		GameObject prompt = GameObject.Find("Menu").transform.Find("Modes/TutorialPrompt").gameObject;
+		if (!prompt.activeInHierarchy)
+		{
+			Console.WriteLine("Tutorial already taken: the menu shows the mission map instead of its prompt");
+			return;
+		}
+		Host.Click(prompt.transform.Find("Tutorial").gameObject);
 		Host.Run(3f);
 		PuzzlerEngine engine = RoundEngine;
 		MissionSystem order = engine.mapMissionSystem;
