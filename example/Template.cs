@@ -138,13 +138,15 @@ public static partial class Scenes
 	// The select menu (a strip of six games slid under a play button), the award wall and the item store.
 	static void BuildGameSelect()
 	{
-		new GameObject("Main Camera").AddComponent<Camera>();
+		new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
 
 		GuiSlideable navigation = Wire(new GameObject("Navigation").AddComponent<GuiSlideable>());
 		navigation.verticalScroll = false;
 		navigation.hasSnap = true;
-		// The strip slides sideways, a game every 12 units: game 1 at x = 0, the last at x = -60.
+		// The strip slides sideways, a game every 12 units: game 1 at x = 0, the last at x = -60. A swipe is taken where
+		// the pointer's ray hits the strip's collider, which spans the game in view.
 		navigation.guiEnd.localPosition = new Vector3(12 * (MiniGames.Length - 1), 0, 0);
+		navigation.gameObject.AddComponent<SphereCollider>().radius = 6;
 		GameSelectButton play = new GameObject("Play").AddComponent<GameSelectButton>();
 		play.gameObject.AddComponent<MeshRenderer>();
 		play.gameNavigation = navigation;

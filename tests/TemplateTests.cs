@@ -23,6 +23,11 @@ public class TemplateTests : GameTest
 	static MiniGameEngine OpenFirstGame()
 	{
 		OpenGameSelect();
+		return PlaySelectedGame();
+	}
+
+	static MiniGameEngine PlaySelectedGame()
+	{
 		Host.Click(Object.FindObjectOfType<GameSelectButton>().gameObject);
 		Host.Frames(10);
 		Host.Run(2f);
@@ -81,7 +86,7 @@ public class TemplateTests : GameTest
 	}
 
 	[Fact]
-	public void L2_MenuShowsItsStarsAndPlayLoadsAGamePlayedToItsScoreEndScreenAndBack()
+	public void L2_MenuShowsItsStarsASwipeChoosesALaterGamePlayedToItsScoreEndScreenAndBack()
 	{
 		AchievementsP.SetToAchievement(100, AchievementP.GAME1_SCORE_100_POINTS, false);
 		OpenGameSelect();
@@ -93,9 +98,20 @@ public class TemplateTests : GameTest
 		Assert.Equal("Bash 200 eels", play.missionDescriptionText.text);
 		Assert.Equal("0/200", play.missionProgressText.text);
 
-		MiniGameEngine engine = OpenFirstGame();
-		Assert.Equal("Eels", Host.ActiveScene);
-		Assert.Equal(2, Application.loadedLevel);
+		// A swipe to the left across the strip, let go while still moving: the strip runs on to the next game.
+		for (int x = 1000; x >= 80; x -= 184)
+		{
+			Host.Mouse(true, new Vector3(x, 960, 0));
+			Host.Frame();
+		}
+		Host.Mouse(false, new Vector3(80, 960, 0));
+		Host.Frames(30);
+		Assert.Equal("Cliffs", play.gameTitleText.text);
+		Assert.False(play.missionStarsFull[0].gameObject.activeSelf);
+
+		MiniGameEngine engine = PlaySelectedGame();
+		Assert.Equal("Cliffs", Host.ActiveScene);
+		Assert.Equal(3, Application.loadedLevel);
 		Tap();
 		PlayToTheEnd(engine);
 		Assert.Equal("$0.01", engine.hud.scoreText.text.text);

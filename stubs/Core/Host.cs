@@ -169,8 +169,20 @@ namespace UnityEngine {
 			Input.SetKey(key, pressed);
 		}
 
+		// A press of the left button sends OnMouseDown to the object of the collider under the pointer (the nearest that a ray
+		// from a camera through the pointer hits), as Unity does.
 		public static void Mouse(bool pressed, Vector3 position, int button = 0) {
+			bool press = pressed && button == 0 && !Input.GetMouseButton(0);
 			Input.SetMouse(button, pressed, position);
+			if (!press) {
+				return;
+			}
+			foreach (Camera camera in Camera.allCameras) {
+				if (Physics.Raycast(camera.ScreenPointToRay(position), out RaycastHit hit)) {
+					Engine.SendMessage(hit.collider.gameObject, "OnMouseDown", null);
+					return;
+				}
+			}
 		}
 
 		public static void Touches(params Touch[] touches) {

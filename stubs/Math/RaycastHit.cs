@@ -1,4 +1,4 @@
-// Engine stand-in (not Unity): RaycastHit, what a raycast struck (the stand-in's Physics never fills one).
+// Engine stand-in (not Unity): RaycastHit, what a raycast struck: the point and the collider.
 namespace UnityEngine {
 	public struct RaycastHit {
 		public Vector3 point { get; set; }

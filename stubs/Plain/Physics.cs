@@ -1,31 +1,21 @@
-// Engine stand-in (not Unity): physics as plain data. Raycasts hit nothing; the host's frame delivers contacts
-// (OnCollisionEnter, OnTriggerEnter) with the types below, each collider taken as a sphere at its object's position.
+// Engine stand-in (not Unity): physics as plain data. Each collider is taken as a sphere at its object's position: raycasts
+// hit those spheres, and the host's frame delivers contacts (OnCollisionEnter, OnTriggerEnter) with the types below.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static class Physics {
-		// Stand-in record (not Unity): how many raycasts were asked for.
-		public static int raycastCount;
-
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		// The host's physics step: a pair of active colliders that starts to overlap, one of them with a Rigidbody, gets
 		// OnTriggerEnter on both sides when either is a trigger, else OnCollisionEnter.
 		internal static void Step() {
-			List<Collider> colliders = new List<Collider>();
-			foreach (GameObject go in Engine.AllObjects()) {
-				foreach (Component c in go.m_Components) {
-					if (c is Collider collider && go.activeInHierarchy) {
-						colliders.Add(collider);
-					}
-				}
-			}
+			List<Collider> colliders = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i], b = colliders[j];
-					if (!a.enabled || !b.enabled || Vector3.Distance(a.transform.position, b.transform.position) >= Radius(a) + Radius(b)) {
+					if (Vector3.Distance(a.transform.position, b.transform.position) >= Radius(a) + Radius(b)) {
 						continue;
 					}
 					now.Add((a, b));
@@ -48,16 +38,40 @@ namespace UnityEngine {
 			return c is SphereCollider s ? s.radius : c is CharacterController cc ? cc.radius : 0f;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
-			raycastCount++;
-			hitInfo = new RaycastHit();
-			return false;
+		// The enabled colliders on active objects.
+		static List<Collider> Colliders() {
+			List<Collider> colliders = new List<Collider>();
+			foreach (GameObject go in Engine.AllObjects()) {
+				foreach (Component c in go.m_Components) {
+					if (c is Collider collider && go.activeInHierarchy && collider.enabled) {
+						colliders.Add(collider);
+					}
+				}
+			}
+			return colliders;
 		}
 
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
+			return Raycast(ray, out hitInfo, float.PositiveInfinity);
+		}
+
+		// The nearest collider whose sphere the ray enters within maxDistance (as in Unity, a ray that starts inside one
+		// does not hit it).
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
-			raycastCount++;
 			hitInfo = new RaycastHit();
-			return false;
+			float nearest = maxDistance;
+			foreach (Collider c in Colliders()) {
+				Vector3 toCentre = c.transform.position - ray.origin;
+				float along = Vector3.Dot(toCentre, ray.direction);
+				float inside = Radius(c) * Radius(c) - (toCentre.sqrMagnitude - along * along);
+				float distance = along - (float)Math.Sqrt(inside);
+				if (inside >= 0f && distance >= 0f && distance <= nearest) {
+					nearest = distance;
+					hitInfo.point = ray.origin + ray.direction * distance;
+					hitInfo.collider = c;
+				}
+			}
+			return hitInfo.collider != null;
 		}
 	}
 

@@ -10,7 +10,6 @@ namespace UnityEngine {
 			AndroidJavaObject.ClearRecords();
 			Social.ClearRecords();
 			PlayGamesPlatform.ClearRecords();
-			Physics.raycastCount = 0;
 			Shader.warmupCount = 0;
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			Screen.orientation = ScreenOrientation.Portrait;
