@@ -16,11 +16,6 @@ namespace UnityEngine {
 			m_Type0 = requiredComponent;
 		}
 
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) {
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-		}
-
 		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) {
 			m_Type0 = requiredComponent;
 			m_Type1 = requiredComponent2;
@@ -36,10 +31,7 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute {
-		public readonly string header;
-
 		public HeaderAttribute(string header) {
-			this.header = header;
 		}
 	}
 
@@ -49,12 +41,7 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute {
-		public readonly float min;
-		public readonly float max;
-
 		public RangeAttribute(float min, float max) {
-			this.min = min;
-			this.max = max;
 		}
 	}
 

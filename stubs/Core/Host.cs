@@ -217,7 +217,6 @@ namespace UnityEngine {
 		// pointer held there, drop, end.
 		public static void Drag(GameObject target, GameObject dropOn, Vector2 position = default(Vector2)) {
 			PointerEventData data = Pointer();
-			data.pointerDrag = target;
 			data.pressPosition = target.transform.position;
 			data.position = dropOn != null ? (Vector2)dropOn.transform.position : position;
 			data.delta = data.position - data.pressPosition;

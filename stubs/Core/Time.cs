@@ -6,7 +6,6 @@ namespace UnityEngine {
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get; private set; }
 		public static int frameCount { get; private set; }
@@ -22,7 +21,6 @@ namespace UnityEngine {
 			deltaTime = dt * scale;
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
 
@@ -32,7 +30,7 @@ namespace UnityEngine {
 
 		internal static void Reset() {
 			scale = 1f;
-			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0f;
 			frameCount = 0;
 		}
 	}

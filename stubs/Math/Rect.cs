@@ -16,13 +16,6 @@ namespace UnityEngine {
 			m_Height = height;
 		}
 
-		public Rect(Vector2 position, Vector2 size) {
-			m_XMin = position.x;
-			m_YMin = position.y;
-			m_Width = size.x;
-			m_Height = size.y;
-		}
-
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
 		public float y { get { return m_YMin; } set { m_YMin = value; } }
 		public float width { get { return m_Width; } set { m_Width = value; } }

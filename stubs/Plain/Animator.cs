@@ -9,10 +9,6 @@ namespace UnityEngine {
 		public RuntimeAnimatorController() {
 			name = "AnimatorController";
 		}
-
-		public RuntimeAnimatorController(string name) {
-			this.name = name;
-		}
 	}
 
 	public enum AnimatorControllerParameterType {
@@ -24,10 +20,6 @@ namespace UnityEngine {
 
 	public class AnimatorControllerParameter {
 		public string name = "";
-		public AnimatorControllerParameterType type;
-		public float defaultFloat;
-		public int defaultInt;
-		public bool defaultBool;
 	}
 
 	public struct AnimatorStateInfo {
@@ -56,7 +48,6 @@ namespace UnityEngine {
 		sealed class Record {
 			public Animator owner;
 			public readonly Dictionary<string, object> values = new Dictionary<string, object>();
-			public readonly Dictionary<string, AnimatorControllerParameterType> types = new Dictionary<string, AnimatorControllerParameterType>();
 			public readonly List<string> order = new List<string>();
 			public string stateName;
 			public int stateHash;
@@ -103,15 +94,6 @@ namespace UnityEngine {
 					string n = r.order[i];
 					AnimatorControllerParameter p = new AnimatorControllerParameter();
 					p.name = n;
-					p.type = r.types[n];
-					object v = r.values[n];
-					if (v is bool b) {
-						p.defaultBool = b;
-					} else if (v is int iv) {
-						p.defaultInt = iv;
-					} else if (v is float f) {
-						p.defaultFloat = f;
-					}
 					result[i] = p;
 				}
 				return result;
@@ -127,7 +109,6 @@ namespace UnityEngine {
 				r.order.Add(name);
 			}
 			r.values[name] = value;
-			r.types[name] = type;
 		}
 
 		T Get<T>(string name) {

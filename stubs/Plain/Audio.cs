@@ -4,18 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class AudioClip : Object {
-		[SerializeField] float m_Length;
-
 		public AudioClip() {
 		}
 
 		public AudioClip(string name) {
 			this.name = name ?? "";
-		}
-
-		public AudioClip(string name, float length) {
-			this.name = name ?? "";
-			m_Length = length;
 		}
 	}
 

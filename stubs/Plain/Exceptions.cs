@@ -5,22 +5,10 @@ namespace UnityEngine {
 	public class MissingComponentException : SystemException {
 		public MissingComponentException() : base("A component is missing.") {
 		}
-
-		public MissingComponentException(string message) : base(message) {
-		}
-
-		public MissingComponentException(string message, Exception innerException) : base(message, innerException) {
-		}
 	}
 
 	public class MissingReferenceException : SystemException {
 		public MissingReferenceException() : base("The object has been destroyed but you are still trying to access it.") {
-		}
-
-		public MissingReferenceException(string message) : base(message) {
-		}
-
-		public MissingReferenceException(string message, Exception innerException) : base(message, innerException) {
 		}
 	}
 }

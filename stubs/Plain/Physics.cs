@@ -120,23 +120,10 @@ namespace UnityEngine {
 	}
 
 	public struct ContactPoint {
-		Vector3 m_Point;
 		Vector3 m_Normal;
-		Collider m_ThisCollider;
-		Collider m_OtherCollider;
 
-		public ContactPoint(Vector3 point, Vector3 normal) {
-			m_Point = point;
+		public ContactPoint(Vector3 normal) {
 			m_Normal = normal;
-			m_ThisCollider = null;
-			m_OtherCollider = null;
-		}
-
-		public ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider) {
-			m_Point = point;
-			m_Normal = normal;
-			m_ThisCollider = thisCollider;
-			m_OtherCollider = otherCollider;
 		}
 
 		public Vector3 normal {
@@ -149,17 +136,13 @@ namespace UnityEngine {
 		readonly GameObject m_GameObject;
 		readonly ContactPoint[] m_Contacts;
 
-		// With no contact given, one contact at the other object's position (normal zero).
+		// With no contact given, one contact of normal zero.
 		public Collision(GameObject other, params ContactPoint[] contacts) {
 			m_GameObject = other;
 			if (contacts == null || contacts.Length == 0) {
-				Vector3 at = other != null ? other.transform.position : new Vector3(0f, 0f, 0f);
-				contacts = new ContactPoint[] { new ContactPoint(at, new Vector3(0f, 0f, 0f)) };
+				contacts = new ContactPoint[] { new ContactPoint(new Vector3(0f, 0f, 0f)) };
 			}
 			m_Contacts = contacts;
-		}
-
-		public Collision(Component other, params ContactPoint[] contacts) : this(other != null ? other.gameObject : null, contacts) {
 		}
 
 		public GameObject gameObject {
@@ -175,24 +158,12 @@ namespace UnityEngine {
 		}
 	}
 
-	// What the host passes to OnControllerColliderHit: the object the controller ran into.
+	// What OnControllerColliderHit gets: the object the controller ran into (the host moves no controller, so it sends none).
 	public class ControllerColliderHit {
 		readonly GameObject m_GameObject;
-		readonly CharacterController m_Controller;
-		readonly Vector3 m_Point;
-		readonly Vector3 m_Normal;
-		readonly Vector3 m_MoveDirection;
-		readonly float m_MoveLength;
 
-		public ControllerColliderHit(GameObject hitObject, CharacterController controller = null,
-			Vector3 point = default(Vector3), Vector3 normal = default(Vector3),
-			Vector3 moveDirection = default(Vector3), float moveLength = 0f) {
+		public ControllerColliderHit(GameObject hitObject) {
 			m_GameObject = hitObject;
-			m_Controller = controller;
-			m_Point = point;
-			m_Normal = normal;
-			m_MoveDirection = moveDirection;
-			m_MoveLength = moveLength;
 		}
 
 		public Transform transform {

@@ -10,9 +10,7 @@ namespace UnityEngine {
 			AndroidJavaObject.ClearRecords();
 			Social.ClearRecords();
 			PlayGamesPlatform.ClearRecords();
-			Shader.warmupCount = 0;
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
-			Screen.orientation = ScreenOrientation.Portrait;
 		}
 	}
 }

@@ -4,29 +4,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class Shader : Object {
-		public Shader() {
-		}
-
-		public Shader(string name) {
-			this.name = name ?? "";
-		}
-
-		// Stand-in record (not Unity): how many times WarmupAllShaders was called.
-		public static int warmupCount;
-
+		// Nothing is drawn: there is nothing to warm up.
 		public static void WarmupAllShaders() {
-			warmupCount++;
 		}
 	}
 
-	// Colours, textures, offsets, scales and numbers kept by property name ("_Color", "_MainTex", ...).
+	// Colours kept by property name ("_Color", ...); textures and their offsets are not kept, as nothing is drawn.
 	public class Material : Object {
 		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-		readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-		Shader m_Shader;
 
 		// The renderer this material was instanced for by Renderer.material (null for a shared asset).
 		internal Renderer m_InstanceOwner;
@@ -35,31 +20,13 @@ namespace UnityEngine {
 			name = "Material";
 		}
 
-		public Material(Shader shader) {
-			m_Shader = shader;
-			name = "Material";
-		}
-
 		public Material(Material source) {
 			if (ReferenceEquals(source, null)) {
 				throw new ArgumentNullException(nameof(source));
 			}
 			name = source.name;
-			m_Shader = source.m_Shader;
 			foreach (KeyValuePair<string, Color> kv in source.m_Colors) {
 				m_Colors[kv.Key] = kv.Value;
-			}
-			foreach (KeyValuePair<string, Texture> kv in source.m_Textures) {
-				m_Textures[kv.Key] = kv.Value;
-			}
-			foreach (KeyValuePair<string, Vector2> kv in source.m_Offsets) {
-				m_Offsets[kv.Key] = kv.Value;
-			}
-			foreach (KeyValuePair<string, Vector2> kv in source.m_Scales) {
-				m_Scales[kv.Key] = kv.Value;
-			}
-			foreach (KeyValuePair<string, float> kv in source.m_Floats) {
-				m_Floats[kv.Key] = kv.Value;
 			}
 		}
 
@@ -75,15 +42,9 @@ namespace UnityEngine {
 		}
 
 		public void SetTexture(string name, Texture value) {
-			if (name != null) {
-				m_Textures[name] = value;
-			}
 		}
 
 		public void SetTextureOffset(string name, Vector2 value) {
-			if (name != null) {
-				m_Offsets[name] = value;
-			}
 		}
 	}
 

@@ -2,16 +2,11 @@
 using System;
 
 namespace UnityEngine {
-	public enum ScreenOrientation {
-		Portrait = 1
-	}
-
 	public sealed class Screen {
 		public const int FixedWidth = 1080;
 		public const int FixedHeight = 1920;
 
 		static int s_SleepTimeout = SleepTimeout.SystemSetting;
-		static ScreenOrientation s_Orientation = ScreenOrientation.Portrait;
 
 		Screen() {
 		}
@@ -28,11 +23,6 @@ namespace UnityEngine {
 		public static int sleepTimeout {
 			get { return s_SleepTimeout; }
 			set { s_SleepTimeout = value; }
-		}
-
-		public static ScreenOrientation orientation {
-			get { return s_Orientation; }
-			set { s_Orientation = value; }
 		}
 	}
 

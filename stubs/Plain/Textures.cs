@@ -18,12 +18,8 @@ namespace UnityEngine {
 
 	public class Texture2D : Texture {
 		readonly TextureFormat m_Format;
-		readonly bool m_MipChain;
 		// RGBA, 8 bits a channel, rows from the bottom (y = 0) up, as Unity counts them; made when first needed.
 		byte[] m_Pixels;
-
-		// Stand-in record (not Unity): how many times Apply was called.
-		public int applyCount;
 
 		// A blank 1x1 texture (the placeholder Resources makes for one nobody registered).
 		internal Texture2D() : this(1, 1, TextureFormat.RGBA32, false) {
@@ -39,7 +35,6 @@ namespace UnityEngine {
 			m_Width = width;
 			m_Height = height;
 			m_Format = textureFormat;
-			m_MipChain = mipChain;
 			name = "";
 		}
 
@@ -76,8 +71,8 @@ namespace UnityEngine {
 			}
 		}
 
+		// Nothing is drawn: there is nothing to upload.
 		public void Apply() {
-			applyCount++;
 		}
 
 		// The pixels as a PNG file: 8-bit RGB for formats without alpha, 8-bit RGBA otherwise.
@@ -158,20 +153,10 @@ namespace UnityEngine {
 
 	public class Sprite : Object {
 		[SerializeField] Texture2D m_Texture;
-		[SerializeField] Rect m_Rect;
-		[SerializeField] Vector2 m_Pivot;
 
 		// A blank sprite (the placeholder for one nobody registered): a 1x1 texture of its own.
 		public Sprite() {
 			m_Texture = new Texture2D(1, 1);
-			m_Rect = new Rect(0f, 0f, 1f, 1f);
-			m_Pivot = new Vector2(0.5f, 0.5f);
-		}
-
-		public Sprite(Texture2D texture, Rect rect) {
-			m_Texture = texture;
-			m_Rect = rect;
-			m_Pivot = new Vector2(0.5f, 0.5f);
 		}
 
 		public Texture2D texture {

@@ -33,7 +33,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class AndroidJavaObject : IDisposable {
+	public class AndroidJavaObject {
 		// Every call made through any AndroidJavaObject or AndroidJavaClass, in order.
 		public static readonly List<AndroidJavaCall> Calls = new List<AndroidJavaCall>();
 
@@ -110,9 +110,6 @@ namespace UnityEngine {
 
 		public FieldType GetStatic<FieldType>(string fieldName) {
 			return Answer<FieldType>(Record("GetStatic", m_ClassName, fieldName, null));
-		}
-
-		public void Dispose() {
 		}
 
 		// Stand-in (not the SDK): forgets the records, for the host's reset between tests.

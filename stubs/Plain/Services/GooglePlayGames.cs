@@ -6,9 +6,6 @@ namespace GooglePlayGames {
 	public class PlayGamesPlatform {
 		static PlayGamesPlatform s_Instance;
 
-		// Stand-in record (not the SDK): how many times Activate was called.
-		public static int activateCount;
-
 		PlayGamesPlatform() {
 		}
 
@@ -22,14 +19,12 @@ namespace GooglePlayGames {
 		}
 
 		public static PlayGamesPlatform Activate() {
-			activateCount++;
 			UnityEngine.Debug.Log("PlayGamesPlatform (stand-in): activated");
 			return Instance;
 		}
 
 		// Stand-in (not the SDK): forgets the records, for the host's reset between tests.
 		public static void ClearRecords() {
-			activateCount = 0;
 			s_Instance = null;
 		}
 	}

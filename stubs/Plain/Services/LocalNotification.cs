@@ -1,5 +1,5 @@
-// Service stand-in (not the real SDK): the local-notification plugin. Nothing reaches the phone's tray: each call is
-// recorded in public lists (what is scheduled now, and every call in order) and logged.
+// Service stand-in (not the real SDK): the local-notification plugin. Nothing reaches the phone's tray: what is scheduled
+// now is kept in a public list, and each call is logged.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,8 +11,6 @@ public static class LocalNotification {
 		public TimeSpan delay;
 		public string title;
 		public string message;
-		// Time.realtimeSinceStartup when it was scheduled.
-		public float scheduledAt;
 
 		public override string ToString() {
 			return "#" + id + " in " + delay + ": \"" + title + "\" / \"" + message + "\"";
@@ -22,12 +20,6 @@ public static class LocalNotification {
 	// What is scheduled now: one entry per id (sending again with an id replaces it; cancelling removes it).
 	public static readonly List<Notification> Scheduled = new List<Notification>();
 
-	// Every call in order: "send #id ..." or "cancel #id".
-	public static readonly List<string> Log = new List<string>();
-
-	// Ids cancelled, in call order.
-	public static readonly List<int> Cancelled = new List<int>();
-
 	public static void SendNotification(int id, TimeSpan delay, string title, string message) {
 		Scheduled.RemoveAll(n => n.id == id);
 		Notification note = new Notification();
@@ -35,16 +27,12 @@ public static class LocalNotification {
 		note.delay = delay;
 		note.title = title;
 		note.message = message;
-		note.scheduledAt = Time.realtimeSinceStartup;
 		Scheduled.Add(note);
-		Log.Add("send " + note);
 		Debug.Log("LocalNotification (stand-in): scheduled " + note);
 	}
 
 	public static void CancelNotification(int id) {
 		int removed = Scheduled.RemoveAll(n => n.id == id);
-		Cancelled.Add(id);
-		Log.Add("cancel #" + id);
 		Debug.Log("LocalNotification (stand-in): cancelled #" + id + (removed > 0 ? "" : " (none was scheduled)"));
 	}
 
@@ -56,7 +44,5 @@ public static class LocalNotification {
 	// Forgets the records, for the host's reset between tests.
 	public static void ClearRecords() {
 		Scheduled.Clear();
-		Log.Clear();
-		Cancelled.Clear();
 	}
 }

@@ -19,9 +19,6 @@ namespace UnityEngine.SocialPlatforms {
 namespace UnityEngine.SocialPlatforms.Impl {
 	// The signed-out player of this machine.
 	public class LocalUser : ILocalUser {
-		// Stand-in record (not the SDK): how many times sign-in was asked for.
-		public int authenticateCount;
-
 		public string id {
 			get { return ""; }
 		}
@@ -32,7 +29,6 @@ namespace UnityEngine.SocialPlatforms.Impl {
 
 		// Sign-in fails at once: the callback gets false.
 		public void Authenticate(Action<bool> callback) {
-			authenticateCount++;
 			Debug.Log("Social (stand-in): sign-in failed, no game-service account on this machine");
 			if (callback != null) {
 				callback(false);

@@ -7,7 +7,6 @@ namespace UnityEngine.EventSystems {
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) {
 			pointerId = -1;
-			eligibleForClick = false;
 			button = InputButton.Left;
 		}
 
@@ -17,9 +16,7 @@ namespace UnityEngine.EventSystems {
 		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
 		public InputButton button { get; set; }
-		public bool eligibleForClick { get; set; }
 		public bool dragging { get; set; }
-		public GameObject pointerDrag { get; set; }
 
 		public override string ToString() {
 			return "<b>Position</b>: " + position + "\n<b>delta</b>: " + delta + "\n<b>pointerId</b>: " + pointerId
