@@ -1,31 +1,21 @@
-// Engine stand-in (not Unity): physics as plain data. Raycasts hit nothing; the host's frame delivers contacts
-// (OnCollisionEnter, OnTriggerEnter) with the types below, each collider taken as a sphere at its object's position.
+// Engine stand-in (not Unity): physics as plain data. Each collider is taken as a sphere at its object's position: raycasts
+// hit those spheres, and the host's frame delivers contacts (OnCollisionEnter, OnTriggerEnter) with the types below.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static class Physics {
-		// Stand-in record (not Unity): how many raycasts were asked for.
-		public static int raycastCount;
-
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		// The host's physics step: a pair of active colliders that starts to overlap, one of them with a Rigidbody, gets
 		// OnTriggerEnter on both sides when either is a trigger, else OnCollisionEnter.
 		internal static void Step() {
-			List<Collider> colliders = new List<Collider>();
-			foreach (GameObject go in Engine.AllObjects()) {
-				foreach (Component c in go.m_Components) {
-					if (c is Collider collider && go.activeInHierarchy) {
-						colliders.Add(collider);
-					}
-				}
-			}
+			List<Collider> colliders = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i], b = colliders[j];
-					if (!a.enabled || !b.enabled || Vector3.Distance(a.transform.position, b.transform.position) >= Radius(a) + Radius(b)) {
+					if (Vector3.Distance(a.transform.position, b.transform.position) >= Radius(a) + Radius(b)) {
 						continue;
 					}
 					now.Add((a, b));
@@ -48,16 +38,40 @@ namespace UnityEngine {
 			return c is SphereCollider s ? s.radius : c is CharacterController cc ? cc.radius : 0f;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
-			raycastCount++;
-			hitInfo = new RaycastHit();
-			return false;
+		// The enabled colliders on active objects.
+		static List<Collider> Colliders() {
+			List<Collider> colliders = new List<Collider>();
+			foreach (GameObject go in Engine.AllObjects()) {
+				foreach (Component c in go.m_Components) {
+					if (c is Collider collider && go.activeInHierarchy && collider.enabled) {
+						colliders.Add(collider);
+					}
+				}
+			}
+			return colliders;
 		}
 
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
+			return Raycast(ray, out hitInfo, float.PositiveInfinity);
+		}
+
+		// The nearest collider whose sphere the ray enters within maxDistance (as in Unity, a ray that starts inside one
+		// does not hit it).
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
-			raycastCount++;
 			hitInfo = new RaycastHit();
-			return false;
+			float nearest = maxDistance;
+			foreach (Collider c in Colliders()) {
+				Vector3 toCentre = c.transform.position - ray.origin;
+				float along = Vector3.Dot(toCentre, ray.direction);
+				float inside = Radius(c) * Radius(c) - (toCentre.sqrMagnitude - along * along);
+				float distance = along - (float)Math.Sqrt(inside);
+				if (inside >= 0f && distance >= 0f && distance <= nearest) {
+					nearest = distance;
+					hitInfo.point = ray.origin + ray.direction * distance;
+					hitInfo.collider = c;
+				}
+			}
+			return hitInfo.collider != null;
 		}
 	}
 
@@ -106,23 +120,10 @@ namespace UnityEngine {
 	}
 
 	public struct ContactPoint {
-		Vector3 m_Point;
 		Vector3 m_Normal;
-		Collider m_ThisCollider;
-		Collider m_OtherCollider;
 
-		public ContactPoint(Vector3 point, Vector3 normal) {
-			m_Point = point;
+		public ContactPoint(Vector3 normal) {
 			m_Normal = normal;
-			m_ThisCollider = null;
-			m_OtherCollider = null;
-		}
-
-		public ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider) {
-			m_Point = point;
-			m_Normal = normal;
-			m_ThisCollider = thisCollider;
-			m_OtherCollider = otherCollider;
 		}
 
 		public Vector3 normal {
@@ -135,17 +136,13 @@ namespace UnityEngine {
 		readonly GameObject m_GameObject;
 		readonly ContactPoint[] m_Contacts;
 
-		// With no contact given, one contact at the other object's position (normal zero).
+		// With no contact given, one contact of normal zero.
 		public Collision(GameObject other, params ContactPoint[] contacts) {
 			m_GameObject = other;
 			if (contacts == null || contacts.Length == 0) {
-				Vector3 at = other != null ? other.transform.position : new Vector3(0f, 0f, 0f);
-				contacts = new ContactPoint[] { new ContactPoint(at, new Vector3(0f, 0f, 0f)) };
+				contacts = new ContactPoint[] { new ContactPoint(new Vector3(0f, 0f, 0f)) };
 			}
 			m_Contacts = contacts;
-		}
-
-		public Collision(Component other, params ContactPoint[] contacts) : this(other != null ? other.gameObject : null, contacts) {
 		}
 
 		public GameObject gameObject {
@@ -161,24 +158,12 @@ namespace UnityEngine {
 		}
 	}
 
-	// What the host passes to OnControllerColliderHit: the object the controller ran into.
+	// What OnControllerColliderHit gets: the object the controller ran into (the host moves no controller, so it sends none).
 	public class ControllerColliderHit {
 		readonly GameObject m_GameObject;
-		readonly CharacterController m_Controller;
-		readonly Vector3 m_Point;
-		readonly Vector3 m_Normal;
-		readonly Vector3 m_MoveDirection;
-		readonly float m_MoveLength;
 
-		public ControllerColliderHit(GameObject hitObject, CharacterController controller = null,
-			Vector3 point = default(Vector3), Vector3 normal = default(Vector3),
-			Vector3 moveDirection = default(Vector3), float moveLength = 0f) {
+		public ControllerColliderHit(GameObject hitObject) {
 			m_GameObject = hitObject;
-			m_Controller = controller;
-			m_Point = point;
-			m_Normal = normal;
-			m_MoveDirection = moveDirection;
-			m_MoveLength = moveLength;
 		}
 
 		public Transform transform {
