@@ -35,6 +35,7 @@ public static partial class Scenes
 				avatar.itemname = "Baker " + index;
 				avatar.price = 2000;
 				avatar.banter = new[] { "Fresh out of the oven!", "You knead to try harder." };
+				avatar.frameSad = Art("Characters/Avatar " + index + " Sad");
 				return avatar.gameObject;
 			}));
 			Host.RegisterResource("Customers/Customer " + index, Host.Prefab(() =>
@@ -43,6 +44,7 @@ public static partial class Scenes
 				customer.index = index;
 				customer.defaultCustomerName = "Customer " + index;
 				customer.isUnlocked = index == 0;
+				customer.image = Art("Customers/Customer " + index + " Image");
 				return customer.gameObject;
 			}));
 		}

@@ -47,7 +47,6 @@ public class MissionTests : GameTest
 		Host.LoadScene(Scenes.Launch);
 		PlayerInfo.Instance.PlayerCurrentMission = mission;
 		AssetList.Instance.LoadCurrentMissionCustomer(0);
-		AssetList.Instance.CurrentMissionCustomer.image = Resources.Load<Sprite>("Test/customer");
 		Host.LoadScene(Scenes.Lift);
 		Host.Frames(20);
 		return Scenes.RoundEngine.mapMissionSystem;
