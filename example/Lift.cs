@@ -635,6 +635,12 @@ public static partial class Scenes
 		}
 		Console.WriteLine("Round over (" + EngineGameOverPuzzleBonusRollingPin.gameState + "): final score " + MiniGameEngine.endScreenStats.gameoverScore.currentScore
 			+ ", scene " + Host.ActiveScene);
+		Text won = SceneSwitchAnimation.Instance.animator.transform.Find("Won/Text").GetComponent<Text>();
+		for (int frame = 0; frame < 300 && won.gameObject.activeInHierarchy; frame++)
+		{
+			Host.Frame();
+		}
+		Console.WriteLine("  \"Won\" window typed \"" + won.text + "\" while the menu loaded behind it");
 		if (Host.ActiveScene == Intro)
 		{
 			DemoTutorial();

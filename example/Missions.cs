@@ -119,8 +119,8 @@ public static partial class Scenes
 		Child(popup, "Message").AddComponent<Text>().text = "Finish the missions before this one to unlock it.";
 	}
 
-	// The persistent transition's mission and won windows (the blacker's controller shows one by its "Type": 2 into a
-	// round, 3 won; the stand-in's Animator runs no such transition, so they stay hidden here).
+	// The persistent transition's mission and won windows: the blacker's controller shows one by its "Type" (2 into a round,
+	// 3 won). The won clip holds the load until the win text is typed; the exit clip clears it.
 	static void BuildTransitionWindows()
 	{
 		SceneSwitchAnimationAnimator blacker = SceneSwitchAnimation.Instance.animator;
@@ -137,6 +137,7 @@ public static partial class Scenes
 			window.customerImage = new[] { Child(window.gameObject, "Customer").AddComponent<Image>() };
 			window.missionBalloon = Balloons(window.gameObject);
 			window.missionText = Child(window.gameObject, "Text").AddComponent<Text>();
+			ClipEvent(blacker.gameObject, win ? "Type=3" : "Type=2", win ? "FinishedAnimationWaitForButton" : "", null, window.gameObject);
 			if (win)
 			{
 				AutoType typing = window.missionText.gameObject.AddComponent<AutoType>();
@@ -144,6 +145,7 @@ public static partial class Scenes
 				blacker.autoTyper = typing;
 			}
 		}
+		ClipEvent(blacker.gameObject, "FullBlackerAnimationExit", "ClearAutoType");
 	}
 
 	static void BuildMap(GameObject missions)
@@ -334,6 +336,9 @@ public static partial class Scenes
 		Console.WriteLine("  " + briefing.objectiveText.text + " " + string.Join(", ", Array.FindAll(Array.ConvertAll(briefing.missionBalloon.texts, t => t.gameObject.activeInHierarchy ? t.text : null), t => t != null))
 			+ "; star times " + string.Join(" ", Array.ConvertAll(briefing.missionSubSets, s => s.missionText.text)));
 		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
+		Host.Frame();
+		TransitionWindow into = UnityEngine.Object.FindObjectOfType<TransitionWindow>();
+		Console.WriteLine("Transition: \"" + into.name + "\" window, \"" + into.missionText.text + "\", goal " + into.missionBalloon.texts[0].text);
 		Host.Run(1f);
 		Console.WriteLine("Play: scene " + Host.ActiveScene + " loaded, PlayerCurrentMission " + PlayerInfo.Instance.PlayerCurrentMission
 			+ ", MissionSystem.missionId " + MissionSystem.missionId + (MissionSystem.Instance != null ? ", set " + MissionSystem.Instance.missionSet.name : " (no round scene registered)"));

@@ -107,17 +107,18 @@ public static partial class Scenes
 	}
 
 	// An animation event of a clip, as the clip's data holds it: the object's Animator (added if it has none) sends the
-	// function once the state has played for the clip's time (state "" is the clip it plays when it is shown).
+	// function once the state has played for the clip's time (state "" is the clip it plays when it is shown); the clip may show
+	// an object while its state plays.
 	public const float ClipTime = 0.5f;
 
-	public static Animator ClipEvent(GameObject owner, string state, string function, object argument = null)
+	public static Animator ClipEvent(GameObject owner, string state, string function, object argument = null, GameObject shows = null)
 	{
 		Animator animator = owner.GetComponent<Animator>();
 		if (animator == null)
 		{
 			animator = owner.AddComponent<Animator>();
 		}
-		Host.ClipEvent(animator, state, ClipTime, function, argument);
+		Host.ClipEvent(animator, state, ClipTime, function, argument, shows);
 		return animator;
 	}
 

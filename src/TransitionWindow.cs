@@ -51,7 +51,7 @@ public class TransitionWindow : MonoBehaviour
 
         for (int i = 0; i < missionSet.mission.Length; i++)
         {
-            missionBalloon.ChangeImage(i, AssetList.Instance.UserBread[i].image ,missionSet.mission[i].missionType);
+            missionBalloon.ChangeImage(i, AssetList.Instance.UserBread[missionSet.mission[i].breadnumber].image ,missionSet.mission[i].missionType);
             if (missionSet.mission[i].missionType == MissionType.Score)
             {
                 missionBalloon.ChangeMoney(i, missionSet.mission[i].goal);

@@ -135,8 +135,15 @@ public class MissionTests : GameTest
 		Assert.Equal("Sell 5 of the third bread and score 2,000.", dialogue.text);
 
 		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
+		Host.Frame();
+		TransitionWindow into = Object.FindObjectOfType<TransitionWindow>();
+		Assert.Equal("Sell 5 of the third bread and score 2,000.", into.missionText.text);
+		Assert.Equal("$20.00", into.missionBalloon.texts[1].text);
+		Assert.Same(buns[2].image, into.missionBalloon.images[0].sprite);
+		Assert.Equal("Customer 1 Image", into.customerImage[0].sprite.name);
 		Host.Run(1f);
 		Assert.Equal("Lift", Host.ActiveScene);
+		Assert.False(into.gameObject.activeSelf);
 		Assert.Equal(1, PlayerInfo.Instance.PlayerCurrentMission);
 		Assert.Equal(1, PlayerInfo.PlayerPlayStatus);
 		NoScriptErrors();

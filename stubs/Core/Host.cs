@@ -141,9 +141,10 @@ namespace UnityEngine {
 		}
 
 		// An animation event on a clip of the animator's state ("" is the state it enters when it becomes active): once the
-		// state has played for time seconds, the function is sent to the animator's object, as a clip's event is.
-		public static void ClipEvent(Animator animator, string state, float time, string function, object argument = null) {
-			animator.AddClipEvent(new ClipEvent { state = state, time = time, function = function, argument = argument });
+		// state has played for time seconds, the function is sent to the animator's object, as a clip's event is. The clip shows
+		// the object shows (if any) while the state plays.
+		public static void ClipEvent(Animator animator, string state, float time, string function, object argument = null, GameObject shows = null) {
+			animator.AddClipEvent(new ClipEvent { state = state, time = time, function = function, argument = argument, shows = shows });
 		}
 
 		public static void LoadScene(string name) {

@@ -40,14 +40,16 @@ namespace UnityEngine {
 	}
 
 	// Stand-in (not Unity): an animation event of the clip that a state plays, kept with the Animator's data (Instantiate copies it).
-	// The state is entered by Play(state), by SetTrigger(state), by SetBool(state, true), or, for the state "", when the Animator
-	// becomes active.
+	// The state is entered by Play(state), by SetTrigger(state), by SetBool(state, true), by SetInteger(name, value) for the state
+	// "name=value" (at the next update, as a transition out of the state played), or, for the state "", when the Animator becomes
+	// active. A clip may show an object while its state plays (as it animates the object's active flag).
 	[Serializable]
 	public class ClipEvent {
 		public string state = "";
 		public float time;
 		public string function = "";
 		public object argument;
+		public GameObject shows;
 	}
 
 	public class Animator : Behaviour {
@@ -62,6 +64,7 @@ namespace UnityEngine {
 			public int stateHash;
 			public bool playing;
 			public string clipState;
+			public string next;
 			public float clipTime;
 			public int entries;
 			public readonly List<ClipEvent> fired = new List<ClipEvent>();
@@ -149,6 +152,9 @@ namespace UnityEngine {
 
 		public void SetInteger(string name, int value) {
 			Set(name, value, AnimatorControllerParameterType.Int);
+			if (m_ClipEvents.Exists(e => e.state == name + "=" + value)) {
+				R.next = name + "=" + value;
+			}
 		}
 
 		public void SetFloat(string name, float value) {
@@ -213,6 +219,11 @@ namespace UnityEngine {
 			r.clipTime = 0f;
 			r.entries++;
 			r.fired.Clear();
+			foreach (ClipEvent e in m_ClipEvents) {
+				if (e.shows != null) {
+					e.shows.SetActive(e.state == r.clipState);
+				}
+			}
 		}
 
 		// The object became active (or the Animator enabled): it starts again from its entry state.
@@ -239,6 +250,10 @@ namespace UnityEngine {
 
 		void Advance(float deltaTime) {
 			Record r = R;
+			if (r.next != null) {
+				Enter(r.next);
+				r.next = null;
+			}
 			r.clipTime += deltaTime;
 			int entry = r.entries;
 			foreach (ClipEvent e in m_ClipEvents.ToArray()) {
