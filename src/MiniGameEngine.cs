@@ -32,9 +32,8 @@ public class EndScreenStats {
 	public void AddFinishedMission(Mission mission) {
 		if (missionFinished == null) {
 			missionFinished = new MissionSet ();
-			missionFinished.mission = new Mission[0];
+			missionFinished.mission = new Mission[4];
 		}
-		System.Array.Resize (ref missionFinished.mission, missionFinishedCount + 1);
 		missionFinished.mission [missionFinishedCount] = mission;
 		missionFinishedCount++;
 	}

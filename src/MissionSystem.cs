@@ -142,7 +142,6 @@ public class MissionSystem : MonoBehaviour
 		if (missionProgress[index] >= mission.goal)
 		{
 			mission.finished = true;
-			MiniGameEngine.endScreenStats.AddFinishedMission(mission);
 			if (missionSet.CheckIfFinished())
 			{
 				queueAwardOrder = true;
@@ -285,11 +284,12 @@ public class MissionSystem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// At the round's end: a won mission is recorded with its stars (kept if better, next mission
-	/// unlocked, slot machine on a first three stars).
+	/// At the round's end: the set goes to the end screen's checklist; a won mission is recorded
+	/// with its stars (kept if better, next mission unlocked, slot machine on a first three stars).
 	/// </summary>
 	public void AwardStars(float missionTimeLimit)
 	{
+		MiniGameEngine.endScreenStats.missionFinished = missionSet;
 		if (engine.engineGameOver.GetGameOverState() != GameOverState.Win)
 		{
 			return;

@@ -229,33 +229,77 @@ public class MissionTests : GameTest
 		Assert.False(EndscreenEnable.rewardSlotMachine);
 	}
 
-	[Fact]
-	public void M4_ResultWindowBackInTheMenuShowsTheStarsAndPlaysTheNext()
+	// Mission 1 from the map, its briefing's Play and the transition into the round.
+	static PuzzleCanvas PlayFirst()
 	{
-		LaunchToMenu();
 		Choose(0);
 		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
-		Host.Run(1f);
-		MissionSystem missions = Scenes.RoundEngine.mapMissionSystem;
-		missions.GenericScoreUpdate(MissionType.Score, 3000);
-		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
-		missions.AwardStars(200f);
-		// What the round's game over leaves for the menu as it goes back there.
-		EngineGameOverPuzzleBonusRollingPin.gameJustEnded = true;
-		EngineGameOverPuzzleBonusRollingPin.gameState = GameOverState.Win;
-		Host.LoadScene(Scenes.Intro);
-		Host.Frame();
+		Host.Run(1.5f);
+		return Scenes.RoundEngine.puzzleCanvas;
+	}
 
+	static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 3000 && !done(); i++)
+		{
+			Host.Frame();
+		}
+	}
+
+	// The result's checklist once it has ticked its rows.
+	static bool[] Ticks(Transform goals)
+	{
+		Host.Run(4.5f);
+		return Array.ConvertAll(goals.GetComponentsInChildren<Toggle>(), tick => tick.isOn);
+	}
+
+	[Fact]
+	public void M4_ResultWindowTicksTheGoalsMetAfterALossAndAWinAfterTheWonWindowTypesItsText()
+	{
+		// Three stars held already: a win opens the result, not the slot machine. A loss: one column stacked, revive declined.
+		Menu(() => PlayerInfo.Instance.SetStarsAchivedOnMission(0, 3));
+		GameObject blacker = SceneSwitchAnimation.Instance.animator.gameObject;
+		PuzzleCanvas canvas = PlayFirst();
+		for (int i = 0; i < 60 && !canvas.revivePopup.activeSelf; i++)
+		{
+			Scenes.DropInto(0);
+		}
+		Host.Click(canvas.revivePopup.transform.Find("Cancel").gameObject);
+		RunUntil(() => Host.ActiveScene == Scenes.Intro && !blacker.activeSelf);
 		MissionWindow result = MissionWindow.Instance;
+		Assert.True(result.missionWindow.activeSelf);
+		Transform goals = result.missionWindow.transform.Find("Goals");
+		Assert.Equal(new[] { false, false, false }, Ticks(goals));
+		Assert.False(goals.Find("completeObject").gameObject.activeSelf);
+		Assert.Equal("Avatar 0 Sad", result.customerImage.sprite.name);
+		Host.Click(result.missionWindow.transform.Find("Close").gameObject);
+		Host.Run(1f);
+
+		// A win; the "Won" window holds the load while it types the win text, then the exit clears it.
+		canvas = PlayFirst();
+		for (int i = 0; i < 60 && !canvas.engine.HasEnded(); i++)
+		{
+			Scenes.DropInto(Scenes.BestColumn(canvas));
+		}
+		Text won = blacker.transform.Find("Won/Text").GetComponent<Text>();
+		RunUntil(() => Host.ActiveScene == Scenes.Intro);
+		Host.Frames(5);
+		Assert.True(won.gameObject.activeInHierarchy);
+		Assert.EndsWith("start!</color>", won.text);
+		result = MissionWindow.Instance;
+		Assert.False(result.missionWindow.transform.Find("Goals/Goal 1/Tick").GetComponent<Toggle>().isOn);
+		RunUntil(() => !won.gameObject.activeInHierarchy);
+		Assert.Equal("A fine start!", won.text);
+		RunUntil(() => !blacker.activeSelf);
+		Assert.Equal("", won.text);
 		Assert.True(result.missionWindow.activeSelf);
 		Assert.Equal("Mission 1", result.missionText.text);
 		Assert.Equal("CUSTOMER 0", result.customerText.text);
-		Transform goals = result.missionWindow.transform.Find("Goals");
-		Assert.False(goals.Find("Goal 1/Tick").GetComponent<Toggle>().isOn);
-		Host.Run(4.5f);
-		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(result.missionSubSets, row => row.toggle.isOn));
-		Assert.Equal(new[] { true, false, false }, Array.ConvertAll(goals.GetComponentsInChildren<Toggle>(), tick => tick.isOn));
+		Assert.Equal("Customer 0 Image", result.customerImage.sprite.name);
+		goals = result.missionWindow.transform.Find("Goals");
+		Assert.Equal(new[] { true, false, false }, Ticks(goals));
 		Assert.True(goals.Find("completeObject").gameObject.activeSelf);
+		Assert.Equal(new[] { true, true, true }, Array.ConvertAll(result.missionSubSets, row => row.toggle.isOn));
 		Assert.True(result.playNextButton.interactable);
 
 		Host.Click(result.playNextButton.gameObject);
