@@ -9,7 +9,6 @@ namespace UnityEngine {
 		static readonly bool[] mouseHeld = new bool[3];
 		static readonly bool[] mouseDown = new bool[3];
 		static readonly bool[] mouseUp = new bool[3];
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static List<Touch> touchList = new List<Touch>();
 
 		public static Vector3 mousePosition { get; internal set; }
@@ -52,7 +51,8 @@ namespace UnityEngine {
 		}
 
 		public static float GetAxis(string axisName) {
-			return axes.TryGetValue(axisName, out float v) ? v : 0f;
+			// The host has no axis device (no joystick, no scroll wheel): every axis rests at 0.
+			return 0f;
 		}
 
 		internal static void SetKey(KeyCode key, bool pressed) {
@@ -84,7 +84,6 @@ namespace UnityEngine {
 		internal static void Reset() {
 			EndFrame();
 			held.Clear();
-			axes.Clear();
 			touchList.Clear();
 			for (int i = 0; i < 3; i++) {
 				mouseHeld[i] = false;

@@ -11,13 +11,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum AnimatorControllerParameterType {
-		Float = 1,
-		Int = 3,
-		Bool = 4,
-		Trigger = 9
-	}
-
 	public class AnimatorControllerParameter {
 		public string name = "";
 	}
@@ -103,7 +96,7 @@ namespace UnityEngine {
 			}
 		}
 
-		void Set(string name, object value, AnimatorControllerParameterType type) {
+		void Set(string name, object value) {
 			if (name == null) {
 				return;
 			}
@@ -125,30 +118,30 @@ namespace UnityEngine {
 		// transition would.
 		public void SetBool(string name, bool value) {
 			bool enter = value && !GetBool(name) && m_ClipEvents.Exists(e => e.state == name);
-			Set(name, value, AnimatorControllerParameterType.Bool);
+			Set(name, value);
 			if (enter) {
 				Enter(name);
 			}
 		}
 
 		public void SetInteger(string name, int value) {
-			Set(name, value, AnimatorControllerParameterType.Int);
+			Set(name, value);
 			if (m_ClipEvents.Exists(e => e.state == name + "=" + value)) {
 				R.next = name + "=" + value;
 			}
 		}
 
 		public void SetFloat(string name, float value) {
-			Set(name, value, AnimatorControllerParameterType.Float);
+			Set(name, value);
 		}
 
 		public void SetTrigger(string name) {
-			Set(name, true, AnimatorControllerParameterType.Trigger);
+			Set(name, true);
 			Enter(name);
 		}
 
 		public void ResetTrigger(string name) {
-			Set(name, false, AnimatorControllerParameterType.Trigger);
+			Set(name, false);
 		}
 
 		public bool GetBool(string name) {
