@@ -35,7 +35,15 @@ public static partial class Scenes
 				avatar.itemname = "Baker " + index;
 				avatar.price = 2000;
 				avatar.banter = new[] { "Fresh out of the oven!", "You knead to try harder." };
-				avatar.frameSad = Art("Characters/Avatar " + index + " Sad");
+				string art = "Characters/Avatar " + index;
+				avatar.image = Art(art);
+				avatar.frameIdle = Art(art + " Idle");
+				avatar.frameThrow = Art(art + " Throw");
+				avatar.frameHappy = Art(art + " Happy");
+				avatar.framePocket = Art(art + " Pocket");
+				avatar.frameLosing = Art(art + " Losing");
+				avatar.frameYes = Art(art + " Yes");
+				avatar.frameSad = Art(art + " Sad");
 				return avatar.gameObject;
 			}));
 			Host.RegisterResource("Customers/Customer " + index, Host.Prefab(() =>

@@ -19,16 +19,6 @@ public static partial class Scenes
 		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Coins 1000", SlotPrize("Coins 1000", BuyableItemType.Coins, 1000, 0.8f));
 		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Energy", SlotPrize("Energy", BuyableItemType.Energy, 1, 0.6f));
 		Host.RegisterResource("Upgrades/Misc/SLOTMACHINE/Coins 250", SlotPrize("Coins 250", BuyableItemType.Coins, 250, 0f));
-		BakerArt();
-	}
-
-	// Each baker's idle frame (blank art, named after the baker), as portraits and the round show it.
-	static void BakerArt()
-	{
-		foreach (Avatar avatar in Resources.LoadAll<Avatar>("Characters"))
-		{
-			avatar.frameIdle = Resources.Load<Sprite>("Characters/" + avatar.name + " Idle");
-		}
 	}
 
 	static GameObject SlotPrize(string name, BuyableItemType type, int amount, float rarity)
