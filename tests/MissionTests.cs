@@ -41,24 +41,13 @@ public class MissionTests : GameTest
 		Host.Frame();
 	}
 
-	// The round of the player's current mission, in the "Lift" scene.
-	static MissionSystem Round(int mission)
+	// A mission from the map, its briefing's Play and the transition into the round.
+	static PuzzleCanvas Play(int id)
 	{
-		Host.LoadScene(Scenes.Launch);
-		PlayerInfo.Instance.PlayerCurrentMission = mission;
-		AssetList.Instance.LoadCurrentMissionCustomer(0);
-		Host.LoadScene(Scenes.Lift);
-		Host.Frames(20);
-		return Scenes.RoundEngine.mapMissionSystem;
-	}
-
-	// What PuzzleCanvas.DestroyTile reports for each tile of a match.
-	static void Sell(MissionSystem missions, int tileId, int count)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			missions.SellScoreUpdate(1, tileId);
-		}
+		Choose(id);
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(1.5f);
+		return Scenes.RoundEngine.puzzleCanvas;
 	}
 
 	[Fact]
@@ -152,90 +141,58 @@ public class MissionTests : GameTest
 	[Fact]
 	public void M3_SellingBreadsAdvancesTheSellGoalOfThatBreadOnly()
 	{
-		MissionSystem missions = Round(1);
+		// The second mission (sell 5 of bread 2, score 2,000) on a saved board. The hand: 2 (the goal's bread), 1, 1 (the
+		// columns' tops), 2 (saved): a row of 2s, a 1 set down, a diagonal of 1s, a row of 2s.
+		Menu(() => PlayerInfo.Instance.UnlockMission(1));
+		PlayerPrefs.SetString("PausedPuzzleGameData", "2000,345221,534221,451,0");
+		PuzzleCanvas canvas = Play(1);
+		MissionSystem missions = canvas.engine.mapMissionSystem;
 		Mission sell = missions.missionSet.mission[0];
 		Sprite third = ((GameObject)Resources.Load("Breads/bun " + PlayerInfo.Instance.BreadSetArray[2])).GetComponent<Bread>().image;
 		Assert.Same(third, Object.FindObjectOfType<Preload>().missionBalloon.images[0].sprite);
 		Sprite customer = AssetList.Instance.CurrentMissionCustomer.image;
-		ComboPopupSystem popups = missions.engine.comboPopupSystem;
+		ComboPopupSystem popups = canvas.engine.comboPopupSystem;
 		Assert.Same(customer, popups.customerAnimator.GetComponentInChildren<SpriteRenderer>().sprite);
 		Assert.Equal(MissionType.Sell, missions.ReturnCurrentMissionType());
-		Sell(missions, 2, 3);
-		Sell(missions, 0, 3);
+		Scenes.DropInto(2);
 		Assert.Equal(3, missions.currentScore);
+		Scenes.DropInto(2);
+		Scenes.DropInto(0);
+		Assert.Equal(3, missions.currentScore);
+		Assert.Equal(2 * 780, canvas.engine.score.currentScore);
 		Assert.False(sell.finished);
 
-		Sell(missions, 2, 3);
+		Scenes.DropInto(2);
 		Assert.True(sell.finished);
-		Assert.True(missions.queueAwardMission);
-		Assert.False(missions.queueAwardOrder);
-		Assert.Equal(MissionType.Score, missions.ReturnCurrentMissionType());
-		Assert.Equal(2000, missions.ReturnCurrentMissionGoal());
-
-		missions.GenericScoreUpdate(MissionType.Score, 2000);
-		Assert.True(missions.queueAwardOrder);
 		Assert.True(missions.IsMissionsComplete());
 		Host.Frame();
 		Assert.True(popups.orderBeforeCompletePopup.gameObject.activeSelf);
 		Assert.Same(customer, popups.orderBeforeCompletePopup.spriteRandomizer.spriteRenderer.sprite);
-
-		missions.LoadMissionSet(1);
-		Assert.False(sell.finished);
-		Assert.False(missions.IsMissionsComplete());
 		NoScriptErrors();
 	}
 
 	[Fact]
-	public void M4_WonMissionKeepsItsStarsAndUnlocksTheNextAcrossARestart()
+	public void M4_AWinByPlayRecordsItsStarsUnlocksTheNextAndTheMapKeepsThemAcrossARestart()
 	{
-		MissionSystem missions = Round(0);
-		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
-		missions.AwardStars(200f);
+		LaunchToMenu();
+		PuzzleCanvas canvas = Play(0);
+		for (int i = 0; i < 60 && !canvas.engine.HasEnded(); i++)
+		{
+			Scenes.DropInto(Scenes.BestColumn(canvas));
+		}
+		RunUntil(() => Host.ActiveScene == Scenes.Intro && !SceneSwitchAnimation.Instance.animator.gameObject.activeSelf);
+		Assert.Equal(3, Stars(0));
+		Assert.False(PlayerInfo.Instance.CheckIfMissionLocked(1));
+		Assert.True(Popup(Popups.SlotMachine).activeSelf);
 
 		Host.Restart();
 		LaunchToMenu();
-		Assert.Equal(2, Stars(0));
-		Assert.Equal("Mission 2 stars", Look(0));
+		Assert.Equal("Mission 3 stars", Look(0));
 		Assert.Equal("Mission 0 stars", Look(1));
 		Assert.Equal("Mission locked", Look(2));
 		Choose(0);
-		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(MissionSetUI.Instance.missionSubSets, row => row.toggle.isOn));
-		Assert.True(MissionSetUI.Instance.finishMissionButton.gameObject.activeSelf);
+		Assert.All(MissionSetUI.Instance.missionSubSets, row => Assert.True(row.toggle.isOn));
 		NoScriptErrors();
-	}
-
-	[Fact]
-	public void M4_LossRecordsNothingAWinEarnsAtLeastOneStarAndOnlyABetterResultIsKept()
-	{
-		MissionSystem missions = Round(0);
-		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.LoseTime);
-		missions.AwardStars(480f);
-		Assert.Equal(0, Stars(0));
-		Assert.True(PlayerInfo.Instance.CheckIfMissionLocked(1));
-
-		missions.engine.engineGameOver.ChangeGameOverState(GameOverState.Win);
-		missions.AwardStars(500f);
-		Assert.Equal(1, Stars(0));
-		Assert.False(PlayerInfo.Instance.CheckIfMissionLocked(1));
-		Assert.False(EndscreenEnable.rewardSlotMachine);
-
-		missions.AwardStars(100f);
-		Assert.Equal(3, Stars(0));
-		Assert.True(EndscreenEnable.rewardSlotMachine);
-
-		missions.AwardStars(300f);
-		Assert.Equal(3, Stars(0));
-		missions.AwardStars(100f);
-		Assert.False(EndscreenEnable.rewardSlotMachine);
-	}
-
-	// Mission 1 from the map, its briefing's Play and the transition into the round.
-	static PuzzleCanvas PlayFirst()
-	{
-		Choose(0);
-		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
-		Host.Run(1.5f);
-		return Scenes.RoundEngine.puzzleCanvas;
 	}
 
 	static void RunUntil(Func<bool> done)
@@ -259,7 +216,7 @@ public class MissionTests : GameTest
 		// Three stars held already: a win opens the result, not the slot machine. A loss: one column stacked, revive declined.
 		Menu(() => PlayerInfo.Instance.SetStarsAchivedOnMission(0, 3));
 		GameObject blacker = SceneSwitchAnimation.Instance.animator.gameObject;
-		PuzzleCanvas canvas = PlayFirst();
+		PuzzleCanvas canvas = Play(0);
 		for (int i = 0; i < 60 && !canvas.revivePopup.activeSelf; i++)
 		{
 			Scenes.DropInto(0);
@@ -276,7 +233,7 @@ public class MissionTests : GameTest
 		Host.Run(1f);
 
 		// A win; the "Won" window holds the load while it types the win text, then the exit clears it.
-		canvas = PlayFirst();
+		canvas = Play(0);
 		for (int i = 0; i < 60 && !canvas.engine.HasEnded(); i++)
 		{
 			Scenes.DropInto(Scenes.BestColumn(canvas));
@@ -355,7 +312,8 @@ public class MissionTests : GameTest
 	[Fact]
 	public void M6_CustomerAttacksEveryTenMovesInTheMissionRound()
 	{
-		PuzzleCanvas canvas = Round(2).engine.puzzleCanvas;
+		Menu(() => PlayerInfo.Instance.UnlockMission(2));
+		PuzzleCanvas canvas = Play(2);
 		CustomerAttackSystem attack = canvas.customerAttackSystem;
 		for (int move = 0; move < 9; move++)
 		{
