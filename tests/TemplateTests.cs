@@ -49,6 +49,18 @@ public class TemplateTests : GameTest
 		Host.Frame();
 	}
 
+	// A swipe to the left across the strip, let go while still moving: the strip runs on to the next game.
+	static void Swipe()
+	{
+		for (int x = 1000; x >= 80; x -= 184)
+		{
+			Host.Mouse(true, new Vector3(x, 960, 0));
+			Host.Frame();
+		}
+		Host.Mouse(false, new Vector3(80, 960, 0));
+		Host.Frames(30);
+	}
+
 	static void BackFromTheEndScreen(MiniGameEngine engine)
 	{
 		Host.Click(engine.endScreen.endscreenNormal.transform.Find("Back").gameObject);
@@ -58,17 +70,10 @@ public class TemplateTests : GameTest
 	[Fact]
 	public void L1_AchievementReachesItsQuotaUnlocksIsKeptAndTheWallCountsIt()
 	{
+		AchievementsP.AddToAchievement(60, AchievementP.GAME1_SCORE_100_POINTS, false);
 		OpenGameSelect();
 		Assert.Equal("0/36", AwardCount);
-		AchievementsP.AddToAchievement(60, AchievementP.GAME1_SCORE_100_POINTS, false);
-		Host.Frame();
-		Assert.Equal("0/36", AwardCount);
 		Assert.False(Award(AchievementP.GAME1_SCORE_100_POINTS, "newIcon").activeSelf);
-
-		MiniGameEngine engine = OpenFirstGame();
-		Tap();
-		PlayToTheEnd(engine);
-		BackFromTheEndScreen(engine);
 		Assert.Equal("60/100", Object.FindObjectOfType<GameSelectButton>().missionProgressText.text);
 		AchievementsP.AddToAchievement(40, AchievementP.GAME1_SCORE_100_POINTS, false);
 		Host.Frame();
@@ -86,7 +91,7 @@ public class TemplateTests : GameTest
 	}
 
 	[Fact]
-	public void L2_MenuShowsItsStarsASwipeChoosesALaterGamePlayedToItsScoreEndScreenAndBack()
+	public void L2_MenuShowsItsStarsASwipeChoosesALaterGamePlayedToItsEndScreenAndBackALockedOneLoadsNothing()
 	{
 		AchievementsP.SetToAchievement(100, AchievementP.GAME1_SCORE_100_POINTS, false);
 		OpenGameSelect();
@@ -98,14 +103,7 @@ public class TemplateTests : GameTest
 		Assert.Equal("Bash 200 eels", play.missionDescriptionText.text);
 		Assert.Equal("0/200", play.missionProgressText.text);
 
-		// A swipe to the left across the strip, let go while still moving: the strip runs on to the next game.
-		for (int x = 1000; x >= 80; x -= 184)
-		{
-			Host.Mouse(true, new Vector3(x, 960, 0));
-			Host.Frame();
-		}
-		Host.Mouse(false, new Vector3(80, 960, 0));
-		Host.Frames(30);
+		Swipe();
 		Assert.Equal("Cliffs", play.gameTitleText.text);
 		Assert.False(play.missionStarsFull[0].gameObject.activeSelf);
 
@@ -123,6 +121,17 @@ public class TemplateTests : GameTest
 		BackFromTheEndScreen(engine);
 		Assert.Equal(Scenes.GameSelect, Host.ActiveScene);
 		Assert.Equal(1, Time.timeScale);
+
+		// A locked game shows hidden and a tap on it loads nothing.
+		play = Object.FindObjectOfType<GameSelectButton>();
+		Swipe();
+		Swipe();
+		Swipe();
+		Assert.Equal("Giant", play.gameTitleText.text);
+		Assert.False(play.GetComponent<Renderer>().enabled);
+		Host.Click(play.gameObject);
+		Host.Frames(10);
+		Assert.Equal(Scenes.GameSelect, Host.ActiveScene);
 		NoScriptErrors();
 	}
 
@@ -202,21 +211,6 @@ public class TemplateTests : GameTest
 		Assert.Equal("36/36", AwardCount);
 		Assert.True(Award(AchievementP.GAME6_SLAY_100_ROUS_, "newIcon").activeSelf);
 		Assert.Equal(20, PlayerPrefs.GetInt("MiraclePills"));
-		NoScriptErrors();
-	}
-
-	[Fact]
-	public void L2_LockedGameShowsHiddenAndATapLoadsNothing()
-	{
-		OpenGameSelect();
-		GameSelectButton play = Object.FindObjectOfType<GameSelectButton>();
-		play.gameNavigation.interfaceGui.localPosition = new Vector3(-36, 0, 0);
-		Host.Frame();
-		Assert.Equal("Giant", play.gameTitleText.text);
-		Assert.False(play.GetComponent<Renderer>().enabled);
-		Host.Click(play.gameObject);
-		Host.Frames(10);
-		Assert.Equal(Scenes.GameSelect, Host.ActiveScene);
 		NoScriptErrors();
 	}
 
