@@ -30,6 +30,19 @@ public abstract class GameTest
 		Host.Frame();
 	}
 
+	// From the menu into a mission's round the player's way: the mission's map button (and the walk there), the
+	// briefing (then briefed runs), its Play, the switch into "Lift" and the ready popup (wait). A saved game
+	// ("PausedPuzzleGameData") resumes.
+	protected static void PlayMission(int mission, float wait = 1.3f, Action briefed = null)
+	{
+		MissionButton button = Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == mission);
+		Host.Click(button.transform.GetChild(0).gameObject);
+		Host.Run(1.2f);
+		briefed?.Invoke();
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
+		Host.Run(wait);
+	}
+
 	protected static GameObject Find(string path)
 	{
 		string[] parts = path.Split(new[] { '/' }, 2);

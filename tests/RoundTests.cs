@@ -5,19 +5,23 @@ using Xunit;
 
 public class RoundTests : GameTest
 {
-	// Every round plays mission 0 as this test sets it (a plain sell goal unless a test sets its own).
-	public RoundTests()
-	{
-		Mission(480);
-	}
-
 	static PuzzlerEngine Engine { get { return Scenes.RoundEngine; } }
 	static PuzzleCanvas Canvas { get { return Scenes.RoundEngine.puzzleCanvas; } }
 
-	// The mission the round loads (issue 4 registers the game's own). Selling bread 0 puts that bread in hand first.
-	static void Mission(int limit, params Mission[] goals)
+	// The player has reached the example's mission 3, whose goals sell the first bread only: it comes first into the hand.
+	public RoundTests()
 	{
-		Host.RegisterResource("MissionSets/0", Host.Prefab(() =>
+		PlayerPrefs.SetInt("LatestMission", 3);
+	}
+
+	System.Action ownMission;
+
+	// A mission of the test's own where the example's have no such case (a short time limit, goals of other kinds): the
+	// round plays it in place of mission 0 (whose round shows no goal balloons). It is put in once the briefing is open:
+	// the example's briefing and balloons show only the goal kinds of its own missions.
+	void Mission(int limit, params Mission[] goals)
+	{
+		ownMission = () => Host.RegisterResource("MissionSets/0", Host.Prefab(() =>
 		{
 			MissionSet set = new GameObject("Mission 0").AddComponent<MissionSet>();
 			set.limit = limit;
@@ -32,18 +36,16 @@ public class RoundTests : GameTest
 		return new Mission { missionType = MissionType.Sell, breadnumber = 0, goal = goal };
 	}
 
-	// Into the round as after the launch; a saved game ("<stack>,<column 0>,<column 1>,<column 2>,<score>") resumes.
-	static void StartRound(string saved = null)
+	// Into the mission's round from the launch, the player's way; a saved game ("<stack>,<column 0>,<column 1>,
+	// <column 2>,<score>") resumes.
+	void StartRound(string saved = null, int mission = 3)
 	{
-		Host.LoadScene(Scenes.Launch);
-		// The briefing loads the mission's customer before its Play button starts the round.
-		AssetList.Instance.LoadCurrentMissionCustomer(0);
+		LaunchToMenu();
 		if (saved != null)
 		{
 			PlayerPrefs.SetString("PausedPuzzleGameData", saved);
 		}
-		Host.LoadScene(Scenes.Lift);
-		Host.Frames(20);
+		PlayMission(ownMission == null ? mission : 0, 1.3f, ownMission);
 	}
 
 	static string Board()
@@ -69,14 +71,21 @@ public class RoundTests : GameTest
 	}
 
 	const string RowThreeNearlyDone = "0000,1210,2120,120,";
+	const string LastColumnFull = "0000,1210,2120,2121212121,";
+
+	// The full column's countdown runs out: the loss, its revive declined, back to the menu.
+	static void LoseByTheFullColumn()
+	{
+		Host.Frames(30 * 23);
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		RunUntilIntro(30);
+	}
 
 	[Fact]
 	public void P1_RoundStartsWithBoardStackAndReadyPopupThenTableOpens()
 	{
-		Mission(480);
-		Host.LoadScene(Scenes.Launch);
-		Host.LoadScene(Scenes.Lift);
-		Host.Frames(2);
+		LaunchToMenu();
+		PlayMission(0, 0.7f);
 		Assert.Equal("WhatBreadEndlessLift", MiniGameEngine.CurrentGame);
 		Assert.True(Engine.comboPopupSystem.readyPopup.gameObject.activeSelf);
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
