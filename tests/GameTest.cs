@@ -43,6 +43,14 @@ public abstract class GameTest
 		Host.Run(wait);
 	}
 
+	// From a round back to the menu: the pause menu's Home.
+	protected static void PauseHome()
+	{
+		Host.Click(Find("Pause/PauseButton"));
+		Host.Click(Find("Pause/PauseMenu/Home"));
+		Host.Run(1f);
+	}
+
 	protected static GameObject Find(string path)
 	{
 		string[] parts = path.Split(new[] { '/' }, 2);

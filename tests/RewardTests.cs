@@ -31,25 +31,14 @@ public class RewardTests : GameTest
 		PlayerPrefs.SetString("LostTime", quit.AddSeconds(-seconds).ToBinary().ToString());
 	}
 
-	// A round of the mission won within its tightest star quota (three stars), back to the menu: a one-goal order
-	// (sell three of the first bread) on a saved board one bread short of a row of three.
+	// A round of the example's mission won by play within its tightest star quota (three stars), back to the menu.
 	static void WinRound(int mission)
 	{
-		Host.RegisterResource("MissionSets/" + mission, Host.Prefab(() =>
+		PlayMission(mission);
+		for (int drop = 0; drop < 40 && !Scenes.RoundEngine.HasEnded(); drop++)
 		{
-			MissionSet set = new GameObject("Mission " + mission).AddComponent<MissionSet>();
-			set.missionId = mission;
-			set.starRequirement = new[] { 480, 240, 120 };
-			set.mission = new[] { new Mission { missionType = MissionType.Sell, breadnumber = 0, goal = 3 } };
-			return set.gameObject;
-		}));
-		PlayerPrefs.SetString("PausedPuzzleGameData", "0000,1210,2120,120,0");
-		MissionButton pick = Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == mission);
-		Host.Click(pick.transform.GetChild(0).gameObject);
-		Host.Run(1.2f);
-		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
-		Host.Run(1.5f);
-		Scenes.DropInto(2);
+			Scenes.DropInto(Scenes.BestColumn(Scenes.RoundEngine.puzzleCanvas));
+		}
 		for (int i = 0; i < 30 && Host.ActiveScene != Scenes.Intro; i++)
 		{
 			Host.Frames(30);
@@ -276,11 +265,7 @@ public class RewardTests : GameTest
 		Assert.Equal(0, Social.leaderboardShownCount);
 
 		PlayerPrefs.SetInt("WhatBreadEndlessLift_hiscore", 12345);
-		string round = Logged(() =>
-		{
-			Host.LoadScene(Scenes.Lift);
-			Host.Frame();
-		});
+		string round = Logged(() => PlayMission(0));
 		Assert.Contains("Reporting Score | 123" + Environment.NewLine, round);
 		Assert.Contains("Authentication failed", round);
 		Assert.Empty(Social.reportedScores);
@@ -342,13 +327,11 @@ public class RewardTests : GameTest
 		Assert.Equal(1000, Coins);
 		Host.Click(Find("Menu/Cheats/WatchAdForCurrency"));
 		Assert.True(Popup("WatchAd").activeSelf);
-		Host.LoadScene(Scenes.Lift);
-		Host.Frame();
+		PlayMission(0);
 		Host.Click(Find("Cheats/AdvanceMission"));
 		Assert.Equal(1, MissionSystem.Instance.missionSet.missionId);
 
-		Host.LoadScene(Scenes.Intro);
-		Host.Frame();
+		PauseHome();
 		Host.Click(Find("Menu/Cheats/ResetPrefs"));
 		Host.Frame();
 		Assert.Equal("ComicScene", Host.ActiveScene);

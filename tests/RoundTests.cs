@@ -8,7 +8,7 @@ public class RoundTests : GameTest
 	static PuzzlerEngine Engine { get { return Scenes.RoundEngine; } }
 	static PuzzleCanvas Canvas { get { return Scenes.RoundEngine.puzzleCanvas; } }
 
-	// The player has reached the example's mission 3, whose goals sell the first bread only: it comes first into the hand.
+	// The player has reached the example's mission 3, whose one bread to sell is the first: it comes first into the hand.
 	public RoundTests()
 	{
 		PlayerPrefs.SetInt("LatestMission", 3);
@@ -36,8 +36,8 @@ public class RoundTests : GameTest
 		return new Mission { missionType = MissionType.Sell, breadnumber = 0, goal = goal };
 	}
 
-	// Into the mission's round from the launch, the player's way; a saved game ("<stack>,<column 0>,<column 1>,
-	// <column 2>,<score>") resumes.
+	// Into the mission's round (the test's own in place of mission 0) from the launch, the player's way; a saved game
+	// ("<stack>,<column 0>,<column 1>,<column 2>,<score>") resumes.
 	void StartRound(string saved = null, int mission = 3)
 	{
 		LaunchToMenu();
@@ -62,12 +62,17 @@ public class RoundTests : GameTest
 		return board;
 	}
 
-	static void RunUntilIntro(int seconds)
+	static void RunUntil(System.Func<bool> done)
 	{
-		for (int i = 0; i < seconds && Host.ActiveScene != Scenes.Intro; i++)
+		for (int i = 0; i < 90 && !done(); i++)
 		{
 			Host.Frames(30);
 		}
+	}
+
+	static void RunUntilIntro()
+	{
+		RunUntil(() => Host.ActiveScene == Scenes.Intro);
 	}
 
 	const string RowThreeNearlyDone = "0000,1210,2120,120,";
@@ -76,9 +81,9 @@ public class RoundTests : GameTest
 	// The full column's countdown runs out: the loss, its revive declined, back to the menu.
 	static void LoseByTheFullColumn()
 	{
-		Host.Frames(30 * 23);
+		Host.Frames(30 * 22);
 		Host.Click(Find("UI/RevivePopup/Cancel"));
-		RunUntilIntro(30);
+		RunUntilIntro();
 	}
 
 	[Fact]
@@ -147,22 +152,33 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P5_FullColumnCountsDownThenGameOverClearsTheBoardAndReturnsToTheMenu()
+	public void P5_FullColumnCountsDownToGameOverAndTheResultInTheMenuWithNoLivesOffersAFreeReplay()
 	{
-		StartRound("0000,1212121212,2121,2121,500");
+		StartRound("0000,1212121212,2121,2121,500", 0);
 		Host.Frames(30 * 3);
 		Assert.True(Find("UI/Drop 0/FullWarning").activeSelf);
 		Assert.True(Canvas.rollingPinTimeCount < 20);
 		Host.Frames(30 * 20);
 		Assert.True(Canvas.revivePopup.activeSelf);
+		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
 		Host.Click(Find("UI/RevivePopup/Cancel"));
 		Assert.True(Engine.HasEnded());
-		RunUntilIntro(20);
+		RunUntilIntro();
 
 		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 		Assert.True(MiniGameEngine.endScreenStats.gameoverScore.currentScore > 500);
 		Assert.Equal(false, AnalyticsService.Last("mission").parameters["win"]);
 		Assert.True(EngineGameOverPuzzleBonusRollingPin.gameJustEnded);
+		Host.Run(2f);
+		MissionWindow result = MissionWindow.Instance;
+		Assert.Equal("Mission 1", result.missionText.text);
+		Assert.Equal("CUSTOMER 0", result.customerText.text);
+		GameObject replay = Object.FindObjectOfType<RewardedVideo>().gameObject;
+		Assert.True(replay.activeInHierarchy);
+		Assert.False(replay.transform.Find("ReplayButton").gameObject.activeSelf);
+		Host.Click(replay.transform.Find("FreeReplayButton").gameObject);
+		Host.Run(3f);
+		Assert.Equal(Scenes.Lift, Host.ActiveScene);
 		NoScriptErrors();
 	}
 
@@ -173,7 +189,7 @@ public class RoundTests : GameTest
 		StartRound(RowThreeNearlyDone + "500");
 		Host.Frames(30 * 12);
 		Host.Click(Find("UI/RevivePopup/Cancel"));
-		RunUntilIntro(20);
+		RunUntilIntro();
 
 		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 		Assert.Equal("timeOver", AnalyticsService.Last("mission").parameters["reason"]);
@@ -310,11 +326,28 @@ public class RoundTests : GameTest
 			Host.Click(Find("UI/Hold"));
 		}
 		Closes("InGameUpgrades");
+		GameObject pause = Find("Pause/PauseMenu");
+		UnityEngine.UI.Text resume = Find("Pause/PauseMenu/Resume/Label").GetComponent<UnityEngine.UI.Text>();
+		Host.Click(Find("Pause/PauseButton"));
+		Host.Frame();
+		Assert.True(Find("Pause/Dim").activeSelf);
+		Assert.True(pause.GetComponent<Animator>().GetBool("Open"));
+		Assert.Equal("Resume", resume.text);
+		Host.Click(Find("Pause/PauseMenu/Resume"));
+		Assert.False(pause.GetComponent<Animator>().GetBool("Open"));
+		Host.Run(1.1f);
+		Assert.False(pause.activeSelf);
+		Assert.False(Find("Pause/Dim").activeSelf);
+
 		Host.Frames(30 * 12);
 		Host.Click(Find("UI/RevivePopup/Okay"));
 		Closes("InGameTableResetInsufficient");
+		Host.Click(Find("Pause/PauseButton"));
 		Host.Click(Find("UI/RevivePopup/Cancel"));
-		RunUntilIntro(20);
+		Host.Frame();
+		Assert.False(Find("Pause/PauseButton").activeSelf);
+		Assert.Equal("Play", resume.text);
+		RunUntilIntro();
 		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
 		Host.Click(Find("Menu/BuyLife"));
 		Closes("LivesPopup");
@@ -345,18 +378,15 @@ public class RoundTests : GameTest
 	[Fact]
 	public void P10_SavedEndlessGameResumesWithItsBoardAndScoreOnlyUntilItEnds()
 	{
-		StartRound("0000,1210,2120,120,777");
-		Assert.Equal("1210,2120,120,", Board());
+		StartRound(LastColumnFull + "777");
+		Assert.Equal("1210,2120,2121212121,", Board());
 		Assert.Equal(777, Engine.score.currentScore);
 		Scenes.DropInto(0);
 		Assert.StartsWith("0", PlayerPrefs.GetString("PausedPuzzleGameData").Split(',')[1].Substring(4));
 
-		Canvas.GameOverLose();
-		Host.Click(Find("UI/RevivePopup/Cancel"));
-		RunUntilIntro(30);
+		LoseByTheFullColumn();
 		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
-		Host.LoadScene(Scenes.Lift);
-		Host.Frames(5);
+		PlayMission(3);
 		Assert.Equal(0, Engine.score.currentScore);
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
 	}
@@ -364,37 +394,32 @@ public class RoundTests : GameTest
 	[Fact]
 	public void P11_ScoringStepsSpeedTheLiftUpAndHoldingTheButtonRushesIt()
 	{
-		StartRound();
+		StartRound(RowThreeNearlyDone + "0");
+		Host.PointerDown(Find("UI/SpeedUp"));
+		Host.Frames(10);
+		Host.PointerUp(Find("UI/SpeedUp"));
+		Assert.Matches("^[0-5]+1210,[0-5]+2120,[0-5]+120,$", Board());
+
 		for (int drop = 0; drop < 80 && Engine.speedLevel < 1 && !Engine.HasEnded(); drop++)
 		{
 			Scenes.DropInto(Scenes.BestColumn(Canvas));
 		}
 		Assert.Equal(1, Engine.speedLevel);
 		Assert.Equal("Speed 2x", Engine.hud.speedText.text);
-
-		StartRound(RowThreeNearlyDone + "0");
-		Host.PointerDown(Find("UI/SpeedUp"));
-		Host.Frames(10);
-		Host.PointerUp(Find("UI/SpeedUp"));
-		Assert.Matches("^[0-5]+1210,[0-5]+2120,[0-5]+120,$", Board());
 		NoScriptErrors();
 	}
 
 	[Fact]
 	public void P12_PlayButtonStartsTheMissionRoundOnlyWithLives()
 	{
-		Mission(480);
 		LaunchToMenu();
-		MissionButton first = System.Array.Find(Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == 0);
-		Host.Click(first.transform.GetChild(0).gameObject);
-		Host.Run(1.2f);
-		GameObject play = MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject;
 		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
-		Host.Click(play);
+		PlayMission(0);
 		Assert.True(Find("Popups/LivesPopup").activeSelf);
+		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 
 		LifeSystem.Instance.AddLife();
-		Host.Click(play);
+		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
 		Host.Run(2f);
 		Assert.Equal(Scenes.Lift, Host.ActiveScene);
 		NoScriptErrors();
@@ -409,25 +434,6 @@ public class RoundTests : GameTest
 		Assert.Equal(Scenes.Lift, Host.ActiveScene);
 		Assert.Equal(0, Engine.score.currentScore);
 		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
-	}
-
-	[Fact]
-	public void P12_WithNoLivesTheResultOffersAFreeReplayAfterARewardedVideo()
-	{
-		StartRound("0000,1212121212,2121,2121,500");
-		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
-		Canvas.GameOverLose();
-		Host.Click(Find("UI/RevivePopup/Cancel"));
-		RunUntilIntro(30);
-		Host.Run(2f);
-		GameObject replay = Object.FindObjectOfType<RewardedVideo>().gameObject;
-		Assert.True(replay.activeInHierarchy);
-		Assert.False(replay.transform.Find("ReplayButton").gameObject.activeSelf);
-
-		Host.Click(replay.transform.Find("FreeReplayButton").gameObject);
-		Host.Run(3f);
-		Assert.Equal(Scenes.Lift, Host.ActiveScene);
-		NoScriptErrors();
 	}
 
 	[Fact]
@@ -465,19 +471,17 @@ public class RoundTests : GameTest
 		Assert.Equal("ROUND 1", versus.splash.startSplashRound.text);
 		Host.Frames(30 * 6);
 		Assert.True(versus.engines[1].puzzleCanvas.playerStats.movesUsed > 0);
+		Assert.Equal("Round Normal", Find("RoundMusic").GetComponent<AudioSource>().clip.name);
+		Assert.Contains(UIAudioLibrary.current.GetComponent<AudioSource>().oneShots, s => s.clip.name == "Round Start Voice");
 
-		versus.engines[0].puzzleCanvas.GameOverLose();
-		Host.Frames(2);
-		Assert.True(versus.splash.endSplash.gameObject.activeSelf);
+		// The player drops nothing: the lift fills the player's board till the CPU takes the round.
+		RunUntil(() => versus.splash.endSplash.gameObject.activeSelf);
 		Assert.Equal(new[] { 0, 1 }, PuzzlerEngineVSList.stats.playerWins);
 		Host.Frames(30 * 12);
 		versus = Object.FindObjectOfType<PuzzlerEngineVSList>();
 		Assert.Equal("ROUND 2", versus.splash.startSplashRound.text);
 
-		Host.Frames(30 * 2);
-		versus.engines[0].puzzleCanvas.GameOverLose();
-		Host.Frames(2);
-		Assert.True(versus.splash.endLastSplash.gameObject.activeSelf);
+		RunUntil(() => versus.splash.endLastSplash.gameObject.activeSelf);
 		Assert.Equal("You Won this game!\nKeep it up!", versus.splash.endLastSplash.GetComponent<EndscreenVSWin>().playerText[1].text);
 		Assert.Null(PuzzlerEngineVSList.stats);
 		NoScriptErrors();
@@ -493,9 +497,9 @@ public class RoundTests : GameTest
 		Assert.Equal("WhatBreadTutorial", MiniGameEngine.CurrentGame);
 		Assert.True(Engine.IsTutorial());
 		Assert.True(Engine.mapMissionSystem.missionSet.isTutorial);
-		Engine.score.currentScore = 500;
-		Canvas.GameOverLose();
+		Host.PointerDown(Find("UI/SpeedUp"));
 		Host.Frames(30);
+		Host.PointerUp(Find("UI/SpeedUp"));
 		TutorialScript tutorial = Engine.hud.GetComponentInChildren<TutorialScript>();
 		Assert.True(tutorial.window.activeSelf);
 		Assert.False(Canvas.revivePopup.activeSelf);
@@ -519,7 +523,7 @@ public class RoundTests : GameTest
 	[Fact]
 	public void P15_PlayTimeIsKeptWithTheSavedGameShownOnTheStatsBoardAndCountedPerGame()
 	{
-		StartRound(RowThreeNearlyDone + "500");
+		StartRound(LastColumnFull + "500");
 		Host.Frames(30 * 5);
 		Scenes.DropInto(0);
 		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 5f, 10f);
@@ -530,11 +534,8 @@ public class RoundTests : GameTest
 		Host.PointerUp(Find("UI/StatsButton"));
 		Assert.False(Find("UI/Stats").GetComponent<Animator>().GetBool("OnPress"));
 
-		Canvas.GameOverLose();
-		Host.Click(Find("UI/RevivePopup/Cancel"));
-		RunUntilIntro(30);
-		Host.LoadScene(Scenes.Lift);
-		Host.Frames(30 * 2);
+		LoseByTheFullColumn();
+		PlayMission(3, 2.6f);
 		Scenes.DropInto(0);
 		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 2f, 4f);
 		NoScriptErrors();
@@ -603,8 +604,12 @@ public class RoundTests : GameTest
 	[Fact]
 	public void Rules_VersusSpeedAndLevelStepsAreAppliedOnce()
 	{
-		Host.LoadScene(Scenes.Launch);
-		Host.LoadScene(Scenes.LiftVersus);
+		LaunchToMenu();
+		Host.Click(Find("Menu/Modes/Versus"));
+		Host.Run(2f);
+		Host.Click(Find("Player 2/CPU"));
+		Host.Click(VersusInfo.instance.players[0].equipButton.gameObject);
+		RunUntil(() => Host.ActiveScene == Scenes.LiftVersus);
 		Host.Frames(30 * 2);
 		PuzzlerEngine player = Object.FindObjectOfType<PuzzlerEngineVSList>().engines[0];
 		EngineDifficultySystem difficulty = player.GetComponent<EngineDifficultySystem>();

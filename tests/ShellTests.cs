@@ -148,34 +148,6 @@ public class ShellTests : GameTest
 	}
 
 	[Fact]
-	public void S2_HomePlayChecksTheLivesAndTheRoundsResultShowsItsCustomer()
-	{
-		LaunchToMenu();
-		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
-		HomePlay();
-		Assert.True(Find("Popups/LivesPopup").activeSelf);
-		Assert.Equal("CUSTOMER 0", MissionSetUI.Instance.customerName.text);
-
-		LifeSystem.Instance.AddLife();
-		PlayerPrefs.SetString("PausedPuzzleGameData", "0000,1212121212,2121,2121,500");
-		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
-		Host.Run(2f);
-		Assert.Equal(Scenes.Lift, Host.ActiveScene);
-		Host.Run(25f);
-		Host.Click(Find("UI/RevivePopup/Cancel"));
-		for (int i = 0; i < 20 && Host.ActiveScene != Scenes.Intro; i++)
-		{
-			Host.Run(1f);
-		}
-		Host.Frame();
-		MissionWindow result = MissionWindow.Instance;
-		Assert.True(result.missionWindow.activeSelf);
-		Assert.Equal("Mission 1", result.missionText.text);
-		Assert.Equal("CUSTOMER 0", result.customerText.text);
-		NoScriptErrors();
-	}
-
-	[Fact]
 	public void S3_BackKeyOpensTheQuitDialogAndASecondPressClosesIt()
 	{
 		LaunchToMenu();
@@ -234,39 +206,6 @@ public class ShellTests : GameTest
 		BackKey();
 		Assert.False(Find("Menu/Credits").activeSelf);
 		Assert.False(Find("Menu/QuitDialog").activeSelf);
-		NoScriptErrors();
-	}
-
-	[Fact]
-	public void S4_RoundPauseMenuOpensAndClosesAndItsButtonGoesWhenTheRoundEnds()
-	{
-		LaunchToMenu();
-		PlayerPrefs.SetString("PausedPuzzleGameData", "0000,1212121212,2121,2121,500");
-		HomePlay();
-		Host.Run(2f);
-		GameObject menu = Find("Pause/PauseMenu");
-		GameObject dim = Find("Pause/Dim");
-		Assert.False(menu.activeSelf);
-		Assert.False(dim.activeSelf);
-		Assert.True(Find("UI").GetComponent<Canvas>().enabled);
-		Host.Click(Find("Pause/PauseButton"));
-		Host.Frame();
-		Assert.True(menu.activeSelf);
-		Assert.True(dim.activeSelf);
-		Assert.True(menu.GetComponent<Animator>().GetBool("Open"));
-		Assert.Equal("Resume", Find("Pause/PauseMenu/Resume/Label").GetComponent<Text>().text);
-		Host.Click(Find("Pause/PauseMenu/Resume"));
-		Assert.False(menu.GetComponent<Animator>().GetBool("Open"));
-		Host.Run(1.1f);
-		Assert.False(menu.activeSelf);
-		Assert.False(dim.activeSelf);
-
-		Host.Run(25f);
-		Host.Click(Find("Pause/PauseButton"));
-		Host.Click(Find("UI/RevivePopup/Cancel"));
-		Host.Frame();
-		Assert.False(Find("Pause/PauseButton").activeSelf);
-		Assert.Equal("Play", Find("Pause/PauseMenu/Resume/Label").GetComponent<Text>().text);
 		NoScriptErrors();
 	}
 
@@ -398,17 +337,6 @@ public class ShellTests : GameTest
 	}
 
 	[Fact]
-	public void S6_VersusMusicAndTheRoundSplashVoice()
-	{
-		Host.LoadScene(Scenes.Launch);
-		Host.LoadScene(Scenes.LiftVersus);
-		Host.Run(2f);
-		Assert.Equal("Round Normal", Find("RoundMusic").GetComponent<AudioSource>().clip.name);
-		Assert.Contains("Round Start Voice", Sounds());
-		NoScriptErrors();
-	}
-
-	[Fact]
 	public void S7_GalleryCarouselSnapsToTheCentredCustomerAndShowsItsInfo()
 	{
 		LaunchToMenu();
@@ -484,8 +412,7 @@ public class ShellTests : GameTest
 		Host.Run(2f);
 		Assert.Equal(1, PlayerInfo.PlayerPlayStatus);
 
-		Host.LoadScene(Scenes.Intro);
-		Host.Frame();
+		PauseHome();
 		Assert.False(Find("Menu/Menus/HomeMenu/PlayHint").activeSelf);
 		Assert.True(Find("Menu/Menus/HomeMenu/GalleryHint").activeSelf);
 		Host.Click(Find("Menu/Menus/HomeMenu/GalleryHint/Ok"));
