@@ -359,7 +359,7 @@ public static partial class Scenes
 		}
 		balloons.matchTutorial = Child(balloons.gameObject, "MatchTutorial");
 		balloons.missionTypeDescription = balloons.gameObject.AddComponent<MissionTypeDescriptionDefault>();
-		balloons.missionTypeDescription.missionTypes = Array.ConvertAll(new[] { MissionType.Score, MissionType.SellMany, MissionType.RunningCombo, MissionType.Combination },
+		balloons.missionTypeDescription.missionTypes = Array.ConvertAll((MissionType[])Enum.GetValues(typeof(MissionType)),
 			type => new MissionTypeDescription { missionType = type, thumbnail = Art("Missions/" + type), name = type.ToString() });
 		return balloons;
 	}

@@ -31,14 +31,13 @@ public abstract class GameTest
 	}
 
 	// From the menu into a mission's round the player's way: the mission's map button (and the walk there), the
-	// briefing (then briefed runs), its Play, the switch into "Lift" and the ready popup (wait). A saved game
+	// briefing, its Play, the switch into "Lift" and the ready popup (wait). A saved game
 	// ("PausedPuzzleGameData") resumes.
-	protected static void PlayMission(int mission, float wait = 1.3f, Action briefed = null)
+	protected static void PlayMission(int mission, float wait = 1.3f)
 	{
 		MissionButton button = Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == mission);
 		Host.Click(button.transform.GetChild(0).gameObject);
 		Host.Run(1.2f);
-		briefed?.Invoke();
 		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
 		Host.Run(wait);
 	}

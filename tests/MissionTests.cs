@@ -44,9 +44,7 @@ public class MissionTests : GameTest
 	// A mission from the map, its briefing's Play and the transition into the round.
 	static PuzzleCanvas Play(int id)
 	{
-		Choose(id);
-		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
-		Host.Run(1.5f);
+		PlayMission(id, 1.5f);
 		return Scenes.RoundEngine.puzzleCanvas;
 	}
 

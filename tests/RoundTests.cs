@@ -14,14 +14,14 @@ public class RoundTests : GameTest
 		PlayerPrefs.SetInt("LatestMission", 3);
 	}
 
-	System.Action ownMission;
+	bool ownMission;
 
-	// A mission of the test's own where the example's have no such case (a short time limit, goals of other kinds): the
-	// round plays it in place of mission 0 (whose round shows no goal balloons). It is put in once the briefing is open:
-	// the example's briefing and balloons show only the goal kinds of its own missions.
+	// A mission of the test's own where the example's have no such case (a short time limit, goals of other kinds), as
+	// mission 0.
 	void Mission(int limit, params Mission[] goals)
 	{
-		ownMission = () => Host.RegisterResource("MissionSets/0", Host.Prefab(() =>
+		ownMission = true;
+		Host.RegisterResource("MissionSets/0", Host.Prefab(() =>
 		{
 			MissionSet set = new GameObject("Mission 0").AddComponent<MissionSet>();
 			set.limit = limit;
@@ -36,7 +36,7 @@ public class RoundTests : GameTest
 		return new Mission { missionType = MissionType.Sell, breadnumber = 0, goal = goal };
 	}
 
-	// Into the mission's round (the test's own in place of mission 0) from the launch, the player's way; a saved game
+	// Into the mission's round (the test's own as mission 0) from the launch, the player's way; a saved game
 	// ("<stack>,<column 0>,<column 1>,<column 2>,<score>") resumes.
 	void StartRound(string saved = null, int mission = 3)
 	{
@@ -45,7 +45,7 @@ public class RoundTests : GameTest
 		{
 			PlayerPrefs.SetString("PausedPuzzleGameData", saved);
 		}
-		PlayMission(ownMission == null ? mission : 0, 1.3f, ownMission);
+		PlayMission(ownMission ? 0 : mission);
 	}
 
 	static string Board()
