@@ -351,6 +351,8 @@ public static partial class Scenes
 		OpenSettings upsell = On<OpenSettings>(ui, "Upsell", "OpenIngameUpgrade");
 		upsell.upsellText = PopupSystem.Instance.transform.Find("InGameUpgrades/Caption").GetComponent<Text>();
 		canvas.puzzleTileHolder.openSettings = upsell;
+		// Tapping the baker opens the in-round character popup, which shows its own caption.
+		On<OpenSettings>(ui, "Character", "OpenIngamePopupCharacterSelect").upsellText = PopupSystem.Instance.transform.Find("InGameCharacter/Caption").GetComponent<Text>();
 
 		// The stats board: pressing its button opens it and slides it in, releasing slides it out (P15).
 		StatBoard stats = ui.transform.Find("Stats").GetComponent<StatBoard>();

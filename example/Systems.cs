@@ -24,13 +24,16 @@ public static partial class Scenes
 		BuyConfirmationDialog dialog = Wire(popups.transform.Find("BuyConfirmationPopup").gameObject.AddComponent<BuyConfirmationDialog>());
 		Host.Persist(Child(dialog.gameObject, "Yes").AddComponent<Button>().onClick, dialog, "Confirm");
 		Wire(popups.transform.Find("ReceiveReward").gameObject.AddComponent<RewardItems>());
-		// The popups with no content of their own close as their siblings do; the round's upsell caption sits on the
-		// upgrades popup, and a reminder's OK waits out its count before it closes.
+		// The popups with no content of their own close as their siblings do; the round's upsell captions sit on the
+		// upgrades and character popups, and a reminder's OK waits out its count before it closes.
 		foreach (Popups popup in new[] { Popups.LivesPopup, Popups.InGameUpgrades, Popups.InGameTableResetInsufficient, Popups.InGameCharacter, Popups.UpgradesReminder, Popups.HeartsReminder, Popups.WatchAd })
 		{
 			Closable(popups.transform.Find(popup.ToString()).gameObject);
 		}
-		Child(popups.transform.Find("InGameUpgrades").gameObject, "Caption").AddComponent<Text>();
+		foreach (string captioned in new[] { "InGameUpgrades", "InGameCharacter" })
+		{
+			Child(popups.transform.Find(captioned).gameObject, "Caption").AddComponent<Text>();
+		}
 		foreach (string reminder in new[] { "UpgradesReminder/Close", "HeartsReminder/Close" })
 		{
 			ButtonCountDown ok = popups.transform.Find(reminder).gameObject.AddComponent<ButtonCountDown>();

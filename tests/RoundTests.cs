@@ -326,6 +326,9 @@ public class RoundTests : GameTest
 			Host.Click(Find("UI/Hold"));
 		}
 		Closes("InGameUpgrades");
+		Host.Click(Find("UI/Character"));
+		Assert.Equal("CHARACTER TAPPED", Find("Popups/InGameCharacter/Caption").GetComponent<UnityEngine.UI.Text>().text);
+		Closes("InGameCharacter");
 		GameObject pause = Find("Pause/PauseMenu");
 		UnityEngine.UI.Text resume = Find("Pause/PauseMenu/Resume/Label").GetComponent<UnityEngine.UI.Text>();
 		Host.Click(Find("Pause/PauseButton"));
