@@ -156,7 +156,7 @@ public static partial class Scenes
 		play.gamePane = new GameObject[MiniGames.Length];
 		Wire(play);
 		play.gameTitle = (string[])MiniGames.Clone();
-		play.isUnlocked = new[] { true, true, true, false, false, false };
+		play.isUnlocked = new[] { true, true, true, false, true, false };
 		play.isNewGame = new[] { false, true, true, false, false, false };
 
 		GameObject wall = new GameObject("Awards");

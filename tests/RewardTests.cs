@@ -219,27 +219,6 @@ public class RewardTests : GameTest
 		NoScriptErrors();
 	}
 
-	[Fact]
-	public void E12_EndScreenBonusStarsAnimateOneByOneUpToTheFinishedCount()
-	{
-		LaunchToMenu();
-		Host.LoadScene(Scenes.Endscreen);
-		Host.Frame();
-		Host.Click(Find("EndScreen/Score/Next"));
-		BonusStar[] stars = Find("EndScreen/Bonus/Cards/Content/Stars").GetComponent<BonusStarSet>().bonusStars;
-		Host.Run(0.6f);
-		Assert.True(stars[0].animator.GetBool("Get Star"));
-		Assert.False(stars[1].animator.GetBool("Get Star"));
-		// Each star's clip ends with its Finish event, which lets the next one start.
-		Host.Run(0.6f);
-		Assert.True(stars[0].IsFinished());
-		Assert.True(stars[1].animator.GetBool("Get Star"));
-		Host.Run(2f);
-		Assert.True(stars[1].IsFinished());
-		Assert.False(stars[2].animator.GetBool("Get Star"));
-		NoScriptErrors();
-	}
-
 	// What the game writes to the log while act runs.
 	static string Logged(Action act)
 	{
@@ -306,8 +285,8 @@ public class RewardTests : GameTest
 		Billing.paid = true;
 		Host.Click(Find("Menu/Store"));
 		Host.Click(Popup("CoinInAppPurchasePopup/removeAds/Buy"));
-		Host.LoadScene(Scenes.Intro);
-		Host.Frame();
+		Host.Restart();
+		LaunchToMenu();
 		Assert.False(AdNetwork.bannerVisible);
 		Assert.Equal(0f, Find("Menu/BottomBar").transform.position.y);
 		NoScriptErrors();

@@ -628,7 +628,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P16_TimedRoundFromTheMenuRunsOutOfTimeToTheEndScreenAndHome()
+	public void P16_E12_TimedRoundRunsOutOfTimeToTheEndScreenWhoseBonusStarsAnimateOneByOneThenHome()
 	{
 		LaunchToMenu();
 		int coins = PlayerInfo.Instance.PlayerBreadCurrency;
@@ -657,6 +657,17 @@ public class RoundTests : GameTest
 		GameObject cards = Find("EndScreen/Bonus/Cards");
 		Host.Frame();
 		Assert.True(cards.transform.Find("Content/Stars/Caption").gameObject.activeSelf);
+		// E12: each bonus star's clip ends with its Finish event, which lets the next one start, up to the finished count.
+		BonusStar[] stars = cards.transform.Find("Content/Stars").GetComponent<BonusStarSet>().bonusStars;
+		Host.Run(0.6f);
+		Assert.True(stars[0].animator.GetBool("Get Star"));
+		Assert.False(stars[1].animator.GetBool("Get Star"));
+		Host.Run(0.6f);
+		Assert.True(stars[0].IsFinished());
+		Assert.True(stars[1].animator.GetBool("Get Star"));
+		Host.Run(2f);
+		Assert.True(stars[1].IsFinished());
+		Assert.False(stars[2].animator.GetBool("Get Star"));
 		Host.Drag(cards, null, (Vector2)cards.transform.position - new Vector2(400, 0));
 		Host.Run(1f);
 		Assert.False(cards.transform.Find("Content/Stars/Caption").gameObject.activeSelf);

@@ -157,8 +157,7 @@ public class ShopTests : GameTest
 		Host.Click(Find("Shop/Randomizer/Bread"));
 		Host.Run(1f);
 		Assert.Equal(AssetList.Instance.breadSet[PlayerInfo.Instance.BreadSetID].bunsID, PlayerInfo.Instance.BreadSetArray);
-		Host.LoadScene(Scenes.Lift);
-		Host.Frames(2);
+		PlayMission(0);
 		Assert.Equal("Avatar 1 Idle", Scenes.RoundEngine.puzzleCanvas.mainCharacter.spriteIdle.sprite.name);
 		NoScriptErrors();
 	}

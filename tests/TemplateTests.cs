@@ -214,12 +214,18 @@ public class TemplateTests : GameTest
 		NoScriptErrors();
 	}
 
-	// Tapping a cup focuses the second camera on it, Q zooms out to the limit, Escape hands back to the main camera.
+	// Battle of Wits, chosen by swipes: tapping a cup focuses the second camera on it, Q zooms out to the limit, Escape
+	// hands back to the main camera.
 	[Fact]
 	public void L3_RtsCameraFocusZoomAndUnfocus()
 	{
-		Host.LoadScene(Scenes.MiniGames[4]);
-		Host.Frame();
+		OpenGameSelect();
+		for (int i = 0; i < 4; i++)
+		{
+			Swipe();
+		}
+		PlaySelectedGame();
+		Assert.Equal(Scenes.MiniGames[4], Host.ActiveScene);
 		CameraRTSTemplate main = CameraRTSTemplate.Main;
 		GameObject focus = Find("Cup2").GetComponent<CameraRTSFocus>().focusCamera.gameObject;
 		Host.Click(Find("Cup2"));

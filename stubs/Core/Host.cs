@@ -49,7 +49,7 @@ namespace UnityEngine {
 			PlayerPrefs.Forget();
 		}
 
-		// The app is closed and launched again: saved data stays, the world and the game's static state go.
+		// The app is closed and launched again: saved data stays, the world, the game's static state and its banner go.
 		public static void Restart() {
 			Quit();
 			List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>(Engine.scenes);
@@ -62,6 +62,7 @@ namespace UnityEngine {
 			}
 			Time.Reset();
 			Input.Reset();
+			StandIn.Ads.AdNetwork.bannerVisible = false;
 			PlayerPrefs.Forget();
 		}
 
