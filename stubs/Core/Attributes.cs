@@ -47,9 +47,6 @@ namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class TextAreaAttribute : Attribute {
-		public TextAreaAttribute() {
-		}
-
 		public TextAreaAttribute(int minLines, int maxLines) {
 		}
 	}

@@ -11,9 +11,6 @@ namespace UnityEngine {
 		internal bool m_DontDestroyOnLoad;
 		string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public GameObject(string name) {
 			m_Name = name;
 			m_IsAsset = Engine.buildingAsset;

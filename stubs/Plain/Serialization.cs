@@ -5,7 +5,5 @@ using System;
 namespace UnityEngine.Serialization {
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true, Inherited = false)]
 	public class FormerlySerializedAsAttribute : Attribute {
-		public FormerlySerializedAsAttribute(string oldName) {
-		}
 	}
 }
