@@ -10,7 +10,6 @@ namespace UnityEngine {
 			AndroidJavaObject.ClearRecords();
 			Social.ClearRecords();
 			PlayGamesPlatform.ClearRecords();
-			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		}
 	}
 }

@@ -6,8 +6,6 @@ namespace UnityEngine {
 		public const int FixedWidth = 1080;
 		public const int FixedHeight = 1920;
 
-		static int s_SleepTimeout = SleepTimeout.SystemSetting;
-
 		Screen() {
 		}
 
@@ -19,15 +17,13 @@ namespace UnityEngine {
 			get { return FixedHeight; }
 		}
 
-		// Kept as data (the host's reset may set it back to SleepTimeout.SystemSetting).
+		// No screen here dims or sleeps, so the setting changes nothing.
 		public static int sleepTimeout {
-			get { return s_SleepTimeout; }
-			set { s_SleepTimeout = value; }
+			set { }
 		}
 	}
 
 	public sealed class SleepTimeout {
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 }
