@@ -219,35 +219,6 @@ public class RoundTests : GameTest
 		NoScriptErrors();
 	}
 
-	static int Id(int column, int row)
-	{
-		PuzzleTile[] slots = column < 0 || column > 2 ? new PuzzleTile[0] : Canvas.puzzleColumn[column].puzzleTile;
-		return row < 0 || row >= slots.Length || slots[row].tileValue == null ? -1 : slots[row].tileValue.tileId;
-	}
-
-	// Into the first column where the bread in hand makes a line of three, else the first.
-	static void DropMatching()
-	{
-		int hand = Canvas.puzzleStack.puzzleTile[0].tileValue.tileId;
-		Scenes.DropInto(Enumerable.Range(0, 3).FirstOrDefault(column => Matches(column, hand)));
-	}
-
-	static bool Matches(int column, int hand)
-	{
-		int row = Canvas.puzzleColumn[column].puzzleTile.Count(slot => slot.tileValue != null);
-		foreach (int[] step in new[] { new[] { 0, 1 }, new[] { 1, 0 }, new[] { 1, 1 }, new[] { 1, -1 } })
-		{
-			for (int start = -2; start <= 0; start++)
-			{
-				if (Enumerable.Range(start, 3).All(i => i == 0 || Id(column + i * step[0], row + i * step[1]) == hand))
-				{
-					return true;
-				}
-			}
-		}
-		return false;
-	}
-
 	[Fact]
 	public void P7_MatchedSuperBreadRollsThePinThenTheRoundGoesOnToASecondPinAndItsTimeLimit()
 	{
@@ -265,18 +236,18 @@ public class RoundTests : GameTest
 		Scenes.DropInto(0);
 		Assert.Equal(10f, Canvas.puzzleAttackProgressBar.slider.value);
 
-		// Drops that match, till a match takes the next super bread: the pin rolls again, and play goes on, to the
+		// Drops onto a matching top, till a match takes the next super bread: the pin rolls again, and play goes on, to the
 		// customer's next attack and the time limit.
 		for (int drop = 0; Engine.mapMissionSystem.currentScore < 2; drop++)
 		{
 			Assert.True(drop < 60, Board());
-			DropMatching();
+			Scenes.DropInto(Scenes.BestColumn(Canvas));
 		}
 		Host.Frames(30 * 10);
 		Assert.False(Canvas.IsSpecialActivated());
 		for (int drop = 0; drop < 10; drop++)
 		{
-			DropMatching();
+			Scenes.DropInto(Scenes.BestColumn(Canvas));
 		}
 		Host.Frames(30 * 120);
 		Assert.Equal(GameOverState.LoseTime, Engine.engineGameOver.GetGameOverState());
