@@ -126,8 +126,9 @@ namespace UnityEngine {
 
 		public void SetInteger(string name, int value) {
 			Set(name, value);
-			if (m_ClipEvents.Exists(e => e.state == name + "=" + value)) {
-				R.next = name + "=" + value;
+			string state = name + "=" + value;
+			if (m_ClipEvents.Exists(e => e.state == state)) {
+				R.next = state;
 			}
 		}
 
