@@ -1,7 +1,6 @@
 // The puzzle round: the "Lift" scene (engine, canvas with its three columns and stack, hud, popups, camera, drop
 // buttons) and the versus "Lift VS", as far as the round's code reaches.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -591,105 +590,5 @@ public static partial class Scenes
 		Host.Persist(cancel.onClick, revive, "ClearTableReviveCancel");
 		Host.Persist(cancel.onClick, revive.popupModal, "Close");
 		canvas.revivePopup = revive.gameObject;
-	}
-
-	// A player's drop: press on the column's button (the ghost shows), release, then the fall and the check.
-	public static void DropInto(int column)
-	{
-		GameObject button = GameObject.Find("UI").transform.Find("Drop " + column).gameObject;
-		Host.PointerDown(button);
-		Host.Frames(1);
-		Host.PointerUp(button);
-		Host.Frames(40);
-	}
-
-	public static void DemoRound()
-	{
-		int mission = PlayerInfo.Instance.PlayerCurrentMission;
-		if (!Resources.Load("MissionSets/" + mission))
-		{
-			Console.WriteLine("Round: no mission set " + mission + " registered (the missions part registers them)");
-			return;
-		}
-		Console.WriteLine("Round: mission " + mission + ", loading " + Lift);
-		Host.LoadScene(Lift);
-		Host.Frames(30);
-		PuzzlerEngine engine = RoundEngine;
-		PuzzleCanvas canvas = engine.puzzleCanvas;
-		for (int drop = 0; drop < 12; drop++)
-		{
-			DropInto(BestColumn(canvas));
-		}
-		Console.WriteLine("After 12 drops: score " + engine.score.currentScore + ", best " + PlayerPrefs.GetInt(MiniGameEngine.CurrentGame + "_hiscore")
-			+ ", moves " + canvas.playerStats.movesUsed + ", mission clock " + canvas.GetCurrentMissionTime().ToString("0.0") + " s");
-		for (int second = 0; second < 600 && Host.ActiveScene == Lift; second++)
-		{
-			if (canvas.revivePopup.activeSelf)
-			{
-				Console.WriteLine("Lost with " + engine.score.currentScore + ": revive for coins? declined");
-				Host.Click(canvas.revivePopup.transform.Find("Cancel").gameObject);
-			}
-			else if (!engine.HasEnded() && second % 2 == 0)
-			{
-				DropInto(BestColumn(canvas));
-			}
-			Host.Frames(30);
-		}
-		Console.WriteLine("Round over (" + EngineGameOverPuzzleBonusRollingPin.gameState + "): final score " + MiniGameEngine.endScreenStats.gameoverScore.currentScore
-			+ ", scene " + Host.ActiveScene);
-		Text won = SceneSwitchAnimation.Instance.animator.transform.Find("Won/Text").GetComponent<Text>();
-		for (int frame = 0; frame < 300 && won.gameObject.activeInHierarchy; frame++)
-		{
-			Host.Frame();
-		}
-		Console.WriteLine("  \"Won\" window typed \"" + won.text + "\" while the menu loaded behind it");
-		if (Host.ActiveScene == Intro)
-		{
-			DemoTutorial();
-		}
-	}
-
-	// The menu's tutorial prompt: the tutorial round, whose first order (sell three of a bread) advances as it is sold.
-	public static void DemoTutorial()
-	{
-		GameObject prompt = GameObject.Find("Menu").transform.Find("Modes/TutorialPrompt").gameObject;
-		if (!prompt.activeInHierarchy)
-		{
-			Console.WriteLine("Tutorial already taken: the menu shows the mission map instead of its prompt");
-			return;
-		}
-		Host.Click(prompt.transform.Find("Tutorial").gameObject);
-		Host.Run(3f);
-		PuzzlerEngine engine = RoundEngine;
-		MissionSystem order = engine.mapMissionSystem;
-		for (int drop = 0; drop < 60 && !order.missionSet.IsMissionSetFinished(); drop++)
-		{
-			DropInto(BestColumn(engine.puzzleCanvas));
-		}
-		Console.WriteLine("Tutorial from the menu: scene " + Host.ActiveScene + " (" + MiniGameEngine.CurrentGame + ", tutorial rules " + engine.IsTutorial()
-			+ "), first order " + order.currentScore + "/" + order.ReturnCurrentMissionGoal() + (order.missionSet.IsMissionSetFinished() ? " done" : ""));
-		Host.LoadScene(Intro);
-		Host.Frames(2);
-	}
-
-	// The column whose top bread matches the bread in hand, else the lowest one.
-	public static int BestColumn(PuzzleCanvas canvas)
-	{
-		int hand = canvas.puzzleStack.puzzleTile[0].tileValue.tileId;
-		int best = 0;
-		for (int c = 0; c < 3; c++)
-		{
-			PuzzleColumn column = canvas.puzzleColumn[c];
-			int top = column.GetHighestTileNoNegative(false);
-			if (top > 0 && !column.IsFull() && column.puzzleTile[top - 1].tileValue != null && column.puzzleTile[top - 1].tileValue.tileId == hand)
-			{
-				return c;
-			}
-			if (top < canvas.puzzleColumn[best].GetHighestTileNoNegative(false))
-			{
-				best = c;
-			}
-		}
-		return best;
 	}
 }

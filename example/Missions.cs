@@ -314,36 +314,6 @@ public static partial class Scenes
 		return Resources.Load<Sprite>(path);
 	}
 
-	// Join it to the start: the map, mission 1's briefing, play.
-	public static void DemoMissions()
-	{
-		if (Host.ActiveScene != Intro)
-		{
-			Host.LoadScene(Intro);
-		}
-		Host.Frame();
-		foreach (MissionButton button in UnityEngine.Object.FindObjectsOfType<MissionButton>())
-		{
-			int id = button.missionSetID;
-			Console.WriteLine("Map: mission " + (id + 1) + " " + (PlayerInfo.Instance.CheckIfMissionLocked(id) ? "locked" : PlayerInfo.Instance.GetStarsAchievedOnMission(id) + " stars")
-				+ " (" + button.missionStateImage.sprite.name + ")");
-		}
-		MissionButton first = Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == 0);
-		Host.Click(first.transform.GetChild(0).gameObject);
-		Host.Run(4f);
-		MissionSetUI briefing = MissionSetUI.Instance;
-		Console.WriteLine("Briefing: " + briefing.missionText.text + ", customer " + briefing.customerName.text + ", \"" + briefing.autoType.GetComponent<Text>().text + "\"");
-		Console.WriteLine("  " + briefing.objectiveText.text + " " + string.Join(", ", Array.FindAll(Array.ConvertAll(briefing.missionBalloon.texts, t => t.gameObject.activeInHierarchy ? t.text : null), t => t != null))
-			+ "; star times " + string.Join(" ", Array.ConvertAll(briefing.missionSubSets, s => s.missionText.text)));
-		Host.Click(briefing.missionWindow.transform.Find("Play").gameObject);
-		Host.Frame();
-		TransitionWindow into = UnityEngine.Object.FindObjectOfType<TransitionWindow>();
-		Console.WriteLine("Transition: \"" + into.name + "\" window, \"" + into.missionText.text + "\", goal " + into.missionBalloon.texts[0].text);
-		Host.Run(1f);
-		Console.WriteLine("Play: scene " + Host.ActiveScene + " loaded, PlayerCurrentMission " + PlayerInfo.Instance.PlayerCurrentMission
-			+ ", MissionSystem.missionId " + MissionSystem.missionId + (MissionSystem.Instance != null ? ", set " + MissionSystem.Instance.missionSet.name : " (no round scene registered)"));
-	}
-
 	// The goal balloons (briefing and round): three balloons and the thumbnails of the goal kinds.
 	public static MissionBalloonSystem Balloons(GameObject parent)
 	{

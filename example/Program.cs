@@ -1,4 +1,6 @@
 // The start: does what the Unity player does at launch, on the engine stand-in, and prints what the player would see.
+// It loads scene 0 and runs frames with no input: a first launch plays the intro comic into "Intro", a later one goes
+// there at once; the studio logo fades and the menu is up. The player's taps are the tests' part.
 using System;
 using UnityEngine;
 
@@ -11,15 +13,18 @@ public static class Program
 		Host.Frame();
 		Console.WriteLine("Launch: scene " + Host.ActiveScene + ", persistent roots: " + UnityEngine.Object.FindObjectsOfType<GameSystem>().Length
 			+ " (" + GameSystem.Instance.name + ")");
-		Scenes.DemoShell();
-		Console.WriteLine("Catalogue: " + AssetList.Instance.avatar.Length + " avatars, " + AssetList.Instance.breadSet.Length + " bread sets, "
-			+ AssetList.Instance.UserBread.Length + " buns equipped; coins " + PlayerInfo.Instance.PlayerBreadCurrency);
-		Scenes.DemoRewards();
-		Scenes.DemoMissions();
-		Scenes.DemoRound();
-		Scenes.DemoShellRound();
-		Scenes.DemoTimed();
-		Scenes.DemoVersus();
-		Scenes.DemoTemplate();
+		float start = Time.realtimeSinceStartup;
+		while (Host.ActiveScene != Scenes.Intro && Time.realtimeSinceStartup - start < 60f)
+		{
+			Host.Frame();
+		}
+		GameObject logo = GameObject.Find("Splash/Logo");
+		while (logo != null && logo.activeSelf && Time.realtimeSinceStartup - start < 60f)
+		{
+			Host.Frame();
+		}
+		AudioSource music = MusicPlayer.current.GetComponent<AudioSource>();
+		Console.WriteLine("Menu: scene " + Host.ActiveScene + " after " + (Time.realtimeSinceStartup - start).ToString("0.0") + " s, music \"" + music.clip.name
+			+ "\" playing: " + music.isPlaying + ", coins " + PlayerInfo.Instance.PlayerBreadCurrency);
 	}
 }

@@ -4,7 +4,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 
 public static partial class Scenes
 {
@@ -184,64 +183,6 @@ public static partial class Scenes
 			GameStoreBuy buy = Child(store, item.ToString()).AddComponent<GameStoreBuy>();
 			buy.buyableItem = item;
 			buy.gameStoreConfirm = confirm;
-		}
-	}
-
-	// The leftover collection as a player would find it: the select menu, a tap on the first game, a climb, a gem, a rock,
-	// the end screen and back.
-	public static void DemoTemplate()
-	{
-		Host.LoadScene(GameSelect);
-		Host.Frame();
-		GameSelectButton play = Object.FindObjectOfType<GameSelectButton>();
-		Console.WriteLine("Mini-game select: " + play.gameTitleText.text + ", task \"" + play.missionDescriptionText.text + "\" "
-			+ play.missionProgressText.text + ", stars " + play.starCountText.text + ", award wall "
-			+ Object.FindObjectOfType<GameAwardMenu>().awardAmountText.text);
-		Host.Click(play.gameObject);
-		Host.Frames(10);
-		MiniGameEngine engine = Object.FindObjectOfType<MiniGameEngine>();
-		Console.WriteLine("Tapped play: scene " + Host.ActiveScene + " (build index " + Application.loadedLevel + "), intro shown: "
-			+ engine.hud.introObject.activeSelf);
-		Host.Run(1.5f);
-		Host.Mouse(true, Vector3.zero);
-		Host.Frame();
-		Host.Mouse(false, Vector3.zero);
-		Host.Run(4f);
-		Host.Key(KeyCode.Space, true);
-		Host.Frame();
-		Host.Key(KeyCode.Space, false);
-		Console.WriteLine("Tapped to start, climbed 4 s: " + Object.FindObjectOfType<GenericSpawnerSystem>().spawnCount
-			+ " rocks and gems spawned; space pressed: " + engine.hud.speedText.text + ", " + engine.hud.levelText.text);
-		Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
-		Host.Frames(10);
-		Console.WriteLine("Steered onto a gem: score " + engine.hud.scoreText.text.text + ", " + engine.hud.highscoreText.text.text);
-		Steer<EnemyTemplate>(() => engine.gameEnded);
-		Host.Frame();
-		Console.WriteLine("Steered into a rock: end screen shown " + engine.endScreen.gameObject.activeSelf + ", score "
-			+ engine.endScreen.text.text);
-		Host.Click(engine.endScreen.endscreenNormal.transform.Find("Back").gameObject);
-		Host.Frame();
-		Console.WriteLine("Back: scene " + Host.ActiveScene);
-	}
-
-	// The player's pointer, a frame at a time until done: on an entity of that kind in view, else parked between the
-	// lanes near the bottom.
-	public static void Steer<T>(Func<bool> done) where T : Component
-	{
-		Camera camera = Object.FindObjectOfType<Camera>();
-		for (int i = 0; i < 300 && !done(); i++)
-		{
-			Vector3 aim = camera.WorldToScreenPoint(camera.transform.position + new Vector3(1.5f, -3, 10));
-			foreach (T target in Object.FindObjectsOfType<T>())
-			{
-				Vector3 seen = camera.WorldToScreenPoint(target.transform.position);
-				if (seen.y > 0 && seen.y < Screen.height)
-				{
-					aim = seen;
-				}
-			}
-			Host.Mouse(false, aim);
-			Host.Frame();
 		}
 	}
 }

@@ -1,6 +1,5 @@
 // The timed round (P16): "Main", which PuzzleChangeGameType loads for the timed mode, and "Lift Endscreen", which its
 // game over loads; the menu's timed-mode button.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -120,33 +119,5 @@ public static partial class Scenes
 		PuzzleChangeGameType start = button.gameObject.AddComponent<PuzzleChangeGameType>();
 		start.gameType = PuzzleGameType.Time;
 		Host.Persist(button.onClick, start, "ChangeGame");
-	}
-
-	// The menu's timed button: three minutes on the clock, then the end screen's pay, its pages and the way home.
-	public static void DemoTimed()
-	{
-		if (Host.ActiveScene != Intro)
-		{
-			Host.LoadScene(Intro);
-			Host.Frames(2);
-		}
-		int coins = PlayerInfo.Instance.PlayerBreadCurrency;
-		Host.Click(GameObject.Find("Menu").transform.Find("Timed").gameObject);
-		Host.Run(3f);
-		Console.WriteLine("Menu's timed button: scene " + Host.ActiveScene + ", clock " + RoundEngine.gameTimeLimit.text.text);
-		for (int second = 0; second < 240 && Host.ActiveScene == Timed; second++)
-		{
-			Host.Run(1f);
-		}
-		Host.Run(5f);
-		Console.WriteLine("Time up: scene " + Host.ActiveScene + ", score " + MiniGameEngine.endScreenStats.gameoverScore.currentScore + ", coins +"
-			+ (PlayerInfo.Instance.PlayerBreadCurrency - coins));
-		Host.Click(GameObject.Find("EndScreen").transform.Find("Score/Next").gameObject);
-		Transform cards = GameObject.Find("EndScreen").transform.Find("Bonus/Cards");
-		Host.Drag(cards.gameObject, null, (Vector2)cards.position - new Vector2(400, 0));
-		Host.Run(1f);
-		Host.Click(cards.Find("Content/Home").gameObject);
-		Host.Run(3f);
-		Console.WriteLine("End screen's Home: scene " + Host.ActiveScene);
 	}
 }

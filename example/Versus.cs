@@ -2,7 +2,6 @@
 // side has a carousel of avatars (AvatarLoader, ScrollRectSnapAvatar), the PLAY / RANDOM / CHANGE buttons and the
 // ready animation; the second side can be switched to the CPU. VersusInfo starts the loading screen
 // (VersusAnimation, with the chosen characters' splash) when both are ready; its banter clip loads "Lift VS".
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -114,34 +113,5 @@ public static partial class Scenes
 			portrait.character = portrait.gameObject.AddComponent<Image>();
 		}
 		Child(engines[1].hud.gameObject, "CPU").AddComponent<CheckIfCPU>();
-	}
-
-	// A swipe on the carousel: the drag moves the avatars by steps, the release lets it snap.
-	public static void SwipeAvatars(VersusSelectPlayer player, int steps)
-	{
-		Transform scroll = player.scrollRect.transform;
-		Host.Drag(scroll.gameObject, null, (Vector2)scroll.position - new Vector2(steps * player.scrollRectSnap.contentDistance, 0));
-		Host.Frame();
-	}
-
-	public static void DemoVersus()
-	{
-		if (Host.ActiveScene != Intro)
-		{
-			Host.LoadScene(Intro);
-		}
-		Host.Click(GameObject.Find("Menu").transform.Find("Modes/Versus").gameObject);
-		Host.Run(2f);
-		Console.WriteLine("Menu's versus button (with a life): scene " + Host.ActiveScene);
-		VersusSelectPlayer[] players = VersusInfo.instance.players;
-		Console.WriteLine("Versus select: player 1 sees " + players[0].avatarInfoPanel.avatarName.text + ", " + players[0].waitingText.text);
-		Host.Click(players[1].transform.Find("CPU").gameObject);
-		Host.Click(players[0].equipButton.gameObject);
-		Host.Frames(20);
-		Console.WriteLine("Player 1 locked in: " + players[0].equipButton_text.text + "; player 2 is the CPU");
-		Host.Frame();
-		Host.Run(4f);
-		Console.WriteLine("Loaded " + Host.ActiveScene + ": " + AssetList.Instance.VersusUserCharacter_1.itemname + " against "
-			+ AssetList.Instance.VersusUserCharacter_2.itemname + (PuzzlerEngine.VSComputer ? " (CPU)" : ""));
 	}
 }

@@ -50,6 +50,37 @@ public abstract class GameTest
 		Host.Run(1f);
 	}
 
+	// A player's drop: press on the column's button (the ghost shows), release, then the fall and the check.
+	protected static void DropInto(int column)
+	{
+		GameObject button = GameObject.Find("UI").transform.Find("Drop " + column).gameObject;
+		Host.PointerDown(button);
+		Host.Frames(1);
+		Host.PointerUp(button);
+		Host.Frames(40);
+	}
+
+	// The column whose top bread matches the bread in hand, else the lowest one.
+	protected static int BestColumn(PuzzleCanvas canvas)
+	{
+		int hand = canvas.puzzleStack.puzzleTile[0].tileValue.tileId;
+		int best = 0;
+		for (int c = 0; c < 3; c++)
+		{
+			PuzzleColumn column = canvas.puzzleColumn[c];
+			int top = column.GetHighestTileNoNegative(false);
+			if (top > 0 && !column.IsFull() && column.puzzleTile[top - 1].tileValue != null && column.puzzleTile[top - 1].tileValue.tileId == hand)
+			{
+				return c;
+			}
+			if (top < canvas.puzzleColumn[best].GetHighestTileNoNegative(false))
+			{
+				best = c;
+			}
+		}
+		return best;
+	}
+
 	protected static GameObject Find(string path)
 	{
 		string[] parts = path.Split(new[] { '/' }, 2);

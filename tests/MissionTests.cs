@@ -152,15 +152,15 @@ public class MissionTests : GameTest
 		ComboPopupSystem popups = canvas.engine.comboPopupSystem;
 		Assert.Same(customer, popups.customerAnimator.GetComponentInChildren<SpriteRenderer>().sprite);
 		Assert.Equal(MissionType.Sell, missions.ReturnCurrentMissionType());
-		Scenes.DropInto(2);
+		DropInto(2);
 		Assert.Equal(3, missions.currentScore);
-		Scenes.DropInto(2);
-		Scenes.DropInto(0);
+		DropInto(2);
+		DropInto(0);
 		Assert.Equal(3, missions.currentScore);
 		Assert.Equal(2 * 780, canvas.engine.score.currentScore);
 		Assert.False(sell.finished);
 
-		Scenes.DropInto(2);
+		DropInto(2);
 		Assert.True(sell.finished);
 		Assert.True(missions.IsMissionsComplete());
 		Host.Frame();
@@ -176,7 +176,7 @@ public class MissionTests : GameTest
 		PuzzleCanvas canvas = Play(0);
 		for (int i = 0; i < 60 && !canvas.engine.HasEnded(); i++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(canvas));
+			DropInto(BestColumn(canvas));
 		}
 		RunUntil(() => Host.ActiveScene == Scenes.Intro && !SceneSwitchAnimation.Instance.animator.gameObject.activeSelf);
 		Assert.Equal(3, Stars(0));
@@ -217,7 +217,7 @@ public class MissionTests : GameTest
 		PuzzleCanvas canvas = Play(0);
 		for (int i = 0; i < 60 && !canvas.revivePopup.activeSelf; i++)
 		{
-			Scenes.DropInto(0);
+			DropInto(0);
 		}
 		Host.Click(canvas.revivePopup.transform.Find("Cancel").gameObject);
 		RunUntil(() => Host.ActiveScene == Scenes.Intro && !blacker.activeSelf);
@@ -234,7 +234,7 @@ public class MissionTests : GameTest
 		canvas = Play(0);
 		for (int i = 0; i < 60 && !canvas.engine.HasEnded(); i++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(canvas));
+			DropInto(BestColumn(canvas));
 		}
 		Text won = blacker.transform.Find("Won/Text").GetComponent<Text>();
 		RunUntil(() => Host.ActiveScene == Scenes.Intro);
@@ -315,12 +315,12 @@ public class MissionTests : GameTest
 		CustomerAttackSystem attack = canvas.customerAttackSystem;
 		for (int move = 0; move < 9; move++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(canvas));
+			DropInto(BestColumn(canvas));
 		}
 		Assert.Equal("1", attack.text.text);
 		Assert.False(canvas.IsSpecialActivated());
 
-		Scenes.DropInto(Scenes.BestColumn(canvas));
+		DropInto(BestColumn(canvas));
 		Assert.Equal("10", attack.text.text);
 		Assert.True(attack.customerAttack.isActivated);
 		Host.Run(4f);

@@ -37,7 +37,7 @@ public class RewardTests : GameTest
 		PlayMission(mission);
 		for (int drop = 0; drop < 40 && !Scenes.RoundEngine.HasEnded(); drop++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(Scenes.RoundEngine.puzzleCanvas));
+			DropInto(BestColumn(Scenes.RoundEngine.puzzleCanvas));
 		}
 		for (int i = 0; i < 30 && Host.ActiveScene != Scenes.Intro; i++)
 		{

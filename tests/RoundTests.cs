@@ -127,7 +127,7 @@ public class RoundTests : GameTest
 	public void P3_MatchOfThreeScoresAndRaisesTheBestScore()
 	{
 		StartRound(RowThreeNearlyDone + "0");
-		Scenes.DropInto(2);
+		DropInto(2);
 
 		Assert.Equal(3 * 260, Engine.score.currentScore);
 		Assert.Equal(780, PlayerPrefs.GetInt("WhatBreadEndlessLift_hiscore"));
@@ -145,7 +145,7 @@ public class RoundTests : GameTest
 		Assert.Matches("^[0-5]1210,[0-5]2120,[0-5]120,$", raised);
 
 		float before = Canvas.pushMover.GetMoveToGapValue();
-		Scenes.DropInto(2);
+		DropInto(2);
 		Assert.Equal(1780, Engine.score.currentScore);
 		Assert.True(Canvas.pushMover.GetMoveToGapValue() > before, before + " -> " + Canvas.pushMover.GetMoveToGapValue());
 		NoScriptErrors();
@@ -225,7 +225,7 @@ public class RoundTests : GameTest
 		Mission(120, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
 		StartRound("0000,1210,2120!,120,0");
 		Assert.IsType<PuzzleSpecialMoveRollingPin>(Canvas.puzzleTileSpecialSystem.puzzleSpecialMove);
-		Scenes.DropInto(2);
+		DropInto(2);
 		Assert.True(Canvas.IsSpecialActivated());
 		Assert.False(Find("PuzzleCanvas/RollingPinArrows/Arrows").activeSelf);
 		Host.Frames(30 * 10);
@@ -233,7 +233,7 @@ public class RoundTests : GameTest
 		Assert.False(Canvas.IsSpecialActivated());
 		Assert.True(Engine.score.currentScore > 780);
 		Assert.Equal(1, Engine.mapMissionSystem.currentScore);
-		Scenes.DropInto(0);
+		DropInto(0);
 		Assert.Equal(10f, Canvas.puzzleAttackProgressBar.slider.value);
 
 		// Drops onto a matching top, till a match takes the next super bread: the pin rolls again, and play goes on, to the
@@ -241,13 +241,13 @@ public class RoundTests : GameTest
 		for (int drop = 0; Engine.mapMissionSystem.currentScore < 2; drop++)
 		{
 			Assert.True(drop < 60, Board());
-			Scenes.DropInto(Scenes.BestColumn(Canvas));
+			DropInto(BestColumn(Canvas));
 		}
 		Host.Frames(30 * 10);
 		Assert.False(Canvas.IsSpecialActivated());
 		for (int drop = 0; drop < 10; drop++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(Canvas));
+			DropInto(BestColumn(Canvas));
 		}
 		Host.Frames(30 * 120);
 		Assert.Equal(GameOverState.LoseTime, Engine.engineGameOver.GetGameOverState());
@@ -267,7 +267,7 @@ public class RoundTests : GameTest
 
 		Host.Click(Find("UI/Hold"));
 		Assert.Same(hand, Canvas.puzzleStack.puzzleTile[0].tileValue);
-		Scenes.DropInto(0);
+		DropInto(0);
 		Assert.Equal(hand.tileId, Canvas.puzzleColumn[0].puzzleTile[4].tileValue.tileId);
 
 		Host.Click(Find("UI/Hold"));
@@ -336,16 +336,16 @@ public class RoundTests : GameTest
 		LaunchToMenu();
 		PlayerInfo.Instance.AddBreadCurrency(3000);
 		Host.Click(Tile<UpgradeUI>("Shop/Skills", u => u.GetName() == "NextBread").transform.Find("BuyButton").gameObject);
-		PlayerPrefs.SetInt("Skill_LiftSlowdown", 20);
-		PlayerPrefs.SetInt("Skill_ScoreMultiplier", 20);
+		PlayerPrefs.SetInt("Skill_LiftSlowdown", 3);
+		PlayerPrefs.SetInt("Skill_ScoreMultiplier", 5);
 		PlayerPrefs.SetInt("Skill_Hold", 1);
 		StartRound(RowThreeNearlyDone + "0");
 
 		Assert.True(Find("PuzzleCanvas/Stack/NextBread/Preview 2").activeSelf);
-		Assert.Equal(1f, Canvas.liftSpeed);
+		Assert.Equal(1.41f, Canvas.liftSpeed);
 		Assert.Equal(5, Canvas.puzzleTileHolder.holdLeft);
-		Scenes.DropInto(2);
-		Assert.Equal(3 * 265, Engine.score.currentScore);
+		DropInto(2);
+		Assert.Equal(3 * 261, Engine.score.currentScore);
 		NoScriptErrors();
 	}
 
@@ -355,7 +355,7 @@ public class RoundTests : GameTest
 		StartRound(LastColumnFull + "777");
 		Assert.Equal("1210,2120,2121212121,", Board());
 		Assert.Equal(777, Engine.score.currentScore);
-		Scenes.DropInto(0);
+		DropInto(0);
 		Assert.StartsWith("0", PlayerPrefs.GetString("PausedPuzzleGameData").Split(',')[1].Substring(4));
 
 		LoseByTheFullColumn();
@@ -376,7 +376,7 @@ public class RoundTests : GameTest
 
 		for (int drop = 0; drop < 80 && Engine.speedLevel < 1 && !Engine.HasEnded(); drop++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(Canvas));
+			DropInto(BestColumn(Canvas));
 		}
 		Assert.Equal(1, Engine.speedLevel);
 		Assert.Equal("Speed 2x", Engine.hud.speedText.text);
@@ -420,10 +420,10 @@ public class RoundTests : GameTest
 		VersusSelectPlayer[] players = VersusInfo.instance.players;
 		Host.Click(Find("Player 2/CPU"));
 		Assert.False(players[1].playerDisplay.activeSelf);
-		Scenes.SwipeAvatars(players[0], 1);
+		SwipeAvatars(players[0], 1);
 		Assert.Equal("LOCKED", players[0].equipButton_text.text);
 		PlayerInfo.Instance.Unlock(UnlockableItemType.Avatar, 1);
-		Scenes.SwipeAvatars(players[0], 0);
+		SwipeAvatars(players[0], 0);
 		Assert.Equal("PLAY", players[0].equipButton_text.text);
 		Host.Frames(30);
 		Assert.Equal("BAKER 1", players[0].avatarInfoPanel.avatarName.text);
@@ -487,7 +487,7 @@ public class RoundTests : GameTest
 		Assert.True(PlayerPrefs.HasKey("TutorialDone"));
 		for (int drop = 0; drop < 60 && !Engine.mapMissionSystem.missionSet.IsMissionSetFinished(); drop++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(Canvas));
+			DropInto(BestColumn(Canvas));
 		}
 		Assert.Equal(3, Engine.mapMissionSystem.currentScore);
 		Host.Frames(30 * 2);
@@ -499,7 +499,7 @@ public class RoundTests : GameTest
 	{
 		StartRound(LastColumnFull + "500");
 		Host.Frames(30 * 5);
-		Scenes.DropInto(0);
+		DropInto(0);
 		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 5f, 10f);
 		Host.PointerDown(Find("UI/StatsButton"));
 		Host.Frame();
@@ -510,7 +510,7 @@ public class RoundTests : GameTest
 
 		LoseByTheFullColumn();
 		PlayMission(3, 2.6f);
-		Scenes.DropInto(0);
+		DropInto(0);
 		Assert.InRange(PlayerPrefs.GetFloat("ElapsedTime"), 2f, 4f);
 		NoScriptErrors();
 	}
@@ -522,7 +522,7 @@ public class RoundTests : GameTest
 	public void Rules_ThreeMatchVerticallyAndDiagonally(string saved, int column, string after)
 	{
 		StartRound(saved);
-		Scenes.DropInto(column);
+		DropInto(column);
 		Assert.Equal(780, Engine.score.currentScore);
 		Assert.Equal(after, Board());
 	}
@@ -535,7 +535,7 @@ public class RoundTests : GameTest
 		Canvas.puzzleColumn[0].puzzleTile[3].tileValue.SetBreadType(BreadType.Jelly);
 		PuzzleTileValue chocolate = Canvas.puzzleColumn[2].puzzleTile[2].tileValue;
 		chocolate.SetBreadType(BreadType.Chocolate);
-		Scenes.DropInto(2);
+		DropInto(2);
 		Assert.Equal(780, Engine.score.currentScore);
 		Assert.Equal(1, Engine.mapMissionSystem.currentScore);
 		Assert.True(chocolate.IsBreadType(BreadType.Normal));
@@ -546,7 +546,7 @@ public class RoundTests : GameTest
 	{
 		StartRound(RowThreeNearlyDone + "0");
 		Canvas.puzzleColumn[1].puzzleTile[3].tileValue.SetBreadType(BreadType.Chocolate);
-		Scenes.DropInto(2);
+		DropInto(2);
 		Assert.Equal(0, Engine.score.currentScore);
 		Assert.Equal("1210,2120,1200,", Board());
 	}
@@ -556,8 +556,8 @@ public class RoundTests : GameTest
 	{
 		StartRound("3450,1210,2120,120,0");
 		Assert.Equal(3, Canvas.puzzleStack.puzzleTile[3].tileValue.tileId);
-		Scenes.DropInto(0);
-		Scenes.DropInto(1);
+		DropInto(0);
+		DropInto(1);
 		Assert.Equal(new[] { 3, 4, 5 }, new[] { 1, 2, 3 }.Select(i => Canvas.puzzleStack.puzzleTile[i].tileValue.tileId));
 	}
 
@@ -567,7 +567,7 @@ public class RoundTests : GameTest
 		StartRound(RowThreeNearlyDone + "0");
 		Assert.Equal(4, Canvas.AllowedTiles());
 		Engine.SetSpeed(10);
-		Scenes.DropInto(2);
+		DropInto(2);
 		Host.Frames(30);
 		Assert.Equal(1, Engine.level);
 		Assert.Equal(0, Engine.speedLevel);
@@ -647,5 +647,13 @@ public class RoundTests : GameTest
 		Host.Run(3f);
 		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 		NoScriptErrors();
+	}
+
+	// A swipe on the carousel: the drag moves the avatars by steps, the release lets it snap.
+	static void SwipeAvatars(VersusSelectPlayer player, int steps)
+	{
+		Transform scroll = player.scrollRect.transform;
+		Host.Drag(scroll.gameObject, null, (Vector2)scroll.position - new Vector2(steps * player.scrollRectSnap.contentDistance, 0));
+		Host.Frame();
 	}
 }

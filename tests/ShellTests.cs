@@ -323,12 +323,12 @@ public class ShellTests : GameTest
 		Assert.Equal("Round Normal", music.clip.name);
 		Assert.True(music.isPlaying);
 
-		Scenes.DropInto(2);
-		Scenes.DropInto(2);
+		DropInto(2);
+		DropInto(2);
 		Assert.Contains(Sounds(), s => s.StartsWith("Praise 1"));
 		for (int i = 0; i < 12 && !Scenes.RoundEngine.HasEnded(); i++)
 		{
-			Scenes.DropInto(Scenes.BestColumn(Scenes.RoundEngine.puzzleCanvas));
+			DropInto(BestColumn(Scenes.RoundEngine.puzzleCanvas));
 		}
 		Assert.Equal(GameOverState.Win, Scenes.RoundEngine.engineGameOver.GetGameOverState());
 		Assert.Contains("SpeedUp Sound", Sounds());

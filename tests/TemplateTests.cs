@@ -44,8 +44,8 @@ public class TemplateTests : GameTest
 	// Played by the pointer: onto a gem, then into a rock, to the end screen.
 	static void PlayToTheEnd(MiniGameEngine engine)
 	{
-		Scenes.Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
-		Scenes.Steer<EnemyTemplate>(() => engine.gameEnded);
+		Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
+		Steer<EnemyTemplate>(() => engine.gameEnded);
 		Host.Frame();
 	}
 
@@ -158,10 +158,10 @@ public class TemplateTests : GameTest
 		Assert.Equal(speed + 1, engine.speedLevel);
 		Assert.Equal("Speed " + (speed + 1), engine.hud.speedText.text);
 
-		Scenes.Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
+		Steer<CollectableTemplate>(() => engine.score.currentScore > 0);
 		Assert.Equal(1, engine.score.currentScore);
 		Assert.True(player.activeSelf);
-		Scenes.Steer<EnemyTemplate>(() => engine.gameEnded);
+		Steer<EnemyTemplate>(() => engine.gameEnded);
 		Assert.False(player.activeSelf);
 		Assert.Equal(0, engine.life);
 		NoScriptErrors();
@@ -246,5 +246,26 @@ public class TemplateTests : GameTest
 		Assert.True(main.enabled);
 		Assert.True(main.cameraToMove.enabled);
 		NoScriptErrors();
+	}
+
+	// The player's pointer, a frame at a time until done: on an entity of that kind in view, else parked between the
+	// lanes near the bottom.
+	static void Steer<T>(System.Func<bool> done) where T : Component
+	{
+		Camera camera = Object.FindObjectOfType<Camera>();
+		for (int i = 0; i < 300 && !done(); i++)
+		{
+			Vector3 aim = camera.WorldToScreenPoint(camera.transform.position + new Vector3(1.5f, -3, 10));
+			foreach (T target in Object.FindObjectsOfType<T>())
+			{
+				Vector3 seen = camera.WorldToScreenPoint(target.transform.position);
+				if (seen.y > 0 && seen.y < Screen.height)
+				{
+					aim = seen;
+				}
+			}
+			Host.Mouse(false, aim);
+			Host.Frame();
+		}
 	}
 }
