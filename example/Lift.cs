@@ -289,10 +289,14 @@ public static partial class Scenes
 	}
 
 	// The super move a board fires when its super bread is matched (P7): the rolling pin in the lift rounds, the
-	// ground pound on the versus boards.
+	// ground pound on the timed board ("Main"); a versus board's match sends an attack instead, so it holds none.
 	static PuzzleSpecialMove SpecialMove(PuzzlerEngine engine, GameObject special, PuzzleTileDestroyerSuper superDestroyer)
 	{
-		PuzzleSpecialMove move = engine.gameTypeForce == PuzzleGameType.VS
+		if (engine.gameTypeForce == PuzzleGameType.VS)
+		{
+			return null;
+		}
+		PuzzleSpecialMove move = engine.gameTypeForce == PuzzleGameType.Timed
 			? (PuzzleSpecialMove)Add<PuzzleSpecialMoveGroundPound>(special, "GroundPound") : Add<PuzzleSpecialMoveRollingPin>(special, "RollingPin");
 		move.engine = engine;
 		move.changeDestroyer = superDestroyer;

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
 	// The missions on the map; each has a set registered.
-	public const int MapMissions = 4;
+	public const int MapMissions = 16;
 
 	static partial void RegisterMissions()
 	{
@@ -18,6 +18,11 @@ public static partial class Scenes
 			"Show me some skill.", "Make three 2x combos.", "Impressive!");
 		RegisterMissionSet(3, 1, "The Mayor", new[] { Goal(MissionType.Combination, 2), Goal(MissionType.Sell, 10, 0) },
 			"A feast for the town hall!", "Two two-in-ones and 10 of the first bread.", "The town is fed.");
+		for (int id = 4; id < MapMissions; id++)
+		{
+			RegisterMissionSet(id, id % 2, "", new[] { Goal(MissionType.Score, 3000) },
+				"Another busy day at the bakery.", "Bake and sell breads worth 3,000 points.", "Well baked!");
+		}
 	}
 
 	static Mission Goal(MissionType type, int goal, int bread = 0)
@@ -258,7 +263,7 @@ public static partial class Scenes
 		return ui;
 	}
 
-	// The skip popup under the persistent root: its price and its button, a BuyScript for a mission.
+	// The skip popup under the persistent root: its price and its button, a BuyScript for a mission, and its Close.
 	static void BuildSkipPopup(MissionSetUI briefing)
 	{
 		GameObject popup = PopupSystem.Instance.transform.Find(Popups.SkipMission.ToString()).gameObject;
@@ -269,12 +274,7 @@ public static partial class Scenes
 		BuyScript buy = popup.AddComponent<BuyScript>();
 		buy.buyType = UnlockableItemType.Mission;
 		popup.AddComponent<BuyScriptButtons>().text = Child(popup, "Price").AddComponent<Text>();
-		ClipEvent(popup, "Close", "DeactivateUI");
-		PopupModal modal = popup.GetComponent<PopupModal>();
-		if (modal == null)
-		{
-			modal = popup.AddComponent<PopupModal>();
-		}
+		PopupModal modal = Closable(popup);
 		Button yes = Child(popup, "Yes").AddComponent<Button>();
 		Host.Persist(yes.onClick, buy, "OnEquip");
 		Host.Persist(yes.onClick, modal, "Close");

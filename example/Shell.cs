@@ -305,9 +305,10 @@ public static partial class Scenes
 		return player;
 	}
 
-	// The versus round's music (both boards decide) and the round splash's voice.
+	// The versus round's music (both boards decide), the round splash's voice and the pause menu of the lift round.
 	static partial void VersusShell(PuzzlerEngine[] engines)
 	{
+		PauseMenu(engines[0]);
 		PuzzleMusicConditionerVS conditioner = RoundMusic("Normal", "Alert", "GameOver").gameObject.AddComponent<PuzzleMusicConditionerVS>();
 		conditioner.musicPlayer = conditioner.GetComponent<MusicPlayer>();
 		conditioner.canvases = Array.ConvertAll(engines, e => e.puzzleCanvas);

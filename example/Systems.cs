@@ -9,9 +9,10 @@ public static partial class Scenes
 		GameObject systems = Child(root, "Systems");
 		systems.SetActive(false);
 		systems.AddComponent<PlayerInfo>();
-		systems.AddComponent<AssetList>();
+		// Its inspector holds a customer until a briefing loads the mission's own (the tutorial opens none).
+		systems.AddComponent<AssetList>().CurrentMissionCustomer = Resources.Load<Trophy>("Customers/Customer 0");
 		systems.AddComponent<AssetListLoader>();
-		Wire(systems.AddComponent<LifeSystem>());
+		LifeSystem lives = systems.AddComponent<LifeSystem>();
 		systems.AddComponent<AdsSystem>();
 		systems.AddComponent<AnalyticsSystem>();
 
@@ -30,6 +31,10 @@ public static partial class Scenes
 		{
 			Closable(popups.transform.Find(popup.ToString()).gameObject);
 		}
+		// The lives popup shows the lives and the count down to the next one.
+		GameObject livesPopup = popups.transform.Find("LivesPopup").gameObject;
+		lives.lifeDisplay = Child(livesPopup, "Lives").AddComponent<Text>();
+		lives.timeDisplay = Child(livesPopup, "Time").AddComponent<Text>();
 		foreach (string captioned in new[] { "InGameUpgrades", "InGameCharacter" })
 		{
 			Child(popups.transform.Find(captioned).gameObject, "Caption").AddComponent<Text>();

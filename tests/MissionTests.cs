@@ -270,6 +270,15 @@ public class MissionTests : GameTest
 		LaunchToMenu();
 		PlayerInfo.Instance.AddBreadCurrency(1600);
 		Choose(0);
+		// Declined first: its Close leaves coins and stars and the briefing as they were.
+		Host.Click(MissionSetUI.Instance.finishMissionButton.gameObject);
+		Host.Click(Find("Popups/SkipMission/Close"));
+		Host.Frames(30);
+		Assert.False(Popup(Popups.SkipMission).activeSelf);
+		Assert.Equal(1600, PlayerInfo.Instance.PlayerBreadCurrency);
+		Assert.Equal(0, Stars(0));
+		Assert.True(MissionSetUI.Instance.missionWindow.activeSelf);
+
 		Host.Click(MissionSetUI.Instance.finishMissionButton.gameObject);
 		Assert.True(Popup(Popups.SkipMission).activeSelf);
 		Host.Frame();

@@ -64,11 +64,12 @@ public class RewardTests : GameTest
 		Assert.Equal(700, Coins);
 		Assert.Equal(4, Lives);
 		Assert.True(Popup("LivesPopup").activeSelf);
+		Assert.Equal("4", Popup("LivesPopup/Lives").GetComponent<Text>().text);
 
 		Host.Run(16f);
 		Assert.Equal(5, Lives);
 		Host.Run(1f);
-		Assert.Equal("FULL", LifeSystem.Instance.timeDisplay.text);
+		Assert.Equal("FULL", Popup("LivesPopup/Time").GetComponent<Text>().text);
 		NoScriptErrors();
 	}
 

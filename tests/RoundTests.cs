@@ -220,7 +220,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P7_MatchedSuperBreadRollsThePinThenTheRoundGoesOnToASecondPinAndItsTimeLimit()
+	public void P7_MatchedSuperBreadRollsThePinThenTheRoundGoesOnToASecondPinAndItsTimeLimitAndInTheTimedRoundPoundsTheGround()
 	{
 		Mission(120, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
 		StartRound("0000,1210,2120!,120,0");
@@ -251,6 +251,24 @@ public class RoundTests : GameTest
 		}
 		Host.Frames(30 * 120);
 		Assert.Equal(GameOverState.LoseTime, Engine.engineGameOver.GetGameOverState());
+
+		// The timed round's super move, the ground pound: it clears the tops, scores them and ends; play goes on to the end screen.
+		Host.Click(Find("UI/RevivePopup/Cancel"));
+		RunUntilIntro();
+		Host.Click(Find("Menu/Timed"));
+		Host.Run(3f);
+		Assert.IsType<PuzzleSpecialMoveGroundPound>(Canvas.puzzleTileSpecialSystem.puzzleSpecialMove);
+		for (int drop = 0; !Canvas.IsSpecialActivated(); drop++)
+		{
+			Assert.True(drop < 60, Board());
+			DropInto(BestColumn(Canvas));
+		}
+		int score = Engine.score.currentScore;
+		RunUntil(() => !Canvas.IsSpecialActivated());
+		Assert.True(Engine.score.currentScore > score);
+		Assert.False(Engine.HasEnded());
+		RunUntil(() => Host.ActiveScene == Scenes.Endscreen);
+		Assert.Equal(Scenes.Endscreen, Host.ActiveScene);
 		NoScriptErrors();
 	}
 
@@ -290,6 +308,8 @@ public class RoundTests : GameTest
 	[Fact]
 	public void S4_PopupsOpenedInAndAfterTheRoundCloseByTheirButtons()
 	{
+		// Saved progress: missions up to 15 open.
+		PlayerPrefs.SetInt("LatestMission", 14);
 		Mission(10);
 		StartRound(RowThreeNearlyDone + "500");
 		for (int i = 0; i < 4; i++)
@@ -327,7 +347,41 @@ public class RoundTests : GameTest
 		Closes("LivesPopup");
 		Host.Click(Find("Menu/Cheats/WatchAdForCurrency"));
 		Closes("WatchAd");
+
+		// Mission 5 won by play: after the slot machine and the result, the upgrades reminder. Mission 15 skipped: the
+		// hearts reminder. Each OK waits out its count.
+		PlayMission(4);
+		for (int drop = 0; drop < 80 && !Engine.HasEnded(); drop++)
+		{
+			DropInto(BestColumn(Canvas));
+		}
+		RunUntil(() => Host.ActiveScene == Scenes.Intro && !SceneSwitchAnimation.Instance.animator.gameObject.activeSelf);
+		SlotMachine slot = Find("Popups/SlotMachine").GetComponent<SlotMachine>();
+		Host.Click(slot.button.gameObject);
+		Host.Run(12f);
+		Host.Click(slot.closeButton);
+		Host.Run(1f);
+		Host.Click(MissionWindow.Instance.missionWindow.transform.Find("Close").gameObject);
+		Host.Run(1f);
+		ClosesAfterCount("UpgradesReminder");
+		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
+		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
+		Host.Click(System.Array.Find(Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == 14).transform.GetChild(0).gameObject);
+		Host.Run(1.2f);
+		Host.Click(MissionSetUI.Instance.finishMissionButton.gameObject);
+		Host.Frame();
+		Host.Click(Find("Popups/SkipMission/Yes"));
+		ClosesAfterCount("HeartsReminder");
 		NoScriptErrors();
+	}
+
+	// A reminder's OK does nothing till its count has run out.
+	static void ClosesAfterCount(string popup)
+	{
+		Host.Click(Find("Popups/" + popup + "/Close"));
+		Host.Frames(30);
+		Host.Run(7f);
+		Closes(popup);
 	}
 
 	[Fact]
@@ -390,6 +444,8 @@ public class RoundTests : GameTest
 		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
 		PlayMission(0);
 		Assert.True(Find("Popups/LivesPopup").activeSelf);
+		Assert.Equal("0", Find("Popups/LivesPopup/Lives").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Matches("^00:(0[0-9]|1[0-4])$", Find("Popups/LivesPopup/Time").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 
 		LifeSystem.Instance.AddLife();
@@ -458,11 +514,16 @@ public class RoundTests : GameTest
 		RunUntil(() => versus.splash.endLastSplash.gameObject.activeSelf);
 		Assert.Equal("You Won this game!\nKeep it up!", versus.splash.endLastSplash.GetComponent<EndscreenVSWin>().playerText[1].text);
 		Assert.Null(PuzzlerEngineVSList.stats);
+
+		// The winner screen starts the next match by itself; its pause menu's Home leaves it.
+		Host.Frames(30 * 12);
+		PauseHome();
+		Assert.Equal(Scenes.Intro, Host.ActiveScene);
 		NoScriptErrors();
 	}
 
 	[Fact]
-	public void P14_TutorialFromTheMenuPromptAdvancesItsOrderAndALossOpensItsPopupWhoseCloseRestarts()
+	public void P14_TutorialFromTheMenuPromptAdvancesItsOrderAndALossOpensItsPopupWhoseCloseRestartsAndItsWinEndsInTheResult()
 	{
 		LaunchToMenu();
 		Host.Click(Find("Menu/Modes/TutorialPrompt/Tutorial"));
@@ -490,7 +551,19 @@ public class RoundTests : GameTest
 			DropInto(BestColumn(Canvas));
 		}
 		Assert.Equal(3, Engine.mapMissionSystem.currentScore);
-		Host.Frames(30 * 2);
+
+		// Won: the "Won" window names the customer, then in the menu the slot machine, whose Close opens the result.
+		Transform won = SceneSwitchAnimation.Instance.animator.transform.Find("Won");
+		RunUntil(() => won.gameObject.activeInHierarchy);
+		Assert.Equal("CUSTOMER 0", won.Find("CustomerName").GetComponent<UnityEngine.UI.Text>().text);
+		RunUntil(() => Host.ActiveScene == Scenes.Intro && !won.gameObject.activeInHierarchy);
+		SlotMachine slot = Find("Popups/SlotMachine").GetComponent<SlotMachine>();
+		Host.Click(slot.button.gameObject);
+		Host.Run(12f);
+		Host.Click(slot.closeButton);
+		Host.Run(1f);
+		Assert.True(MissionWindow.Instance.gameObject.activeInHierarchy);
+		Assert.Equal("CUSTOMER 0", MissionWindow.Instance.customerText.text);
 		NoScriptErrors();
 	}
 
