@@ -356,11 +356,7 @@ public class RoundTests : GameTest
 			DropInto(BestColumn(Canvas));
 		}
 		RunUntil(() => Host.ActiveScene == Scenes.Intro && !SceneSwitchAnimation.Instance.animator.gameObject.activeSelf);
-		SlotMachine slot = Find("Popups/SlotMachine").GetComponent<SlotMachine>();
-		Host.Click(slot.button.gameObject);
-		Host.Run(12f);
-		Host.Click(slot.closeButton);
-		Host.Run(1f);
+		SpinTheSlotMachine();
 		Host.Click(MissionWindow.Instance.missionWindow.transform.Find("Close").gameObject);
 		Host.Run(1f);
 		ClosesAfterCount("UpgradesReminder");
@@ -373,6 +369,16 @@ public class RoundTests : GameTest
 		Host.Click(Find("Popups/SkipMission/Yes"));
 		ClosesAfterCount("HeartsReminder");
 		NoScriptErrors();
+	}
+
+	// The slot machine after a first three-star win: a spin, then its Close, which opens the result.
+	static void SpinTheSlotMachine()
+	{
+		SlotMachine slot = Find("Popups/SlotMachine").GetComponent<SlotMachine>();
+		Host.Click(slot.button.gameObject);
+		Host.Run(12f);
+		Host.Click(slot.closeButton);
+		Host.Run(1f);
 	}
 
 	// A reminder's OK does nothing till its count has run out.
@@ -557,11 +563,7 @@ public class RoundTests : GameTest
 		RunUntil(() => won.gameObject.activeInHierarchy);
 		Assert.Equal("CUSTOMER 0", won.Find("CustomerName").GetComponent<UnityEngine.UI.Text>().text);
 		RunUntil(() => Host.ActiveScene == Scenes.Intro && !won.gameObject.activeInHierarchy);
-		SlotMachine slot = Find("Popups/SlotMachine").GetComponent<SlotMachine>();
-		Host.Click(slot.button.gameObject);
-		Host.Run(12f);
-		Host.Click(slot.closeButton);
-		Host.Run(1f);
+		SpinTheSlotMachine();
 		Assert.True(MissionWindow.Instance.gameObject.activeInHierarchy);
 		Assert.Equal("CUSTOMER 0", MissionWindow.Instance.customerText.text);
 		NoScriptErrors();
