@@ -35,11 +35,21 @@ public abstract class GameTest
 	// ("PausedPuzzleGameData") resumes.
 	protected static void PlayMission(int mission, float wait = 1.3f)
 	{
-		MissionButton button = Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == mission);
-		Host.Click(button.transform.GetChild(0).gameObject);
-		Host.Run(1.2f);
+		Choose(mission);
 		Host.Click(MissionSetUI.Instance.missionWindow.transform.Find("Play").gameObject);
 		Host.Run(wait);
+	}
+
+	protected static MissionButton MapButton(int id)
+	{
+		return Array.Find(UnityEngine.Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == id);
+	}
+
+	// A tap on the map button, then the pointer's walk to it.
+	protected static void Choose(int id)
+	{
+		Host.Click(MapButton(id).transform.GetChild(0).gameObject);
+		Host.Run(1.2f);
 	}
 
 	// From a round back to the menu: the pause menu's Home.

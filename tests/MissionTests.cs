@@ -6,21 +6,9 @@ using Object = UnityEngine.Object;
 
 public class MissionTests : GameTest
 {
-	static MissionButton MapButton(int id)
-	{
-		return Array.Find(Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == id);
-	}
-
 	static string Look(int id)
 	{
 		return MapButton(id).missionStateImage.sprite.name;
-	}
-
-	// A tap on the map button, then the pointer's walk to it.
-	static void Choose(int id)
-	{
-		Host.Click(MapButton(id).transform.GetChild(0).gameObject);
-		Host.Run(1.2f);
 	}
 
 	static GameObject Popup(Popups popup)

@@ -362,8 +362,7 @@ public class RoundTests : GameTest
 		ClosesAfterCount("UpgradesReminder");
 		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
 		Host.Click(Find("Menu/Cheats/AddBreadCurrency"));
-		Host.Click(System.Array.Find(Object.FindObjectsOfType<MissionButton>(), b => b.missionSetID == 14).transform.GetChild(0).gameObject);
-		Host.Run(1.2f);
+		Choose(14);
 		Host.Click(MissionSetUI.Instance.finishMissionButton.gameObject);
 		Host.Frame();
 		Host.Click(Find("Popups/SkipMission/Yes"));
