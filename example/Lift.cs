@@ -43,11 +43,6 @@ public static partial class Scenes
 		}
 	}
 
-	public static PuzzlerEngine RoundEngine
-	{
-		get { return UnityEngine.Object.FindObjectOfType<PuzzlerEngine>(); }
-	}
-
 	static T Add<T>(GameObject parent, string name, bool active = true) where T : Component
 	{
 		GameObject child = Child(parent, name);

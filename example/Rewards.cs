@@ -84,12 +84,12 @@ public static partial class Scenes
 		Host.Persist(Child(store, "Restore").AddComponent<Button>().onClick, other, "RestorePurchases");
 	}
 
-	// A popup's close button: PopupModal plays "Close", whose clip ends in DeactivateUI.
+	// A popup's close button: PopupModal plays "Close", whose clip ends in DeactivateUI. The back key presses it while the popup is the top-most open screen.
 	static PopupModal Closable(GameObject popup)
 	{
 		PopupModal modal = popup.AddComponent<PopupModal>();
 		ClipEvent(popup, "Close", "DeactivateUI");
-		Host.Persist(Child(popup, "Close").AddComponent<Button>().onClick, modal, "Close");
+		Host.Persist(On<BackKeyFunction>(popup, "Close", null).GetComponent<Button>().onClick, modal, "Close");
 		return modal;
 	}
 

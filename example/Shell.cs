@@ -374,7 +374,7 @@ public static partial class Scenes
 		}
 	}
 
-	// The gallery scrolls as a carousel: its customers in a row, the one nearest the centre shown in the info panel.
+	// The gallery scrolls as a carousel: its customers in a row, the one nearest the centre kept as the middle one.
 	static void Carousel(TrophyLoader gallery)
 	{
 		gallery.trophyHolder.gameObject.AddComponent<HorizontalLayoutGroup>().spacing = 20f;

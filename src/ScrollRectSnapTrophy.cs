@@ -108,7 +108,6 @@ public class ScrollRectSnapTrophy : MonoBehaviour {
 
 	private void UpdateCharacterInfo(){
 		middle = contents [minContentNumber].GetComponent<TrophyUI> ().data;
-		trophyInfoPanel.UpdatePanel (middle);
 	}
 
 

@@ -91,6 +91,11 @@ public abstract class GameTest
 		return best;
 	}
 
+	protected static PuzzlerEngine RoundEngine
+	{
+		get { return UnityEngine.Object.FindObjectOfType<PuzzlerEngine>(); }
+	}
+
 	protected static GameObject Find(string path)
 	{
 		string[] parts = path.Split(new[] { '/' }, 2);

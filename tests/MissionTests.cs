@@ -33,7 +33,7 @@ public class MissionTests : GameTest
 	static PuzzleCanvas Play(int id)
 	{
 		PlayMission(id, 1.5f);
-		return Scenes.RoundEngine.puzzleCanvas;
+		return RoundEngine.puzzleCanvas;
 	}
 
 	[Fact]

@@ -35,9 +35,9 @@ public class RewardTests : GameTest
 	static void WinRound(int mission)
 	{
 		PlayMission(mission);
-		for (int drop = 0; drop < 40 && !Scenes.RoundEngine.HasEnded(); drop++)
+		for (int drop = 0; drop < 40 && !RoundEngine.HasEnded(); drop++)
 		{
-			DropInto(BestColumn(Scenes.RoundEngine.puzzleCanvas));
+			DropInto(BestColumn(RoundEngine.puzzleCanvas));
 		}
 		for (int i = 0; i < 30 && Host.ActiveScene != Scenes.Intro; i++)
 		{

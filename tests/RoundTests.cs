@@ -5,8 +5,7 @@ using Xunit;
 
 public class RoundTests : GameTest
 {
-	static PuzzlerEngine Engine { get { return Scenes.RoundEngine; } }
-	static PuzzleCanvas Canvas { get { return Scenes.RoundEngine.puzzleCanvas; } }
+	static PuzzleCanvas Canvas { get { return RoundEngine.puzzleCanvas; } }
 
 	// The player has reached the example's mission 3, whose one bread to sell is the first: it comes first into the hand.
 	public RoundTests()
@@ -92,13 +91,13 @@ public class RoundTests : GameTest
 		LaunchToMenu();
 		PlayMission(0, 0.7f);
 		Assert.Equal("WhatBreadEndlessLift", MiniGameEngine.CurrentGame);
-		Assert.True(Engine.comboPopupSystem.readyPopup.gameObject.activeSelf);
+		Assert.True(RoundEngine.comboPopupSystem.readyPopup.gameObject.activeSelf);
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
 		Assert.All(Canvas.puzzleStack.puzzleTile, slot => Assert.NotNull(slot.tileValue));
 		Assert.False(Canvas.table.animator.GetBool("Open"));
 
 		Host.Frames(20);
-		Assert.False(Engine.comboPopupSystem.readyPopup.gameObject.activeSelf);
+		Assert.False(RoundEngine.comboPopupSystem.readyPopup.gameObject.activeSelf);
 		Assert.True(Canvas.table.animator.GetBool("Open"));
 		NoScriptErrors();
 	}
@@ -129,9 +128,9 @@ public class RoundTests : GameTest
 		StartRound(RowThreeNearlyDone + "0");
 		DropInto(2);
 
-		Assert.Equal(3 * 260, Engine.score.currentScore);
+		Assert.Equal(3 * 260, RoundEngine.score.currentScore);
 		Assert.Equal(780, PlayerPrefs.GetInt("WhatBreadEndlessLift_hiscore"));
-		Assert.Equal("BEST $7.80", Engine.hud.highscoreText.text.text);
+		Assert.Equal("BEST $7.80", RoundEngine.hud.highscoreText.text.text);
 		Assert.Equal("121,212,120,", Board());
 		NoScriptErrors();
 	}
@@ -146,7 +145,7 @@ public class RoundTests : GameTest
 
 		float before = Canvas.pushMover.GetMoveToGapValue();
 		DropInto(2);
-		Assert.Equal(1780, Engine.score.currentScore);
+		Assert.Equal(1780, RoundEngine.score.currentScore);
 		Assert.True(Canvas.pushMover.GetMoveToGapValue() > before, before + " -> " + Canvas.pushMover.GetMoveToGapValue());
 		NoScriptErrors();
 	}
@@ -162,7 +161,7 @@ public class RoundTests : GameTest
 		Assert.True(Canvas.revivePopup.activeSelf);
 		LifeSystem.Instance.DeductLife(LifeSystem.Instance.GetCurrentLives());
 		Host.Click(Find("UI/RevivePopup/Cancel"));
-		Assert.True(Engine.HasEnded());
+		Assert.True(RoundEngine.HasEnded());
 		RunUntilIntro();
 
 		Assert.Equal(Scenes.Intro, Host.ActiveScene);
@@ -204,13 +203,13 @@ public class RoundTests : GameTest
 		PlayerInfo.Instance.AddBreadCurrency(800);
 		Host.Frames(30 * 71);
 		Assert.True(Canvas.revivePopup.activeSelf);
-		int score = Engine.score.currentScore;
+		int score = RoundEngine.score.currentScore;
 		Host.Click(Find("UI/RevivePopup/Okay"));
 		Host.Frames(30);
 
 		Assert.Equal(300, PlayerInfo.Instance.PlayerBreadCurrency);
 		Assert.False(Canvas.revivePopup.activeSelf);
-		Assert.Equal(score, Engine.score.currentScore);
+		Assert.Equal(score, RoundEngine.score.currentScore);
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
 		float clock = Canvas.GetCurrentMissionTime();
 		Assert.InRange(clock, 10f, 12f);
@@ -231,14 +230,14 @@ public class RoundTests : GameTest
 		Host.Frames(30 * 10);
 
 		Assert.False(Canvas.IsSpecialActivated());
-		Assert.True(Engine.score.currentScore > 780);
-		Assert.Equal(1, Engine.mapMissionSystem.currentScore);
+		Assert.True(RoundEngine.score.currentScore > 780);
+		Assert.Equal(1, RoundEngine.mapMissionSystem.currentScore);
 		DropInto(0);
 		Assert.Equal(10f, Canvas.puzzleAttackProgressBar.slider.value);
 
 		// Drops onto a matching top, till a match takes the next super bread: the pin rolls again, and play goes on, to the
 		// customer's next attack and the time limit.
-		for (int drop = 0; Engine.mapMissionSystem.currentScore < 2; drop++)
+		for (int drop = 0; RoundEngine.mapMissionSystem.currentScore < 2; drop++)
 		{
 			Assert.True(drop < 60, Board());
 			DropInto(BestColumn(Canvas));
@@ -250,7 +249,7 @@ public class RoundTests : GameTest
 			DropInto(BestColumn(Canvas));
 		}
 		Host.Frames(30 * 120);
-		Assert.Equal(GameOverState.LoseTime, Engine.engineGameOver.GetGameOverState());
+		Assert.Equal(GameOverState.LoseTime, RoundEngine.engineGameOver.GetGameOverState());
 
 		// The timed round's super move, the ground pound: it clears the tops, scores them and ends; play goes on to the end screen.
 		Host.Click(Find("UI/RevivePopup/Cancel"));
@@ -263,10 +262,10 @@ public class RoundTests : GameTest
 			Assert.True(drop < 60, Board());
 			DropInto(BestColumn(Canvas));
 		}
-		int score = Engine.score.currentScore;
+		int score = RoundEngine.score.currentScore;
 		RunUntil(() => !Canvas.IsSpecialActivated());
-		Assert.True(Engine.score.currentScore > score);
-		Assert.False(Engine.HasEnded());
+		Assert.True(RoundEngine.score.currentScore > score);
+		Assert.False(RoundEngine.HasEnded());
 		RunUntil(() => Host.ActiveScene == Scenes.Endscreen);
 		Assert.Equal(Scenes.Endscreen, Host.ActiveScene);
 		NoScriptErrors();
@@ -351,7 +350,7 @@ public class RoundTests : GameTest
 		// Mission 5 won by play: after the slot machine and the result, the upgrades reminder. Mission 15 skipped: the
 		// hearts reminder. Each OK waits out its count.
 		PlayMission(4);
-		for (int drop = 0; drop < 80 && !Engine.HasEnded(); drop++)
+		for (int drop = 0; drop < 80 && !RoundEngine.HasEnded(); drop++)
 		{
 			DropInto(BestColumn(Canvas));
 		}
@@ -404,7 +403,7 @@ public class RoundTests : GameTest
 		Assert.Equal(1.41f, Canvas.liftSpeed);
 		Assert.Equal(5, Canvas.puzzleTileHolder.holdLeft);
 		DropInto(2);
-		Assert.Equal(3 * 261, Engine.score.currentScore);
+		Assert.Equal(3 * 261, RoundEngine.score.currentScore);
 		NoScriptErrors();
 	}
 
@@ -413,14 +412,14 @@ public class RoundTests : GameTest
 	{
 		StartRound(LastColumnFull + "777");
 		Assert.Equal("1210,2120,2121212121,", Board());
-		Assert.Equal(777, Engine.score.currentScore);
+		Assert.Equal(777, RoundEngine.score.currentScore);
 		DropInto(0);
 		Assert.StartsWith("0", PlayerPrefs.GetString("PausedPuzzleGameData").Split(',')[1].Substring(4));
 
 		LoseByTheFullColumn();
 		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
 		PlayMission(3);
-		Assert.Equal(0, Engine.score.currentScore);
+		Assert.Equal(0, RoundEngine.score.currentScore);
 		Assert.Matches("^[0-2]{4},[0-2]{4},[0-2]{4},$", Board());
 	}
 
@@ -433,12 +432,12 @@ public class RoundTests : GameTest
 		Host.PointerUp(Find("UI/SpeedUp"));
 		Assert.Matches("^[0-5]+1210,[0-5]+2120,[0-5]+120,$", Board());
 
-		for (int drop = 0; drop < 80 && Engine.speedLevel < 1 && !Engine.HasEnded(); drop++)
+		for (int drop = 0; drop < 80 && RoundEngine.speedLevel < 1 && !RoundEngine.HasEnded(); drop++)
 		{
 			DropInto(BestColumn(Canvas));
 		}
-		Assert.Equal(1, Engine.speedLevel);
-		Assert.Equal("Speed 2x", Engine.hud.speedText.text);
+		Assert.Equal(1, RoundEngine.speedLevel);
+		Assert.Equal("Speed 2x", RoundEngine.hud.speedText.text);
 		NoScriptErrors();
 	}
 
@@ -467,7 +466,7 @@ public class RoundTests : GameTest
 		Host.Click(Find("UI/Replay"));
 		Host.Frames(30 * 2 + 5);
 		Assert.Equal(Scenes.Lift, Host.ActiveScene);
-		Assert.Equal(0, Engine.score.currentScore);
+		Assert.Equal(0, RoundEngine.score.currentScore);
 		Assert.Equal("", PlayerPrefs.GetString("PausedPuzzleGameData"));
 	}
 
@@ -535,15 +534,15 @@ public class RoundTests : GameTest
 		Host.Run(3f);
 		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
 		Assert.Equal("WhatBreadTutorial", MiniGameEngine.CurrentGame);
-		Assert.True(Engine.IsTutorial());
-		Assert.True(Engine.mapMissionSystem.missionSet.isTutorial);
+		Assert.True(RoundEngine.IsTutorial());
+		Assert.True(RoundEngine.mapMissionSystem.missionSet.isTutorial);
 		Host.PointerDown(Find("UI/SpeedUp"));
 		Host.Frames(30);
 		Host.PointerUp(Find("UI/SpeedUp"));
-		TutorialScript tutorial = Engine.hud.GetComponentInChildren<TutorialScript>();
+		TutorialScript tutorial = RoundEngine.hud.GetComponentInChildren<TutorialScript>();
 		Assert.True(tutorial.window.activeSelf);
 		Assert.False(Canvas.revivePopup.activeSelf);
-		Assert.False(Engine.HasEnded());
+		Assert.False(RoundEngine.HasEnded());
 
 		Host.Click(tutorial.window.transform.Find("Close").gameObject);
 		Host.Frames(30 * 2);
@@ -551,11 +550,11 @@ public class RoundTests : GameTest
 		Assert.True(Canvas.GetCurrentMissionTime() > 1f);
 		Assert.Equal(Scenes.Tutorial, Host.ActiveScene);
 		Assert.True(PlayerPrefs.HasKey("TutorialDone"));
-		for (int drop = 0; drop < 60 && !Engine.mapMissionSystem.missionSet.IsMissionSetFinished(); drop++)
+		for (int drop = 0; drop < 60 && !RoundEngine.mapMissionSystem.missionSet.IsMissionSetFinished(); drop++)
 		{
 			DropInto(BestColumn(Canvas));
 		}
-		Assert.Equal(3, Engine.mapMissionSystem.currentScore);
+		Assert.Equal(3, RoundEngine.mapMissionSystem.currentScore);
 
 		// Won: the "Won" window names the customer, then in the menu the slot machine, whose Close opens the result.
 		Transform won = SceneSwitchAnimation.Instance.animator.transform.Find("Won");
@@ -597,7 +596,7 @@ public class RoundTests : GameTest
 	{
 		StartRound(saved);
 		DropInto(column);
-		Assert.Equal(780, Engine.score.currentScore);
+		Assert.Equal(780, RoundEngine.score.currentScore);
 		Assert.Equal(after, Board());
 	}
 
@@ -610,8 +609,8 @@ public class RoundTests : GameTest
 		PuzzleTileValue chocolate = Canvas.puzzleColumn[2].puzzleTile[2].tileValue;
 		chocolate.SetBreadType(BreadType.Chocolate);
 		DropInto(2);
-		Assert.Equal(780, Engine.score.currentScore);
-		Assert.Equal(1, Engine.mapMissionSystem.currentScore);
+		Assert.Equal(780, RoundEngine.score.currentScore);
+		Assert.Equal(1, RoundEngine.mapMissionSystem.currentScore);
 		Assert.True(chocolate.IsBreadType(BreadType.Normal));
 	}
 
@@ -621,7 +620,7 @@ public class RoundTests : GameTest
 		StartRound(RowThreeNearlyDone + "0");
 		Canvas.puzzleColumn[1].puzzleTile[3].tileValue.SetBreadType(BreadType.Chocolate);
 		DropInto(2);
-		Assert.Equal(0, Engine.score.currentScore);
+		Assert.Equal(0, RoundEngine.score.currentScore);
 		Assert.Equal("1210,2120,1200,", Board());
 	}
 
@@ -640,13 +639,13 @@ public class RoundTests : GameTest
 	{
 		StartRound(RowThreeNearlyDone + "0");
 		Assert.Equal(4, Canvas.AllowedTiles());
-		Engine.SetSpeed(10);
+		RoundEngine.SetSpeed(10);
 		DropInto(2);
 		Host.Frames(30);
-		Assert.Equal(1, Engine.level);
-		Assert.Equal(0, Engine.speedLevel);
+		Assert.Equal(1, RoundEngine.level);
+		Assert.Equal(0, RoundEngine.speedLevel);
 		Assert.Equal(5, Canvas.AllowedTiles());
-		Assert.Equal("Level2", Engine.hud.levelText.text);
+		Assert.Equal("Level2", RoundEngine.hud.levelText.text);
 	}
 
 	[Fact]
@@ -681,7 +680,7 @@ public class RoundTests : GameTest
 		Host.Run(3f);
 		Assert.Equal(Scenes.Timed, Host.ActiveScene);
 		Assert.Equal("WhatBreadTimed", MiniGameEngine.CurrentGame);
-		UnityEngine.UI.Text limit = Engine.gameTimeLimit.text;
+		UnityEngine.UI.Text limit = RoundEngine.gameTimeLimit.text;
 		Assert.Matches("^2:5[0-9]$", limit.text);
 
 		// Time out: the bonus hand takes three breads, the table closes, the end screen pays a tenth of the score.

@@ -148,7 +148,7 @@ public class ShellTests : GameTest
 	}
 
 	[Fact]
-	public void S3_BackKeyOpensTheQuitDialogAndASecondPressClosesIt()
+	public void S3_BackKeyClosesTheTopMostScreenElseOpensTheQuitDialog()
 	{
 		LaunchToMenu();
 		GameObject quit = Find("Menu/QuitDialog");
@@ -162,7 +162,16 @@ public class ShellTests : GameTest
 		BackKey();
 		Assert.True(Find("Menu/Menus/HomeMenu").activeSelf);
 		Assert.False(quit.activeSelf);
+
+		Host.Click(Tile<BreadSetUI>("Shop/BreadSets/Content", t => t.data.index == 1).transform.Find("BuyButton").gameObject);
+		GameObject popup = Find("Popups/BuyConfirmationPopup");
+		Assert.True(popup.activeSelf);
 		BackKey();
+		Host.Run(1f);
+		Assert.False(popup.activeSelf);
+		Assert.False(quit.activeSelf);
+		BackKey();
+		Assert.True(quit.activeSelf);
 		Host.Click(quit.transform.Find("Yes").gameObject);
 		Assert.True(Application.quitRequested);
 		NoScriptErrors();
@@ -326,39 +335,40 @@ public class ShellTests : GameTest
 		DropInto(2);
 		DropInto(2);
 		Assert.Contains(Sounds(), s => s.StartsWith("Praise 1"));
-		for (int i = 0; i < 12 && !Scenes.RoundEngine.HasEnded(); i++)
+		for (int i = 0; i < 12 && !RoundEngine.HasEnded(); i++)
 		{
-			DropInto(BestColumn(Scenes.RoundEngine.puzzleCanvas));
+			DropInto(BestColumn(RoundEngine.puzzleCanvas));
 		}
-		Assert.Equal(GameOverState.Win, Scenes.RoundEngine.engineGameOver.GetGameOverState());
+		Assert.Equal(GameOverState.Win, RoundEngine.engineGameOver.GetGameOverState());
 		Assert.Contains("SpeedUp Sound", Sounds());
 		Assert.Equal("Round GameOver", music.clip.name);
 		NoScriptErrors();
 	}
 
 	[Fact]
-	public void S7_GalleryCarouselSnapsToTheCentredCustomerAndShowsItsInfo()
+	public void S7_GalleryCarouselSnapsToTheCentredCustomerAndTheInfoNamesNoLockedOne()
 	{
 		LaunchToMenu();
 		ScrollRectSnapTrophy snap = Find("Shop/Gallery").GetComponent<ScrollRectSnapTrophy>();
 		Text info = Find("Shop/Gallery").GetComponent<TrophyLoader>().trophyInfoPanel.customerName;
-		Assert.Equal("Customer 0", info.text);
 		Host.Frames(3);
 		Assert.Equal(0f, snap.panel.anchoredPosition.x);
+		Host.Click(snap.contents[0].gameObject);
+		Assert.True(Find("Shop/Gallery/Info").activeSelf);
+		Assert.Equal("Customer 0", info.text);
 
 		GameObject gallery = Find("Shop/Gallery");
 		Vector2 start = gallery.transform.position;
 		Host.Drag(gallery, null, start + new Vector2(-80f, 0f));
 		Assert.Equal(-80f, snap.panel.anchoredPosition.x);
 		Assert.Equal(1, snap.GetMiddleContentIndex());
-		Assert.Equal("Customer 1", info.text);
+		Assert.Equal("Customer 0", info.text);
 		Host.Run(1f);
 		Assert.Equal(-120f, snap.panel.anchoredPosition.x, 0);
 
 		Host.Drag(gallery, null, start + new Vector2(70f, 0f));
 		Host.Run(1f);
 		Assert.Equal(0f, snap.panel.anchoredPosition.x, 0);
-		Assert.Equal("Customer 0", info.text);
 		NoScriptErrors();
 	}
 

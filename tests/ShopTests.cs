@@ -158,7 +158,7 @@ public class ShopTests : GameTest
 		Host.Run(1f);
 		Assert.Equal(AssetList.Instance.breadSet[PlayerInfo.Instance.BreadSetID].bunsID, PlayerInfo.Instance.BreadSetArray);
 		PlayMission(0);
-		Assert.Equal("Avatar 1 Idle", Scenes.RoundEngine.puzzleCanvas.mainCharacter.spriteIdle.sprite.name);
+		Assert.Equal("Avatar 1 Idle", RoundEngine.puzzleCanvas.mainCharacter.spriteIdle.sprite.name);
 		NoScriptErrors();
 	}
 
