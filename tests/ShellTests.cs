@@ -349,15 +349,15 @@ public class ShellTests : GameTest
 	public void S7_GalleryCarouselSnapsToTheCentredCustomerAndTheInfoNamesNoLockedOne()
 	{
 		LaunchToMenu();
-		ScrollRectSnapTrophy snap = Find("Shop/Gallery").GetComponent<ScrollRectSnapTrophy>();
-		Text info = Find("Shop/Gallery").GetComponent<TrophyLoader>().trophyInfoPanel.customerName;
+		GameObject gallery = Find("Shop/Gallery");
+		ScrollRectSnapTrophy snap = gallery.GetComponent<ScrollRectSnapTrophy>();
+		Text info = gallery.GetComponent<TrophyLoader>().trophyInfoPanel.customerName;
 		Host.Frames(3);
 		Assert.Equal(0f, snap.panel.anchoredPosition.x);
 		Host.Click(snap.contents[0].gameObject);
 		Assert.True(Find("Shop/Gallery/Info").activeSelf);
 		Assert.Equal("Customer 0", info.text);
 
-		GameObject gallery = Find("Shop/Gallery");
 		Vector2 start = gallery.transform.position;
 		Host.Drag(gallery, null, start + new Vector2(-80f, 0f));
 		Assert.Equal(-80f, snap.panel.anchoredPosition.x);
