@@ -1227,10 +1227,10 @@ public class PuzzleCanvas : MonoBehaviour
 				continue;
 			}
 			for(int offsetRow=-1;offsetRow<=1;offsetRow++){
-				if(offsetRow<0){
+				if(row+offsetRow<0){
 					continue;
 				}
-				if(offsetRow >= puzzleColumn[findColumn].puzzleTile.Length){
+				if(row+offsetRow >= puzzleColumn[findColumn].puzzleTile.Length){
 					continue;
 				}
 				if(offsetColumn==0 && offsetRow == 0){

@@ -652,6 +652,10 @@ public class PuzzleColumn : MonoBehaviour
     }
     public void DestroyRow(int row)
     {
+        if (puzzleTile[row].tileValue == null)
+        {
+            return;
+        }
         DestroyTile(row);
         engine.puzzleCanvas.DestroyTile(new GameObject[] { puzzleTile[row].tileValue.gameObject });
     }
@@ -670,7 +674,7 @@ public class PuzzleColumn : MonoBehaviour
         int lastHighest = 0;
         for (int i = 0; i < high; i++)
         {
-            if (puzzleTile[i].tileValue.tileDestroyed)
+            if (puzzleTile[i].tileValue == null || puzzleTile[i].tileValue.tileDestroyed)
             {
                 continue;
             }
@@ -704,7 +708,7 @@ public class PuzzleColumn : MonoBehaviour
             if (ForceDestroyTile(i))
             {
                 half--;
-                if(half < 0)
+                if(half <= 0)
                 {
                     break;
                 }

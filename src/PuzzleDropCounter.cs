@@ -1,7 +1,8 @@
 /*
  * Counts down a drop timer shown as M:SS. When it runs out, a random piece is added to the board.
- * ResetCounter restarts it and is also run once in Awake. Update pauses the countdown while splash
- * popups are visible, and replays the hurry animation when the time crosses 3 seconds.
+ * ResetCounter restarts it and is also run once in Awake. Update shows the time left each frame, pauses
+ * the countdown while splash popups are visible, and replays the hurry animation when the time crosses
+ * 3 seconds.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,8 +22,7 @@ public class PuzzleDropCounter : MonoBehaviour
 
     void UpdateText()
     {
-        // 75 seconds formats as "1:15". The display is only refreshed here, in ResetCounter, not
-        // while counting down.
+        // 75 seconds formats as "1:15".
         System.TimeSpan t = System.TimeSpan.FromSeconds(counter);
         string answer = string.Format("{0:D1}:{1:D2}", t.Minutes, t.Seconds);
         text.text = answer;
@@ -68,7 +68,10 @@ public class PuzzleDropCounter : MonoBehaviour
             counter -= Time.deltaTime;
             if (counter <= 0)
             {
-                hurryText.GetComponent<Animator>().SetTrigger("Dropping");
+                if (hurryText)
+                {
+                    hurryText.GetComponent<Animator>().SetTrigger("Dropping");
+                }
                 puzzleCanvas.RandomAdd();
             }
         }
@@ -82,6 +85,10 @@ public class PuzzleDropCounter : MonoBehaviour
                 hurryText.SetActive(false);
                 hurryText.SetActive(true);
             }
+        }
+        if (text)
+        {
+            UpdateText();
         }
     }
 

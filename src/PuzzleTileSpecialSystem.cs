@@ -35,7 +35,7 @@ public class PuzzleTileSpecialSystem : MonoBehaviour {
         if (i >= puzzleTileSpecial.currentTileValue.Length)
             return false;
 
-        if (randomTile == null)
+        if (randomTile == null || randomTile.tileValue == null)
             return false;
 
         puzzleTileSpecial.currentTileValue[i] = randomTile.tileValue;

@@ -505,6 +505,7 @@ public class RoundTests : GameTest
 		Assert.Equal("ROUND 1", versus.splash.startSplashRound.text);
 		Host.Frames(30 * 6);
 		Assert.True(versus.engines[1].puzzleCanvas.playerStats.movesUsed > 0);
+		Assert.Matches("^0:0[0-9]$", versus.engines[0].puzzleCanvas.puzzleDropCounter.text.text);
 		Assert.Equal("Round Normal", Find("RoundMusic").GetComponent<AudioSource>().clip.name);
 		Assert.Contains(UIAudioLibrary.current.GetComponent<AudioSource>().oneShots, s => s.clip.name == "Round Start Voice");
 
