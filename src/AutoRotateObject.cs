@@ -18,8 +18,10 @@ public class AutoRotateObject : MonoBehaviour {
 		float rotateby = Time.deltaTime;
 		if(MiniGameEngine.isPaused){
 			if(lastTime == 0){lastTime = Time.realtimeSinceStartup;}
-			rotateby = lastTime - Time.realtimeSinceStartup;
+			rotateby = Time.realtimeSinceStartup - lastTime;
 			lastTime = Time.realtimeSinceStartup;
+		}else{
+			lastTime = 0;
 		}
 		if (useZ) {
 			transform.Rotate (0, 0, speed * rotateby, (useSelf) ? Space.Self : Space.World);

@@ -38,7 +38,7 @@ public class ButtonCountDown : MonoBehaviour {
         {
             button.interactable = true;
             text.text = originalText;
-            this.enabled = true;
+            this.enabled = false;
         }
     }
 }

@@ -98,12 +98,12 @@ public class Chapter : MonoBehaviour
                 Debug.Log(acumTime);
                 if (acumTime >= holdTime)
                 {
-                    // Hides the current page and shows the last one; pageCounter itself is not
-                    // moved.
+                    // Hides the current page and shows the last one, moving pageCounter there.
                     pages[pageCounter].Hide();
                     reachedEnd = true;
                     timer.SetActive(false);
-                    pages[pages.Length - 1].Show();
+                    pageCounter = pages.Length - 1;
+                    pages[pageCounter].Show();
                     AnalyticsSystem.Instance.SkippedCinematic(true);
                     return;
                 }

@@ -20,7 +20,7 @@ public class ComicListLoader : MonoBehaviour {
 				chapter = Instantiate(comic[idx]) ;
 				chapter.transform.SetParent(comicHolder.transform);
 			  chapter.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
-			 chapter.gameObject.GetComponent<RectTransform>().rotation = new Quaternion(0,0,0,0);
+			 chapter.gameObject.GetComponent<RectTransform>().rotation = Quaternion.identity;
 			  chapter.gameObject.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0,0,0);
 			  	idx++;
 						if(idx >= comic.Length)

@@ -22,7 +22,7 @@ public class DialogPopup : MonoBehaviour
 		switch(imageId)
 		{
 			case -1: icon.gameObject.SetActive(false); break;
-			case 0: icon.sprite = icons[0]; break;
+			case 0: icon.gameObject.SetActive(true); icon.sprite = icons[0]; break;
 		}
 	}
 }

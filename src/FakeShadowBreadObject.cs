@@ -9,7 +9,7 @@ public class FakeShadowBreadObject : MonoBehaviour {
 
 	void Start () {
 		originalRotation = transform.rotation;
-		offset = shadowParent.transform.position - transform.position;
+		offset = transform.position - shadowParent.transform.position;
 	}
 	
 	// Update is called once per frame

@@ -46,6 +46,7 @@ public class FirstPlay : MonoBehaviour {
 			return;
 		}
 
+		PlayerPrefs.SetString ("PlayerName", playerName.text);
 		PlayerPrefs.Save ();
 		CheckName ();
 	}

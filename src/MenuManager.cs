@@ -108,7 +108,7 @@ public class MenuManager : MonoBehaviour {
 	public void Close()
     {
         canvasGroup.interactable = false;
-        if(HasParameter("Enable", animator))
+        if(animator && HasParameter("Enable", animator))
         {
 			animator.SetBool("Enable", false);
         }

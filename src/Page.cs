@@ -32,6 +32,7 @@ public class Page : MonoBehaviour
                 g.SetActive(false);
         }
         gameObject.SetActive(true);
+        currentPanel = 0;
         ShowNextPanel();
     }
     public void Hide()

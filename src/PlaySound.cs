@@ -21,7 +21,10 @@ public class PlaySound : MonoBehaviour
     public void OnEnable()
     {
         if (dontAutoPlay)
+        {
+            played = true;
             return;
+        }
         played = false;
     }
 

@@ -18,7 +18,10 @@ public class PlayVoice : MonoBehaviour
     public void OnEnable()
     {
         if (dontAutoPlay)
+        {
+            played = true;
             return;
+        }
         if (!playOnce)
             played = false;
     }

@@ -1,6 +1,6 @@
 /*
  * Snaps a horizontally scrolling panel so the child closest to a center marker settles in the
- * middle. Update first gathers the children of contentHolder, once, guarded by init. It then
+ * middle. Update gathers the children of contentHolder once per enable, guarded by init. It then
  * measures the spacing between the first two children until that value is non-zero, and on the
  * next frame jumps the panel to the first item. After that, each frame it finds the child nearest
  * the center in world x and, unless StartDrag has set dragging, eases the panel toward that
@@ -172,5 +172,6 @@ public class ScrollRectSnap : MonoBehaviour {
     {
         contents = new RectTransform[0];
         distance = new float[0];
+        init = false;
     }
 }

@@ -86,8 +86,7 @@ public class ScrollRectSnapComic : MonoBehaviour
             }
             else
             {
-                // For example, on page 1 with pages at y 0, -800 and -1700, the step is 900, so
-                // the target is 1 × 900 = 900.
+                // For example, on page 1 with pages at y 0, -800 and -1700, the step is 900.
                 contentDistance = (int)Mathf.Abs(contents[minContentNumber + 1].anchoredPosition.y) - (int)Mathf.Abs(contents[minContentNumber].anchoredPosition.y);
                 minContentCheckAhead = minContentNumber + 1;
             }
@@ -115,7 +114,7 @@ public class ScrollRectSnapComic : MonoBehaviour
             //if dragging isn't active, lerp to the closest content
             if (!dragging)
             {
-                LerpToContent(minContentNumber * contentDistance);
+                LerpToContent((int)Mathf.Abs(contents[minContentNumber].anchoredPosition.y) - (int)Mathf.Abs(contents[0].anchoredPosition.y));
             }
         }
     }

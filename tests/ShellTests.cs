@@ -408,6 +408,10 @@ public class ShellTests : GameTest
 		shop.SetActive(false);
 		shop.SetActive(true);
 		Assert.Equal(0f, skills.anchoredPosition.y);
+		// Reopened, the avatar carousel gathers its avatars again and stands on the first.
+		Host.Frames(3);
+		Host.Click(Find("Shop/Avatars/Buy"));
+		Assert.Equal(0, PlayerInfo.Instance.PlayerCharacter);
 		NoScriptErrors();
 	}
 
