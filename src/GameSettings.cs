@@ -57,6 +57,7 @@ public static class GameSettings {
 			Visuals = LoadInt("Visuals");
 			Crowd = LoadBool("Crowd");
 			Battery = LoadBool("Battery");
+			Language = LoadInt("Language");
 			Initialized = true;
 			PlayerPrefs.Save();
 		}

@@ -1,19 +1,21 @@
 /*
  * Mirrors scene objects to match the engine's screen-flip state. The static changed flag is raised
- * in Awake and cleared after one pass, so the mirroring runs once per raise rather than on every
- * physics step. Each pass makes the x scale of this object, flip and dontFlip, and the y scale of
- * trayParent and trays, negative when flipped and positive otherwise, keeping magnitudes. It also
- * tilts swapObject by 14 degrees one way or the other.
+ * in Awake and cleared at the end of the frame of the first pass, once the trays' Update has read
+ * it, so the mirroring runs once per raise rather than on every physics step. Each pass makes the
+ * x scale of this object, flip and dontFlip, and the y scale of trayParent and trays, negative when
+ * flipped and positive otherwise, keeping magnitudes. It also tilts swapObject by 14 degrees one
+ * way or the other.
  */
 using UnityEngine;
 
 public class OrientationChanger : MonoBehaviour
 {
     /// <summary>
-    /// All instances share this flag, and OrientationChangerTray reads it. The first instance to
-    /// run a pass clears it for every instance.
+    /// All instances share this flag, and OrientationChangerTray reads it. The first LateUpdate
+    /// after a pass clears it for every instance.
     /// </summary>
     public static bool changed = true;
+    static bool passed;
     public PuzzlerEngine engine;
     public bool legacyTransform;
     public GameObject[] flip;
@@ -74,10 +76,15 @@ public class OrientationChanger : MonoBehaviour
                 if (isFlip) scale2.y = -Mathf.Abs(scale2.y); else scale2.y = Mathf.Abs(scale2.y);
                 f.transform.localScale = scale2;
             }
-            changed = false;
+            passed = true;
             if (swapObject)
                 swapObject.transform.localRotation = Quaternion.Euler(0, 0, isFlip ? 14 : -14);
 
         }
+    }
+    void LateUpdate()
+    {
+        if (passed)
+            changed = passed = false;
     }
 }

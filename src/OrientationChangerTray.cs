@@ -1,22 +1,19 @@
 /*
- * Awake stores this object's transform in both original and flipped and writes fixed position and
- * scale values into it. While OrientationChanger.changed is set, Update reassigns this transform's
- * local position and scale from one of those two references, chosen by GameSettings.GetPosition.
+ * Awake stores two layouts of this object, original and flipped, each a fixed local position and
+ * scale. While OrientationChanger.changed is set, Update reassigns this transform's local position
+ * and scale from one of those two layouts, chosen by GameSettings.GetPosition.
  */
 using UnityEngine;
 
 public class OrientationChangerTray : MonoBehaviour
 {
     /// <summary>
-    /// Both fields refer to this object's own Transform, not to copies of its values.
+    /// Copies of this object's local position and scale, one pair for each layout.
     /// </summary>
-    private Transform original;
-    private Transform flipped;
+    private Vector3 originalPosition, originalScale;
+    private Vector3 flippedPosition, flippedScale;
     void Awake()
     {
-        original = gameObject.transform;
-        flipped = gameObject.transform;
-
         Vector3 p = this.transform.localPosition;
         Vector3 s = this.transform.localScale;
 
@@ -29,11 +26,11 @@ public class OrientationChangerTray : MonoBehaviour
         p.y = y;
         p.z = z;
         s.y = scaleY;
-        original.localPosition = p;
-        original.transform.localScale = s;
+        originalPosition = p;
+        originalScale = s;
 
-        p = flipped.transform.localPosition;
-        s = flipped.transform.localScale;
+        p = this.transform.localPosition;
+        s = this.transform.localScale;
         x = -3.08f;
         scaleY = 2.615103f;
         y = -0.42f;
@@ -42,8 +39,8 @@ public class OrientationChangerTray : MonoBehaviour
         p.y = y;
         p.z = z;
         s.y = scaleY;
-        flipped.position = p;
-        flipped.localScale = s;
+        flippedPosition = p;
+        flippedScale = s;
     }
     /// <summary>
     /// Does work only on frames where OrientationChanger.changed is still true.
@@ -54,13 +51,13 @@ public class OrientationChangerTray : MonoBehaviour
         {
             if (GameSettings.GetPosition())
             {
-                gameObject.transform.localPosition = original.position;
-                gameObject.transform.localScale = original.localScale;
+                gameObject.transform.localPosition = originalPosition;
+                gameObject.transform.localScale = originalScale;
             }
             else
             {
-                gameObject.transform.localPosition = flipped.position;
-                gameObject.transform.localScale = flipped.localScale;
+                gameObject.transform.localPosition = flippedPosition;
+                gameObject.transform.localScale = flippedScale;
             }
         }
     }

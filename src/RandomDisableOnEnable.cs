@@ -24,7 +24,7 @@ public class RandomDisableOnEnable : MonoBehaviour {
                 objectsToDisable[i].SetActive(true);
         }
 
-        if (totalObjects == -1) {
+        if (lastDisable == -1 && alternateDisable) {
             lastDisable = random;
         } else {
             lastDisable = -1;

@@ -33,7 +33,7 @@ public class ResolutionScaler : MonoBehaviour {
 		if (percent>1f)percent=1f;
 		if (percent<0f)percent=0f;
 
-		zoomCamera.fieldOfView = originalZoom - (addZoom);
+		zoomCamera.fieldOfView = originalZoom - (addZoom * percent);
 
 		for (int i = 0; i < objectMove.Length; i++) {
 			if (objectMove [i] == null)continue;

@@ -42,8 +42,8 @@ public class TopBarScript : MonoBehaviour {
         }
         else
         {
-			GetComponent<CanvasGroup>().interactable = true;
-            GetComponent<CanvasGroup>().blocksRaycasts = true;
+			GetComponent<CanvasGroup>().interactable = GetComponent<CanvasGroup>().alpha > 0;
+            GetComponent<CanvasGroup>().blocksRaycasts = GetComponent<CanvasGroup>().alpha > 0;
             update = false;
         }
     }

@@ -267,6 +267,17 @@ public class ShellTests : GameTest
 		Assert.True(Find("PuzzleCanvas/Baker").transform.localScale.x < 0);
 		Assert.False(Find("PuzzleCanvas/Crowd/Crowds").activeSelf);
 		Assert.False(Find("Room/Bakery").GetComponent<Animator>().enabled);
+		Transform tray = Find("Room/Tray").transform;
+		Assert.Equal(new Vector3(3.08f, -1.09f, -2.67f), tray.localPosition);
+		Assert.Equal(-2.615103f, tray.localScale.y);
+
+		PauseHome();
+		Host.Click(Setting("Position").gameObject);
+		HomePlay();
+		Host.Run(2f);
+		tray = Find("Room/Tray").transform;
+		Assert.Equal(new Vector3(-3.08f, -0.42f, -2.67f), tray.localPosition);
+		Assert.Equal(2.615103f, tray.localScale.y);
 		NoScriptErrors();
 	}
 
