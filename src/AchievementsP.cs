@@ -33,6 +33,7 @@ public class AchievementsP
 	}
 	public void Unlock()
 	{
+		if(this.unlocked) return;
 		this.unlocked = true;
 		this.isNew = true;
 	}

@@ -51,7 +51,7 @@ public class CameraRTSTemplate : MonoBehaviour {
         if (Input.touchCount == 1) {
             Touch currTouch = Input.GetTouch(0);
             if (currTouch.phase == TouchPhase.Moved) {
-                return new Vector3(currTouch.deltaPosition.x, currTouch.deltaPosition.y, 0);
+                return new Vector3(currTouch.deltaPosition.x, currTouch.deltaPosition.y, 0) * Time.deltaTime;
             }
         }
         if (Input.GetMouseButton(0)) {
@@ -145,8 +145,8 @@ public class CameraRTSTemplate : MonoBehaviour {
         if (Input.touchCount >= 2) {
             var pos1  = Input.GetTouch(0).position;
             var pos2  = Input.GetTouch(1).position;
-            var zoom = Vector2.Distance(pos1, pos2); 
-            return  zoom;
+            var zoom = Vector2.Distance(pos1, pos2) - Vector2.Distance(pos1 - Input.GetTouch(0).deltaPosition, pos2 - Input.GetTouch(1).deltaPosition); 
+            return  zoom * Time.deltaTime;
         }
         return Input.GetAxis("Mouse ScrollWheel");
     }
@@ -183,7 +183,7 @@ public class CameraRTSTemplate : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.E)) {
             ToggleSwipeType();
         }
-        if(Input.GetKeyDown(KeyCode.Escape)){
+        if(!mainCamera && Input.GetKeyDown(KeyCode.Escape)){
             UnFocus();
         }
     }

@@ -39,6 +39,7 @@ public class GenericSpawnerSystem : MonoBehaviour {
         foreach (GameEntity entity in spawnPointsEntities[spawnToId].ToArray()) {
             entity.gameObject.SetActive(false);
         }
+        spawnPointsEntities[spawnToId].Clear();
     }
     public bool Spawn() {
         if (spawnData.Length <= 0) {
@@ -72,7 +73,10 @@ public class GenericSpawnerSystem : MonoBehaviour {
             int spawnToId = Random.Range(0, spawnPoints.Length);
             var to = spawnPoints[spawnToId].transform;
 
-            if (spawnLimitPerPoint > 0) {
+            foreach (List<GameEntity> pointEntities in spawnPointsEntities) {
+                pointEntities.Remove(spawn.GetComponent<GameEntity>());
+            }
+            if (spawnLimitPerPoint > 0 && spawnPointsEntities[spawnToId].Count >= spawnLimitPerPoint) {
                
                 ClearAllEntity(spawnToId);
             }
@@ -87,7 +91,6 @@ public class GenericSpawnerSystem : MonoBehaviour {
             spawn.SetActive(true);
            
             spawnCount++;
-            spawnCountOnLevel++;
         }
         return true;
     }

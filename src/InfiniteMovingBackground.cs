@@ -1,5 +1,5 @@
 /*
- * Holds the switch that InfiniteMovingCamera reads: while canMove is false, the moving backgrounds stop.
+ * Holds the moving backgrounds' switch, canMove; InfiniteMovingCamera keeps its own.
  */
 using UnityEngine;
 

@@ -10,7 +10,7 @@ public class InfiniteMovingCamera : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (!InfiniteMovingBackground.canMove) {
+        if (!canMove) {
             return;
         }
 		Transform newTranform = transform;

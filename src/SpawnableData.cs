@@ -27,7 +27,7 @@ public class SpawnableData {
     }
 
     public bool CanSpawn() {
-        if (useableSpawn[GetNextSpawn()].activeSelf) {
+        if (!useableSpawn[GetNextSpawn()].activeSelf) {
             return true;
         }
         return false;

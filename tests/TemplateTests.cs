@@ -245,6 +245,23 @@ public class TemplateTests : GameTest
 		Assert.False(focus.activeSelf);
 		Assert.True(main.enabled);
 		Assert.True(main.cameraToMove.enabled);
+
+		// With nothing focused, Escape leaves the main rig alone; a finger's swipe pans it by its pixels over the frame
+		// time (10 px in a frame at speed 30: 10 units), and two fingers closing zoom it out to the limit.
+		Host.Key(KeyCode.Escape, false);
+		Host.Frame();
+		Host.Key(KeyCode.Escape, true);
+		Host.Frame();
+		Assert.True(main.gameObject.activeSelf);
+		float x = main.transform.position.x;
+		Host.Touches(new Touch { position = new Vector2(500, 500), deltaPosition = new Vector2(10, 0), phase = TouchPhase.Moved });
+		Host.Frame();
+		Assert.Equal(x - 10, main.transform.position.x, 3);
+		Host.Touches(new Touch { position = new Vector2(400, 500), deltaPosition = new Vector2(10, 0), phase = TouchPhase.Moved },
+			new Touch { position = new Vector2(600, 500), deltaPosition = new Vector2(-10, 0), phase = TouchPhase.Moved });
+		Host.Frame();
+		Host.Touches();
+		Assert.Equal(new Vector3(0, 0, -40), main.cameraToMove.transform.localPosition);
 		NoScriptErrors();
 	}
 
