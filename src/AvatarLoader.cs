@@ -54,11 +54,11 @@ public class AvatarLoader : MonoBehaviour
 					avatarTemp.transform.SetParent (avatarHolder.transform);
 					avatarInfo.transform.SetParent (avatarInfoHolder.transform);
 					avatarTemp.gameObject.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-					avatarTemp.gameObject.GetComponent<RectTransform> ().rotation = new Quaternion (0, 0, 0, 0);
+					avatarTemp.gameObject.GetComponent<RectTransform> ().rotation = Quaternion.identity;
 					avatarTemp.gameObject.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (0, 0, 0);
 
 					avatarInfo.gameObject.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-					avatarInfo.gameObject.GetComponent<RectTransform> ().rotation = new Quaternion (0, 0, 0, 0);
+					avatarInfo.gameObject.GetComponent<RectTransform> ().rotation = Quaternion.identity;
 					avatarInfo.gameObject.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (0, 0, 0);
 
 					o++;
@@ -76,7 +76,7 @@ public class AvatarLoader : MonoBehaviour
 					avatarTemp.transform.SetParent (avatarHolder.transform);
 					avatarTemp.GetComponent<AvatarUI> ().LoadData ();
 					avatarTemp.gameObject.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-					avatarTemp.gameObject.GetComponent<RectTransform> ().rotation = new Quaternion (0, 0, 0, 0);
+					avatarTemp.gameObject.GetComponent<RectTransform> ().rotation = Quaternion.identity;
 					avatarTemp.gameObject.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (0, 0, 0);
 					o++;
 					if (o >= avatar.Length)

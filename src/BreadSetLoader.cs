@@ -16,7 +16,7 @@ public class BreadSetLoader : MonoBehaviour
 			elementTemp.GetComponent<BreadSetUI>().LoadData();
 			elementTemp.GetComponent<BreadSetUI>().UpdatePanel();
 			elementTemp.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-			elementTemp.gameObject.GetComponent<RectTransform>().rotation = new Quaternion(0, 0, 0, 0);
+			elementTemp.gameObject.GetComponent<RectTransform>().rotation = Quaternion.identity;
 			elementTemp.gameObject.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, 0, 0);
 		}
     }

@@ -18,12 +18,12 @@ public class CheckIfAdsOn : MonoBehaviour {
         {
            
             if(move)
-            transform.position = new Vector3(transform.position.x, original + ammount);
+            transform.position = new Vector3(transform.position.x, original + ammount, transform.position.z);
         }
         else 
         {
             if(move)
-            transform.position = new Vector3(transform.position.x, 0);
+            transform.position = new Vector3(transform.position.x, original, transform.position.z);
         }
     }
 

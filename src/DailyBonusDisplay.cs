@@ -44,7 +44,7 @@ public class DailyBonusDisplay : MonoBehaviour {
 
     public void ManualActivateBonusBonus()
     {
-        StartCoroutine(AnimateConsistentBonus());
+        PopupSystem.Instance.StartCoroutine(AnimateConsistentBonus());
     }
 
     void Update()
@@ -88,9 +88,10 @@ public class DailyBonusDisplay : MonoBehaviour {
         if (PlayerInfo.Instance.DailyBonusCounter >= 5)
         {
             // The next bonus is scheduled at once, so the button closes while the bonus bonus
-            // animates; a second tap would load a sixth day that does not exist.
+            // animates; a second tap would load a sixth day that does not exist. The animation runs
+            // on the popup system, so closing this popup does not stop it before it pays and resets.
             DailyBonusScript.Instance.SetDailyBonusSchedule();
-            StartCoroutine(AnimateConsistentBonus());
+            PopupSystem.Instance.StartCoroutine(AnimateConsistentBonus());
         }
         else
         {

@@ -13,7 +13,7 @@ public class FloorUI : MonoBehaviour {
 	public Sprite notEquippedState;
 
 	public void Awake() {
-		name.text = floor.name;
+		name.text = floor.itemname;
 		image.sprite = floor.image;
 		Update ();
 	}

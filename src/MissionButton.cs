@@ -102,6 +102,7 @@ public class MissionButton : MonoBehaviour
         // Offsetting normalized start time by ID puts neighbours out of step: ID 10 starts at 0.5
         // of the clip.
         animator.Play(0,0,missionSetID*(0.05f));
+        animator.speed = 1f;
         missionNumber.gameObject.SetActive(true);
         missionStateImage.sprite = sprites[PlayerInfo.Instance.GetStarsAchievedOnMission(missionSetID)];
         if (PlayerInfo.Instance.GetStarsAchievedOnMission(missionSetID) == 0)

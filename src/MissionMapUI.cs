@@ -353,7 +353,7 @@ public class MissionMapUI : MonoBehaviour
 	public void CenterToCharacter()
 	{
 		mapPointer.transform.position = replayMissionButton.transform.position;
-		float y = (0f - mapPointer.transform.position.z) * (MissionMapUI.screenHeight / 2f + MissionMapUI.screenHeight / 8f);
+		float y = (0f - mapPointer.transform.position.z) * (MissionMapUI.screenHeight / 2f) + MissionMapUI.screenHeight / 8f;
 		Vector2 anchoredPosition = new Vector2(scrollRect.content.anchoredPosition.x, y);
 		scrollRect.content.anchoredPosition = anchoredPosition;
 	}

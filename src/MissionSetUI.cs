@@ -241,7 +241,7 @@ public class MissionSetUI : MonoBehaviour
 		}
 		if (missionSet.mission[x].finished)
 		{
-			missionSubSets[x].toggle.isOn = false;
+			missionSubSets[x].toggle.isOn = true;
 		}
 	}
 }

@@ -31,14 +31,17 @@ public class MissionSubSet : MonoBehaviour
 			{
 				missionText.text = string.Empty;
 			}
-			int minutes = (int)Mathf.Floor(number / 60);
-			int seconds = number % 60;
-			if (seconds == 60)
+			else
 			{
-				minutes++;
-				seconds = 0;
+				int minutes = (int)Mathf.Floor(number / 60);
+				int seconds = number % 60;
+				if (seconds == 60)
+				{
+					minutes++;
+					seconds = 0;
+				}
+				missionText.text = minutes.ToString("0") + ":" + seconds.ToString("00");
 			}
-			missionText.text = minutes.ToString("0") + ":" + seconds.ToString("00");
 		}
 		if ((bool)postText)
 		{

@@ -47,7 +47,8 @@ public class NewTimer : MonoBehaviour
     void LoadEnergyRefillTimer()
     {
         life = PlayerPrefs.GetInt("Life");
-        LostTime = PlayerPrefs.GetString("SecondsLeft");
+        // With no saved timestamp, file time 0 (the year 1601) stands for long ago: a first run refills to full.
+        LostTime = PlayerPrefs.GetString("SecondsLeft", "0");
     }
 
     void SaveEnergyRefillTimer()

@@ -33,7 +33,7 @@ public class SkillLoader : MonoBehaviour {
 				thisUI.GetComponent<UpgradeUI>().LoadData();
 
 				thisUI.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
-				thisUI.GetComponent<RectTransform> ().rotation = new Quaternion (0,0,0,0);
+				thisUI.GetComponent<RectTransform> ().rotation = Quaternion.identity;
 				thisUI.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (0, 0,0);
 
 				skillIndex++;

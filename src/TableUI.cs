@@ -12,7 +12,7 @@ public class TableUI : MonoBehaviour {
 
     public void Awake()
     {
-		name.text = table.name;
+		name.text = table.itemname;
 		image.sprite = table.image;
 		if(table.isEquipped)
 		{

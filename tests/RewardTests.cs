@@ -174,6 +174,28 @@ public class RewardTests : GameTest
 	}
 
 	[Fact]
+	public void E7_ClosingThePopupWhileTheStreakBonusAnimatesStillPaysItAndStartsANewStreak()
+	{
+		PlayerPrefs.SetInt("DailyBonusCounter", 4);
+		PlayerPrefs.SetInt("FirstTimeCollectedDailyBonus", 1);
+		PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-1).ToBinary().ToString());
+		LaunchToMenu();
+		Host.Click(Popup("DailyBonus/collectButton"));
+		Host.Click(Popup("ReceiveReward/Close"));
+		Host.Run(0.2f);
+		Host.Click(Popup("DailyBonus/Close"));
+		Host.Run(4f);
+		Assert.Equal(300 + 1000, Coins);
+		Assert.Equal(0, PlayerInfo.Instance.DailyBonusCounter);
+
+		PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-1).ToBinary().ToString());
+		Host.Click(Find("Menu/DailyBonus"));
+		Host.Click(Popup("DailyBonus/collectButton"));
+		Assert.Equal(1300 + 100, Coins);
+		NoScriptErrors();
+	}
+
+	[Fact]
 	public void E8_SlotMachineAfterAFirstThreeStarFinishPaysAndSpinsAgain()
 	{
 		LaunchToMenu();
