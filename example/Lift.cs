@@ -517,12 +517,15 @@ public static partial class Scenes
 		return popup;
 	}
 
+	// The camera system moves its rig between its points; the camera is the rig's child, so what moves the camera itself
+	// (the timed round's game over takes it to the table) does not pull against the rig.
 	static FixedCameraSystem BuildCamera(PuzzlerEngine engine, params string[] extraPoints)
 	{
-		GameObject cameraObject = new GameObject("Camera");
-		cameraObject.tag = "MainCamera";
-		FixedCameraSystem cameraSystem = cameraObject.AddComponent<FixedCameraSystem>();
+		GameObject rig = new GameObject("CameraRig");
+		FixedCameraSystem cameraSystem = rig.AddComponent<FixedCameraSystem>();
 		cameraSystem.engine = engine;
+		GameObject cameraObject = Child(rig, "Camera");
+		cameraObject.tag = "MainCamera";
 		cameraSystem.camera = cameraObject.AddComponent<Camera>();
 		string[] points = new[] { "default", "super", "gameover", "gameover Lose", "gameover Lose Time", "gameover before win" }.Concat(extraPoints).ToArray();
 		cameraSystem.fixedCameraPoint = new FixedCameraPoint[points.Length];

@@ -32,6 +32,7 @@ public class EndscreenVSWin : MonoBehaviour
         if (playerWin == 0)
         {
             playerImagePortrait[0].sprite = AssetList.Instance.VersusUserCharacter_1.frameHappy;
+			playerImagePortrait [0].GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			playerImagePortrait [1].GetComponent<RectTransform>().localScale = new Vector3(0.8f,0.8f,1);
             playerImagePortrait[1].sprite = AssetList.Instance.VersusUserCharacter_2.frameSad;
             playerImage[0].sprite = winStatusImages[1];
@@ -40,6 +41,7 @@ public class EndscreenVSWin : MonoBehaviour
         else
         {
             playerImagePortrait[1].sprite = AssetList.Instance.VersusUserCharacter_2.frameHappy;
+			playerImagePortrait [1].GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			playerImagePortrait [0].GetComponent<RectTransform>().localScale = new Vector3(0.8f,0.8f,1);
             playerImagePortrait[0].sprite = AssetList.Instance.VersusUserCharacter_1.frameSad;
             playerImage[1].sprite = winStatusImages[1];

@@ -47,12 +47,13 @@ public class EngineGameOverPuzzleBonus : EngineGameOver
             tableCamera.transform.position = Vector3.Lerp(tableCamera.transform.position,
                                                           to, Time.deltaTime * 3f);
             yield return new WaitForEndOfFrame();
-            if (Vector3.Distance(tableCamera.transform.position, to) > 0.05f)
+            if (Vector3.Distance(tableCamera.transform.position, to) < 0.05f)
             {
                 cameraEnd = true;
             }
         }
         tableCamera.transform.position = to;
+        cameraEnd = true;
     }
 
 

@@ -57,7 +57,7 @@ public class FollowMouseScreenUIOnEnable : MonoBehaviour {
 	void FollowMouse() {
 		Vector2 localPoint;
 		Vector3 mousePos;
-		if(touchId < 0) {
+		if(touchId < 0 || Input.touches.Length == 0) {
 			mousePos = Input.mousePosition;
 		} else if(Input.touches.Length <= touchId) {
 			mousePos = Input.touches[Input.touches.Length-1].position;

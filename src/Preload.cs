@@ -77,14 +77,20 @@ public class Preload : MonoBehaviour
        
         puzzleTileIdValue = PlayerInfo.Instance.BreadSetArray;
         canvas.ghostingObject.Reset();
+        if (canvas.bigGhostObject != null)
+            canvas.bigGhostObject.Reset();
 
         if (canvas2 != null)
         {
             canvas2.ghostingObject.Reset();
+            if (canvas2.bigGhostObject != null)
+                canvas2.bigGhostObject.Reset();
         }
 
         for (int i = 0; i < PlayerInfo.Instance.BreadSetArray.Length; i++)
         {
+            if (buns[i] != null)
+                Destroy(buns[i]);
             GameObject go = (GameObject)Instantiate(bread[i].gameObject);
             Transform ht = go.transform;
             go.transform.rotation = ht.rotation;

@@ -96,8 +96,8 @@ public class PuzzleCrowdCharacter : MonoBehaviour
         id++;
 
         time += id*3.5f;
-        // Adds a random amount between -1 and 1 to speed on every enable.
-        speed += Random.Range(-1f, 1f);
+        // Sets speed to 5 plus a random amount between -1 and 1 on every enable.
+        speed = 5 + Random.Range(-1f, 1f);
 
         speed *= 1;
     }
@@ -128,12 +128,13 @@ public class PuzzleCrowdCharacter : MonoBehaviour
             time += Time.deltaTime * speed * (energy * 0.1f);
             energy -= Time.deltaTime * 5;
             // Sway angle in degrees: with height 0.05 and energy 10, the amplitude is (0.05 + 0.1)
-            // × 100 = 15°. Rotation is only written while energy is positive.
+            // × 100 = 15°. At rest the member is set back upright.
             transform.localRotation = Quaternion.Euler(0, 0,  Mathf.Cos(time) * (height + energy * 0.01f) * (rotFlip ? -100 : 100) );
         }
         else
         {
             energy = 0;
+            transform.localRotation = Quaternion.Euler(0, 0, 0);
             time += Time.deltaTime * speed * 0.5f;
         }
 

@@ -107,7 +107,7 @@ public class PuzzleSpecialMove : MonoBehaviour {
     public IEnumerator StartCamera()
     {
         engine.cameraSystem.ChangeCameraPoint(cameraAngle);
-        while (engine.cameraSystem.IsFinished())
+        while (!engine.cameraSystem.IsFinished())
             yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
     }
@@ -115,7 +115,7 @@ public class PuzzleSpecialMove : MonoBehaviour {
     public IEnumerator ResetCamera()
     {
         engine.cameraSystem.Reset();
-        while (engine.cameraSystem.IsFinished())
+        while (!engine.cameraSystem.IsFinished())
             yield return new WaitForEndOfFrame();
         engine.cameraSystem.Reset();
     }

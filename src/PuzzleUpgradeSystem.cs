@@ -6,9 +6,9 @@ public class PuzzleUpgradeSystem : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        try
+        foreach (Upgrade upgrade in upgrades)
         {
-            foreach (Upgrade upgrade in upgrades)
+            try
             {
                 if (upgrade.upgradeObject != null)
                 {
@@ -22,9 +22,9 @@ public class PuzzleUpgradeSystem : MonoBehaviour {
                     upgrade.level += LookForSimilarUpgradeBread(upgrade);
                     upgrade.upgradeObject.SendMessage(upgrade.playerUpgrade.method, upgrade.level);
                 }
+            } catch (System.NullReferenceException)
+            {
             }
-        } catch (System.NullReferenceException)
-        {
         }
     }
 

@@ -47,7 +47,7 @@ public class PuzzlerEngineVSSplash : MonoBehaviour {
 
         int r = (round-1);
         if (roundVoice.Length < round)
-            round = roundVoice.Length - 1;
+            r = roundVoice.Length - 1;
         if (GameSettings.GetVoice() && roundVoice[r])
         {
             UIAudioLibrary.PlaySound(roundVoice[r], PlayVoice.volume);

@@ -65,7 +65,7 @@ public class SuperAnimation : MonoBehaviour {
     public void FinishAndDisable()
     {
         Finished();
-        gameObject.SetActive(true);
+        gameObject.SetActive(false);
     }
     
     //event method

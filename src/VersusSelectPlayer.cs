@@ -104,7 +104,7 @@ public class VersusSelectPlayer : MonoBehaviour
             bool isTrue = false;
             do
             {
-                index = UnityEngine.Random.Range(0, scrollRectSnap.contents.Length - 1);
+                index = UnityEngine.Random.Range(0, scrollRectSnap.contents.Length);
                 if (isCPUplayer)
                 {
                     isTrue = true;

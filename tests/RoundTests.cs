@@ -61,11 +61,11 @@ public class RoundTests : GameTest
 		return board;
 	}
 
-	static void RunUntil(System.Func<bool> done)
+	static void RunUntil(System.Func<bool> done, int frames = 30)
 	{
-		for (int i = 0; i < 90 && !done(); i++)
+		for (int i = 0; i < 90 * 30 / frames && !done(); i++)
 		{
-			Host.Frames(30);
+			Host.Frames(frames);
 		}
 	}
 
@@ -219,7 +219,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void P7_MatchedSuperBreadRollsThePinThenTheRoundGoesOnToASecondPinAndItsTimeLimitAndInTheTimedRoundPoundsTheGround()
+	public void P7_MatchedSuperBreadRollsThePinThenTheRoundGoesOnToASecondPinAndItsTimeLimit()
 	{
 		Mission(120, new Mission { missionType = MissionType.UseSpecial, goal = 5 }, Sell(100));
 		StartRound("0000,1210,2120!,120,0");
@@ -227,8 +227,16 @@ public class RoundTests : GameTest
 		DropInto(2);
 		Assert.True(Canvas.IsSpecialActivated());
 		Assert.False(Find("PuzzleCanvas/RollingPinArrows/Arrows").activeSelf);
-		Host.Frames(30 * 10);
-
+		// The pin is put away once it has rolled, while the camera goes back.
+		SuperAnimation pin = Canvas.puzzleTileSpecialSystem.puzzleSpecialMove.superAttack;
+		bool rolled = false, putAway = false;
+		for (int i = 0; i < 30 * 10; i++)
+		{
+			Host.Frame();
+			rolled |= pin.gameObject.activeSelf;
+			putAway |= rolled && !pin.gameObject.activeSelf && Canvas.IsSpecialActivated();
+		}
+		Assert.True(putAway);
 		Assert.False(Canvas.IsSpecialActivated());
 		Assert.True(RoundEngine.score.currentScore > 780);
 		Assert.Equal(1, RoundEngine.mapMissionSystem.currentScore);
@@ -250,20 +258,36 @@ public class RoundTests : GameTest
 		}
 		Host.Frames(30 * 120);
 		Assert.Equal(GameOverState.LoseTime, RoundEngine.engineGameOver.GetGameOverState());
+		NoScriptErrors();
+	}
 
-		// The timed round's super move, the ground pound: it clears the tops, scores them and ends; play goes on to the end screen.
-		Host.Click(Find("UI/RevivePopup/Cancel"));
-		RunUntilIntro();
+	// The timed round's super move, the ground pound: it clears the tops, scores them and ends; play goes on to the end screen.
+	[Fact]
+	public void P7_TimedRoundsSuperBreadPoundsTheGroundWithTheCameraOnItThenPlayGoesOnToTheEndScreen()
+	{
+		LaunchToMenu();
 		Host.Click(Find("Menu/Timed"));
 		Host.Run(3f);
-		Assert.IsType<PuzzleSpecialMoveGroundPound>(Canvas.puzzleTileSpecialSystem.puzzleSpecialMove);
+		PuzzleSpecialMove pound = Canvas.puzzleTileSpecialSystem.puzzleSpecialMove;
+		Assert.IsType<PuzzleSpecialMoveGroundPound>(pound);
+		// Drops, watched frame by frame, till the move starts: it waits for the camera to reach its point before the intro.
 		for (int drop = 0; !Canvas.IsSpecialActivated(); drop++)
 		{
 			Assert.True(drop < 60, Board());
-			DropInto(BestColumn(Canvas));
+			GameObject button = Find("UI/Drop " + BestColumn(Canvas));
+			Host.PointerDown(button);
+			Host.Frame();
+			Host.PointerUp(button);
+			for (int frame = 0; frame < 40 && !Canvas.IsSpecialActivated(); frame++)
+			{
+				Host.Frame();
+			}
 		}
+		RunUntil(() => pound.superStart.gameObject.activeSelf, 1);
+		Assert.True(RoundEngine.cameraSystem.IsFinished());
 		int score = RoundEngine.score.currentScore;
-		RunUntil(() => !Canvas.IsSpecialActivated());
+		RunUntil(() => !Canvas.IsSpecialActivated(), 1);
+		Assert.True(RoundEngine.cameraSystem.IsFinished());
 		Assert.True(RoundEngine.score.currentScore > score);
 		Assert.False(RoundEngine.HasEnded());
 		RunUntil(() => Host.ActiveScene == Scenes.Endscreen);
@@ -527,6 +551,25 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
+	public void P13_RandomPicksAnyUnlockedBakerUpToTheLast()
+	{
+		LaunchToMenu();
+		PlayerInfo.Instance.Unlock(UnlockableItemType.Avatar, 1);
+		Host.Click(Find("Menu/Modes/Versus"));
+		Host.Run(2f);
+		VersusSelectPlayer player = VersusInfo.instance.players[0];
+		bool last = false;
+		for (int i = 0; i < 10 && !last; i++)
+		{
+			Host.Click(player.randomButton.gameObject);
+			last = player.index == 1;
+			Host.Click(player.changeButton.gameObject);
+		}
+		Assert.True(last);
+		NoScriptErrors();
+	}
+
+	[Fact]
 	public void P14_TutorialFromTheMenuPromptAdvancesItsOrderAndALossOpensItsPopupWhoseCloseRestartsAndItsWinEndsInTheResult()
 	{
 		LaunchToMenu();
@@ -683,7 +726,14 @@ public class RoundTests : GameTest
 		UnityEngine.UI.Text limit = RoundEngine.gameTimeLimit.text;
 		Assert.Matches("^2:5[0-9]$", limit.text);
 
-		// Time out: the bonus hand takes three breads, the table closes, the end screen pays a tenth of the score.
+		// Time out: the camera moves to the table, then the bonus hand takes three breads, the table closes, the end screen
+		// pays a tenth of the score.
+		EngineGameOverPuzzleBonus gameOver = (EngineGameOverPuzzleBonus)RoundEngine.engineGameOver;
+		for (int i = 0; i < 30 * 200 && !gameOver.bonusHand.gameObject.activeSelf; i++)
+		{
+			Host.Frame();
+		}
+		Assert.InRange(gameOver.tableCamera.transform.position.y, 29.05f, 29.15f);
 		for (int i = 0; i < 200 && Host.ActiveScene == Scenes.Timed; i++)
 		{
 			Host.Frames(30);
