@@ -29,7 +29,7 @@ public class ParticleLibrary : MonoBehaviour
 		//create textpopup object
 		textPopups = new TextMesh[30];
 		for (int i =0; i < textPopups.Length; i++) {
-			GameObject inst = (GameObject)Instantiate (textPopup.gameObject.transform.parent.gameObject);
+			GameObject inst = Instantiate (textPopup.gameObject.transform.parent.gameObject);
 			textPopups [i] = inst.GetComponentInChildren<TextMesh> ();
 			inst.transform.parent = textPopup.transform.parent.parent;
 			inst.transform.localScale = textPopup.transform.parent.localScale;

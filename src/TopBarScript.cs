@@ -9,7 +9,7 @@ public class TopBarScript : MonoBehaviour {
 		{
 			if(instance == null)
 			{
-				instance = FindObjectOfType<TopBarScript>() as TopBarScript;
+				instance = FindObjectOfType<TopBarScript>();
 				instance.gameObject.name = "[Top Bar System]";
 			}
 			
