@@ -7,8 +7,7 @@ public class AnimatorStartFrame : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Animator anim = GetComponent<Animator> ();
-		anim.ForceStateNormalizedTime (startFrame * 0.1f);
+		GetComponent<Animator> ().ForceStateNormalizedTime (startFrame * 0.1f);
 	}
 	
 	// Update is called once per frame

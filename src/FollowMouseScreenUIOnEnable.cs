@@ -135,8 +135,7 @@ public class FollowMouseScreenUIOnEnable : MonoBehaviour {
 	public void SemiVisibleBread() {
 		CantDrop (false);
 		if(bread) {
-			Color breadColor = new Color(1f, 1f,1f,0.5f);
-			bread.color = breadColor;
+			bread.color = new Color(1f, 1f,1f,0.5f);
 			bread.enabled = true;
 		}
 		fullBread = false;

@@ -16,8 +16,7 @@ public class GameSystem : MonoBehaviour {
 				instance.gameObject.name = "[Persistent Objects]";
 				DontDestroyOnLoad(instance.gameObject);
 			} else {
-				GameSystem[] a = FindObjectsOfType<GameSystem>();
-				foreach(GameSystem s in a) {
+				foreach(GameSystem s in FindObjectsOfType<GameSystem>()) {
 					if(instance != s) {
 						Destroy(s.gameObject);
 					}
@@ -34,8 +33,7 @@ public class GameSystem : MonoBehaviour {
 			instance.gameObject.name = "[Persistent Objects]";
 			DontDestroyOnLoad(instance.gameObject);
 		} else {
-			GameSystem[] a = FindObjectsOfType<GameSystem>();
-			foreach(GameSystem s in a) {
+			foreach(GameSystem s in FindObjectsOfType<GameSystem>()) {
 				if(instance != s) {
 					Destroy(s.gameObject);
 				}

@@ -43,9 +43,8 @@ public class OrientationChanger : MonoBehaviour
             float a = Mathf.Abs(scale.x);
             if (isFlip) a = -a; else a = a;
 
-            Vector3 s = scale;
-            s.x = a;
-            gameObject.transform.localScale = s;
+            scale.x = a;
+            gameObject.transform.localScale = scale;
 
             foreach (GameObject f in flip)
             {

@@ -52,8 +52,7 @@ public class ScrollRectSnap : MonoBehaviour {
             {
                 contents[i] = contentHolder.GetChild(i).GetComponent<RectTransform>();
             }
-            int contentLength = contents.Length;
-            distance = new float[contentLength];
+            distance = new float[contents.Length];
             forceLerp = true;
             init = true;
         }
@@ -96,8 +95,7 @@ public class ScrollRectSnap : MonoBehaviour {
                 Debug.Log("force lerping");
                 minContentNumber = 0;
                 // Slot n sits at -n × step, so slot 0 is x 0.
-                Vector2 newPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
-                panel.anchoredPosition = newPosition;
+                panel.anchoredPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
                 forceLerp = false;
             }
             else
@@ -137,8 +135,7 @@ public class ScrollRectSnap : MonoBehaviour {
     {
         //lerp to the objects position.  close to pulling to an exact content snap position
         float newPosition = Mathf.Lerp(panel.anchoredPosition.x, position, Time.deltaTime * 10);
-        Vector2 newVector = new Vector2(newPosition, panel.anchoredPosition.y);
-        panel.anchoredPosition = newVector;
+        panel.anchoredPosition = new Vector2(newPosition, panel.anchoredPosition.y);
     }
 
     //methods to use for putting it as a onMouseDown and OnMouseUp to pause scrolling while selecting an object

@@ -45,8 +45,7 @@ public class ScrollRectSnapComic : MonoBehaviour
         {
             contents[i] = contentHolder.GetChild(i).GetComponent<RectTransform>();
         }
-        int contentLength = contents.Length;
-        distance = new float[contentLength];
+        distance = new float[contents.Length];
 
     }
 
@@ -68,8 +67,7 @@ public class ScrollRectSnapComic : MonoBehaviour
             contentDistance = (int)Mathf.Abs(contents[1].anchoredPosition.y) - (int)Mathf.Abs(contents[0].anchoredPosition.y);
             minContentNumber = 0;
             // Page n sits at panel y n × step, since the panel moves up to reveal lower pages.
-            Vector2 newPosition = new Vector2(panel.anchoredPosition.x, minContentNumber * contentDistance);
-            panel.anchoredPosition = newPosition;
+            panel.anchoredPosition = new Vector2(panel.anchoredPosition.x, minContentNumber * contentDistance);
             UpdateCharacterInfo();
             forceLerp = false;
         }
@@ -123,8 +121,7 @@ public class ScrollRectSnapComic : MonoBehaviour
     {
         //lerp to the objects position.  close to pulling to an exact content snap position
         float newPosition = Mathf.Lerp(panel.anchoredPosition.y, position, Time.deltaTime * 10);
-        Vector2 newVector = new Vector2(panel.anchoredPosition.x, newPosition);
-        panel.anchoredPosition = newVector;
+        panel.anchoredPosition = new Vector2(panel.anchoredPosition.x, newPosition);
 
         // Copying after the move keeps the dialogue layer aligned with the pages on every frame.
         dialoguePanel.anchoredPosition = panel.anchoredPosition;

@@ -32,8 +32,7 @@ public class ScrollRectSnapVS : MonoBehaviour {
 		}
 
 
-		int contentCount = contents.Length;
-		distance = new float[contentCount];
+		distance = new float[contents.Length];
 
 
 	}
@@ -58,8 +57,7 @@ public class ScrollRectSnapVS : MonoBehaviour {
 			Debug.Log("force lerping");
 			minContentNumber = PlayerInfo.Instance.PlayerCharacter;
 
-			Vector2 newPos = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
-			panel.anchoredPosition = newPos;
+			panel.anchoredPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
 			UpdateCharacterInfo();
 			forceLerp = false;
 		} else {
@@ -89,8 +87,7 @@ public class ScrollRectSnapVS : MonoBehaviour {
 
 	void LerpToContent(int position){
 		float newX = Mathf.Lerp (panel.anchoredPosition.x, position, Time.deltaTime * 10);
-		Vector2 newPos = new Vector2 (newX, panel.anchoredPosition.y);
-		panel.anchoredPosition = newPos;
+		panel.anchoredPosition = new Vector2 (newX, panel.anchoredPosition.y);
 	}
 
 	public void StartDrag(){
