@@ -23,7 +23,7 @@ public class AutoType : MonoBehaviour {
 
 
     private float waitTill = 0;
-    private int x;
+    private int lettersShown;
 
 
     void Awake() {
@@ -33,8 +33,8 @@ public class AutoType : MonoBehaviour {
     }
 
     //  Set new message for animation
-    public void ChangeMessage(string temp) {
-        message = temp;
+    public void ChangeMessage(string newMessage) {
+        message = newMessage;
         gameObject.GetComponent<Text>().text = string.Empty;
     }
 
@@ -43,7 +43,7 @@ public class AutoType : MonoBehaviour {
         gameObject.GetComponent<Text>().text = string.Empty;
         running = true;
         waitTill = 0;
-        x = 0;
+        lettersShown = 0;
     }
 
     //  (finish) Skip to last frame of animation
@@ -85,7 +85,7 @@ public class AutoType : MonoBehaviour {
         if (Time.realtimeSinceStartup < waitTill) {
             return;
         }
-        if (x >= message.Length) {
+        if (lettersShown >= message.Length) {
             return;
         }
         int showHowMany = Mathf.RoundToInt((Time.realtimeSinceStartup - waitTill) / letterPause);
@@ -99,11 +99,11 @@ public class AutoType : MonoBehaviour {
         if (showHowMany <= 0) showHowMany = 1;
         for (int i = 0; i < showHowMany; i++) {
             waitTill = Time.realtimeSinceStartup + letterPause;
-            x++;
-            if (message.ToCharArray()[x - 1] == '\n' && x < message.Length)
+            lettersShown++;
+            if (message.ToCharArray()[lettersShown - 1] == '\n' && lettersShown < message.Length)
                 continue;
 
-            if (x >= message.Length) {
+            if (lettersShown >= message.Length) {
                 running = false;
 
                 UIAudioLibrary.PlayTalkBeepEnd(); //play final beep that lasts longer
@@ -115,14 +115,14 @@ public class AutoType : MonoBehaviour {
                 //Instantly finish animation
             } else {
                 if (!ingame) {
-                    if (message.ToCharArray()[x - 1] == '.' ||
-                        message.ToCharArray()[x - 1] == '?' ||
-                     message.ToCharArray()[x - 1] == '!') {
+                    if (message.ToCharArray()[lettersShown - 1] == '.' ||
+                        message.ToCharArray()[lettersShown - 1] == '?' ||
+                     message.ToCharArray()[lettersShown - 1] == '!') {
 
-                        if (message.ToCharArray().Length > x &&
-                            (message.ToCharArray()[x] == '.' ||
-                            message.ToCharArray()[x] == '?' ||
-                            message.ToCharArray()[x] == '!'))
+                        if (message.ToCharArray().Length > lettersShown &&
+                            (message.ToCharArray()[lettersShown] == '.' ||
+                            message.ToCharArray()[lettersShown] == '?' ||
+                            message.ToCharArray()[lettersShown] == '!'))
                             continue;
 
                         waitTill += 0.5f;
@@ -159,18 +159,18 @@ public class AutoType : MonoBehaviour {
             blank = 0;
         }
 
-        if (x - blank < 0) {
-            blank -= x;
+        if (lettersShown - blank < 0) {
+            blank -= lettersShown;
         }
 
         string animatedString = string.Empty;
 
-        if (x - blank < 0) {
-            animatedString = "<color=#888888>" + full.Substring(0, x) + "</color>";
-            animatedString += "<color=#FF000000>" + full.Substring(x) + "</color>";
+        if (lettersShown - blank < 0) {
+            animatedString = "<color=#888888>" + full.Substring(0, lettersShown) + "</color>";
+            animatedString += "<color=#FF000000>" + full.Substring(lettersShown) + "</color>";
         }
         else {
-            animatedString = full.Substring(0, x - blank);
+            animatedString = full.Substring(0, lettersShown - blank);
 
             for (int y = blank; y > 0; y--) {
                 string opa = "CCCCCC";
@@ -191,12 +191,12 @@ public class AutoType : MonoBehaviour {
                 }
                 else {
                     animatedString = animatedString + "<color=#" + opa + ">";
-                    animatedString += full.Substring((x - y), 1);
+                    animatedString += full.Substring((lettersShown - y), 1);
                     animatedString += "</color>";
                 }
             }
 
-            animatedString += "<color=#FF000000>" + full.Substring(x) + "</color>";
+            animatedString += "<color=#FF000000>" + full.Substring(lettersShown) + "</color>";
         }
 
         

@@ -33,7 +33,7 @@ public class ButtonTogglePlaySounds : MonoBehaviour {
             }
             else if (gameObject.GetComponent<UnityEngine.UI.Toggle>())
             {
-                gameObject.GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(delegate (bool a)
+                gameObject.GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(delegate (bool isOn)
                 {
                     // Reads the toggle's current state rather than the bool argument; after a
                     // value change the two hold the same value.

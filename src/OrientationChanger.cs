@@ -40,10 +40,10 @@ public class OrientationChanger : MonoBehaviour
             Vector3 scale = gameObject.transform.localScale;
             // Mathf.Abs makes each pass repeatable: running it again with the same flip state
             // leaves the scale unchanged.
-            float a = Mathf.Abs(scale.x);
-            if (isFlip) a = -a; else a = a;
+            float scaleX = Mathf.Abs(scale.x);
+            if (isFlip) scaleX = -scaleX;
 
-            scale.x = a;
+            scale.x = scaleX;
             gameObject.transform.localScale = scale;
 
             foreach (GameObject f in flip)

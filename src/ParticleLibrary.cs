@@ -37,8 +37,8 @@ public class ParticleLibrary : MonoBehaviour
 		}
 		
 		for (int i =0; i < particleSet.Length; i++) {
-			foreach (SpawnableData obj in particleSet[i].particles) {
-				obj.Init ();
+			foreach (SpawnableData particle in particleSet[i].particles) {
+				particle.Init ();
 			}
 		}
 	}
@@ -91,9 +91,9 @@ public class ParticleLibrary : MonoBehaviour
 		if (GameSettings.GetVisuals () == 0) {
 			return null;
 		}
-		foreach (ParticleLibrarySet obj in current.particleSet) {
-			if (obj.name == particleName) {
-				GameObject gameObjParticle = obj.particles [Random.Range (0, obj.particles.Length)].GetSpawn ();
+		foreach (ParticleLibrarySet set in current.particleSet) {
+			if (set.name == particleName) {
+				GameObject gameObjParticle = set.particles [Random.Range (0, set.particles.Length)].GetSpawn ();
 				gameObjParticle.transform.position = pos;
 				gameObjParticle.transform.LookAt (look);
 				gameObjParticle.transform.localScale = new Vector3 (1, 1, 1);
@@ -110,9 +110,9 @@ public class ParticleLibrary : MonoBehaviour
 		if (GameSettings.GetVisuals () == 0) {
 			return null;
 		}
-		foreach (ParticleLibrarySet obj in current.particleSet) {
-			if (obj.name == particleName) {
-				GameObject gameObjParticle = obj.particles [Random.Range (0, obj.particles.Length)].GetSpawn ();
+		foreach (ParticleLibrarySet set in current.particleSet) {
+			if (set.name == particleName) {
+				GameObject gameObjParticle = set.particles [Random.Range (0, set.particles.Length)].GetSpawn ();
 				gameObjParticle.transform.position = pos;
 				gameObjParticle.transform.localRotation = rot;
 				gameObjParticle.transform.localScale = new Vector3 (1, 1, 1);

@@ -216,18 +216,18 @@ public class PromptOnLagGraphicsSettings : MonoBehaviour {
 
         // When GetBattery returns false the limit is 20 fps, otherwise 40. For example, low
         // readings peaking at 35 prompt under the 40 limit but not under the 20 one.
-        float gameSpeed = lowestAllowedLag;
+        float fpsLimit = lowestAllowedLag;
         if (!GameSettings.GetBattery())
         {
-            gameSpeed = lowestAllowedLagWithBatterySave;
+            fpsLimit = lowestAllowedLagWithBatterySave;
         }
 
         if (textUI != null)
         {
-            textUI.text = "highestFrameRate:"+ highestFrameRate + " fpsLimit:"+ gameSpeed;
+            textUI.text = "highestFrameRate:"+ highestFrameRate + " fpsLimit:"+ fpsLimit;
         }
         //PROMPT
-        if (highestFrameRate < gameSpeed)
+        if (highestFrameRate < fpsLimit)
         {
             PopupLowGraphics();
         }

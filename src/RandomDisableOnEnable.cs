@@ -12,11 +12,11 @@ public class RandomDisableOnEnable : MonoBehaviour {
 
     private void OnEnable() {
 
-        int totalObjects = lastDisable;
-        if (totalObjects == -1 || !alternateDisable) {
-            totalObjects = objectsToDisable.Length-1;
+        int highestIndex = lastDisable;
+        if (highestIndex == -1 || !alternateDisable) {
+            highestIndex = objectsToDisable.Length-1;
         }
-        int random = AdvanceRandom.Range(0, totalObjects + 1);
+        int random = AdvanceRandom.Range(0, highestIndex + 1);
 
         for (int i = 0; i < objectsToDisable.Length; i++) {
             objectsToDisable[i].SetActive(false);

@@ -20,15 +20,15 @@ public class SceneSwitchAnimationIntro : MonoBehaviour
 		}
 	}
 
-	public void ChangeScene(string temp)
+	public void ChangeScene(string sceneName)
 	{
 		//change screen
-        if (animate) StartCoroutine(Load(temp));
+        if (animate) StartCoroutine(Load(sceneName));
 		else 
         {
 			animate = true;
 			CleanUp ();
-			Application.LoadLevel (temp);
+			Application.LoadLevel (sceneName);
 		}
 	}
 

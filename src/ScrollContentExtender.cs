@@ -26,9 +26,9 @@ public class ScrollContentExtender : MonoBehaviour {
         ExtendScrollContent(extendTo);
     }
 
-    public void ExtendScrollContent(Transform obj)
+    public void ExtendScrollContent(Transform newExtendTo)
     {
-        extendTo = obj.GetComponent<RectTransform>(); //sets the end point of the extention
+        extendTo = newExtendTo.GetComponent<RectTransform>(); //sets the end point of the extention
         Extend(GetDifference); //extends the content
     }
 
