@@ -59,7 +59,7 @@ public class AssetRandomizer : MonoBehaviour {
 		}
 	}
 	public void InstantRandomAvatar(){
-		bool cont = false;
+		bool found = false;
 
 		int count = 0;
 
@@ -75,9 +75,9 @@ public class AssetRandomizer : MonoBehaviour {
 				int rand = Random.Range (0, AssetList.Instance.avatar.Length);
 				if (PlayerInfo.Instance.CheckIfUnlocked (UnlockableItemType.Avatar, rand) && rand != PlayerInfo.Instance.PlayerCharacter) {
 					avatarID = rand;
-					cont = true;
+					found = true;
 				}
-			} while (!cont);
+			} while (!found);
 		}
 		AssetList.Instance.EquipAvatar (avatarID);
 	}

@@ -38,14 +38,14 @@ public class AvatarLoader : MonoBehaviour
 		}
 		if (!initialized) {
 
-			int o = 0;
+			int prefabIndex = 0;
 			if (infoPanel){
 				for (int i = 0; i < AssetList.Instance.avatar.Length; ++i)
 				{
-					GameObject avatarTemp = Instantiate(avatar[o]);
+					GameObject avatarTemp = Instantiate(avatar[prefabIndex]);
 					avatarTemp.GetComponent<AvatarUI> ().data = AssetList.Instance.avatar [i];
 
-					GameObject avatarInfo = Instantiate(avatarInfoPanel[o]);
+					GameObject avatarInfo = Instantiate(avatarInfoPanel[prefabIndex]);
 					avatarTemp.GetComponent<AvatarUI> ().avatarInfoPanel = avatarInfo.GetComponent<AvatarInfoPanel>();
 					avatarInfo.GetComponent<AvatarInfoPanel> ().avatarUI = avatarTemp.GetComponent<AvatarUI>();
 
@@ -61,9 +61,9 @@ public class AvatarLoader : MonoBehaviour
 					avatarInfo.gameObject.GetComponent<RectTransform> ().rotation = Quaternion.identity;
 					avatarInfo.gameObject.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (0, 0, 0);
 
-					o++;
-					if (o>=avatar.Length){
-						o = 0;
+					prefabIndex++;
+					if (prefabIndex>=avatar.Length){
+						prefabIndex = 0;
 					}
 				}
 			}
@@ -71,17 +71,17 @@ public class AvatarLoader : MonoBehaviour
 			{
 				for (int i = 0; i < AssetList.Instance.avatar.Length; ++i)
 				{
-					GameObject avatarTemp = Instantiate(avatar[o]);
+					GameObject avatarTemp = Instantiate(avatar[prefabIndex]);
 					avatarTemp.GetComponent<AvatarUI> ().data = AssetList.Instance.avatar [i];
 					avatarTemp.transform.SetParent (avatarHolder.transform);
 					avatarTemp.GetComponent<AvatarUI> ().LoadData ();
 					avatarTemp.gameObject.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
 					avatarTemp.gameObject.GetComponent<RectTransform> ().rotation = Quaternion.identity;
 					avatarTemp.gameObject.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (0, 0, 0);
-					o++;
-					if (o >= avatar.Length)
+					prefabIndex++;
+					if (prefabIndex >= avatar.Length)
 					{
-						o = 0;
+						prefabIndex = 0;
 					}
 				}
 			}

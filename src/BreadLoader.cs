@@ -12,7 +12,7 @@ public class BreadLoader : MonoBehaviour {
 	public bool equipBuns = true;
 	public BreadSetChecker breadSetChecker;
 	GameObject[] list;
-	GameObject temp;
+	GameObject slotTemp;
 	GameObject bunTemp;
 	// Use this for initialization
 	void OnEnable () {
@@ -27,16 +27,16 @@ public class BreadLoader : MonoBehaviour {
 		Bread[] breads = Resources.LoadAll<Bread> ("Breads");
 		list = new GameObject[breads.Length];
 		for (int i = 0; i < breads.Length; i++) {
-			temp = Instantiate (breads [i].isBought ? slot : slotNS);
-			temp.transform.SetParent (bunHolder.transform);
-			temp.GetComponent<BreadUIContainer> ().data = breads [i];
-			temp.GetComponent<BreadUIContainer> ().LoadData ();
+			slotTemp = Instantiate (breads [i].isBought ? slot : slotNS);
+			slotTemp.transform.SetParent (bunHolder.transform);
+			slotTemp.GetComponent<BreadUIContainer> ().data = breads [i];
+			slotTemp.GetComponent<BreadUIContainer> ().LoadData ();
 			bunTemp = Instantiate (bun);
-			bunTemp.transform.SetParent (temp.transform);
+			bunTemp.transform.SetParent (slotTemp.transform);
 			bunTemp.GetComponent<BreadUI> ().data = breads [i];
-			bunTemp.GetComponent<BreadUI> ().startParent = temp.transform;
+			bunTemp.GetComponent<BreadUI> ().startParent = slotTemp.transform;
 			bunTemp.GetComponent<BreadUI> ().LoadData ();
-			list [i] = temp;
+			list [i] = slotTemp;
 		}
 	}
 	void Update () {
@@ -55,13 +55,13 @@ public class BreadLoader : MonoBehaviour {
 	public void EquipBun () {
 		if (!equipBuns)
 			return;
-		int[] temp = PlayerInfo.Instance.BreadSetArray;
+		int[] equippedBuns = PlayerInfo.Instance.BreadSetArray;
 		RemoveBuns ();
 		for (int j = 0; j < breadSetChecker.slot.Length; j++){
 			for (int i =0; i < list.Length  ; i++){
 				if(list[i].transform.childCount >= 2){
 					Transform bunTemp = list[i].transform.FindChild ("BreadStore(Clone)");
-					if (bunTemp.GetComponent<BreadUI> ().data.index == temp [j]) {
+					if (bunTemp.GetComponent<BreadUI> ().data.index == equippedBuns [j]) {
 						bunTemp.GetComponent<BreadUI> ().onSlot = true;
 						bunTemp.GetComponent<BreadUI> ().onSlotPreviously = true;
 						bunTemp.GetComponent<BreadUI> ().isBought = true;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class BreadSetChecker : MonoBehaviour {
 	public GameObject[] slot;
 	public Button saveButton;
-    int[] temp = new int[6];
+    int[] slotBuns = new int[6];
     public static bool full = false;
 	void Update () {
 		IsBreadSetComplete ();
@@ -19,7 +19,7 @@ public class BreadSetChecker : MonoBehaviour {
                 saveButton.interactable = false;
                 return;
             }
-            temp[i] = slot[i].transform.GetComponent<Slot>().index;
+            slotBuns[i] = slot[i].transform.GetComponent<Slot>().index;
         }
         full = true;
 		saveButton.interactable = true;
@@ -27,7 +27,7 @@ public class BreadSetChecker : MonoBehaviour {
     public void SaveBreadSet()
     {
         IsBreadSetComplete();
-        PlayerInfo.Instance.BreadSetArray = temp;
+        PlayerInfo.Instance.BreadSetArray = slotBuns;
 
     }
 }

@@ -48,13 +48,13 @@ public class CheatEngine : MonoBehaviour
 
     public void ResetPrefs() 
     {
-        var objPSs = FindObjectsOfType<GameSystem>();
+        var gameSystems = FindObjectsOfType<GameSystem>();
         
-        foreach (var objPS in objPSs)
+        foreach (var gameSystem in gameSystems)
         {
             // Off at once, so what the systems save as they go off is written before DeleteAll, not after.
-            objPS.gameObject.SetActive(false);
-            Destroy(objPS.gameObject);
+            gameSystem.gameObject.SetActive(false);
+            Destroy(gameSystem.gameObject);
         }
         
         
@@ -71,22 +71,22 @@ public class CheatEngine : MonoBehaviour
     {
         if(MissionMapUI.Instance) 
         {
-            foreach (var obj in MissionMapUI.Instance.mapButtons) 
+            foreach (var mapButton in MissionMapUI.Instance.mapButtons) 
             {
-                if(obj.GetComponent<MissionButton>())
+                if(mapButton.GetComponent<MissionButton>())
                 { 
-                    PlayerInfo.Instance.UnlockMission(obj.GetComponent<MissionButton>().missionSetID);
+                    PlayerInfo.Instance.UnlockMission(mapButton.GetComponent<MissionButton>().missionSetID);
                 debugger.text+="restart game to see effect";
                 }
             }
         }
         else if(MissionGoalLoader.Instance)
         {
-            foreach (var obj in MissionGoalLoader.Instance.mapButtons) 
+            foreach (var mapButton in MissionGoalLoader.Instance.mapButtons) 
             {
-                if(obj.GetComponent<MissionButton>())
+                if(mapButton.GetComponent<MissionButton>())
                 { 
-                    PlayerInfo.Instance.UnlockMission(obj.GetComponent<MissionButton>().missionSetID);
+                    PlayerInfo.Instance.UnlockMission(mapButton.GetComponent<MissionButton>().missionSetID);
                     debugger.text+="restart game to see effect";
                 }
             }

@@ -78,10 +78,10 @@ public class DailyBonusDisplay : MonoBehaviour {
     public void CollectBonus()
     {
         UnityEngine.Object resource = Resources.Load("Upgrades/Misc/DAILY BONUS " + (PlayerInfo.Instance.DailyBonusCounter + 1));
-        GameObject gameObject = resource as GameObject;
+        GameObject dailyBonus = resource as GameObject;
         PopupSystem.Instance.Open(Popups.ReceiveReward);
-        PlayerInfo.Instance.AddBreadCurrency(gameObject.GetComponent<PlayerUpgrade>().GetPrice());
-        RewardItems.Instance.SetReward(gameObject.GetComponent<PlayerUpgrade>().GetPrice());
+        PlayerInfo.Instance.AddBreadCurrency(dailyBonus.GetComponent<PlayerUpgrade>().GetPrice());
+        RewardItems.Instance.SetReward(dailyBonus.GetComponent<PlayerUpgrade>().GetPrice());
         PlayerInfo.Instance.DailyBonusCounter += 1;
         UpdateUI(true);
 

@@ -17,8 +17,8 @@ public class GameCenter : MonoBehaviour {
 				instance.gameObject.name = "[GameCenter System]";
 				DontDestroyOnLoad(instance.gameObject);
 			} else {
-				GameCenter[] a = FindObjectsOfType<GameCenter>();
-				foreach(GameCenter s in a) {
+				GameCenter[] gameCenters = FindObjectsOfType<GameCenter>();
+				foreach(GameCenter s in gameCenters) {
 					if(instance != s) {
 						Destroy(s.gameObject);
 					}
@@ -34,8 +34,8 @@ public class GameCenter : MonoBehaviour {
 			instance.gameObject.name = "[GameCenter System]";
 			DontDestroyOnLoad(instance.gameObject);
 		} else {
-			GameCenter[] a = FindObjectsOfType<GameCenter>();
-			foreach(GameCenter s in a) {
+			GameCenter[] gameCenters = FindObjectsOfType<GameCenter>();
+			foreach(GameCenter s in gameCenters) {
 				if(instance != s) {
 					Destroy(s.gameObject);
 				}

@@ -128,27 +128,27 @@ public class LifeSystem : MonoBehaviour
     }
     /// <summary>
     /// Converts whole intervals of away time into lives and leaves the remainder in timer, so the
-    /// countdown resumes partway. With timePerLife 15, l = 40 adds two lives and sets timer to 10.
+    /// countdown resumes partway. With timePerLife 15, secondsAway = 40 adds two lives and sets timer to 10.
     /// </summary>
     public void CheckIfEnergyWaitTimeOver()
     {
-        DateTime timePassed = DateTime.FromBinary(oldTime);
-        Debug.Log("TIME OLD " + timePassed);
+        DateTime lastDisableTime = DateTime.FromBinary(oldTime);
+        Debug.Log("TIME OLD " + lastDisableTime);
         Debug.Log("TIME NOW " + System.DateTime.Now);
-        TimeSpan timeTaken = System.DateTime.Now.Subtract(timePassed);
+        TimeSpan timeTaken = System.DateTime.Now.Subtract(lastDisableTime);
         Debug.Log("TIME PASSED:" + timeTaken.Seconds);
 
         if (Life < maxLife)
         {
             // Whole intervals of the time away become lives, up to maxLife; the rest stays in
             // timer, so the countdown resumes partway.
-            long l = (long)timeTaken.TotalSeconds;
-            while (l >= timePerLife && Life < maxLife)
+            long secondsAway = (long)timeTaken.TotalSeconds;
+            while (secondsAway >= timePerLife && Life < maxLife)
             {
-                l -= timePerLife;
+                secondsAway -= timePerLife;
                 AddLife();
             }
-            timer = Life < maxLife ? (int)l : 0;
+            timer = Life < maxLife ? (int)secondsAway : 0;
         }
         UpdateLifeDisplay();
     }

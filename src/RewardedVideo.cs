@@ -54,9 +54,9 @@ public class RewardedVideo : MonoBehaviour {
 	{
 		while (videoAdCurtain.localScale.y <= 1f)
 		{
-			Vector2 temp = videoAdCurtain.localScale;
-			temp.y += Time.unscaledDeltaTime * 2f;
-			videoAdCurtain.localScale = temp;
+			Vector2 scale = videoAdCurtain.localScale;
+			scale.y += Time.unscaledDeltaTime * 2f;
+			videoAdCurtain.localScale = scale;
 			yield return new WaitForEndOfFrame ();
 		}
         yield return StartCoroutine (CoroutineUtilities.WaitForRealTime (0.5f));
@@ -78,9 +78,9 @@ public class RewardedVideo : MonoBehaviour {
 		puzzleChangeGameType.FreeReplay ();
 		while (videoAdCurtain.localScale.y > 0f)
 		{
-			Vector2 temp = videoAdCurtain.localScale;
-			temp.y -= Time.unscaledDeltaTime * 5f;
-			videoAdCurtain.localScale = temp;
+			Vector2 scale = videoAdCurtain.localScale;
+			scale.y -= Time.unscaledDeltaTime * 5f;
+			videoAdCurtain.localScale = scale;
 			yield return new WaitForEndOfFrame ();
 		}
 		CurtainReset ();

@@ -42,8 +42,8 @@ public class TableCog : MonoBehaviour {
 			if (lift.engine.puzzleCanvas.AColumnIsFull())
 			{
 				shake += Time.deltaTime;
-				float shakeSpam = 0.02f;
-				if(shake>shakeSpam)
+				float shakeInterval = 0.02f;
+				if(shake>shakeInterval)
 				{
 					selfPos.z = Random.Range(0.02f,0.03f);
 					
@@ -53,7 +53,7 @@ public class TableCog : MonoBehaviour {
 					howFast -=20;
 					transform.Rotate(howFast*Time.deltaTime,0,0,useSelf?Space.Self:Space.World);
 
-					shake -=shakeSpam;
+					shake -=shakeInterval;
 				}
 			}
 

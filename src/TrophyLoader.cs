@@ -16,10 +16,10 @@ public class TrophyLoader : MonoBehaviour {
     {
         if (!initialized)
         {
-            int o = 0;
+            int prefabIndex = 0;
             foreach (Trophy customer in Resources.LoadAll<Trophy>("Customers"))
             {
-                GameObject trophyTemp = Instantiate(trophy[o]);
+                GameObject trophyTemp = Instantiate(trophy[prefabIndex]);
                 trophyTemp.transform.SetParent(trophyHolder.transform);
                 trophyTemp.GetComponent<TrophyUI>().data = customer;
                 trophyTemp.GetComponent<TrophyUI>().trophyInfoPanel = trophyInfoPanel;
@@ -28,10 +28,10 @@ public class TrophyLoader : MonoBehaviour {
                 {
                     unlockedNumber++;
                 }
-                o++;
-                if (o >= trophy.Length)
+                prefabIndex++;
+                if (prefabIndex >= trophy.Length)
                 {
-                    o = 0;
+                    prefabIndex = 0;
                 }
             }
             trophyNumber.text = unlockedNumber.ToString();
