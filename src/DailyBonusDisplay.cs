@@ -77,8 +77,7 @@ public class DailyBonusDisplay : MonoBehaviour {
 
     public void CollectBonus()
     {
-        UnityEngine.Object resource = Resources.Load("Upgrades/Misc/DAILY BONUS " + (PlayerInfo.Instance.DailyBonusCounter + 1));
-        GameObject dailyBonus = resource as GameObject;
+        GameObject dailyBonus = Resources.Load("Upgrades/Misc/DAILY BONUS " + (PlayerInfo.Instance.DailyBonusCounter + 1)) as GameObject;
         PopupSystem.Instance.Open(Popups.ReceiveReward);
         PlayerInfo.Instance.AddBreadCurrency(dailyBonus.GetComponent<PlayerUpgrade>().GetPrice());
         RewardItems.Instance.SetReward(dailyBonus.GetComponent<PlayerUpgrade>().GetPrice());
@@ -103,8 +102,7 @@ public class DailyBonusDisplay : MonoBehaviour {
 
     IEnumerator AnimateConsistentBonus()
     {
-        UnityEngine.Object fromResource = Resources.Load("Upgrades/Misc/DAILY BONUS BONUS");
-        GameObject tempResourceObject = fromResource as GameObject;
+        GameObject tempResourceObject = Resources.Load("Upgrades/Misc/DAILY BONUS BONUS") as GameObject;
 
         while (PopupSystem.Instance.receivedReward.gameObject.activeSelf == true)
         {

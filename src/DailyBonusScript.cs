@@ -85,8 +85,7 @@ public class DailyBonusScript : MonoBehaviour
 
     public bool CheckIfMissedABonus()
     {
-        TimeSpan tempTime = (PlayerInfo.Instance.DailyBonusTime - System.DateTime.Now);
-        if (tempTime.TotalDays < -1)
+        if ((PlayerInfo.Instance.DailyBonusTime - System.DateTime.Now).TotalDays < -1)
         {
             return true;
         }

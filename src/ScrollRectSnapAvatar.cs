@@ -43,8 +43,7 @@ public class ScrollRectSnapAvatar : ScrollRectSnap
         {
             contents[i] = contentHolder.GetChild(i).GetComponent<RectTransform>();
         }
-        int contentLength = contents.Length;
-        distance = new float[contentLength];
+        distance = new float[contents.Length];
     }
     // Update is called once per frame
     void Update()
@@ -83,8 +82,7 @@ public class ScrollRectSnapAvatar : ScrollRectSnap
             if (forceLerp)
             {
                 minContentNumber = 0;
-                Vector2 newPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
-                panel.anchoredPosition = newPosition;
+                panel.anchoredPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
                 // Fills the panel for the first avatar as soon as the jump lands.
                 UpdateCharacterInfo();
                 forceLerp = false;
@@ -127,8 +125,7 @@ public class ScrollRectSnapAvatar : ScrollRectSnap
     {
         //lerp to the objects position.  close to pulling to an exact content snap position
         float newPosition = Mathf.Lerp(panel.anchoredPosition.x, position, Time.deltaTime * 10);
-        Vector2 newVector = new Vector2(newPosition, panel.anchoredPosition.y);
-        panel.anchoredPosition = newVector;
+        panel.anchoredPosition = new Vector2(newPosition, panel.anchoredPosition.y);
 
     }
 
@@ -162,8 +159,7 @@ public class ScrollRectSnapAvatar : ScrollRectSnap
     {
         minContentNumber = 0;
         // This is the same first-slot position as the initial jump, x 0.
-        Vector2 newPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
-        panel.anchoredPosition = newPosition;
+        panel.anchoredPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
         UpdateCharacterInfo();
         // Left false because the reset to the first item has just been done here.
         forceLerp = false;

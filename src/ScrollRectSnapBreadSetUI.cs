@@ -46,8 +46,7 @@ public class ScrollRectSnapBreadSetUI : ScrollRectSnap {
             }
         }
 
-        int contentLength = contents.Length;
-        distance = new float[contentLength];
+        distance = new float[contents.Length];
     }
 
 }

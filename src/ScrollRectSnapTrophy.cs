@@ -36,8 +36,7 @@ public class ScrollRectSnapTrophy : MonoBehaviour {
 		}
 
 
-		int contentCount = contents.Length;
-		distance = new float[contentCount];
+		distance = new float[contents.Length];
 
 
 	}
@@ -61,8 +60,7 @@ public class ScrollRectSnapTrophy : MonoBehaviour {
 		if (forceLerp) {
 			Debug.Log("force lerping");
 			minContentNumber = 0;
-			Vector2 newPos = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
-			panel.anchoredPosition = newPos;
+			panel.anchoredPosition = new Vector2(minContentNumber * -contentDistance, panel.anchoredPosition.y);
 			UpdateCharacterInfo();
 			forceLerp = false;
 		} else {
@@ -92,8 +90,7 @@ public class ScrollRectSnapTrophy : MonoBehaviour {
 
 	void LerpToContent(int position){
 		float newX = Mathf.Lerp (panel.anchoredPosition.x, position, Time.deltaTime * 10);
-		Vector2 newPos = new Vector2 (newX, panel.anchoredPosition.y);
-		panel.anchoredPosition = newPos;
+		panel.anchoredPosition = new Vector2 (newX, panel.anchoredPosition.y);
 	}
 
 	public void StartDrag(){

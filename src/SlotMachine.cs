@@ -59,8 +59,7 @@ public class SlotMachine : MonoBehaviour
 
 		for (int i = 0; i < ObjectPackages.Length; i++)
 		{
-			GameObject tempGameObject = ((GameObject) ObjectPackages[i]);
-			slotEntries[i] = tempGameObject.GetComponent<SlotEntry>();
+			slotEntries[i] = ((GameObject) ObjectPackages[i]).GetComponent<SlotEntry>();
 		}
 		slotEntries[slotEntries.Length - 1] = priceNone;
 

@@ -23,8 +23,7 @@ public class StatBoard : MonoBehaviour
     private void Awake()
     {
         TimeSpan ts = TimeSpan.FromSeconds(PlayerPrefs.GetFloat("ElapsedTime"));
-        string text = string.Format("{0:D1}:{1:D2}", ts.Minutes, ts.Seconds);
-        time.text = "Time: " + text;
+        time.text = "Time: " + string.Format("{0:D1}:{1:D2}", ts.Minutes, ts.Seconds);
 
         int[] soldSet = PlayerInfo.Instance.BreadSetArray;
 

@@ -52,8 +52,7 @@ public class UpgradeUI : MonoBehaviour
     // Return The Name of the Upgrade
     public string GetName()
     {
-        Upgrade currentUpgrade = skillLoader.puzzleUpgradeSystem.upgrades[index];
-        return currentUpgrade.name;
+        return skillLoader.puzzleUpgradeSystem.upgrades[index].name;
     }
     // Load Data
     public void LoadData()
