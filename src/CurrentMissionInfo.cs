@@ -56,12 +56,12 @@ public class CurrentMissionInfo : MonoBehaviour
 		if (!ingame)
 			toggle.isOn = false;
 
-		MissionType t = MissionSystem.Instance.ReturnCurrentMissionType();
+		MissionType missionType = MissionSystem.Instance.ReturnCurrentMissionType();
 		int missionGoal = MissionSystem.Instance.ReturnCurrentMissionGoal();
 		int bread = MissionSystem.Instance.ReturnCurrentMissionBread();
 
 		string missionMessage = string.Empty;
-		switch (t)
+		switch (missionType)
 		{
 			case MissionType.Score:
 				missionMessage += "Score " + ScoreText.ScoreConvert(missionGoal); break;

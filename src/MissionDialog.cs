@@ -30,10 +30,10 @@ public class MissionDialog : MonoBehaviour{
     }
 
     // This function updates the dialogbox
-    public void UpdateDialog(string h1, int imageId, MissionSet mapMissionTemp)
+    public void UpdateDialog(string h1, int imageId, MissionSet missionSet)
     {
         missionCompleteGraphic.SetActive(false);
-        mapMission = mapMissionTemp;
+        mapMission = missionSet;
         canvasGroup.alpha = 1;
         message.text = string.Empty;
         header.text = h1;

@@ -4,7 +4,7 @@
  * the latest button can be scrolled to, and centres the map pointer on the current mission. Later,
  * buttons call SetClickedMission and then AnimateBalloonNoExtend, and a coroutine walks the
  * pointer to the clicked mission while easing the content's anchored position. Start must run
- * before any walk, because the walk, HeightToAdd and SnapTo depend on clickedMission and
+ * before any walk, because the walk, ContentHeight and SnapTo depend on clickedMission and
  * latestMission.
  */
 using System.Collections;
@@ -144,7 +144,7 @@ public class MissionGoalLoader : MonoBehaviour
     public void ExtendScrollContent()
     {
         // The computed value replaces the content height rather than adding to it.
-        scrollContent.sizeDelta = new Vector2(scrollContent.sizeDelta.x, HeightToAdd);
+        scrollContent.sizeDelta = new Vector2(scrollContent.sizeDelta.x, ContentHeight);
     }
     
     /// <summary>
@@ -152,7 +152,7 @@ public class MissionGoalLoader : MonoBehaviour
     /// the latest button, plus half the screen and half the button. For example, a gap of 3000 on a
     /// 1920-pixel screen with a 100-unit button gives 3000 + 960 + 50 = 4010.
     /// </summary>
-    private float HeightToAdd
+    private float ContentHeight
     {
         get
         {
@@ -326,9 +326,9 @@ public class MissionGoalLoader : MonoBehaviour
         }
     }
 
-    private void SetPointer(Transform lerp)
+    private void SetPointer(Transform target)
     {
-        mapPointer.transform.position = lerp.position;
+        mapPointer.transform.position = target.position;
     }
 
 }

@@ -83,24 +83,22 @@ public class MissionMapUI : MonoBehaviour
 
 	private void Start()
 	{
-		if ((float)Screen.height < 1136f)
+		if (Screen.height < 1136f)
 		{
 			MissionMapUI.screenHeight = 1136f;
 		}
 		else
 		{
-			MissionMapUI.screenHeight = (float)Screen.height;
+			MissionMapUI.screenHeight = Screen.height;
 		}
 		Debug.LogError("ScreenHeight is " + MissionMapUI.screenHeight);
 		scrollRect.enabled = false;
 		int pointerCount = 0;
-		MapChapter[] chapters = this.mapChapters;
-		foreach (MapChapter mapChapter in chapters)
+		foreach (MapChapter mapChapter in mapChapters)
 		{
-			Transform[] mapPointers = mapChapter.mapPointers;
-			foreach (Transform pointer in mapPointers)
+			foreach (Transform pointer in mapChapter.mapPointers)
 			{
-				if ((bool)pointer.GetComponent<MissionButton>())
+				if (pointer.GetComponent<MissionButton>())
 				{
 					pointer.GetComponent<MissionButton>().missionSetID = pointerCount;
 					pointer.GetComponent<MissionButton>().CheckMission();
@@ -111,13 +109,11 @@ public class MissionMapUI : MonoBehaviour
 		mapButtons = new GameObject[pointerCount];
 		bool latestFound = false;
 		pointerCount = 0;
-		MapChapter[] chaptersAgain = this.mapChapters;
-		foreach (MapChapter chapter in chaptersAgain)
+		foreach (MapChapter chapter in mapChapters)
 		{
-			Transform[] mapPointers = chapter.mapPointers;
-			foreach (Transform missionPointer in mapPointers)
+			foreach (Transform missionPointer in chapter.mapPointers)
 			{
-				if ((bool)missionPointer.GetComponent<MissionButton>())
+				if (missionPointer.GetComponent<MissionButton>())
 				{
 					if (missionPointer.GetComponent<MissionButton>().missionSetID == PlayerInfo.Instance.PlayerCurrentMission)
 					{
@@ -165,8 +161,7 @@ public class MissionMapUI : MonoBehaviour
 		mapPointer.transform.position = to.position;
 		float scrollY = (0f - mapPointer.transform.position.z) * (MissionMapUI.screenHeight / 2f);
 		scrollY += MissionMapUI.screenHeight / 8f;
-		Vector2 anchoredPosition = new Vector2(scrollRect.content.anchoredPosition.x, scrollY);
-		scrollRect.content.anchoredPosition = anchoredPosition;
+		scrollRect.content.anchoredPosition = new Vector2(scrollRect.content.anchoredPosition.x, scrollY);
 		mainGraphicsRaycaster.enabled = true;
 		MissionMapUI.disableMapTouch = false;
 		scrollRect.enabled = true;
@@ -232,13 +227,13 @@ public class MissionMapUI : MonoBehaviour
 			while (elapsedTime < 1f)
 			{
 				elapsedTime += Time.deltaTime;
-				if ((bool)Camera.main)
+				if (Camera.main)
 				{
 					Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, 1.2f, Time.deltaTime * 8f);
 				}
 				yield return new WaitForEndOfFrame();
 			}
-			if ((bool)Camera.main)
+			if (Camera.main)
 			{
 				Camera.main.orthographicSize = 1.2f;
 			}
@@ -264,7 +259,7 @@ public class MissionMapUI : MonoBehaviour
 		int visibleId = 0;
 		for (int i = 0; i < mapChapters.Length; i++)
 		{
-			if (scrollCamera.position.z > (float)(i + 1) * chapterLength)
+			if (scrollCamera.position.z > (i + 1) * chapterLength)
 			{
 				visibleId = i;
 				continue;
@@ -330,7 +325,7 @@ public class MissionMapUI : MonoBehaviour
 
 	public void SetLatestMission(MissionButton button)
 	{
-		if ((bool)latestMission)
+		if (latestMission)
 		{
 			latestMission.transform.localScale = new Vector3(0.06f, 0.035f, 1f);
 		}
@@ -354,8 +349,7 @@ public class MissionMapUI : MonoBehaviour
 	{
 		mapPointer.transform.position = replayMissionButton.transform.position;
 		float y = (0f - mapPointer.transform.position.z) * (MissionMapUI.screenHeight / 2f) + MissionMapUI.screenHeight / 8f;
-		Vector2 anchoredPosition = new Vector2(scrollRect.content.anchoredPosition.x, y);
-		scrollRect.content.anchoredPosition = anchoredPosition;
+		scrollRect.content.anchoredPosition = new Vector2(scrollRect.content.anchoredPosition.x, y);
 	}
 
 	public float GetDistanceFromTo(Transform from, Transform to)
@@ -374,7 +368,7 @@ public class MissionMapUI : MonoBehaviour
 		}
 		y += MissionMapUI.screenHeight / 2f;
 		scrollRect.content.sizeDelta = new Vector2(scrollRect.content.sizeDelta.x, y);
-		if ((bool)mapFog)
+		if (mapFog)
 		{
 			mapFog.Check();
 		}

@@ -4,8 +4,7 @@ public class MissionSetLoader : MonoBehaviour
 {
 	public static void ChangeMissionSet(int missionSetID)
 	{
-		Object loaded = Resources.Load("MissionSets/" + missionSetID);
-		MissionSet missionSet = ((GameObject)loaded).GetComponent<MissionSet>();
+		MissionSet missionSet = ((GameObject)Resources.Load("MissionSets/" + missionSetID)).GetComponent<MissionSet>();
 	}
 
 	public void GenerateMissionSet()

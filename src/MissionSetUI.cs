@@ -124,7 +124,7 @@ public class MissionSetUI : MonoBehaviour
 		AssetList.Instance.CurrentMissionCustomer = null;
 		AssetList.Instance.LoadCurrentMissionCustomer(missionSet.customerId);
 		missionText.text = "MISSION " + (id + 1);
-		if ((bool)introDialogue)
+		if (introDialogue)
 		{
 			introDialogue.text = missionSet.introDialogue;
 		}
@@ -183,10 +183,9 @@ public class MissionSetUI : MonoBehaviour
 		}
 		missionSet.FinishMission(3, true);
 		bool currentFound = false;
-		GameObject[] buttons = MissionMapUI.Instance.mapButtons;
-		foreach (GameObject button in buttons)
+		foreach (GameObject button in MissionMapUI.Instance.mapButtons)
 		{
-			if ((bool)button.GetComponent<MissionButton>())
+			if (button.GetComponent<MissionButton>())
 			{
 				if (currentFound)
 				{
@@ -233,15 +232,15 @@ public class MissionSetUI : MonoBehaviour
 		PopupSystem.Instance.Open(Popups.SkipMission);
 	}
 
-	public void CheckMissionSubIfFinished(int x)
+	public void CheckMissionSubIfFinished(int index)
 	{
-		if (x >= missionSet.mission.Length)
+		if (index >= missionSet.mission.Length)
 		{
 			return;
 		}
-		if (missionSet.mission[x].finished)
+		if (missionSet.mission[index].finished)
 		{
-			missionSubSets[x].toggle.isOn = true;
+			missionSubSets[index].toggle.isOn = true;
 		}
 	}
 }

@@ -25,7 +25,7 @@ public class MissionSubSet : MonoBehaviour
 
 	public void UpdateMission(int number)
 	{
-		if ((bool)missionText)
+		if (missionText)
 		{
 			if (number == 0)
 			{
@@ -43,7 +43,7 @@ public class MissionSubSet : MonoBehaviour
 				missionText.text = minutes.ToString("0") + ":" + seconds.ToString("00");
 			}
 		}
-		if ((bool)postText)
+		if (postText)
 		{
 			postText.text = "BREAD";
 			if (number >= 2)
@@ -142,7 +142,7 @@ public class MissionSubSet : MonoBehaviour
 			text = text + "Get " + goal + " Chocolate";
 			break;
 		}
-		if ((bool)missionText)
+		if (missionText)
 		{
 			missionText.text = text;
 		}

@@ -54,8 +54,7 @@ public class MissionSystem : MonoBehaviour
 
 	public static MissionSet ChangeMissionSet(int id)
 	{
-		Object loaded = Resources.Load("MissionSets/" + id);
-		return ((GameObject)loaded).GetComponent<MissionSet>();
+		return ((GameObject)Resources.Load("MissionSets/" + id)).GetComponent<MissionSet>();
 	}
 
 	/// <summary>
@@ -79,8 +78,7 @@ public class MissionSystem : MonoBehaviour
 
 	public void AdvanceMission(string missionPath)
 	{
-		Object loaded = Resources.Load("MissionSets/" + missionPath);
-		StartMissionSet(((GameObject)loaded).GetComponent<MissionSet>());
+		StartMissionSet(((GameObject)Resources.Load("MissionSets/" + missionPath)).GetComponent<MissionSet>());
 	}
 
 	private void StartMissionSet(MissionSet newMissionSet)
