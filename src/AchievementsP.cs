@@ -113,9 +113,9 @@ public class AchievementsP
 		return achievements[(int)achievement];
 	}
 
-	public static void CreateAchievement(AchievementP i, int quota)
+	public static void CreateAchievement(AchievementP achievement, int quota)
 	{
-		achievements[(int)i] = new AchievementsP(i, quota);
+		achievements[(int)achievement] = new AchievementsP(achievement, quota);
 	}
 
 	public static void InitAll()

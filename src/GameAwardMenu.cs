@@ -12,7 +12,7 @@ public class GameAwardMenu : MonoBehaviour
 	{		
 		int unlockedCount = AchievementsP.GetUnlockCount ();
 		if (unlockedCount != lastUnlocked) {			
-			awardAmountText.text = unlockedCount + "/" + 36;
+			awardAmountText.text = unlockedCount + "/" + AchievementsP.ACHIEVEMENTS_UNLOCK;
 			lastUnlocked = unlockedCount;
 		}		
 	}

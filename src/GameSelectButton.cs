@@ -127,14 +127,14 @@ public class GameSelectButton : MonoBehaviour {
 		
 		int missionProgress = 0;
 		
-		AchievementsP a = AchievementsP.GetAchievement((AchievementP)(id*5));	
-		AchievementP aT = (AchievementP)(id*5 + missionProgress);
+		AchievementsP currentAchievement = AchievementsP.GetAchievement((AchievementP)(id*5));	
+		AchievementP achievement = (AchievementP)(id*5 + missionProgress);
 		missionProgress = 0;
 		for(missionProgress = 0;missionProgress<5;missionProgress++)
 		{
-			aT = (AchievementP)(id*5 + missionProgress);
-			a = AchievementsP.GetAchievement(aT);
-			if(!a.IsUnlocked()) break;
+			achievement = (AchievementP)(id*5 + missionProgress);
+			currentAchievement = AchievementsP.GetAchievement(achievement);
+			if(!currentAchievement.IsUnlocked()) break;
 		}
  
 		for(i=0; i < 5; i++)
@@ -146,8 +146,8 @@ public class GameSelectButton : MonoBehaviour {
 		
 		if( missionProgress < 5 )
 		{
-			missionDescriptionText.text = GetTaskText(aT);
-			missionProgressText.text = a.GetCurrentValue()+"/"+a.GetQuota();
+			missionDescriptionText.text = GetTaskText(achievement);
+			missionProgressText.text = currentAchievement.GetCurrentValue()+"/"+currentAchievement.GetQuota();
 			Vector3 p = missionArrow.position;
 			p.x = missionStarsFull[missionProgress].position.x;
 			missionArrow.position = p;

@@ -11,7 +11,7 @@ public class InfiniteHorizontalScroll : InfiniteScroll
     {
         // One step is item width plus the gap after it. For example, a width of 200 and a spacing
         // of 10 give 210.
-        float contentSpacing = ((HorizontalOrVerticalLayoutGroup)content.GetComponent<HorizontalLayoutGroup>()).spacing;
+        float contentSpacing = content.GetComponent<HorizontalLayoutGroup>().spacing;
         return item.GetComponent<LayoutElement>().minWidth + contentSpacing;
 
     }

@@ -11,7 +11,7 @@ public class InfiniteVerticalScroll : InfiniteScroll
     {
         // One step is item height plus the gap after it. For example, a height of 80 and a spacing
         // of 5 give 85.
-        float contentSpacing = ((HorizontalOrVerticalLayoutGroup) content.GetComponent<VerticalLayoutGroup>()).spacing;
+        float contentSpacing = content.GetComponent<VerticalLayoutGroup>().spacing;
         return item.GetComponent<LayoutElement>().minHeight + contentSpacing;
 
     }

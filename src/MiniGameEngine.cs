@@ -88,20 +88,20 @@ public class MiniGameEngine : MonoBehaviour {
 		initGame = false;
 	}
 
-	public void SetLevel(int i) {
-		if (i <= 2) {
+	public void SetLevel(int newLevel) {
+		if (newLevel <= 2) {
 			levelEnd = 1;
 		} else {
 			levelEnd = 2;
 		}
 
-		level = i;
-		hud.levelText.text = "Level " + i.ToString();
+		level = newLevel;
+		hud.levelText.text = "Level " + newLevel.ToString();
 	}
 
-	public void SetSpeed(float i) {
-		speedLevel = i;
-		hud.speedText.text = "Speed " + ((int)i).ToString();
+	public void SetSpeed(float newSpeed) {
+		speedLevel = newSpeed;
+		hud.speedText.text = "Speed " + ((int)newSpeed).ToString();
 	}
 
 	public void AddSpeed() {

@@ -28,7 +28,7 @@ public class PoolManager : MonoBehaviour
 		Queue<GameObject> pool = GetPool(prefab);
 		for (int i = 0; i < poolSize; i++)
 		{
-			GameObject pooled = (GameObject)Object.Instantiate(prefab, base.transform);
+			GameObject pooled = Object.Instantiate(prefab, base.transform);
 			pooled.SetActive(false);
 			pool.Enqueue(pooled);
 		}
@@ -44,7 +44,7 @@ public class PoolManager : MonoBehaviour
 		}
 		else
 		{
-			reused = (GameObject)Object.Instantiate(prefab, base.transform);
+			reused = Object.Instantiate(prefab, base.transform);
 		}
 		reused.SetActive(true);
 		reused.transform.position = position;

@@ -12,7 +12,7 @@ public class SpawnableData {
         useableSpawn = new GameObject[spawnLimit];
         spawnObject.SetActive(true);
         for (int i = 0; i < spawnLimit; ++i) {
-            useableSpawn[i] = GameObject.Instantiate(spawnObject) as GameObject;
+            useableSpawn[i] = GameObject.Instantiate(spawnObject);
             useableSpawn[i].SetActive(false);
         }
         spawnObject.SetActive(false);
