@@ -46,7 +46,7 @@ public class EndScreenBreadCounter : MonoBehaviour
 			}
 			spawnLimit--;
 			nextSpawn = nextSpawnReset;
-			GameObject bread = Instantiate(breadObjects[Random.Range(0, breadObjects.Length)]) as GameObject;
+			GameObject bread = Instantiate(breadObjects[Random.Range(0, breadObjects.Length)]);
 			bread.transform.position = Vector3.Lerp(spawnPointFirst.transform.position, spawnPointSecond.transform.position, Random.Range(0f, 1f));
 			bread.transform.rotation = Quaternion.Euler(0, 0, Random.Range(0, 360));
 			bread.SetActive(true);

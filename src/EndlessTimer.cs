@@ -22,9 +22,9 @@ public class EndlessTimer : MonoBehaviour {
     public static void UpdateTime()
     {
 
-        float a = PlayerPrefs.GetFloat("ElapsedTime");
-        a += timer;
-        PlayerPrefs.SetFloat("ElapsedTime", a);
+        float elapsed = PlayerPrefs.GetFloat("ElapsedTime");
+        elapsed += timer;
+        PlayerPrefs.SetFloat("ElapsedTime", elapsed);
         TimeSpan time = TimeSpan.FromSeconds(PlayerPrefs.GetFloat("ElapsedTime"));
         
         string str = string.Format("{0:D1}:{1:D2}",

@@ -22,8 +22,7 @@ public class EndscreenScrollRect : MonoBehaviour {
 
 	void Awake()
 	{
-		int value = contents.Length;
-		distance = new float[value];
+		distance = new float[contents.Length];
 	}
 
 	void OnEnable()

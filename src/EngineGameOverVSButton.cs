@@ -100,9 +100,9 @@ public class EngineGameOverVSButton : MonoBehaviour
 	{
 		while (videoAdCurtain.localScale.x <= 1f)
 		{
-			Vector2 temp = videoAdCurtain.localScale;
-			temp.x += Time.unscaledDeltaTime * 3f;
-			videoAdCurtain.localScale = temp;
+			Vector2 scale = videoAdCurtain.localScale;
+			scale.x += Time.unscaledDeltaTime * 3f;
+			videoAdCurtain.localScale = scale;
 			
 			yield return new WaitForEndOfFrame();
 		}

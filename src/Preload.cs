@@ -65,15 +65,11 @@ public class Preload : MonoBehaviour
 
         for (int i = 0; i < PlayerInfo.Instance.BreadSetArray.Length; i++)
         {
-            Object loadedDialogue = Resources.Load("Breads/bun " + PlayerInfo.Instance.BreadSetArray[i]);
-            Bread loadedBread = ((GameObject)loadedDialogue).GetComponent<Bread>();
-            bread[i] = loadedBread;
+            bread[i] = ((GameObject)Resources.Load("Breads/bun " + PlayerInfo.Instance.BreadSetArray[i])).GetComponent<Bread>();
         }
         
        
-        Object loadedDialogue2 = Resources.Load("Characters/Avatar " + PlayerInfo.Instance.PlayerCharacter);
-        Avatar loadedAvatar = ((GameObject)loadedDialogue2).GetComponent<Avatar>();
-        avatar[0] = loadedAvatar;
+        avatar[0] = ((GameObject)Resources.Load("Characters/Avatar " + PlayerInfo.Instance.PlayerCharacter)).GetComponent<Avatar>();
        
         puzzleTileIdValue = PlayerInfo.Instance.BreadSetArray;
         canvas.ghostingObject.Reset();
@@ -91,9 +87,8 @@ public class Preload : MonoBehaviour
         {
             if (buns[i] != null)
                 Destroy(buns[i]);
-            GameObject go = (GameObject)Instantiate(bread[i].gameObject);
-            Transform ht = go.transform;
-            go.transform.rotation = ht.rotation;
+            GameObject go = Instantiate(bread[i].gameObject);
+            go.transform.rotation = go.transform.rotation;
             go.transform.parent = puzzleTileValue[i].gameObject.transform;
 
             PuzzleTileValue ptv = puzzleTileValue[i].GetComponent<PuzzleTileValue>();
@@ -108,18 +103,18 @@ public class Preload : MonoBehaviour
             buns[i] = go;
 
             if (canvas.bigGhostObject != null) 
-                canvas.bigGhostObject.AddBun((GameObject)Instantiate(bread[i].gameObject));
+                canvas.bigGhostObject.AddBun(Instantiate(bread[i].gameObject));
 
-            GameObject newGO = (GameObject)Instantiate(bread[i].gameObject);
+            GameObject newGO = Instantiate(bread[i].gameObject);
             newGO.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(1.0f, 1.0f, 1.0f, 0.0f));
             canvas.ghostingObject.AddBun(newGO);
 
             if (canvas2 != null)
             {
                 if (canvas2.bigGhostObject != null)
-                    canvas2.bigGhostObject.AddBun((GameObject)Instantiate(bread[i].gameObject));
+                    canvas2.bigGhostObject.AddBun(Instantiate(bread[i].gameObject));
 
-                canvas2.ghostingObject.AddBun((GameObject)Instantiate(bread[i].gameObject));
+                canvas2.ghostingObject.AddBun(Instantiate(bread[i].gameObject));
             }
         }
     }

@@ -55,24 +55,24 @@ public class PuzzlerEngine : MiniGameEngine
 
     bool queueAddSpeed;
     bool queueAddLevel;
-	public void SetLevel (int i)
+	public void SetLevel (int newLevel)
 	{
 	
-		if (i > 3) {
-			i = 3;
+		if (newLevel > 3) {
+			newLevel = 3;
 		}
-		if (i <= 2) {
+		if (newLevel <= 2) {
 			levelEnd = 1;
 		} else {
 			levelEnd = 2;
 		}
-		level = i;
+		level = newLevel;
 		hud.ChangeLevelText (level);
 	}
 	
-	public void SetSpeed (float i)
+	public void SetSpeed (float newSpeed)
 	{
-		speedLevel = i;
+		speedLevel = newSpeed;
 		hud.ChangeSpeedText (speedLevel);
 	}
 	

@@ -9,12 +9,12 @@ public class ReplayPuzzleButton : MonoBehaviour {
 	public PuzzlerEngine engine;
 	public SpriteRenderer sprite;
 	public Button button;
-	void Blah()
+	void ReplayAtOnce()
 	{
 		if (sprite != null) {
-			Vector3 temp = sprite.transform.localPosition;
-			temp.y -= 0.1f;
-			sprite.transform.localPosition = temp;
+			Vector3 localPos = sprite.transform.localPosition;
+			localPos.y -= 0.1f;
+			sprite.transform.localPosition = localPos;
 		}
 		IngameHud.isReplay = true;
 		engine.puzzleCanvas.puzzleSaveSystem.ClearSavedGame ();

@@ -83,20 +83,20 @@ public class VersusAnimation : MonoBehaviour
 	/// <summary>
 	/// Extra call for button click.
 	/// </summary>
-	/// <param name="temp">Scene name.</param>
-	public void ChangeScene(string temp)
+	/// <param name="sceneName">Scene name.</param>
+	public void ChangeScene(string sceneName)
 	{
 		if(!alreadyLoading)
 		{
 			alreadyLoading = true;
 			if(animate)
 			{
-				StartCoroutine(Load(temp));
+				StartCoroutine(Load(sceneName));
 			}
 			else
 			{
 				animate = true;
-				Application.LoadLevel(temp);
+				Application.LoadLevel(sceneName);
 			}
 		}
 	}

@@ -101,22 +101,22 @@ public class VersusSelectPlayer : MonoBehaviour
     {
         if (isRandomCharacter)
         {
-            bool isTrue = false;
+            bool pickAllowed = false;
             do
             {
                 index = UnityEngine.Random.Range(0, scrollRectSnap.contents.Length);
                 if (isCPUplayer)
                 {
-                    isTrue = true;
+                    pickAllowed = true;
                 }
                 else
                 {
                     if (PlayerInfo.Instance.CheckIfUnlocked(UnlockableItemType.Avatar, index))
                     {
-                        isTrue = true;
+                        pickAllowed = true;
                     }
                 }
-            } while (!isTrue);
+            } while (!pickAllowed);
         }
         else
         {
