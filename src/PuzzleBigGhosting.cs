@@ -34,8 +34,8 @@ public class PuzzleBigGhosting : MonoBehaviour {
             bool visible = true;
             // Row threshold: once the highest row reached is 7 or more, the preview would cover
             // the stack, so it hides.
-            int col = 7;
-            if (engine.puzzleCanvas.GetHighestRowReached() >= col || engine.puzzleCanvas.AColumnTouchTheTop() || engine.tapEffect && engine.tapEffect.isActiveAndEnabled)
+            int hideFromRow = 7;
+            if (engine.puzzleCanvas.GetHighestRowReached() >= hideFromRow || engine.puzzleCanvas.AColumnTouchTheTop() || engine.tapEffect && engine.tapEffect.isActiveAndEnabled)
             {
                 visible = false;
             }

@@ -263,8 +263,7 @@ public class PuzzleCanvas : MonoBehaviour
 		if(ids==0){
 			return null;
 		}
-		int idChosen = UnityEngine.Random.Range(0,ids);
-		return columnCandidates[idChosen].GetRandomTile();
+		return columnCandidates[UnityEngine.Random.Range(0,ids)].GetRandomTile();
 	}
 
 	public void PuzzleDropCounterReset(){
@@ -288,8 +287,7 @@ public class PuzzleCanvas : MonoBehaviour
 		if(ids==0){
 			return -1;
 		}
-		int idChosen = UnityEngine.Random.Range(0,ids);
-		return columnCandidates[idChosen];
+		return columnCandidates[UnityEngine.Random.Range(0,ids)];
 	}
 
 	public void RandomAdd(){
@@ -777,49 +775,49 @@ public class PuzzleCanvas : MonoBehaviour
 	}
 	public bool AddTileForce(int columnId, PuzzleTileValue tileValue,bool inverted)
 	{
-		PuzzleTileValue newSetThePuzzleTileNewTile = puzzleColumn[columnId].AddTile(tileValue,inverted);
-        if(newSetThePuzzleTileNewTile == null){
+		PuzzleTileValue newTile = puzzleColumn[columnId].AddTile(tileValue,inverted);
+        if(newTile == null){
             return false;
         }
-		newSetThePuzzleTileNewTile.SetFinishedFalling(false);
-		Vector3 newNewPos = puzzleStack.puzzleTile[0].transform.position;
-		newNewPos.y = newSetThePuzzleTileNewTile.transform.position.y;
-        newSetThePuzzleTileNewTile.transform.position = newNewPos;
-		newNewPos = newSetThePuzzleTileNewTile.transform.position;
-		newNewPos.x = 0;
+		newTile.SetFinishedFalling(false);
+		Vector3 newPos = puzzleStack.puzzleTile[0].transform.position;
+		newPos.y = newTile.transform.position.y;
+        newTile.transform.position = newPos;
+		newPos = newTile.transform.position;
+		newPos.x = 0;
 		if(engine.GetGameType() == PuzzleGameType.VS){
-			newNewPos.y+=3;
+			newPos.y+=3;
 		}else{
-			newNewPos.y+=10;
+			newPos.y+=10;
 		}
-        newSetThePuzzleTileNewTile.transform.localPosition = newNewPos;
-        newSetThePuzzleTileNewTile.transform.localScale = new Vector3(1,1,1);
-        newSetThePuzzleTileNewTile.transform.localRotation = Quaternion.Euler(270,0,0);
+        newTile.transform.localPosition = newPos;
+        newTile.transform.localScale = new Vector3(1,1,1);
+        newTile.transform.localRotation = Quaternion.Euler(270,0,0);
 		if(!populatingStack){
 			ParticleLibrary.CreateParticle("Start", puzzleStack.puzzleTile[0].gameObject);
 		}
 
-		newSetThePuzzleTileNewTile.SetMoveParticle(true,50);
-		newSetThePuzzleTileNewTile.SetMoveParticleTrail(true,1);
+		newTile.SetMoveParticle(true,50);
+		newTile.SetMoveParticleTrail(true,1);
 		return true;
     }
 
 	/// special function
 	public PuzzleTileValue AddTileForceCustomPlacement(int columnId, PuzzleTileValue tileValue, bool inverted, Vector3 position)
 	{
-		PuzzleTileValue newSetThePuzzleTileNewTile = puzzleColumn[columnId].AddTile(tileValue,inverted);
-		if(newSetThePuzzleTileNewTile == null){
+		PuzzleTileValue newTile = puzzleColumn[columnId].AddTile(tileValue,inverted);
+		if(newTile == null){
 			return null;
 		}
-		newSetThePuzzleTileNewTile.SetFinishedFalling(false);
-		newSetThePuzzleTileNewTile.transform.position = position;
-		newSetThePuzzleTileNewTile.transform.localScale = new Vector3(1,1,1);
-		newSetThePuzzleTileNewTile.transform.localRotation = puzzleStack.puzzleTile[0].transform.localRotation;
-		newSetThePuzzleTileNewTile.transform.localRotation = tileValue.transform.localRotation;
+		newTile.SetFinishedFalling(false);
+		newTile.transform.position = position;
+		newTile.transform.localScale = new Vector3(1,1,1);
+		newTile.transform.localRotation = puzzleStack.puzzleTile[0].transform.localRotation;
+		newTile.transform.localRotation = tileValue.transform.localRotation;
 		if(!populatingStack){
-			ParticleLibrary.CreateParticle("Start", newSetThePuzzleTileNewTile.gameObject);
+			ParticleLibrary.CreateParticle("Start", newTile.gameObject);
 		}
-		return newSetThePuzzleTileNewTile;
+		return newTile;
 	}
 
 	public bool TileAddAllowedNotYetConfirmed(){
@@ -895,7 +893,7 @@ public class PuzzleCanvas : MonoBehaviour
 				}
 			}
 			Debug.LogError ("noob lose");
-			GameObject newPopup = (GameObject)Instantiate(engine.tutorialObject);
+			GameObject newPopup = Instantiate(engine.tutorialObject);
 			newPopup.transform.SetParent(engine.mapMissionSystem.InGameHud.transform);
 			newPopup.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			newPopup.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0,0,0);
@@ -1149,21 +1147,21 @@ public class PuzzleCanvas : MonoBehaviour
 	}
 	public int GetHighestRowReached(){
 		int id = 0;
-		int score = puzzleColumn[0].GetHighestTileNoNegativeNoDontCheck (false);
+		int highest = puzzleColumn[0].GetHighestTileNoNegativeNoDontCheck (false);
 		for(int i=1;i<puzzleColumn.Length;i++){
-			if(puzzleColumn[i].GetHighestTileNoNegativeNoDontCheck (false) > score){
-				score = puzzleColumn[i].GetHighestTileNoNegativeNoDontCheck (false);
+			if(puzzleColumn[i].GetHighestTileNoNegativeNoDontCheck (false) > highest){
+				highest = puzzleColumn[i].GetHighestTileNoNegativeNoDontCheck (false);
 				id = i;
 			}
 		}
-		return score;
+		return highest;
 	}
 	public int GetHighestColumn(){
 		int id = 0;
-		int score = puzzleColumn[0].GetHighestTileNoNegative (false);
+		int highest = puzzleColumn[0].GetHighestTileNoNegative (false);
 		for(int i=1;i<puzzleColumn.Length;i++){
-			if(puzzleColumn[i].GetHighestTileNoNegative (false) > score){
-				score = puzzleColumn[i].GetHighestTileNoNegative (false);
+			if(puzzleColumn[i].GetHighestTileNoNegative (false) > highest){
+				highest = puzzleColumn[i].GetHighestTileNoNegative (false);
 				id = i;
 			}
 		}
@@ -1829,22 +1827,22 @@ public class PuzzleCanvas : MonoBehaviour
     /******************************************/
 	public float GetFullRatio(){
 		float currentHeight=0;
-		float goalHeight=0;
-		float starHeight=0;
+		float filledHeight=0;
+		float maxHeight=0;
 		for(int i = 0 ;i < puzzleColumn.Length;i++){
-			starHeight+=puzzleColumn[i].puzzleTile.Length;
-			starHeight-= PossibleHighestLowestTile();
-			goalHeight-= PossibleHighestLowestTile();
+			maxHeight+=puzzleColumn[i].puzzleTile.Length;
+			maxHeight-= PossibleHighestLowestTile();
+			filledHeight-= PossibleHighestLowestTile();
 		}
 
 		for(int i = 0 ;i < puzzleColumn.Length;i++){
-			goalHeight+=puzzleColumn[i].GetHighestTileNoNegative (false);
+			filledHeight+=puzzleColumn[i].GetHighestTileNoNegative (false);
 		}
 
-		if(goalHeight<0){
-			goalHeight=0;
+		if(filledHeight<0){
+			filledHeight=0;
 		}
-		return goalHeight/starHeight;
+		return filledHeight/maxHeight;
 	}
     /******************************************/
 

@@ -197,13 +197,13 @@ public abstract class PuzzleChecker : MonoBehaviour
 		return false;
 	}
 	
-	public void RemoveChocolate(int x1, int y1)
+	public void RemoveChocolate(int x, int y)
 	{
 		try
 		{
 			try
 			{
-				if(canvas.puzzleColumn[x1+1].puzzleTile[y1].tileValue.DestroyChocolate())
+				if(canvas.puzzleColumn[x+1].puzzleTile[y].tileValue.DestroyChocolate())
 				{
 					canvas.missionSystem.GenericScoreUpdate(MissionType.Chocolate, 1);
 				}
@@ -216,7 +216,7 @@ public abstract class PuzzleChecker : MonoBehaviour
 		{
 			try
 			{
-				if(canvas.puzzleColumn[x1-1].puzzleTile[y1].tileValue.DestroyChocolate())
+				if(canvas.puzzleColumn[x-1].puzzleTile[y].tileValue.DestroyChocolate())
 				{
 					canvas.missionSystem.GenericScoreUpdate(MissionType.Chocolate, 1);
 				}
@@ -229,7 +229,7 @@ public abstract class PuzzleChecker : MonoBehaviour
 		{
 			try
 			{
-				if(canvas.puzzleColumn[x1].puzzleTile[y1+1].tileValue.DestroyChocolate())
+				if(canvas.puzzleColumn[x].puzzleTile[y+1].tileValue.DestroyChocolate())
 				{
 					canvas.missionSystem.GenericScoreUpdate(MissionType.Chocolate, 1);
 				}
@@ -242,7 +242,7 @@ public abstract class PuzzleChecker : MonoBehaviour
 		{
 			try
 			{
-				if(canvas.puzzleColumn[x1].puzzleTile[y1-1].tileValue.DestroyChocolate())
+				if(canvas.puzzleColumn[x].puzzleTile[y-1].tileValue.DestroyChocolate())
 				{
 					canvas.missionSystem.GenericScoreUpdate(MissionType.Chocolate, 1);
 				}
@@ -289,9 +289,7 @@ public abstract class PuzzleChecker : MonoBehaviour
 		
 		canvas.AddCombo();
 		
-		int cs = GetScoreValue(combinationsFound);
-		
-		canvas.AddScore(combinationsFound, cs);
+		canvas.AddScore(combinationsFound, GetScoreValue(combinationsFound));
 		
 		return true;
 	}

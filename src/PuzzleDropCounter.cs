@@ -24,8 +24,7 @@ public class PuzzleDropCounter : MonoBehaviour
     {
         // 75 seconds formats as "1:15".
         System.TimeSpan t = System.TimeSpan.FromSeconds(counter);
-        string answer = string.Format("{0:D1}:{1:D2}", t.Minutes, t.Seconds);
-        text.text = answer;
+        text.text = string.Format("{0:D1}:{1:D2}", t.Minutes, t.Seconds);
     }
 
     void Awake()

@@ -63,9 +63,7 @@ public class PuzzleSaveSystem : MonoBehaviour {
             return;
         }
 
-        string key = "PausedPuzzleGameData";
-
-        PlayerPrefs.SetString(key, GetCanvasStringData());
+        PlayerPrefs.SetString("PausedPuzzleGameData", GetCanvasStringData());
         EndlessTimer.UpdateTime();
 		gameSaved = true;
     }
@@ -128,8 +126,7 @@ public class PuzzleSaveSystem : MonoBehaviour {
             return;
         }
 
-        string key = canvas.GetPresetPieces();
-        LoadPreset(key);
+        LoadPreset(canvas.GetPresetPieces());
     }
 
     public void LoadPreset(string preset)

@@ -15,13 +15,13 @@ public class PuzzleTileDestroyerPaperBag : PuzzleTileDestroyer {
 
     public override void DestroyTile(GameObject[] tiles, string score)
     {
-        GameObject tileX = tiles[0];
-        GameObject tileY = tiles[tiles.Length - 1];
+        GameObject firstTile = tiles[0];
+        GameObject lastTile = tiles[tiles.Length - 1];
 
 
         StartAnimation();
-        stackLinerFrom = tileY.transform.position;
-        stackLinerTo = tileX.transform.position;
+        stackLinerFrom = lastTile.transform.position;
+        stackLinerTo = firstTile.transform.position;
 
         Quaternion rotatorLookAt = Quaternion.identity;
         if (stackLinerFrom != stackLinerTo)

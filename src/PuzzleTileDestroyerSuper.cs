@@ -10,8 +10,8 @@ public class PuzzleTileDestroyerSuper : PuzzleTileDestroyer
 
     public override void DestroyTile(GameObject[] tiles, string score)
     {
-        GameObject tileX = tiles[0];
-        GameObject tileY = tiles[tiles.Length - 1];
+        GameObject firstTile = tiles[0];
+        GameObject lastTile = tiles[tiles.Length - 1];
 
 
         StartAnimation();

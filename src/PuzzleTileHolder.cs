@@ -43,11 +43,11 @@ public class PuzzleTileHolder : MonoBehaviour {
     }
 
     public void Upgrade(int upgradeLevel) {
-        int[] primes = new int[] { 3,5,7,9,11,13,15,17,19,21,23,25,27,29,31,33,35,37,38,39,40 };
-        if (upgradeLevel >= primes.Length)
-            upgradeLevel = primes.Length - 1;
+        int[] holdsPerLevel = new int[] { 3,5,7,9,11,13,15,17,19,21,23,25,27,29,31,33,35,37,38,39,40 };
+        if (upgradeLevel >= holdsPerLevel.Length)
+            upgradeLevel = holdsPerLevel.Length - 1;
 
-        holdLeft = primes[upgradeLevel];
+        holdLeft = holdsPerLevel[upgradeLevel];
 
         UpdateHoldText();
     }

@@ -251,7 +251,7 @@ public class PuzzleTileValue : MonoBehaviour
 		}
 	}
 	
-	public void DarkenColor(bool value, Color darkColor, float speed)
+	public void DarkenColor(bool darken, Color darkColor, float speed)
 	{
 		if(bunRenderer==null)
 			return;
@@ -274,7 +274,7 @@ public class PuzzleTileValue : MonoBehaviour
 			bun.SetDarkened(true);
 		}
 		
-		if(value)
+		if(darken)
 			cur = Color.Lerp(cur, darkColor, speed);
 		else if(touchGlow>=0)
 		{
