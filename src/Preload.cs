@@ -88,7 +88,6 @@ public class Preload : MonoBehaviour
             if (buns[i] != null)
                 Destroy(buns[i]);
             GameObject go = Instantiate(bread[i].gameObject);
-            go.transform.rotation = go.transform.rotation;
             go.transform.parent = puzzleTileValue[i].gameObject.transform;
 
             PuzzleTileValue ptv = puzzleTileValue[i].GetComponent<PuzzleTileValue>();
