@@ -9,7 +9,7 @@ public class ReplayPuzzleButton : MonoBehaviour {
 	public PuzzlerEngine engine;
 	public SpriteRenderer sprite;
 	public Button button;
-	void ReplayAtOnce()
+	void Blah()
 	{
 		if (sprite != null) {
 			Vector3 localPos = sprite.transform.localPosition;
